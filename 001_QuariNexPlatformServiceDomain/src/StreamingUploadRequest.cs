@@ -1,0 +1,14 @@
+using System.IO;
+using System.Runtime.Serialization;
+using System.ServiceModel;
+
+namespace QuariNex.Platform.ServiceDomain
+{
+    [DataContract]
+    public class StreamingUploadRequest
+    {
+        public Stream Stream { get; set; }
+
+        public bool Compression { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+using System.ServiceModel;
+
+namespace QuariNex.Platform.ServiceDomain
+{
+    [DataContract]
+    public class StreamingUploadResponse
+    {
+
+    }
+}

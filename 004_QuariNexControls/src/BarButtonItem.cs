@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class BarButtonItem : DevExpress.Xpf.Bars.BarButtonItem
+	{
+		public BarButtonItem()
+		{
+		}
+	}
+}

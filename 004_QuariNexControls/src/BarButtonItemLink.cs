@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class BarButtonItemLink : DevExpress.Xpf.Bars.BarButtonItemLink
+	{
+		public BarButtonItemLink()
+		{
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class BarEditItemLink : DevExpress.Xpf.Bars.BarEditItemLink {
+    public BarEditItemLink() {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class BarItemLinkSeparator : DevExpress.Xpf.Bars.BarItemLinkSeparator
+	{
+		public BarItemLinkSeparator()
+		{
+		}
+	}
+}

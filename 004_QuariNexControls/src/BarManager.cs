@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class BarManager : DevExpress.Xpf.Bars.BarManager {
+    public BarManager() {
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class BarSplitButtonItemLink : DevExpress.Xpf.Bars.BarSplitButtonItemLink {
+    public BarSplitButtonItemLink() {
+    }
+  }
+}

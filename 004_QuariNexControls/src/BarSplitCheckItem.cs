@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class BarSplitCheckItem : DevExpress.Xpf.Bars.BarSplitCheckItem {
+    public BarSplitCheckItem() {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class BarSplitCheckItemLink : DevExpress.Xpf.Bars.BarSplitCheckItemLink
+	{
+		public BarSplitCheckItemLink()
+		{
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class BarStaticItem : DevExpress.Xpf.Bars.BarStaticItem {
+    public BarStaticItem() {
+    }
+  }
+}

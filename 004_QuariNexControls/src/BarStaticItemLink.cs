@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class BarStaticItemLink : DevExpress.Xpf.Bars.BarStaticItemLink {
+    public BarStaticItemLink() {
+    }
+  }
+}

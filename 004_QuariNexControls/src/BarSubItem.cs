@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class BarSubItem : DevExpress.Xpf.Bars.BarSubItem
+	{
+		public BarSubItem()
+		{
+		}
+	}
+}

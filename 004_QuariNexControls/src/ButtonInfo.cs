@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class ButtonInfo : DevExpress.Xpf.Editors.ButtonInfo
+	{
+		public ButtonInfo()
+		{
+		}
+	}
+}

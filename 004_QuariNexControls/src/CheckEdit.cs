@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class CheckEdit : DevExpress.Xpf.Editors.CheckEdit {
+    public CheckEdit() {
+    }
+  }
+}

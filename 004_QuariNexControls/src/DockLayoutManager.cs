@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class DockLayoutManager : DevExpress.Xpf.Docking.DockLayoutManager {
+    public DockLayoutManager() {
+    }
+  }
+}

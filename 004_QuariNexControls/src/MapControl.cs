@@ -1,0 +1,18 @@
+using DevExpress.Xpf.Map;
+using System.Windows;
+using DevExpress.Xpf.Core;
+using GalaSoft.MvvmLight.Messaging;
+using System.Diagnostics.CodeAnalysis;
+using QuariNex.Controls.Common.Controls;
+
+namespace QuariNex.Controls
+{
+  public class MapControl : DevExpress.Xpf.Map.MapControl
+  {
+    public MapControl()
+      : base()
+    {
+
+    }
+  }
+}

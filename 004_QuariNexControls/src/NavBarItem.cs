@@ -1,0 +1,9 @@
+namespace QuariNex.Controls
+{
+	public class NavBarItem : DevExpress.Xpf.NavBar.NavBarItem
+	{
+		public NavBarItem()
+		{
+		}
+	}
+}

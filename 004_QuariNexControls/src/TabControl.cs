@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class TabControl : DevExpress.Xpf.Core.DXTabControl {
+    public TabControl() {
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace QuariNex.Controls {
+  public class TabItem : DevExpress.Xpf.Core.DXTabItem {
+    public TabItem() {
+    }
+  }
+}

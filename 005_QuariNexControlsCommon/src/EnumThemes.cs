@@ -1,0 +1,10 @@
+namespace QuariNex.Controls.Common
+{
+    public enum EnumThemes
+    {
+        None,
+        Silver,
+        Black,
+        Blue
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuariNex.Controls.Common
+{
+    public interface IConfigDialog
+    {
+        void Save();
+    }
+}

@@ -1,0 +1,135 @@
+/*
+ * Lets a user pick files through a Windows Forms open-file dialog and shows the result in the text
+ * box, whose text is also exposed as the control's content. All instances share one static dialog.
+ * The Filter and MultiSelect change callbacks and every constructor write straight into that
+ * shared dialog rather than into per-instance state. The click handler reads the dialog's
+ * Multiselect flag to choose between showing a full path and showing a semicolon-terminated list
+ * of bare file names.
+ */
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using QuariNex.Controls.Localization.Properties;
+using QuariNex.Controls.Wpf.Interfaces;
+
+namespace QuariNex.Controls.Wpf
+{
+    /// <summary>
+    /// Interaction logic for CALBETOFileBrowser.xaml
+    /// </summary>
+    public partial class CALBETOFileBrowser : UserControl,IRIBControl
+    {
+        /// <summary>
+        /// There is one dialog for the whole process, so a setting made through any instance
+        /// applies to every instance's next browse.
+        /// </summary>
+        static System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
+
+        public static readonly DependencyProperty FilterProperty = DependencyProperty.Register("Filter", typeof(string),
+                                            typeof(CALBETOFileBrowser), new FrameworkPropertyMetadata(string.Empty,
+                                                   new PropertyChangedCallback(OnFilterValueChanged)));
+        public CALBETOFileBrowser()
+        {
+            InitializeComponent();
+            // This runs on every construction, so creating another instance resets the shared
+            // filter to "<localized text>|*.*". It also covers the default empty Filter, because a
+            // default value fires no change callback.
+            fileDialog.Filter = string.Format("{0}|*.*",
+                                   QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_INFO_CALBETOFileBrowser_AllFilesFilterINFO);
+        }
+
+        public string Filter
+        {
+            get { return (string)GetValue(FilterProperty); }
+            set { SetValue(FilterProperty, value); }
+        }
+
+        private static void OnFilterValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            // The value is passed to the dialog unchanged, so it must follow the dialog's
+            // "description|pattern" pairing or the dialog throws.
+            fileDialog.Filter = e.NewValue as string;            
+        }
+
+        public static readonly DependencyProperty MultiSelectProperty = DependencyProperty.Register("MultiSelect", typeof(bool),
+                                            typeof(CALBETOFileBrowser), new FrameworkPropertyMetadata(false,
+                                                   new PropertyChangedCallback(OnMultiSelectChanged)));
+
+        public bool MultiSelect
+        {
+            get { return (bool)GetValue(MultiSelectProperty); }
+            set { SetValue(MultiSelectProperty, value); }
+        }
+
+        public string SelectedFileName
+        {
+            get
+            {
+                return this.txtFileBrowser.Text;
+            }
+            set
+            {
+                this.txtFileBrowser.Text= value;
+            }
+        }
+
+        private static void OnMultiSelectChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            // NewValue is a boxed bool whose text is "True" or "False", which parses back to the
+            // same value.
+            var multiSelect = bool.Parse(e.NewValue.ToString());
+
+            if (multiSelect)
+                fileDialog.Multiselect = true;
+            else
+                fileDialog.Multiselect = false;
+        }
+
+        private void btnBrowser_Click(object sender, RoutedEventArgs e)
+        {
+            if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                if (fileDialog.Multiselect)
+                {
+                    // The text is cleared first so names append to an empty string. For example,
+                    // picking a.txt and b.txt from C:\docs yields "a.txt;b.txt;", with a trailing
+                    // separator and no folder.
+                    this.SelectedFileName = string.Empty;
+                    foreach (string file in fileDialog.FileNames)
+                    {
+                        // The text after the last backslash is taken as the file name.
+                        string[] arrayOfFileName = file.Split('\\');
+                        if (arrayOfFileName.Length > 0)
+                            this.SelectedFileName += arrayOfFileName[arrayOfFileName.Length - 1] + ";";
+                    }
+                }
+                else
+                    this.SelectedFileName = fileDialog.FileName;
+            }
+        }
+
+
+        /// <summary>
+        /// Get the Control Content.
+        /// </summary>
+        public object ControlContent
+        {
+            // This reads the text box, so it also reflects anything typed by hand, not only the
+            // last dialog pick.
+            get { return this.SelectedFileName; }
+        }
+
+        /// <summary>
+        /// gets the provided ContentControl
+        /// </summary>
+        /// <returns>ContentControl</returns>
+        public Control CALBETOControl
+        {
+            get
+            {
+                return this;
+            }
+        }
+    }
+}

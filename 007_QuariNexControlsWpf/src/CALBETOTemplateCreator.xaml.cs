@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using QuariNex.Controls.Wpf.Localization;
+using System.Windows;
+
+namespace QuariNex.Controls.Wpf
+{
+    /// <summary>
+    /// Interaction logic for CALBETOTemplateCreator.xaml
+    /// </summary>
+    public partial class CALBETOTemplateCreator : UserControl
+    {
+        public CALBETOTemplateCreator()
+        {
+            InitializeComponent();
+        }
+    }
+}

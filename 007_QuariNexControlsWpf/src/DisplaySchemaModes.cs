@@ -1,0 +1,11 @@
+/*
+ * Two schema display modes, with Inclusive as the zero default.
+ */
+namespace QuariNex.Controls.Wpf
+{
+    public enum DisplaySchemaModes
+    {
+        Inclusive,
+        Exclusive,
+    }
+}

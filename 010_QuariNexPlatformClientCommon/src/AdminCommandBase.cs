@@ -1,0 +1,9 @@
+using QuariNex.Platform.Client.Core;
+
+namespace QuariNex.Platform.Client.Common
+{
+   
+    public class AdminCommandBase : CommandBase, IAdminCommand
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace QuariNex.Platform.Client.Common
+{
+    public static class Debug
+    {
+        public static void Message(string s)
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Input;
+using QuariNex.Platform.Client.Core;
+using QuariNex.Controls;
+
+namespace QuariNex.Platform.Client.Controls
+{
+	public class RibbonApplicationMenuItem : RibbonMenuItem
+	{
+		public RibbonApplicationMenuItem()
+			: base()
+		{ }
+
+		public ICommand Command
+		{
+			set { base.Init((value as IRibbonCommand).CmdCommand); }
+		}
+	}
+}

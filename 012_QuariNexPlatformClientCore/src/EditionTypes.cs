@@ -1,0 +1,17 @@
+namespace QuariNex.Platform.Client.Core
+{
+  /// <summary>
+  /// Specifies types of products that could be produce by using client framework.
+  /// </summary>
+  public enum EditionTypes
+  {
+    /// <summary>
+    /// Stand for enterprise
+    /// </summary>
+    Enterprise,
+    /// <summary>
+    /// Stand for basic
+    /// </summary>
+    Basic
+  }
+}

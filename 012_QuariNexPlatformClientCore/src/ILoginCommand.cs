@@ -1,0 +1,7 @@
+namespace QuariNex.Platform.Client.Core
+{
+  public interface ILoginCommand
+  {
+    void ExecuteByCommandProcessor(string name, string password);
+  }
+}

@@ -1,0 +1,9 @@
+namespace QuariNex.Platform.Client.Core
+{
+  public interface IMainFrame
+  {
+    IClientEnvironment Environment { get; }   
+
+    void Initialize();
+  }
+}

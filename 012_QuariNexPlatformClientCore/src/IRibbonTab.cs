@@ -1,0 +1,7 @@
+namespace QuariNex.Platform.Client.Core
+{
+  public interface IRibbonTab
+  {
+    string Key { get; set; }
+  }
+}

@@ -1,0 +1,14 @@
+namespace QuariNex.Platform.Client.ViewModels {
+	using QuariNex.Platform.Client.Core;
+
+	public class GetGridLayoutMessage : CommandMessageBase {
+		public GetGridLayoutMessage()
+			: base() {
+		}
+
+		public string Settings {
+			get;
+			set;
+		}
+	}
+}

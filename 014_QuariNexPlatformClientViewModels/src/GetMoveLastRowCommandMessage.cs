@@ -1,0 +1,10 @@
+namespace QuariNex.Platform.Client.ViewModels
+{
+   public class GetMoveLastRowCommandMessage: CommandMessageBase
+   {
+      public GetMoveLastRowCommandMessage()
+         : base()
+      {
+      }
+   }
+}

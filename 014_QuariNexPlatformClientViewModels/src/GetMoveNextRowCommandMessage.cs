@@ -1,0 +1,10 @@
+namespace QuariNex.Platform.Client.ViewModels
+{
+   public class GetMoveNextRowCommandMessage: CommandMessageBase
+   {
+      public GetMoveNextRowCommandMessage()
+         : base()
+      {
+      }
+   }
+}

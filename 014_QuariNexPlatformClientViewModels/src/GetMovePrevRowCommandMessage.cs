@@ -1,0 +1,11 @@
+namespace QuariNex.Platform.Client.ViewModels
+{
+   public class GetMovePrevRowCommandMessage: CommandMessageBase
+   {
+      public GetMovePrevRowCommandMessage()
+         : base()
+      {
+
+      }
+   }
+}

@@ -1,0 +1,9 @@
+namespace QuariNex.Platform.Client.ViewModels {
+	using QuariNex.Platform.Client.Common;
+
+	public class ViewInitializedMessage : MessageBase {
+		public ViewInitializedMessage()
+			: base() {
+		}
+	}
+}

@@ -1,0 +1,41 @@
+namespace QuariNex.Platform.OperationalManagement
+{
+    using System;
+    using System.Configuration;
+    using Core;
+    using Microsoft.Practices.Unity;
+    using Microsoft.Practices.Unity.Configuration;
+
+    public class LockFactory
+    {
+        private const string LOCKMANAGER = "LockManager";
+        private const string UNITY = "unity";
+        private const string CONFIGURATION_TYPE_ERROR = "Configuration Type has to match 'Server'";
+
+        private static IUnityContainer _container;
+
+        public static ILockManager CreateLockManager(ConfigurationType type)
+        {
+            switch (type)
+            {
+                case ConfigurationType.Server:
+                    return GetLockContainer().Resolve<ILockManager>(ConfigurationType.Server.ToString());
+                default:
+                    var lockService = GetLockContainer().Resolve<ILockManager>(ConfigurationType.Server.ToString());
+                    throw new Exception(CONFIGURATION_TYPE_ERROR);
+            }
+        }
+
+        private static IUnityContainer GetLockContainer()
+        {
+            if (_container == null)
+            {
+                var sec = (UnityConfigurationSection)ConfigurationManager.GetSection(UNITY);
+                _container = new UnityContainer();
+                sec.Configure(_container, LOCKMANAGER);
+            }
+
+            return _container;
+        }
+    }
+}

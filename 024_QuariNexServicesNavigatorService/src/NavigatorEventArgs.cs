@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace QuariNex.Services.Navigator.ServiceDomain
+{
+	[DataContract]
+	public sealed class NavigatorEventArgs : EventArgs
+	{
+		public enum EventType
+		{
+			ChildAdded,
+			ChildRemoved,
+			CacheRemoved,
+			Refresh,
+			WindowListChanged,
+			WindowRemoved,
+			CloseDesktop,
+			ActivateDesktop,
+			IDChanged,
+			ApplicationError,
+			AccessRightsChanged,
+			Select,
+			Changed,
+			NewVersion,
+			LaunchDomainWindow,
+			GridSizeChanged,
+			MonitorChanged
+		}
+
+		[DataMember(IsRequired=true)]
+		public EventType Type { get; set; }
+		[DataMember(IsRequired = true)]
+		public string Item { get; set; }
+		[DataMember(IsRequired = true)]
+		public string Parent { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace QuariNex.Services.Platform.ServiceDomain
+{
+  [global::System.Runtime.Serialization.DataContractAttribute()]
+  public class DefaultResponse
+  {
+  }
+}

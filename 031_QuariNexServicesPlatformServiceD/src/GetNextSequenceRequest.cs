@@ -1,0 +1,35 @@
+namespace QuariNex.Services.Platform.ServiceDomain
+{
+  [global::System.Runtime.Serialization.DataContractAttribute()]
+  public class GetNextSequenceRequest
+  {
+    
+    [global::System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+    public string SequenceName
+    {
+      get;
+      set;
+    }
+    
+    [global::System.Runtime.Serialization.DataMemberAttribute(IsRequired=false)]
+    public string SequenceKeys
+    {
+      get;
+      set;
+    }
+    
+    [global::System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+    public string SequencePK
+    {
+      get;
+      set;
+    }
+    
+    [global::System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)]
+    public int Prefetch
+    {
+      get;
+      set;
+    }
+  }
+}

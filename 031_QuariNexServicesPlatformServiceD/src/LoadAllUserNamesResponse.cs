@@ -1,0 +1,14 @@
+namespace QuariNex.Services.Platform.ServiceDomain
+{
+  [global::System.Runtime.Serialization.DataContractAttribute()]
+  public class LoadAllUserNamesResponse
+  {
+    
+    [global::System.Runtime.Serialization.DataMemberAttribute(IsRequired=false)]
+    public string[] Name
+    {
+      get;
+      set;
+    }
+  }
+}

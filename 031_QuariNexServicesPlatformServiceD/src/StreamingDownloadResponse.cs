@@ -1,0 +1,6 @@
+namespace QuariNex.Services.Platform.ServiceDomain
+{
+  public class StreamingDownloadResponse : global::QuariNex.Platform.ServiceDomain.StreamingDownloadResponse
+  {
+  }
+}

@@ -1,0 +1,850 @@
+using calbeto;
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Media;
+
+public static unsafe partial class Module1
+{
+    internal static void dbk(CObject* b, CArchive* ar)
+    {
+    }
+    
+    internal static void dbl(CWnd* b, uint nType, int cx, int cy)
+    {
+        fqk(b);
+    }
+    
+    internal static int dbm(CWnd* b, tagCREATESTRUCTW* lpCreateStruct)
+    {
+        int Return;
+        Return = fqk(b);
+        return Return;
+    }
+    
+    internal static int dbn(CRect* b)
+    {
+        int Return;
+        Return = b->right - b->left;
+        return Return;
+    }
+    
+    internal static int dbo(CRect* b)
+    {
+        int Return;
+        Return = b->bottom - b->top;
+        return Return;
+    }
+    
+    internal static tagRECT* dbp(CRect* b)
+    {
+        tagRECT* Return;
+        Return = (tagRECT*)b;
+        return Return;
+    }
+    
+    internal static void dbq(CWnd* b, tagRECT* lpRect)
+    {
+        GetClientRect(b->m_hWnd, lpRect);
+    }
+    
+    internal static CRect* dbr(CRect* b)
+    {
+        b->left = 0;
+        b->top = 0;
+        b->right = 0;
+        b->bottom = 0;
+        return b;
+    }
+    
+    internal static HWND__* dbs(CWnd* b)
+    {
+        HWND__* Return;
+        if (b == null) {
+            Return = null;
+            return Return;
+        }
+        Return = b->m_hWnd;
+        return Return;
+    }
+    
+    internal static CWinApp* AfxGetApp()
+    {
+        CWinApp* Return;
+        Return = AfxGetModuleState()->m_pCurrentWinApp;
+        return Return;
+    }
+    
+    internal static HICON__* dbt(CWinApp* b, char* lpszCursorName)
+    {
+        HICON__* Return;
+        Return = LoadCursorW(null, lpszCursorName);
+        return Return;
+    }
+    
+    internal static HINSTANCE__* AfxGetInstanceHandle()
+    {
+        HINSTANCE__* Return;
+        Return = AfxGetModuleState()->m_hCurrentInstanceHandle;
+        return Return;
+    }
+    
+    internal static void dbu(void* p)
+    {
+        delete(p);
+    }
+    
+    internal static uint dbv(sbyte* _First)
+    {
+        uint Return;
+        if (*_First == 0) {
+            Return = 0;
+            return Return;
+        }
+        Return = (uint)strlen(_First);
+        return Return;
+    }
+    
+    internal static sbyte* dbw(sbyte* _First1, sbyte* _First2, uint _Count)
+    {
+        sbyte* Return;
+        if (_Count == 0) {
+            Return = _First1;
+            return Return;
+        }
+        Return = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
+        return Return;
+    }
+    
+    internal static sbyte* dbx(sbyte* _First1, sbyte* _First2, uint _Count)
+    {
+        sbyte* Return;
+        if (_Count == 0) {
+            Return = _First1;
+            return Return;
+        }
+        Return = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+        return Return;
+    }
+    
+    internal static void dby(sbyte* _Left, sbyte* _Right)
+    {
+        *_Left = *_Right;
+    }
+    
+    internal static void dcc(std.runtime_error* b)
+    {
+        frf((std.exception*)b);
+    }
+    
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool dch(std.error_category* b, std.error_category* _Right)
+    {
+        bool Return;
+        if (b == _Right) {
+            Return = true;
+            return Return;
+        }
+        Return = false;
+        return Return;
+    }
+    
+    internal static int dcj(std.error_code* b)
+    {
+        int Return;
+        Return = (int)b->_Myval;
+        return Return;
+    }
+    
+    internal static std.error_category* dck(std.error_code* b)
+    {
+        std.error_category* Return;
+        Return = b->_Mycat;
+        return Return;
+    }
+    
+    internal static std.error_condition* dcl(std.error_condition* b, int _Val, std.error_category* _Cat)
+    {
+        b->_Myval = (int)_Val;
+        b->_Mycat = _Cat;
+        return b;
+    }
+    
+    internal static int dcm(std.error_condition* b)
+    {
+        int Return;
+        Return = (int)b->_Myval;
+        return Return;
+    }
+    
+    internal static std.error_category* dcn(std.error_condition* b)
+    {
+        std.error_category* Return;
+        Return = b->_Mycat;
+        return Return;
+    }
+    
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool dco(std.error_condition* b, std.error_condition* _Right)
+    {
+        bool Return;
+        if (dch(dcn(b), dcn(_Right)) && dcm(b) == dcm(_Right)) {
+            Return = true;
+            return Return;
+        }
+        Return = false;
+        return Return;
+    }
+
+    internal static std.error_condition* dcp(std.error_category* b, std.error_condition* c, int _Errval)
+    {
+        dcl(c, _Errval, b);
+        return c;
+    }
+    
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool dcq(std.error_category* b, std.error_code* _Code, int _Errval)
+    {
+        bool Return;
+        if (dch(b, dck(_Code)) && dcj(_Code) == _Errval) {
+            Return = true;
+            return Return;
+        }
+        Return = false;
+        return Return;
+    }
+    
+    internal static void dcs(std.system_error* b)
+    {
+        dcc((std.runtime_error*)b);
+    }
+    
+    internal static void dcx(std._Generic_error_category* b)
+    {
+        dcg((std.error_category*)b);
+    }
+    
+    internal static void ddc(std._Iostream_error_category* b)
+    {
+        dcx((std._Generic_error_category*)b);
+    }
+    
+    internal static std.error_condition* ddg(std._System_error_category* b, std.error_condition* c, int _Errval)
+    {
+        if (frd(_Errval) != null) {
+            dcl(c, _Errval, ddj());
+            return c;
+        }
+        dcl(c, _Errval, ddk());
+        return c;
+    }
+    
+    internal static void ddi(std._System_error_category* b)
+    {
+        dcx((std._Generic_error_category*)b);
+    }
+    
+    internal static void ddm(std.ios_base.failure* b)
+    {
+        dcs((std.system_error*)b);
+    }
+    
+    internal static DataPoint* ddr(DataPoint* b, DataPoint* A_0)
+    {
+        DataPoint* Return;
+        byte* target = (byte*)b;
+        byte* source = (byte*)A_0;
+        fra((RefCounted*)b, (RefCounted*)A_0);
+        fpw((ATL.bi*)(target + 8), (ATL.bi*)(source + 8));
+        fpw((ATL.bi*)(target + 12), (ATL.bi*)(source + 12));
+        fpw((ATL.bi*)(target + 16), (ATL.bi*)(source + 16));
+        *(double*)(target + 24) = *(double*)(source + 24);
+        fpw((ATL.bi*)(target + 32), (ATL.bi*)(source + 32));
+        fpw((ATL.bi*)(target + 36), (ATL.bi*)(source + 36));
+        target[40] = source[40];
+        target[41] = source[41];
+        Return = b;
+        return Return;
+    }
+    
+    internal static void* ddt(DataPoint* b, uint A_0)
+    {
+        void* Return;
+        ddp(b);
+        if ((A_0 & 1) != 0) {
+            delete((void*)b);
+        }
+        Return = (void*)b;
+        return Return;
+    }
+    
+    internal static DataSeries* ddx(DataSeries* b, DataSeries* A_0)
+    {
+        DataSeries* Return;
+        byte* target = (byte*)b;
+        byte* source = (byte*)A_0;
+        fra((RefCounted*)b, (RefCounted*)A_0);
+        fpw((ATL.bi*)(target + 8), (ATL.bi*)(source + 8));
+        *(int*)(target + 12) = *(int*)(source + 12);
+        for (int offset = 16; offset <= 22; offset++)
+        {
+            target[offset] = source[offset];
+        }
+        *(double*)(target + 24) = *(double*)(source + 24);
+        fpw((ATL.bi*)(target + 32), (ATL.bi*)(source + 32));
+        *(int*)(target + 36) = *(int*)(source + 36);
+        *(int*)(target + 40) = *(int*)(source + 40);
+        fpw((ATL.bi*)(target + 44), (ATL.bi*)(source + 44));
+        *(int*)(target + 48) = *(int*)(source + 48);
+        target[52] = source[52];
+        target[53] = source[53];
+        *(int*)(target + 56) = *(int*)(source + 56);
+        fpw((ATL.bi*)(target + 60), (ATL.bi*)(source + 60));
+        fpw((ATL.bi*)(target + 64), (ATL.bi*)(source + 64));
+        fpw((ATL.bi*)(target + 68), (ATL.bi*)(source + 68));
+        *(int*)(target + 72) = *(int*)(source + 72);
+        *(int*)(target + 76) = *(int*)(source + 76);
+        dgr((std.ju*)(target + 80), (std.ju*)(source + 80));
+        Return = b;
+        return Return;
+    }
+    
+    internal static void* ddz(DataSeries* b, uint A_0)
+    {
+        void* Return;
+        ddv(b);
+        if ((A_0 & 1) != 0) {
+            delete((void*)b);
+        }
+        Return = (void*)b;
+        return Return;
+    }
+    
+
+    internal static void* deb(ZaldeVelChartCtrl* b, uint A_0)
+    {
+        void* Return;
+        dep(b);
+        if ((A_0 & 1) != 0) {
+            dbu((void*)b);
+        }
+        Return = (void*)b;
+        return Return;
+    }
+    
+    internal static void ded(CaldaRoWndClass* b)
+    {
+    }
+    
+    internal static CRuntimeClass* deh()
+    {
+        CRuntimeClass* Return;
+        Return = fqs();
+        return Return;
+    }
+    
+    internal static AFX_MSGMAP* dek(ZaldeVelChartCtrl* b)
+    {
+        AFX_MSGMAP* Return;
+        Return = del();
+        return Return;
+    }
+
+    internal static iv* den(iv* b)
+    {
+        dix((la*)b);
+        return b;
+    }
+    
+    internal static void deo(iv* b)
+    {
+        diy((la*)b);
+    }
+    
+    internal static int deq(ZaldeVelChartCtrl* b, tagRECT* rect, CWnd* pParentWnd, uint nID)
+    {
+        int Return;
+        uint dwStyle_2 = 1375731712;
+        Return = fqy((CWnd*)b, null, null, dwStyle_2, rect, pParentWnd, nID, null);
+        return Return;
+    }
+    
+    internal static int der(ZaldeVelChartCtrl* b, char* lpszClassName, char* lpszWindowName, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID, uint key, CCreateContext* pContext)
+    {
+        int Return;
+        b->_pmdata.mpPCD = (int)key;
+        fqy((CWnd*)b, lpszClassName, lpszWindowName, dwStyle, rect, pParentWnd, nID, pContext);
+        fqx(dbs((CWnd*)b), 8388608, 0, 0);
+        Return = 1;
+        return Return;
+    }
+    
+    internal static void des(ZaldeVelChartCtrl* b)
+    {
+        fqw((CWnd*)b);
+    }
+    
+    internal static int det(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
+    {
+        int Return;
+        int size2;
+        int size3;
+        HDC__* ScreenDc;
+        System.Windows.Interop.HwndSource wpfSource = ((System.Windows.Interop.HwndSource)(default));
+        int result = dbm((CWnd*)b, lpCreateStruct);
+        ScreenDc = GetDC(null);
+        size2 = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
+        size3 = (int)(((double)lpCreateStruct->cy * 96) / GetDeviceCaps(ScreenDc, 90));
+        ReleaseDC(null, ScreenDc);
+        b->mObjectKey2 = dbs((CWnd*)b);
+        HWND__* value = ZaldeVelChartWrapper.GetHwnd((int)b->mObjectKey2, 0, 0, size2, size3);
+        if (b->_pmdata.mpPCD != 0) {
+            dfa(b, (uint)b->_pmdata.mpPCD, (uint)b->mObjectKey2);
+        }
+        
+        System.IntPtr ptr = new System.IntPtr((void*)value);
+        
+        wpfSource = System.Windows.Interop.HwndSource.FromHwnd(ptr);
+
+        if (wpfSource != null)
+        {
+            wpfSource.SizeToContent = SizeToContent.WidthAndHeight;
+        }
+
+        Return = result;
+        return Return;
+    }
+    
+    internal static void deu(ZaldeVelChartCtrl* b, uint nType, int cx, int cy)
+    {
+        dbl((CWnd*)b, nType, cx, cy);
+        dfh(b, (uint)cy, (uint)cx);
+    }
+    
+    internal static void dev(ZaldeVelChartCtrl* b, uint nChar, uint nRepCnt, uint nFlags)
+    {
+        dli((CWnd*)b, nChar, nRepCnt, nFlags);
+    }
+    
+    internal static void dew(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool isTrue)
+    {
+        Visifire.Charts.Chart chart_1;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        Visifire.Charts.Chart chart = ((Visifire.Charts.Chart)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart_1 = ((Visifire.Charts.Chart)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+        }
+        
+        chart_1 = chart;
+        if (chart_1 != null)
+        {
+            chart_1.View3D = isTrue;
+        }
+    }
+    
+    internal static void dey(ZaldeVelChartCtrl* b, int render)
+    {
+        int i;
+        Visifire.Charts.Chart Chart;
+        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
+        Visifire.Charts.Chart TempVariable_1 = ((Visifire.Charts.Chart)(default));
+        Wrapper = ((ZaldeVelChartWrapper)(null));
+        Chart = ((Visifire.Charts.Chart)(null));
+        TempVariable_1 = ((Visifire.Charts.Chart)(null));
+        Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (Wrapper != null)
+        {
+            TempVariable_1 = Wrapper._wpfControl;
+        }
+        
+        Chart = TempVariable_1;
+        if (Chart != null)
+        {
+            for (i = 0; i < Chart.Series.Count; i++)
+            {
+                Chart.Series[i].RenderAs = (Visifire.Charts.RenderAs)render;
+            }
+        }
+    }
+    
+    internal static int dez(ZaldeVelChartCtrl* b, tagMSG* pMsg)
+    {
+        int Return;
+        Return = fqn((CWnd*)b, pMsg);
+        return Return;
+    }
+    
+    internal static void dfa(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)
+    {
+        ZaldeVelChartWrapper chartCopy = ((ZaldeVelChartWrapper)(default));
+        ZaldeVelChartWrapper chartBase = ((ZaldeVelChartWrapper)(default));
+        chartCopy = ((ZaldeVelChartWrapper)(null));
+        chartBase = ZaldeVelChartWrapper.GetInstance(baseKey);
+        chartCopy = ZaldeVelChartWrapper.GetInstance(copyKey);
+        chartCopy._wpfControl = chartBase._wpfControl;
+    }
+
+    internal static void dfe(ZaldeVelChartCtrl* b)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                chart.Series.Clear();
+            }
+        }
+    }
+    
+    internal static void dfg(ZaldeVelChartCtrl* b)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                chart.Series.Clear();
+            }
+        }
+    }
+    
+    internal static void dfh(ZaldeVelChartCtrl* b, uint nHeight, uint nWidth)
+    {
+        Visifire.Charts.Chart chart;
+        HDC__* digi;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                digi = GetDC(null);
+                double fW = ((double)nWidth * 96) / GetDeviceCaps(digi, 88);
+                double fH = ((double)nHeight * 96) / GetDeviceCaps(digi, 90);
+                ReleaseDC(null, digi);
+                chart.Width = fW;
+                chart.Height = fH;
+            }
+        }
+    }
+    
+    internal static void dfl(ZaldeVelChartCtrl* b, int bShow)
+    {
+        System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
+        Visifire.Charts.Chart Chart;
+        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
+        Wrapper = ((ZaldeVelChartWrapper)(null));
+        Chart = ((Visifire.Charts.Chart)(null));
+        e = ((System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries>)(default));
+        Visifire.Charts.DataSeries wpfDataSeriesPtr = ((Visifire.Charts.DataSeries)(default));
+        Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (Wrapper != null)
+        {
+            Chart = Wrapper._wpfControl;
+            if (Chart != null)
+            {
+                e = Chart.Series.GetEnumerator();
+                while (e.MoveNext())
+                {
+                    wpfDataSeriesPtr = e.Current;
+                    if (bShow == 1)
+                    {
+                        wpfDataSeriesPtr.ShowInLegend = true;
+                    }
+                    
+                    else
+                    {
+                        wpfDataSeriesPtr.ShowInLegend = false;
+                    }
+                }
+            }
+        }
+    }
+    
+    internal static void dfm(ZaldeVelChartCtrl* b, ZalraRo_LegendPlacement placement)
+    {
+        Visifire.Charts.Legend wpfLegendPtr;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Legend> enum_1;
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Legend>)(default));
+        wpfLegendPtr = ((Visifire.Charts.Legend)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                enum_1 = chart.Legends.GetEnumerator();
+                while (enum_1.MoveNext())
+                {
+                    wpfLegendPtr = enum_1.Current;
+                    switch ((int)placement)
+                    {
+                        case 1:
+                            wpfLegendPtr.HorizontalAlignment = HorizontalAlignment.Right;
+                            wpfLegendPtr.VerticalAlignment = VerticalAlignment.Center;
+                            break;
+                        
+                        case 2:
+                            wpfLegendPtr.HorizontalAlignment = HorizontalAlignment.Left;
+                            wpfLegendPtr.VerticalAlignment = VerticalAlignment.Center;
+                            break;
+                        
+                        case 16:
+                            wpfLegendPtr.HorizontalAlignment = HorizontalAlignment.Center;
+                            wpfLegendPtr.VerticalAlignment = VerticalAlignment.Top;
+                            break;
+                        
+                        case 17:
+                            wpfLegendPtr.HorizontalAlignment = HorizontalAlignment.Right;
+                            wpfLegendPtr.VerticalAlignment = VerticalAlignment.Top;
+                            break;
+                        
+                        case 32:
+                            wpfLegendPtr.HorizontalAlignment = HorizontalAlignment.Center;
+                            wpfLegendPtr.VerticalAlignment = VerticalAlignment.Bottom;
+                            break;
+                    }
+                }
+            }
+        }
+    }
+    
+    internal static void dfn(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable, [MarshalAs(UnmanagedType.U1)] bool bVertical)
+    {
+        Visifire.Charts.AxisLabels wpfAxisLabel;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Axis>)(default));
+        Visifire.Charts.Axis Axis = ((Visifire.Charts.Axis)(default));
+        wpfAxisLabel = ((Visifire.Charts.AxisLabels)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                enum_1 = chart.AxesX.GetEnumerator();
+                while (enum_1.MoveNext())
+                {
+                    Axis = enum_1.Current;
+                    wpfAxisLabel = new Visifire.Charts.AxisLabels();
+                    if (bVertical)
+                    {
+                        wpfAxisLabel.Angle = 90d;
+                    }
+                    
+                    wpfAxisLabel.Enabled = bEnable;
+                    Axis.AxisLabels = wpfAxisLabel;
+                }
+            }
+        }
+    }
+    
+    internal static void dfo(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable)
+    {
+        Visifire.Charts.AxisLabels wpfAxisLabel;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Axis>)(default));
+        Visifire.Charts.Axis Axis = ((Visifire.Charts.Axis)(default));
+        wpfAxisLabel = ((Visifire.Charts.AxisLabels)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                enum_1 = chart.AxesY.GetEnumerator();
+                while (enum_1.MoveNext())
+                {
+                    Axis = enum_1.Current;
+                    wpfAxisLabel = new Visifire.Charts.AxisLabels();
+                    wpfAxisLabel.Enabled = bEnable;
+                    Axis.AxisLabels = wpfAxisLabel;
+                }
+            }
+        }
+    }
+    
+    internal static void dfp(ZaldeVelChartCtrl* b, uint bkColor)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                Color backColor = default;
+                backColor = System.Windows.Media.Color.FromRgb((byte)(bkColor & 255), (byte)(((ushort)(bkColor)) >> 8 & 255), (byte)(bkColor >> 16 & 255));
+                chart.Background = new SolidColorBrush(backColor);
+            }
+        }
+    }
+    
+    internal static void dfq(ZaldeVelChartCtrl* b, int nRenderAsY1, int nRenderAsY2)
+    {
+        int i;
+        Visifire.Charts.Chart Chart;
+        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
+        Wrapper = ((ZaldeVelChartWrapper)(null));
+        Chart = ((Visifire.Charts.Chart)(null));
+        Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (Wrapper != null)
+        {
+            Chart = Wrapper._wpfControl;
+            if (Chart != null)
+            {
+                for (i = 0; i < Chart.Series.Count; i++)
+                {
+                    if (Chart.Series[i].AxisYType == Visifire.Charts.AxisTypes.Primary)
+                    {
+                        if ((int)Chart.Series[i].RenderAs != nRenderAsY1)
+                        {
+                            Chart.Series[i].RenderAs = (Visifire.Charts.RenderAs)nRenderAsY1;
+                        }
+                    }
+                    
+                    else
+                    {
+                        if (Chart.Series[i].AxisYType == Visifire.Charts.AxisTypes.Secondary)
+                        {
+                            if ((int)Chart.Series[i].RenderAs != nRenderAsY2)
+                            {
+                                Chart.Series[i].RenderAs = (Visifire.Charts.RenderAs)nRenderAsY2;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+    
+    internal static void dfr(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                chart.View3D = A_0;
+            }
+        }
+    }
+    
+    internal static void dfs(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                chart.AnimationEnabled = A_0;
+                chart.AnimatedUpdate = A_0;
+            }
+        }
+    }
+    
+    internal static void dft(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                chart.UniqueColors = A_0;
+            }
+        }
+    }
+     
+    internal static void dfw(ZaldeVelChartCtrl* b, uint A_0)
+    {
+        Visifire.Charts.Chart chart;
+        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
+        wrapper = ((ZaldeVelChartWrapper)(null));
+        chart = ((Visifire.Charts.Chart)(null));
+        wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (wrapper != null)
+        {
+            chart = wrapper._wpfControl;
+            if (chart != null)
+            {
+                Color backColor = default;
+                backColor = Color.FromRgb((byte)(A_0 & 255), (byte)(((ushort)(A_0)) >> 8 & 255), (byte)(A_0 >> 16 & 255));
+                chart.Background = new SolidColorBrush(backColor);
+            }
+        }
+    }
+    
+    internal static void dga(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
+        Visifire.Charts.Chart Chart;
+        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
+        Wrapper = ((ZaldeVelChartWrapper)(null));
+        Chart = ((Visifire.Charts.Chart)(null));
+        e = ((System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries>)(default));
+        Visifire.Charts.DataSeries wpfDataSeriesPtr = ((Visifire.Charts.DataSeries)(default));
+        Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
+        if (Wrapper != null)
+        {
+            Chart = Wrapper._wpfControl;
+            if (Chart != null)
+            {
+                e = Chart.Series.GetEnumerator();
+                while (e.MoveNext())
+                {
+                    wpfDataSeriesPtr = e.Current;
+                    wpfDataSeriesPtr.ShowInLegend = bShow;
+                }
+            }
+        }
+    }
+    
+}
