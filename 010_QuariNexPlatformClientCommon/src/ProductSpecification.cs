@@ -24,7 +24,7 @@ namespace QuariNex.Platform.Client.Common
         {
             foreach (IModuleSpecification moduleSpecification in _moduleSpecifications.Values)
             {
-                if(moduleSpecification.ModuleType == ModuleTypes.PrimaryModule)
+                if(moduleSpecification.ModuleType == ModuleTypes.Primary)
                 {
                     return moduleSpecification;
                 }

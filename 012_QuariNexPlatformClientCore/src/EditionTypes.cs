@@ -12,6 +12,14 @@ namespace QuariNex.Platform.Client.Core
     /// <summary>
     /// Stand for basic
     /// </summary>
-    Basic
+    Basic,
+    /// <summary>
+    /// Stand for client (profiles kept on the client)
+    /// </summary>
+    Client,
+    /// <summary>
+    /// Stand for community (no permission checks)
+    /// </summary>
+    Community
   }
 }

@@ -6,7 +6,8 @@ namespace QuariNex.Platform.Client.Core
   {
     General,
     Primary,
-    Default
+    Default,
+    Sub
   }
   public interface IModuleSpecification
   {
