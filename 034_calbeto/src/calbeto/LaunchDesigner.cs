@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using FastReport;
 namespace calbeto;
@@ -74,8 +75,13 @@ internal class LaunchDesigner
 
     public void DesignInOwnThread(Report report)
     {
-        LaunchDesignerThreadProc(report);
+        Thread thread = new Thread(LaunchDesignerThreadProc);
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start(report);
     }
+
+    [DllImport("user32.dll")]
+    private static extern bool SetForegroundWindow(IntPtr hWnd);
 
     private static void LaunchDesignerThreadProc(object data)
     {
@@ -87,16 +93,14 @@ internal class LaunchDesigner
 
         report.Design(false);
         report.Designer.ParentForm.FormClosed += EndMessageLoop;
-        unsafe
+        IntPtr hwnd = report.Designer.ParentForm.Handle;
+        if (hwnd != IntPtr.Zero)
         {
-            global::HWND__* hwnd = (global::HWND__*)report.Designer.ParentForm.Handle.ToPointer();
-            if (hwnd != null)
-            {
-                global::Module1.SetForegroundWindow(hwnd);
-            }
+            SetForegroundWindow(hwnd);
         }
         ApplicationContext item = new ApplicationContext(report.Designer.ParentForm);
         Instance._openThreads.Add(item);
+        Application.Run(item);
     }
 
     private static void EndMessageLoop(object sender, FormClosedEventArgs e)
