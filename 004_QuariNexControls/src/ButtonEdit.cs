@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
-using QuariNex.Controls.Common.Controls;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace QuariNex.Controls

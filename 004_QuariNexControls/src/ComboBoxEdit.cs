@@ -3,7 +3,6 @@ using DevExpress.Xpf.Editors;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
-using QuariNex.Controls.Common.Controls;
 
 namespace QuariNex.Controls
 {

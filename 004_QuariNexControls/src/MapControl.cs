@@ -3,7 +3,6 @@ using System.Windows;
 using DevExpress.Xpf.Core;
 using GalaSoft.MvvmLight.Messaging;
 using System.Diagnostics.CodeAnalysis;
-using QuariNex.Controls.Common.Controls;
 
 namespace QuariNex.Controls
 {

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Collections.Specialized;
-using QuariNex.Localization;
 using System.Globalization;
 
 namespace QuariNex.Controls
@@ -32,7 +31,7 @@ namespace QuariNex.Controls
             {
                 _defaultCulture = null;
             }
-            _defaultString = new LangString(string.Empty, _defaultCulture);
+            _defaultString = new LangString(string.Empty, _defaultCultureName);
             _langStrings.CollectionChanged += OnLangStringsCollectionChanged;
         }
 

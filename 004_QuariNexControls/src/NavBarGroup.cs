@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.NavBar;
-using QuariNex.Controls.Common.Controls;
 
 namespace QuariNex.Controls
 {

@@ -160,7 +160,7 @@ namespace QuariNex.Controls
     {
       get
       {
-        return (int)GetValue(FocusedRowHandleProperty);
+        return (int)GetValue(CurrentItemHandleProperty);
       }
       set
       {

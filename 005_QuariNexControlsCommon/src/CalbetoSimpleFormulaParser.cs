@@ -72,11 +72,11 @@ using Antlr.Runtime.Tree;
 		}
 
 
-	    public class prog_return : ParserRuleReturnScope
+	    public class prog_return : ParserRuleReturnScope<IToken>
 	    {
 	        public double value;
 	        private CommonTree tree;
-	        public override object Tree
+	        public object Tree
 	        {
 	            get { return tree; }
 	            set { tree = (CommonTree) value; }
@@ -105,7 +105,7 @@ using Antlr.Runtime.Tree;
 	        try 
 	    	{
 	            {
-	            	root_0 = (CommonTree)adaptor.GetNilNode();
+	            	root_0 = (CommonTree)adaptor.Nil();
 	            	// ( WHITESPACE | NEWLINE )*
 	            	bool loop1 = true;
 	            	do 
@@ -146,7 +146,7 @@ using Antlr.Runtime.Tree;
 
 	            	PushFollow(FOLLOW_term_in_prog109);
 	            	term3 = term();
-	            	state.followingStackPointer--;
+	            	state._fsp--;
 	            	adaptor.AddChild(root_0, term3.Tree);
 	            	retval.value =  (term3 != null ? term3.value : 0);
 	            	// ( WHITESPACE | NEWLINE )*
@@ -206,11 +206,11 @@ using Antlr.Runtime.Tree;
 	    }
 	    // $ANTLR end "prog"
 
-	    public class term_return : ParserRuleReturnScope
+	    public class term_return : ParserRuleReturnScope<IToken>
 	    {
 	        public double value;
 	        private CommonTree tree;
-	        public override object Tree
+	        public object Tree
 	        {
 	            get { return tree; }
 	            set { tree = (CommonTree) value; }
@@ -253,7 +253,7 @@ using Antlr.Runtime.Tree;
 	        try 
 	    	{
 	            {
-	            	root_0 = (CommonTree)adaptor.GetNilNode();
+	            	root_0 = (CommonTree)adaptor.Nil();
 	            	// ( MINUS multExpr | multExpr )
 	            	int alt5 = 2;
 	            	int LA5_0 = input.LA(1);
@@ -281,7 +281,7 @@ using Antlr.Runtime.Tree;
 	            	        	adaptor.AddChild(root_0, MINUS6_tree);
 	            	        	PushFollow(FOLLOW_multExpr_in_term143);
 	            	        	multExpr7 = multExpr();
-	            	        	state.followingStackPointer--;
+	            	        	state._fsp--;
 	            	        	adaptor.AddChild(root_0, multExpr7.Tree);
 	            	        	retval.value =  -((multExpr7 != null ? multExpr7.value : 0));
 
@@ -291,7 +291,7 @@ using Antlr.Runtime.Tree;
 	            	        {
 	            	        	PushFollow(FOLLOW_multExpr_in_term153);
 	            	        	multExpr16 = multExpr();
-	            	        	state.followingStackPointer--;
+	            	        	state._fsp--;
 	            	        	adaptor.AddChild(root_0, multExpr16.Tree);
 	            	        	retval.value =  (multExpr16 != null ? multExpr16.value : 0);
 
@@ -413,7 +413,7 @@ using Antlr.Runtime.Tree;
 
 	            			    	        	PushFollow(FOLLOW_multExpr_in_term191);
 	            			    	        	b = multExpr();
-	            			    	        	state.followingStackPointer--;
+	            			    	        	state._fsp--;
 	            			    	        	adaptor.AddChild(root_0, b.Tree);
 	            			    	        	retval.value = retval.value + (b != null ? b.value : 0);
 
@@ -464,7 +464,7 @@ using Antlr.Runtime.Tree;
 
 	            			    	        	PushFollow(FOLLOW_multExpr_in_term214);
 	            			    	        	b = multExpr();
-	            			    	        	state.followingStackPointer--;
+	            			    	        	state._fsp--;
 	            			    	        	adaptor.AddChild(root_0, b.Tree);
 	            			    	        	retval.value = retval.value - (b != null ? b.value : 0);
 
@@ -501,11 +501,11 @@ using Antlr.Runtime.Tree;
 	    }
 	    // $ANTLR end "term"
 
-	    public class multExpr_return : ParserRuleReturnScope
+	    public class multExpr_return : ParserRuleReturnScope<IToken>
 	    {
 	        public double value;
 	        private CommonTree tree;
-	        public override object Tree
+	        public object Tree
 	        {
 	            get { return tree; }
 	            set { tree = (CommonTree) value; }
@@ -544,10 +544,10 @@ using Antlr.Runtime.Tree;
 	        try 
 	    	{
 	            {
-	            	root_0 = (CommonTree)adaptor.GetNilNode();
+	            	root_0 = (CommonTree)adaptor.Nil();
 	            	PushFollow(FOLLOW_atom_in_multExpr232);
 	            	atom16 = atom();
-	            	state.followingStackPointer--;
+	            	state._fsp--;
 	            	adaptor.AddChild(root_0, atom16.Tree);
 	            	retval.value =  (atom16 != null ? atom16.value : 0);
 	            	// ( ( WHITESPACE | NEWLINE )* ( MULT ( WHITESPACE | NEWLINE )* b= atom | DIV ( WHITESPACE | NEWLINE )* b= atom ) )*
@@ -663,7 +663,7 @@ using Antlr.Runtime.Tree;
 
 	            			    	        	PushFollow(FOLLOW_atom_in_multExpr268);
 	            			    	        	b = atom();
-	            			    	        	state.followingStackPointer--;
+	            			    	        	state._fsp--;
 	            			    	        	adaptor.AddChild(root_0, b.Tree);
 	            			    	        	retval.value = retval.value * (b != null ? b.value : 0);
 
@@ -714,7 +714,7 @@ using Antlr.Runtime.Tree;
 
 	            			    	        	PushFollow(FOLLOW_atom_in_multExpr291);
 	            			    	        	b = atom();
-	            			    	        	state.followingStackPointer--;
+	            			    	        	state._fsp--;
 	            			    	        	adaptor.AddChild(root_0, b.Tree);
 	            			    	        	retval.value = retval.value / (b != null ? b.value : 0);
 
@@ -751,11 +751,11 @@ using Antlr.Runtime.Tree;
 	    }
 	    // $ANTLR end "multExpr"
 
-	    public class atom_return : ParserRuleReturnScope
+	    public class atom_return : ParserRuleReturnScope<IToken>
 	    {
 	        public double value;
 	        private CommonTree tree;
-	        public override object Tree
+	        public object Tree
 	        {
 	            get { return tree; }
 	            set { tree = (CommonTree) value; }
@@ -821,7 +821,7 @@ using Antlr.Runtime.Tree;
 	            {
 	                case 1 :
 	                    {
-	                    	root_0 = (CommonTree)adaptor.GetNilNode();
+	                    	root_0 = (CommonTree)adaptor.Nil();
 	                    	NUMBER26=(IToken)Match(input,NUMBER,FOLLOW_NUMBER_in_atom307);
 	                    	NUMBER26_tree = (CommonTree)adaptor.Create(NUMBER26);
 	                    	adaptor.AddChild(root_0, NUMBER26_tree);
@@ -831,7 +831,7 @@ using Antlr.Runtime.Tree;
 	                    break;
 	                case 2 :
 	                    {
-	                    	root_0 = (CommonTree)adaptor.GetNilNode();
+	                    	root_0 = (CommonTree)adaptor.Nil();
 	                    	OPERAND27=(IToken)Match(input,OPERAND,FOLLOW_OPERAND_in_atom313);
 	                    	OPERAND27_tree = (CommonTree)adaptor.Create(OPERAND27);
 	                    	adaptor.AddChild(root_0, OPERAND27_tree);
@@ -841,7 +841,7 @@ using Antlr.Runtime.Tree;
 	                    break;
 	                case 3 :
 	                    {
-	                    	root_0 = (CommonTree)adaptor.GetNilNode();
+	                    	root_0 = (CommonTree)adaptor.Nil();
 	                    	LPAREN28=(IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_atom318);
 	                    	LPAREN28_tree = (CommonTree)adaptor.Create(LPAREN28);
 	                    	adaptor.AddChild(root_0, LPAREN28_tree);
@@ -885,7 +885,7 @@ using Antlr.Runtime.Tree;
 
 	                    	PushFollow(FOLLOW_term_in_atom333);
 	                    	term31 = term();
-	                    	state.followingStackPointer--;
+	                    	state._fsp--;
 	                    	adaptor.AddChild(root_0, term31.Tree);
 	                    	// ( WHITESPACE | NEWLINE )*
 	                    	bool loop24 = true;
@@ -1003,26 +1003,25 @@ using Antlr.Runtime.Tree;
 
 		#region DFA tables
 		private const string DFA8_eotS =
-	        "\u0005\uffff";
+	        "\u0004\uffff";
 
     	private const string DFA8_eofS =
-        	"";
+        	"\u0002\u0002\u0002\uffff";
 
 		private const string DFA8_minS =
-			"";
+			"\u0002\u0005\u0002\uffff";
 
 		private const string DFA8_maxS =
-			"";
+			"\u0002\u000b\u0002\uffff";
 
 		private const string DFA8_acceptS =
-			"";
+			"\u0002\uffff\u0001\u0002\u0001\u0001";
 
 		private const string DFA8_specialS =
-			"\u0005\uffff}>";
+			"\u0004\uffff}>";
 		static readonly string[] DFA8_transitionS = {
-				"",
-				"",
-				"",
+				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
+				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
 				"",
 				""
 		};
@@ -1033,29 +1032,28 @@ using Antlr.Runtime.Tree;
 		static readonly char[] DFA8_max = DFA.UnpackEncodedStringToUnsignedChars(DFA8_maxS);
 		static readonly short[] DFA8_accept = DFA.UnpackEncodedString(DFA8_acceptS);
 		static readonly short[] DFA8_special = DFA.UnpackEncodedString(DFA8_specialS);
-		static readonly short[][] DFA8_transition = DFA.UnpackEncodedStringArray(DFA8_transitionS);
+		static readonly short[][] DFA8_transition = System.Array.ConvertAll(DFA8_transitionS, DFA.UnpackEncodedString);
 
 		private const string DFA13_eotS =
-	        "\u0005\uffff";
+	        "\u0004\uffff";
 
     	private const string DFA13_eofS =
-        	"";
+        	"\u0002\u0002\u0002\uffff";
 
 		private const string DFA13_minS =
-			"";
+			"\u0002\u0005\u0002\uffff";
 
 		private const string DFA13_maxS =
-			"";
+			"\u0002\u000b\u0002\uffff";
 
 		private const string DFA13_acceptS =
-			"";
+			"\u0002\uffff\u0001\u0002\u0001\u0001";
 
 		private const string DFA13_specialS =
-			"\u0005\uffff}>";
+			"\u0004\uffff}>";
 		static readonly string[] DFA13_transitionS = {
-				"",
-				"",
-				"",
+				"\u0003\u0002\u0002\u0003\u0002\u0001",
+				"\u0003\u0002\u0002\u0003\u0002\u0001",
 				"",
 				""
 		};
@@ -1066,7 +1064,7 @@ using Antlr.Runtime.Tree;
 		static readonly char[] DFA13_max = DFA.UnpackEncodedStringToUnsignedChars(DFA13_maxS);
 		static readonly short[] DFA13_accept = DFA.UnpackEncodedString(DFA13_acceptS);
 		static readonly short[] DFA13_special = DFA.UnpackEncodedString(DFA13_specialS);
-		static readonly short[][] DFA13_transition = DFA.UnpackEncodedStringArray(DFA13_transitionS);
+		static readonly short[][] DFA13_transition = System.Array.ConvertAll(DFA13_transitionS, DFA.UnpackEncodedString);
 
 		#endregion
 

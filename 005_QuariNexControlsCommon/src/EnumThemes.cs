@@ -5,6 +5,14 @@ namespace QuariNex.Controls.Common
         None,
         Silver,
         Black,
-        Blue
+        Blue,
+        // the names the client parts use for the same themes
+        SilverTheme = Silver,
+        BlackTheme = Black,
+        BlueTheme = Blue,
+        ThemeBlack = Black,
+        ThemeBlueNew = Blue,
+        Metallic = Black,
+        SteelBlue = Blue
     }
 }

@@ -8,7 +8,8 @@ using System.Text;
 using Antlr.Runtime;
 using Antlr.Runtime.Tree;
 using QuariNex.Controls.Core;
-using CommonTokenStream = Antlr.Runtime.CommonTokenStream;
+using CommonTokenStream = QuariNex.Controls.Common.FormulaTokenStream;
+using IToken = QuariNex.Controls.Core.IToken;
 
 namespace QuariNex.Controls.Common
 {
@@ -446,7 +447,7 @@ namespace QuariNex.Controls.Common
             CommonTokenStream tokenStream = new CommonTokenStream(this.Lexer);
             
             this.Parser.TokenStream = tokenStream;
-            IList antlrTokenList = (this.Parser.TokenStream as Antlr.Runtime.CommonTokenStream).GetTokens();
+            IList antlrTokenList = (IList)(this.Parser.TokenStream as CommonTokenStream).GetTokens();
 
             foreach (CommonToken item in antlrTokenList)
             {

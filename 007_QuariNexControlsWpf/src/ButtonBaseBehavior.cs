@@ -6,6 +6,7 @@
  * then calls the base class.
  */
 using System;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 

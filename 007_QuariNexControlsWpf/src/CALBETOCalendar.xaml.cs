@@ -6,9 +6,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using QuariNex.Controls.Wpf.Core;
 using QuariNex.Controls.Localization;
-using QuariNex.Controls.Wpf.Controls.CALBETOCalendar;
 
 namespace QuariNex.Controls.Wpf
 {

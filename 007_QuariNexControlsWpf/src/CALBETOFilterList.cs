@@ -203,7 +203,7 @@ namespace QuariNex.Controls.Wpf
             }
             catch (Exception)
             {
-                MessageBox.Show(Resources.ControlGallery_Wpf_ERR_CALBETOFilterList_FilterFailed);
+                MessageBox.Show(QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_ERR_CALBETOFilterList_FilterFailed);
             }
             finally
             {

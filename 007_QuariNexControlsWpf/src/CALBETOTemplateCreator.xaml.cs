@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using QuariNex.Controls.Wpf.Localization;
 using System.Windows;
 
 namespace QuariNex.Controls.Wpf

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Button = System.Windows.Controls.Button;
 using ListBox = System.Windows.Controls.ListBox;
-using QuariNex.Controls.Wpf.Resource;
 
 namespace QuariNex.Controls.Wpf
 {

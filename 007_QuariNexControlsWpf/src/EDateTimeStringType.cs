@@ -16,6 +16,7 @@ namespace QuariNex.Controls.Wpf
         AM,
         PM,
         Separator,
-        Unknown
+        Unknown,
+        NotAWholePart
     }
 }

@@ -5,6 +5,7 @@
  * then picks the state from the current value.
  */
 using System;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace QuariNex.Controls.Wpf

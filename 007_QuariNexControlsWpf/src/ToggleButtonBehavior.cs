@@ -4,6 +4,7 @@
  * IsChecked alone, so a toggle button ends up with four registrations.
  */
 using System;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 

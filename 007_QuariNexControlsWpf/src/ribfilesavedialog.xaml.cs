@@ -37,7 +37,7 @@ namespace QuariNex.Controls.Wpf
             // Setting the property here runs OnDialogFilterChanged, which copies this default
             // filter into fileDialog. The text before the bar is the label shown in the dialog,
             // and *.* is the pattern that matches every file.
-            this.DialogFilter = string.Format("{0}|*.*", Localization.Properties.Resources.ControlGallery_Wpf_INFO_CALBETOFileBrowser_AllFilesFilterINFO);
+            this.DialogFilter = string.Format("{0}|*.*", QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_INFO_CALBETOFileBrowser_AllFilesFilterINFO);
         }
 
         #region Dependency Properties
@@ -94,8 +94,8 @@ namespace QuariNex.Controls.Wpf
                 // SaveFileDialog.Filter throws ArgumentException when the text is not made of
                 // label|pattern pairs; the message is shown, and the previous filter stays in
                 // effect.
-                var message = string.Format(Localization.Properties.Resources.ControlGallery_Wpf_ERR_CALBETOSaveFileBrowser_DialogFilterError, ex.Message);
-                MessageBox.Show(message, Localization.Properties.Resources.ControlsWpf_TXT_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                var message = string.Format(QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_ERR_CALBETOSaveFileBrowser_DialogFilterError, ex.Message);
+                MessageBox.Show(message, QuariNex.Controls.Localization.Properties.Resources.ControlsWpf_TXT_Error, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

@@ -97,7 +97,7 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:77:5: ( ( icondition | ipcondition ) ( BOOLS (st2= icondition | st2= ipcondition ) )* )
             // D:\\Antlr\\TestCaculate\\Feature.g:77:7: ( icondition | ipcondition ) ( BOOLS (st2= icondition | st2= ipcondition ) )*
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	// D:\\Antlr\\TestCaculate\\Feature.g:77:7: ( icondition | ipcondition )
             	int alt1 = 2;
@@ -125,7 +125,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_icondition_in_imulticondition274);
             	        	st1 = icondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st1.Tree);
             	        	 con = new MultiCondition((st1!=null?st1.con:default(Condition)), null, String.Empty);
@@ -139,7 +139,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_ipcondition_in_imulticondition282);
             	        	st = ipcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st.Tree);
             	        	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -198,7 +198,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_icondition_in_imulticondition295);
             			    	        	st2 = icondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st2.Tree);
             			    	        	 
@@ -214,7 +214,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_ipcondition_in_imulticondition302);
             			    	        	st3 = ipcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st3.Tree);
             			    	        	 
@@ -261,11 +261,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "imulticondition"
 
-    public class imulticondition_return : ParserRuleReturnScope
+    public class imulticondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -302,12 +302,12 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:93:5: ( LPAREN st= icondition ( BOOLS st=icondition )* RPAREN )
             // D:\\Antlr\\TestCaculate\\Feature.g:93:7: LPAREN st= icondition ( BOOLS st=icondition )* RPAREN
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	LPAREN13=(Antlr.Runtime.IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_ipcondition326); 
             	PushFollow(FOLLOW_icondition_in_ipcondition331);
             	st = icondition();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	adaptor.AddChild(root_0, st.Tree);
             	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -335,7 +335,7 @@ public class FeatureParser : Parser
 
             				    	PushFollow(FOLLOW_icondition_in_ipcondition345);
             				    	st2 = icondition();
-            				    	state.followingStackPointer--;
+            				    	state._fsp--;
 
             				    	adaptor.AddChild(root_0, st2.Tree);
             				    	 
@@ -378,11 +378,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "ipcondition"
 
-    public class ipcondition_return : ParserRuleReturnScope
+    public class ipcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -439,7 +439,7 @@ public class FeatureParser : Parser
                 case 1 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:102:7: VAR COMPARES NUMBER
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	VAR16=(Antlr.Runtime.IToken)Match(input,VAR,FOLLOW_VAR_in_icondition372); 
                     		VAR16_tree = (object)adaptor.Create(VAR16);
@@ -460,7 +460,7 @@ public class FeatureParser : Parser
                 case 2 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:103:7: NUMBER COMPARES VAR
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	NUMBER19=(Antlr.Runtime.IToken)Match(input,NUMBER,FOLLOW_NUMBER_in_icondition386); 
                     		NUMBER19_tree = (object)adaptor.Create(NUMBER19);
@@ -497,11 +497,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "icondition"
 
-    public class icondition_return : ParserRuleReturnScope
+    public class icondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -538,7 +538,7 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:112:5: ( ( scondition | spcondition ) ( BOOLS (st2= scondition | st2= spcondition ) )* )
             // D:\\Antlr\\TestCaculate\\Feature.g:112:7: ( scondition | spcondition ) ( BOOLS (st2= scondition | st2= spcondition ) )*
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	// D:\\Antlr\\TestCaculate\\Feature.g:112:7: ( scondition | spcondition )
             	int alt6 = 2;
@@ -566,7 +566,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_scondition_in_smulticondition420);
             	        	st1 = scondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st1.Tree);
             	        	 con = new MultiCondition((st1!=null?st1.con:default(Condition)), null, String.Empty);
@@ -580,7 +580,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_spcondition_in_smulticondition428);
             	        	st = spcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st.Tree);
             	        	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -639,7 +639,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_scondition_in_smulticondition441);
             			    	        	st2 = scondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st2.Tree);
             			    	        	 
@@ -655,7 +655,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_spcondition_in_smulticondition448);
             			    	        	st3 = spcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st3.Tree);
             			    	        	 
@@ -702,11 +702,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "smulticondition"
 
-    public class smulticondition_return : ParserRuleReturnScope
+    public class smulticondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -743,12 +743,12 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:128:5: ( LPAREN st= scondition ( BOOLS st=scondition )* RPAREN )
             // D:\\Antlr\\TestCaculate\\Feature.g:128:7: LPAREN st= scondition ( BOOLS st=scondition )* RPAREN
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	LPAREN23=(Antlr.Runtime.IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_spcondition471); 
             	PushFollow(FOLLOW_scondition_in_spcondition476);
             	st = scondition();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	adaptor.AddChild(root_0, st.Tree);
             	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -776,7 +776,7 @@ public class FeatureParser : Parser
 
             				    	PushFollow(FOLLOW_scondition_in_spcondition490);
             				    	st2 = scondition();
-            				    	state.followingStackPointer--;
+            				    	state._fsp--;
 
             				    	adaptor.AddChild(root_0, st2.Tree);
             				    	 
@@ -819,11 +819,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "spcondition"
 
-    public class spcondition_return : ParserRuleReturnScope
+    public class spcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -880,7 +880,7 @@ public class FeatureParser : Parser
                 case 1 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:137:7: VAR COMPARES STRING
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	VAR26=(Antlr.Runtime.IToken)Match(input,VAR,FOLLOW_VAR_in_scondition517); 
                     		VAR26_tree = (object)adaptor.Create(VAR26);
@@ -901,7 +901,7 @@ public class FeatureParser : Parser
                 case 2 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:138:7: STRING COMPARES VAR
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	STRING29=(Antlr.Runtime.IToken)Match(input,STRING,FOLLOW_STRING_in_scondition531); 
                     		STRING29_tree = (object)adaptor.Create(STRING29);
@@ -938,11 +938,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "scondition"
 
-    public class scondition_return : ParserRuleReturnScope
+    public class scondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -979,7 +979,7 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:147:5: ( ( dcondition | dpcondition ) ( BOOLS (st2= dcondition | st2= dpcondition ) )* )
             // D:\\Antlr\\TestCaculate\\Feature.g:147:7: ( dcondition | dpcondition ) ( BOOLS (st2= dcondition | st2= dpcondition ) )*
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	// D:\\Antlr\\TestCaculate\\Feature.g:147:7: ( dcondition | dpcondition )
             	int alt11 = 2;
@@ -1007,7 +1007,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_dcondition_in_dmulticondition567);
             	        	st1 = dcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st1.Tree);
             	        	 con = new MultiCondition((st1!=null?st1.con:default(Condition)), null, String.Empty);
@@ -1021,7 +1021,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_dpcondition_in_dmulticondition575);
             	        	st = dpcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st.Tree);
             	        	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -1080,7 +1080,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_dcondition_in_dmulticondition588);
             			    	        	st2 = dcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st2.Tree);
             			    	        	 
@@ -1096,7 +1096,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_dpcondition_in_dmulticondition595);
             			    	        	st3 = dpcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st3.Tree);
             			    	        	 
@@ -1143,11 +1143,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "dmulticondition"
 
-    public class dmulticondition_return : ParserRuleReturnScope
+    public class dmulticondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -1184,12 +1184,12 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:163:5: ( LPAREN st= dcondition ( BOOLS st=dcondition )* RPAREN )
             // D:\\Antlr\\TestCaculate\\Feature.g:163:7: LPAREN st= dcondition ( BOOLS st=dcondition )* RPAREN
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	LPAREN33=(Antlr.Runtime.IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_dpcondition618); 
             	PushFollow(FOLLOW_dcondition_in_dpcondition623);
             	st = dcondition();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	adaptor.AddChild(root_0, st.Tree);
             	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -1217,7 +1217,7 @@ public class FeatureParser : Parser
 
             				    	PushFollow(FOLLOW_dcondition_in_dpcondition637);
             				    	st2 = dcondition();
-            				    	state.followingStackPointer--;
+            				    	state._fsp--;
 
             				    	adaptor.AddChild(root_0, st2.Tree);
             				    	 
@@ -1260,11 +1260,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "dpcondition"
 
-    public class dpcondition_return : ParserRuleReturnScope
+    public class dpcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -1321,7 +1321,7 @@ public class FeatureParser : Parser
                 case 1 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:172:7: VAR COMPARES DATETIME
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	VAR36=(Antlr.Runtime.IToken)Match(input,VAR,FOLLOW_VAR_in_dcondition664); 
                     		VAR36_tree = (object)adaptor.Create(VAR36);
@@ -1342,7 +1342,7 @@ public class FeatureParser : Parser
                 case 2 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:173:7: DATETIME COMPARES VAR
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	DATETIME39=(Antlr.Runtime.IToken)Match(input,DATETIME,FOLLOW_DATETIME_in_dcondition678); 
                     		DATETIME39_tree = (object)adaptor.Create(DATETIME39);
@@ -1379,11 +1379,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "dcondition"
 
-    public class dcondition_return : ParserRuleReturnScope
+    public class dcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -1420,7 +1420,7 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:182:5: ( ( fcondition | fpcondition ) ( BOOLS (st2= fcondition | st2= fpcondition ) )* )
             // D:\\Antlr\\TestCaculate\\Feature.g:182:7: ( fcondition | fpcondition ) ( BOOLS (st2= fcondition | st2= fpcondition ) )*
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	// D:\\Antlr\\TestCaculate\\Feature.g:182:7: ( fcondition | fpcondition )
             	int alt16 = 2;
@@ -1448,7 +1448,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_fcondition_in_fmulticondition714);
             	        	st1 = fcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st1.Tree);
             	        	 con= new MultiCondition((st1!=null?st1.con:default(Condition)), null, String.Empty);
@@ -1462,7 +1462,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_fpcondition_in_fmulticondition722);
             	        	st = fpcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st.Tree);
             	        	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -1521,7 +1521,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_fcondition_in_fmulticondition735);
             			    	        	st2 = fcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st2.Tree);
             			    	        	 
@@ -1537,7 +1537,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_fpcondition_in_fmulticondition742);
             			    	        	st3 = fpcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st3.Tree);
             			    	        	 
@@ -1584,11 +1584,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "fmulticondition"
 
-    public class fmulticondition_return : ParserRuleReturnScope
+    public class fmulticondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -1625,12 +1625,12 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:198:5: ( LPAREN st= fcondition ( BOOLS st=fcondition )* RPAREN )
             // D:\\Antlr\\TestCaculate\\Feature.g:198:7: LPAREN st= fcondition ( BOOLS st=fcondition )* RPAREN
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	LPAREN43=(Antlr.Runtime.IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_fpcondition765); 
             	PushFollow(FOLLOW_fcondition_in_fpcondition770);
             	st = fcondition();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	adaptor.AddChild(root_0, st.Tree);
             	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -1658,7 +1658,7 @@ public class FeatureParser : Parser
 
             				    	PushFollow(FOLLOW_fcondition_in_fpcondition784);
             				    	st2 = fcondition();
-            				    	state.followingStackPointer--;
+            				    	state._fsp--;
 
             				    	adaptor.AddChild(root_0, st2.Tree);
             				    	 
@@ -1701,11 +1701,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "fpcondition"
 
-    public class fpcondition_return : ParserRuleReturnScope
+    public class fpcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -1762,7 +1762,7 @@ public class FeatureParser : Parser
                 case 1 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:207:7: VAR COMPARES NUMBER
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	VAR46=(Antlr.Runtime.IToken)Match(input,VAR,FOLLOW_VAR_in_fcondition811); 
                     		VAR46_tree = (object)adaptor.Create(VAR46);
@@ -1783,7 +1783,7 @@ public class FeatureParser : Parser
                 case 2 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:208:7: NUMBER COMPARES VAR
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	NUMBER49=(Antlr.Runtime.IToken)Match(input,NUMBER,FOLLOW_NUMBER_in_fcondition825); 
                     		NUMBER49_tree = (object)adaptor.Create(NUMBER49);
@@ -1820,11 +1820,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "fcondition"
 
-    public class fcondition_return : ParserRuleReturnScope
+    public class fcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -1861,7 +1861,7 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:217:5: ( ( bcondition | bpcondition ) ( BOOLS (st2= bcondition | st2= bpcondition ) )* )
             // D:\\Antlr\\TestCaculate\\Feature.g:217:7: ( bcondition | bpcondition ) ( BOOLS (st2= bcondition | st2= bpcondition ) )*
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	// D:\\Antlr\\TestCaculate\\Feature.g:217:7: ( bcondition | bpcondition )
             	int alt21 = 2;
@@ -1889,7 +1889,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_bcondition_in_bmulticondition857);
             	        	st1 = bcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st1.Tree);
             	        	 con = new MultiCondition((st1!=null?st1.con:default(Condition)), null, String.Empty);
@@ -1903,7 +1903,7 @@ public class FeatureParser : Parser
             	        {
             	        	PushFollow(FOLLOW_bpcondition_in_bmulticondition865);
             	        	st = bpcondition();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	adaptor.AddChild(root_0, st.Tree);
             	        	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -1962,7 +1962,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_bcondition_in_bmulticondition878);
             			    	        	st2 = bcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st2.Tree);
             			    	        	 
@@ -1978,7 +1978,7 @@ public class FeatureParser : Parser
             			    	        {
             			    	        	PushFollow(FOLLOW_bpcondition_in_bmulticondition885);
             			    	        	st3 = bpcondition();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	adaptor.AddChild(root_0, st3.Tree);
             			    	        	 
@@ -2025,11 +2025,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "bmulticondition"
 
-    public class bmulticondition_return : ParserRuleReturnScope
+    public class bmulticondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -2066,12 +2066,12 @@ public class FeatureParser : Parser
             // D:\\Antlr\\TestCaculate\\Feature.g:233:5: ( LPAREN st= bcondition ( BOOLS st=bcondition )* RPAREN )
             // D:\\Antlr\\TestCaculate\\Feature.g:233:7: LPAREN st= bcondition ( BOOLS st=bcondition )* RPAREN
             {
-            	root_0 = (object)adaptor.GetNilNode();
+            	root_0 = (object)adaptor.Nil();
 
             	LPAREN53=(Antlr.Runtime.IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_bpcondition908); 
             	PushFollow(FOLLOW_bcondition_in_bpcondition913);
             	st = bcondition();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	adaptor.AddChild(root_0, st.Tree);
             	 con = new MultiCondition((st!=null?st.con:default(Condition)), null, String.Empty);
@@ -2099,7 +2099,7 @@ public class FeatureParser : Parser
 
             				    	PushFollow(FOLLOW_bcondition_in_bpcondition927);
             				    	st2 = bcondition();
-            				    	state.followingStackPointer--;
+            				    	state._fsp--;
 
             				    	adaptor.AddChild(root_0, st2.Tree);
             				    	 
@@ -2142,11 +2142,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "bpcondition"
 
-    public class bpcondition_return : ParserRuleReturnScope
+    public class bpcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }
@@ -2203,7 +2203,7 @@ public class FeatureParser : Parser
                 case 1 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:242:7: VAR COMPARES BOOLEAN
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	VAR56=(Antlr.Runtime.IToken)Match(input,VAR,FOLLOW_VAR_in_bcondition954); 
                     		VAR56_tree = (object)adaptor.Create(VAR56);
@@ -2224,7 +2224,7 @@ public class FeatureParser : Parser
                 case 2 :
                     // D:\\Antlr\\TestCaculate\\Feature.g:243:7: BOOLEAN COMPARES VAR
                     {
-                    	root_0 = (object)adaptor.GetNilNode();
+                    	root_0 = (object)adaptor.Nil();
 
                     	BOOLEAN59=(Antlr.Runtime.IToken)Match(input,BOOLEAN,FOLLOW_BOOLEAN_in_bcondition968); 
                     		BOOLEAN59_tree = (object)adaptor.Create(BOOLEAN59);
@@ -2261,11 +2261,11 @@ public class FeatureParser : Parser
     }
     // $ANTLR end "bcondition"
 
-    public class bcondition_return : ParserRuleReturnScope
+    public class bcondition_return : ParserRuleReturnScope<Antlr.Runtime.IToken>
     {
         public Condition con;
     	private object tree;
-	    public override object Tree
+	    public object Tree
 	    {
 		    get { return tree; }
 		    set { tree = (object) value; }

@@ -1,5 +1,5 @@
 using QuariNex.Platform.Client.Core;
-using QuariNex.Platform.Client.Core.Contants;
+using static QuariNex.Platform.Client.Core.Contants;
 using QuariNex.Platform.Core;
 
 namespace QuariNex.Platform.Client.Common {

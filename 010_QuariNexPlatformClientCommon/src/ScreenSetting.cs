@@ -1,3 +1,5 @@
+using Microsoft.Windows.Controls.Ribbon;
+
 namespace QuariNex.Platform.Client.Common
 {
     public class ScreenSetting

@@ -98,7 +98,7 @@ namespace QuariNex.Platform.Client.Common
 
         private ObservableCollection<ScreenSetting> GetScreenSettings(ScreenSettingType settingType)
         {
-            string path = GetRootPath(settingType) + "\\" + _module;
+            string path = Path.Combine(GetRootPath(settingType), _module);
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
@@ -133,12 +133,12 @@ namespace QuariNex.Platform.Client.Common
             {
                 case ScreenSettingType.System:
 // ReSharper disable StringLiteralTypo
-                    path = _systemConfigurationFolder + "\\Screen" ;
+                    path = Path.Combine(_systemConfigurationFolder ?? string.Empty, "Screen");
 // ReSharper restore StringLiteralTypo
                     break;
                 case ScreenSettingType.User:
 // ReSharper disable StringLiteralTypo
-                    path = _userConfigurationFolder + "\\Screen";
+                    path = Path.Combine(_userConfigurationFolder ?? string.Empty, "Screen");
 // ReSharper restore StringLiteralTypo
                     break;
             }
@@ -197,12 +197,21 @@ namespace QuariNex.Platform.Client.Common
         /// <param name="screenSetting">ScreenSetting object need to be saved</param>
         public bool Save(ScreenSetting screenSetting)
         {
-            var path = GetRootPath(screenSetting.Type) + "\\" + _module;
+            var path = Path.Combine(GetRootPath(screenSetting.Type), _module);
 
             var streamSerialize = Helper.SerializeObject(screenSetting);
             streamSerialize = streamSerialize.Trim();
-            return SaveFile(streamSerialize, path, screenSetting.Name);
+            return SaveFile(streamSerialize, path, GetFileName(screenSetting));
         }
+        /// <summary>
+        /// File name of a setting: its name with the extension the settings are listed by
+        /// </summary>
+        private static string GetFileName(ScreenSetting screenSetting)
+        {
+            var extension = SettingFilePattern.TrimStart('*');
+            return screenSetting.Name.EndsWith(extension) ? screenSetting.Name : screenSetting.Name + extension;
+        }
+
         /// <summary>
         /// Save a screen layout to file
         /// </summary>
@@ -242,7 +251,7 @@ namespace QuariNex.Platform.Client.Common
         {
             try
             {
-                var filepath = GetRootPath(screenSetting.Type) + "\\" + _module + "\\" + screenSetting.Name;
+                var filepath = Path.Combine(GetRootPath(screenSetting.Type), _module, GetFileName(screenSetting));
                 File.Delete(filepath);
 
                 return true;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using QuariNex.Platform.Client.Core;
-using QuariNex.Platform.Client.Core.Contants;
+using static QuariNex.Platform.Client.Core.Contants;
 using QuariNex.Platform.Core;
 
 namespace QuariNex.Platform.Client.Common {
@@ -42,8 +42,9 @@ namespace QuariNex.Platform.Client.Common {
       }
 
       public T CreateServiceGateway<T>() where T : class, IServiceGateway {
+         // QuariNex.Services.Login.ServiceDomain -> "Services.Login", as the callers name it explicitly ("Services.Platform")
          string[] nss = typeof(T).Namespace.Split(new char[] { '.' });
-         string assemblyName = nss[2] + "." + nss[3];
+         string assemblyName = nss[1] + "." + nss[2];
          return CreateServiceGateway<T>(assemblyName);
       }
 

@@ -7,7 +7,7 @@ namespace QuariNex.Platform.Client.Controls
 {
     public class DockLayoutAdapter : ILayoutAdapter
     {
-        public string Resolve(DockLayoutManager owner, object item)
+        public string Resolve(DevExpress.Xpf.Docking.DockLayoutManager owner, object item)
         {
             string strElement = string.Empty;
             DockPanelViewModel panel = item as DockPanelViewModel;

@@ -44,6 +44,12 @@ namespace QuariNex.Platform.Client.Controls
             ms.Close();
         }
 
+        /// <summary>
+        /// Name of the layout attribute that keeps whether the fixed total summary is shown (the
+        /// layout names of XMLAttributes have none for it).
+        /// </summary>
+        private const string FixedTotalSummaryAttribute = "FIXEDTOTALSUMMARY";
+
         private string DefaultLayout
         {
             get;
@@ -111,13 +117,13 @@ namespace QuariNex.Platform.Client.Controls
                 {
                     while (customerReader.Read())
                     {
-                        if (customerReader.Name == XMLAttributes.GridLayout.ToString() &&
+                        if (customerReader.Name == XMLAttributes.GRIDLAYOUT.ToString() &&
                             customerReader.NodeType == XmlNodeType.Element &&
-                            customerReader.GetAttribute(XMLAttributes.Key.ToString()) == LayoutKey)
+                            customerReader.GetAttribute(XMLAttributes.LAYOUTKEY.ToString()) == LayoutKey)
                         {
-                            if (this.View != null && !string.IsNullOrEmpty(customerReader.GetAttribute(XMLAttributes.FixedTotalSummary.ToString())))
+                            if (this.View != null && !string.IsNullOrEmpty(customerReader.GetAttribute(FixedTotalSummaryAttribute)))
                             {
-                                this.View.ShowFixedTotalSummary = bool.Parse(customerReader.GetAttribute(XMLAttributes.FixedTotalSummary.ToString()));
+                                this.View.ShowFixedTotalSummary = bool.Parse(customerReader.GetAttribute(FixedTotalSummaryAttribute));
                             }
 
                             customerReader.Read();
@@ -259,12 +265,12 @@ namespace QuariNex.Platform.Client.Controls
 
                 using (XmlWriter w = XmlWriter.Create(builder, settings))
                 {
-                    w.WriteStartElement(XMLAttributes.GridLayout.ToString());
-                    w.WriteAttributeString(XMLAttributes.Key.ToString(), LayoutKey);
+                    w.WriteStartElement(XMLAttributes.GRIDLAYOUT.ToString());
+                    w.WriteAttributeString(XMLAttributes.LAYOUTKEY.ToString(), LayoutKey);
 
                     if (this.View != null)
                     {
-                        w.WriteAttributeString(XMLAttributes.FixedTotalSummary.ToString(), this.View.ShowFixedTotalSummary.ToString());
+                        w.WriteAttributeString(FixedTotalSummaryAttribute, this.View.ShowFixedTotalSummary.ToString());
                     }
 
                     MemoryStream ms = new MemoryStream();

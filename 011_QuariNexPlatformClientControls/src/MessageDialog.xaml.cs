@@ -109,13 +109,14 @@ namespace QuariNex.Platform.Client.Controls
 		{
 			get
 			{
-				// The hiding property only forwards to base.Buttons, so code that holds the dialog
-				// as a Dialog reads and writes the same value.
-				return base.Buttons;
+				// The hiding property only forwards to base.Buttons (the dialog's own enum, same
+				// members in the same order), so code that holds the dialog as a Dialog reads and
+				// writes the same value.
+				return (DialogButtons)base.Buttons;
 			}
 			set
 			{
-				base.Buttons = value;
+				base.Buttons = (DevExpress.Xpf.Core.DialogButtons)value;
 			}
 		}
 
@@ -158,24 +159,24 @@ namespace QuariNex.Platform.Client.Controls
 			if (type == DialogTypes.Error)
 			{
 				imagePath = "/QuariNex.Platform.Client.Controls;Component/Resources/Error.png";
-				title = Resources.MessageBox_Title_Error;
+				title = QuariNex.Platform.Localization.Properties.Resources.MessageBox_Title_Error;
 
 			}
 			else if (type == DialogTypes.Information)
 			{
 				imagePath = "/QuariNex.Platform.Client.Controls;Component/Resources/Information.png";
-				title = Resources.MessageBox_Title_Information;
+				title = QuariNex.Platform.Localization.Properties.Resources.MessageBox_Title_Information;
 
 			}
 			else if (type == DialogTypes.Question)
 			{
 				imagePath = "/QuariNex.Platform.Client.Controls;Component/Resources/Question.png";
-				title = Resources.MessageBox_Title_Question;
+				title = QuariNex.Platform.Localization.Properties.Resources.MessageBox_Title_Question;
 			}
 			else if (type == DialogTypes.Warning)
 			{
 				imagePath = "/QuariNex.Platform.Client.Controls;Component/Resources/Warning.png";
-				title = Resources.MessageBox_Title_Warning;
+				title = QuariNex.Platform.Localization.Properties.Resources.MessageBox_Title_Warning;
 			}
 
 			if (!string.IsNullOrEmpty(imagePath))

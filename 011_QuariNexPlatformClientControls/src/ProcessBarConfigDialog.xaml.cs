@@ -56,8 +56,8 @@ namespace QuariNex.Platform.Client.Controls
         {
             base.RenameButtons();
 
-            OkButton.Content = Resources.Dialog_Save;
-            CancelButton.Content = Resources.Dialog_Cancel;
+            OkButton.Content = QuariNex.Platform.Localization.Properties.Resources.Dialog_Save;
+            CancelButton.Content = QuariNex.Platform.Localization.Properties.Resources.Dialog_Cancel;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Controls;
 

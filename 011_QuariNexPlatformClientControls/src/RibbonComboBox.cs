@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using DevExpress.Xpf.Bars;
 using System.Windows;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using QuariNex.Platform.Client.Core;
 using DevExpress.Xpf.Editors.Settings;
 using System.Collections;

@@ -17,7 +17,7 @@ namespace QuariNex.Platform.Client.Controls
         private ComboBoxEditSettings _cbSettings = new FontComboBoxEditSettings();
 
         public static readonly DependencyProperty ImageAlignmentProperty = DependencyProperty.Register("ImageAlignment", typeof(System.Windows.HorizontalAlignment),
-                                                                                                        typeof(RibbonComboBox), new System.Windows.PropertyMetadata(System.Windows.HorizontalAlignment.Left));
+                                                                                                        typeof(RibbonFontComboBox), new System.Windows.PropertyMetadata(System.Windows.HorizontalAlignment.Left));
         public HorizontalAlignment ImageAlignment
         {
             get

@@ -1105,7 +1105,7 @@ namespace QuariNex.Platform.Client.Controls {
                 cmdCommand.SmallImage = this.ConcatToPath(this.CmdRootDirectory, xmlElement.Attribute("SmallImageSource").Value);
             }
             if (xmlElement.Attribute("AlternativeImageSource") != null && !string.IsNullOrEmpty(xmlElement.Attribute("AlternativeImageSource").Value)) {
-                cmdCommand.SmallImage = this.ConcatToPath(this.CmdRootDirectory, xmlElement.Attribute("AlternativeImageSource").Value);
+                cmdCommand.AlternativeImage = this.ConcatToPath(this.CmdRootDirectory, xmlElement.Attribute("AlternativeImageSource").Value);
             }
             if (xmlElement.Attribute("LargeImageSource") != null && !string.IsNullOrEmpty(xmlElement.Attribute("LargeImageSource").Value)) {
                 cmdCommand.LargeImage = this.ConcatToPath(this.CmdRootDirectory, xmlElement.Attribute("LargeImageSource").Value);

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using QuariNex.Platform.Client.Core;
 using DevExpress.Xpf.Ribbon;
 

@@ -20,6 +20,16 @@ namespace QuariNex.Platform.Client.Core
     /// <summary>
     /// Stand for community (no permission checks)
     /// </summary>
-    Community
+    Community,
+    // editions a setting is shown in (SettingEditionAttribute)
+    Administration,
+    Desktop,
+    Server,
+    Platform,
+    OperaionalManagement,
+    Online,
+    Offline,
+    ShowInClient,
+    ShowInRoot
   }
 }

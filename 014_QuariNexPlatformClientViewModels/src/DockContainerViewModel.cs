@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using System.Collections.Generic;
 using System.Linq;
 

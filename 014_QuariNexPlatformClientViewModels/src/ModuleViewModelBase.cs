@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Media;
 using System.Threading.Tasks;
 using QuariNex.Platform.Localization.Properties;
-using QuariNex.Platform.Client.Common.Extensions;
 
 
 namespace QuariNex.Platform.Client.ViewModels

@@ -3,6 +3,7 @@ using QuariNex.Platform.Client.Core;
 using System;
 using System.Threading;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 
 namespace QuariNex.Platform.Client.ViewModels {
     public class ReadOnlyGridViewModelBase : ReadOnlyListViewModelBase, IReadOnlyGridViewModel {

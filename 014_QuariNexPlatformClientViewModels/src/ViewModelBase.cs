@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq.Expressions;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Core;
@@ -10,7 +12,7 @@ using QuariNex.Platform.Common;
 
 namespace QuariNex.Platform.Client.ViewModels
 {
-    public class ViewModelBase : GalaSoft.MvvmLight.ViewModelBase, IViewModel
+    public class ViewModelBase : GalaSoft.MvvmLight.ViewModelBase, IViewModel, INotifyPropertyChanging
     {
         #region Private fields
 
@@ -287,22 +289,34 @@ namespace QuariNex.Platform.Client.ViewModels
 
         #region Overrides of ObservableObject
 
-        protected override void RaisePropertyChanged<T>(string propertyName, T oldValue, T newValue, bool broadcast)
+        // MvvmLight 5 dropped PropertyChanging from ObservableObject; the items (ISourceItem) still raise it
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        protected virtual void RaisePropertyChanging<T>(Expression<Func<T>> propertyExpression)
+        {
+            var handler = PropertyChanging;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangingEventArgs(GetPropertyName(propertyExpression)));
+            }
+        }
+
+        public override void RaisePropertyChanged<T>(string propertyName, T oldValue, T newValue, bool broadcast)
         {
             DispatcherHelper.CheckBeginInvokeOnUI(() => base.RaisePropertyChanged(propertyName, oldValue, newValue, broadcast));
         }
 
-        protected override void RaisePropertyChanged<T>(Expression<System.Func<T>> propertyExpression, T oldValue, T newValue, bool broadcast)
+        public override void RaisePropertyChanged<T>(Expression<System.Func<T>> propertyExpression, T oldValue, T newValue, bool broadcast)
         {
             DispatcherHelper.CheckBeginInvokeOnUI(() => base.RaisePropertyChanged(propertyExpression, oldValue, newValue, broadcast));
         }
 
-        protected override void RaisePropertyChanged(string propertyName)
+        public override void RaisePropertyChanged(string propertyName)
         {
             DispatcherHelper.CheckBeginInvokeOnUI(() => base.RaisePropertyChanged(propertyName));
         }
 
-        protected override void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        public override void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
         {
             DispatcherHelper.CheckBeginInvokeOnUI(() => base.RaisePropertyChanged(propertyExpression));
         }

@@ -22,6 +22,7 @@ using QuariNex.Platform.Client.Common;
 using DockLayoutManager = QuariNex.Platform.Client.Controls.DockLayoutManager;
 using RibbonControl = QuariNex.Platform.Client.Controls.RibbonControl;
 using BarCheckItem = QuariNex.Controls.BarCheckItem;
+using ProcessBar = QuariNex.Platform.Client.Controls.ProcessBar;
 
 namespace QuariNex.Platform.Client.Views
 {
@@ -721,11 +722,12 @@ namespace QuariNex.Platform.Client.Views
         public virtual void LoadRibbon(string xmlFile)
         {
             _IsRibbonLoaded = false;
-            RibbonLoader.ReadRibbonFromXML(xmlFile);
+            // the handlers are hooked first: ReadRibbonFromXML raises OnAfterRibbonLoad before it returns
             RibbonLoader.OnExecute += RibbonLoader_OnExecute;
             RibbonLoader.OnCanExecute += RibbonLoader_OnCanExecute;
             RibbonLoader.OnBeforPopupOpen += RibbonLoader_OnBeforPopupOpen;
             RibbonLoader.OnAfterRibbonLoad += RibbonLoader_OnAfterRibbonLoad;
+            RibbonLoader.ReadRibbonFromXML(xmlFile);
         }
 
         void RibbonLoader_OnAfterRibbonLoad(object sender, RibbonAfterLoadEventArgs e)

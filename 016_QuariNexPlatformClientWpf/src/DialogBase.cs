@@ -33,7 +33,7 @@ namespace QuariNex.Platform.Client.Wpf
         void DialogBase_Loaded(object sender, RoutedEventArgs e)
         {
             // second step of initilisation, data loading
-            VisualHelper.LoadDataForInnerViews(this);
+            VisualHelper.LoadDataForInnerViews(this, 0);
         }
 
         void DialogBase_Initialized(object sender, System.EventArgs e)
@@ -41,7 +41,7 @@ namespace QuariNex.Platform.Client.Wpf
             // first step of initilisation, Presenter association
             if (_frame != null)
             {
-                VisualHelper.InitializeInnerViews(_frame, this);
+                VisualHelper.InitializeInnerViews(_frame, this, 0);
             }
         }
 

@@ -87,17 +87,9 @@ namespace QuariNex.Platform.Client.Wpf
             get { return _mediator; }
         }
 
-        public IRibbon Ribbon
-        {
-            get
-            {
-                throw new NotImplementedException();
-            }
-            set
-            {
-                throw new NotImplementedException();
-            }
-        }
+        public IRibbon Ribbon { get; set; }
+
+        public IMainFrame MainFrame { get; set; }
 
         public Guid ID
         {
@@ -673,7 +665,6 @@ namespace QuariNex.Platform.Client.Wpf
 
         public void LoadDockWindowsList(IEnumerable<FrameworkElement> elements, EventArgs e)
         {
-            throw new NotImplementedException();
         }
 
         #endregion

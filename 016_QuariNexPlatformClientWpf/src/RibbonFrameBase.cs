@@ -265,6 +265,11 @@ namespace QuariNex.Platform.Client.Wpf
             get { return _updateModuleItem; }
         }
 
+        /// <summary>
+        /// Gets or sets the main frame of the application
+        /// </summary>
+        public IMainFrame MainFrame { get; set; }
+
 
 
         /// <summary>

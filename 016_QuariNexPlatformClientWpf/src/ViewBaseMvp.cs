@@ -65,7 +65,7 @@ namespace QuariNex.Platform.Client.Wpf
             }
 
             // first step of initilisation, Presenter association
-            VisualHelper.InitializeInnerViewsFrame(this.Frame, this);
+            VisualHelper.InitializeInnerViewsFrame(this.Frame, this, 0);
 
             // event handler for ribbon
             RibbonFrameBase ribbonFrame = frame as RibbonFrameBase;

@@ -18,7 +18,8 @@ namespace QuariNex.Platform.Client.Wpf
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
-    using Visual.Sdk.Client.Core;
+    using QuariNex.Sdk.Client.Core;
+    using IWidget = QuariNex.Sdk.Client.Core.IWidget;
     using System.Windows.Input;
     using System.Xml.Serialization;
     using System.ComponentModel;

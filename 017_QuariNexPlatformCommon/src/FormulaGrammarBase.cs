@@ -6,7 +6,7 @@ using System.Text;
 using Antlr.Runtime;
 using Antlr.Runtime.Tree;
 using QuariNex.Platform.Core;
-using Antlr.Runtime.JavaExtensions;
+using CommonTokenStream = QuariNex.Platform.Common.FormulaTokenStream;
 using ArrayList = System.Collections.ArrayList;
 
 namespace QuariNex.Platform.Common
@@ -86,7 +86,7 @@ namespace QuariNex.Platform.Common
                     conversion = null;
                     if ((operandValue = getOperandValue.Invoke(RemaskOperandName(gt.Text))) != null)
                     {
-                        conversion = Convert.ChangeType(operandValue, typeof(string), CultureInfo.InvariantCulture) as string;
+                        conversion = System.Convert.ChangeType(operandValue, typeof(string), CultureInfo.InvariantCulture) as string;
                         if (conversion.Contains('-'))
                         {
                             conversion = string.Format("({0})", conversion);

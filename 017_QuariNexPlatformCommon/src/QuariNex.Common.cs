@@ -6,7 +6,6 @@ using System.Xml;
 using System.IO;
 using Antlr.Runtime;
 using Antlr.Runtime.Tree;
-using QuariNex.Platform.Grammar;
 using Microsoft.Win32;
 using System.Security;
 using System.Linq;
@@ -58,13 +57,13 @@ namespace QuariNex.Platform.Common
                 }
                 string key = list[list.Count - 1];
                 string text = key.Remove(0, 1);
-                double num = Convert.ToDouble(text, CultureInfo.InvariantCulture);
+                double num = System.Convert.ToDouble(text, CultureInfo.InvariantCulture);
 
 
                 if (num >= 4.0)
                 {
                     RegistryKey rk = Registry.LocalMachine.OpenSubKey(string.Format("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\{0}\\Full", key), false);
-                    if (rk != null && Convert.ToBoolean(rk.GetValue("Install", false)))
+                    if (rk != null && System.Convert.ToBoolean(rk.GetValue("Install", false)))
                     {
                         
                             SetDotNetInfo(ref result, rk, DotNetFrameworkHelper.EDotNetFrameworkEdition.Full);
@@ -108,11 +107,11 @@ namespace QuariNex.Platform.Common
                     {
                         text2 = text2.Substring(0, 3);
                     }
-                    info.FrameworkVersion = Convert.ToDouble(text2, CultureInfo.InvariantCulture);
+                    info.FrameworkVersion = System.Convert.ToDouble(text2, CultureInfo.InvariantCulture);
                     info.Version = text;
                     info.InstallPath = key.GetValue("InstallPath", "").ToString();
-                    info.IsInstalled = Convert.ToBoolean(key.GetValue("Install", false));
-                    info.ServicePack = Convert.ToInt32(key.GetValue("SP", 0));
+                    info.IsInstalled = System.Convert.ToBoolean(key.GetValue("Install", false));
+                    info.ServicePack = System.Convert.ToInt32(key.GetValue("SP", 0));
                     info.TargetVersion = key.GetValue("TargetVersion", 0).ToString();
                     info.Edition = edition;
                     result = true;

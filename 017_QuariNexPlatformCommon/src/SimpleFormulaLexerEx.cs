@@ -39,7 +39,7 @@ namespace QuariNex.Platform.Common
         private void MatchOperand()
         {
             int _type = 13;
-            int _channel = Token.DEFAULT_CHANNEL;
+            int _channel = DefaultTokenChannel;
             int level = 1;
             
             // Unlike EqualOperand, numeric operands remain candidates here.
@@ -115,7 +115,7 @@ namespace QuariNex.Platform.Common
         public override void mSEPERATOR()
         {
             int _type = 14;
-            int _channel = Token.DEFAULT_CHANNEL;
+            int _channel = DefaultTokenChannel;
             if (IgnoreCulture )
             {
                 Match(".");

@@ -7,30 +7,30 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 {
     
     private const string DFA8_eotS =
-        "\u0005\uffff";
+        "\u0004\uffff";
     private const string DFA8_eofS =
-        "";
+        "\u0002\u0002\u0002\uffff";
     private const string DFA8_minS =
-        "";
+        "\u0002\u0005\u0002\uffff";
     private const string DFA8_maxS =
-        "";
+        "\u0002\u000b\u0002\uffff";
     private const string DFA8_acceptS =
-        "";
+        "\u0002\uffff\u0001\u0002\u0001\u0001";
     private const string DFA8_specialS =
-        "\u0005\uffff}>";
+        "\u0004\uffff}>";
 
     private const string DFA13_eotS =
-        "\u0005\uffff";
+        "\u0004\uffff";
     private const string DFA13_eofS =
-        "";
+        "\u0002\u0002\u0002\uffff";
     private const string DFA13_minS =
-        "";
+        "\u0002\u0005\u0002\uffff";
     private const string DFA13_maxS =
-        "";
+        "\u0002\u000b\u0002\uffff";
     private const string DFA13_acceptS =
-        "";
+        "\u0002\uffff\u0001\u0002\u0001\u0001";
     private const string DFA13_specialS =
-        "\u0005\uffff}>";
+        "\u0004\uffff}>";
     public const int RPAREN = 5;
     public const int NEWLINE = 11;
     public const int OPERAND = 13;
@@ -74,44 +74,44 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
     }
 
     
-    public class SimpleFormulaProgReturn : ParserRuleReturnScope 
+    public class SimpleFormulaProgReturn : ParserRuleReturnScope<IToken> 
     {
         private CommonTree _tree;
         public double Value { get; set; }
-        public override object Tree 
+        public object Tree 
         {
             get { return _tree; }
             set { _tree = (CommonTree) value; }
         }
     };
 
-    public class SimpleFormulaTermReturn : ParserRuleReturnScope 
+    public class SimpleFormulaTermReturn : ParserRuleReturnScope<IToken> 
     {
         public double value;
         private CommonTree tree;
-        public override object Tree 
+        public object Tree 
         {
             get { return tree; }
             set { tree = (CommonTree) value; }
         }
     };
 
-    public class SimpleFormulaExprReturn : ParserRuleReturnScope 
+    public class SimpleFormulaExprReturn : ParserRuleReturnScope<IToken> 
     {
         public double value;
         private CommonTree tree;
-        public override object Tree 
+        public object Tree 
         {
             get { return tree; }
             set { tree = (CommonTree) value; }
         }
     };
 
-    public class SimpleFormulaAtomReturn : ParserRuleReturnScope 
+    public class SimpleFormulaAtomReturn : ParserRuleReturnScope<IToken> 
     {
         public double value;
         private CommonTree tree;
-        public override object Tree 
+        public object Tree 
         {
             get { return tree; }
             set { tree = (CommonTree) value; }
@@ -140,7 +140,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
         try 
     	{
             {
-            	root_0 = (CommonTree)_treeAdaptor.GetNilNode();
+            	root_0 = (CommonTree)_treeAdaptor.Nil();
 
             	do 
             	{
@@ -188,7 +188,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
             	PushFollow(FOLLOW_term_in_prog109);
             	term3 = term();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	_treeAdaptor.AddChild(root_0, term3.Tree);
             	retval.Value = term3 != null ? term3.value : default(double); 
@@ -289,7 +289,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
         try 
     	{
             {
-            	root_0 = (CommonTree)_treeAdaptor.GetNilNode();
+            	root_0 = (CommonTree)_treeAdaptor.Nil();
 
             	int alt3 = 2;
             	int LA3_0 = input.LA(1);
@@ -319,7 +319,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
             	        	PushFollow(FOLLOW_multExpr_in_term143);
             	        	b = multExpr();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	_treeAdaptor.AddChild(root_0, b.Tree);
             	        	retval.value = -(b != null ? b.value : default(double)); 
@@ -330,7 +330,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
             	        {
             	        	PushFollow(FOLLOW_multExpr_in_term153);
             	        	b = multExpr();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
 
             	        	_treeAdaptor.AddChild(root_0, b.Tree);
             	        	retval.value = b != null ? b.value : default(double); 
@@ -462,7 +462,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
             			    	        	PushFollow(FOLLOW_multExpr_in_term191);
             			    	        	b = multExpr();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	_treeAdaptor.AddChild(root_0, b.Tree);
             			    	        	retval.value += b != null ? b.value : default(double); 
@@ -520,7 +520,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
             			    	        	PushFollow(FOLLOW_multExpr_in_term214);
             			    	        	b = multExpr();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	_treeAdaptor.AddChild(root_0, b.Tree);
             			    	        	retval.value -= b != null ? b.value : default(double); 
@@ -593,11 +593,11 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
         try 
     	{
             {
-            	root_0 = (CommonTree)_treeAdaptor.GetNilNode();
+            	root_0 = (CommonTree)_treeAdaptor.Nil();
 
             	PushFollow(FOLLOW_atom_in_multExpr232);
             	b = atom();
-            	state.followingStackPointer--;
+            	state._fsp--;
 
             	_treeAdaptor.AddChild(root_0, b.Tree);
             	retval.value = b != null ? b.value : default(double); 
@@ -724,7 +724,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
             			    	        	PushFollow(FOLLOW_atom_in_multExpr268);
             			    	        	b = atom();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	_treeAdaptor.AddChild(root_0, b.Tree);
             			    	        	retval.value *= b != null ? b.value : default(double); 
@@ -782,7 +782,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
             			    	        	PushFollow(FOLLOW_atom_in_multExpr291);
             			    	        	b = atom();
-            			    	        	state.followingStackPointer--;
+            			    	        	state._fsp--;
 
             			    	        	_treeAdaptor.AddChild(root_0, b.Tree);
             			    	        	retval.value /= b != null ? b.value : default(double); 
@@ -886,7 +886,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
             {
                 case 1 :
                     {
-                    	root_0 = (CommonTree)_treeAdaptor.GetNilNode();
+                    	root_0 = (CommonTree)_treeAdaptor.Nil();
 
                     	NUMBER31=(IToken)Match(input,NUMBER,FOLLOW_NUMBER_in_atom307); 
                     		NUMBER31_tree = (CommonTree)_treeAdaptor.Create(NUMBER31);
@@ -897,7 +897,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
                     break;
                 case 2 :
                     {
-                    	root_0 = (CommonTree)_treeAdaptor.GetNilNode();
+                    	root_0 = (CommonTree)_treeAdaptor.Nil();
 
                     	OPERAND32=(IToken)Match(input,OPERAND,FOLLOW_OPERAND_in_atom313); 
                     		OPERAND32_tree = (CommonTree)_treeAdaptor.Create(OPERAND32);
@@ -908,7 +908,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
                     break;
                 case 3 :
                     {
-                    	root_0 = (CommonTree)_treeAdaptor.GetNilNode();
+                    	root_0 = (CommonTree)_treeAdaptor.Nil();
 
                     	LPAREN33=(IToken)Match(input,LPAREN,FOLLOW_LPAREN_in_atom318); 
                     		LPAREN33_tree = (CommonTree)_treeAdaptor.Create(LPAREN33);
@@ -959,7 +959,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 
                     	PushFollow(FOLLOW_term_in_atom333);
                     	term36 = term();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
 
                     	_treeAdaptor.AddChild(root_0, term36.Tree);
                     	do 
@@ -1103,12 +1103,11 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 		};
     private static readonly string[] DFA8_transitionS = new string[]
 	    {
-	        "",
-	        "",
-	        "",
-	        "",
-	        ""
-	    };
+				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
+				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
+				"",
+				""
+		};
 
 	private static readonly short[] DFA8_eot = DFA.UnpackEncodedString(DFA8_eotS);
 	private static readonly short[] DFA8_eof = DFA.UnpackEncodedString(DFA8_eofS);
@@ -1116,15 +1115,14 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 	private static readonly char[] DFA8_max = DFA.UnpackEncodedStringToUnsignedChars(DFA8_maxS);
 	private static readonly short[] DFA8_accept = DFA.UnpackEncodedString(DFA8_acceptS);
 	private static readonly short[] DFA8_special = DFA.UnpackEncodedString(DFA8_specialS);
-	private static readonly short[][] DFA8_transition = DFA.UnpackEncodedStringArray(DFA8_transitionS);
+	private static readonly short[][] DFA8_transition = System.Array.ConvertAll(DFA8_transitionS, DFA.UnpackEncodedString);
     private static readonly string[] DFA13_transitionS = new string[]
 	    {
-	        "",
-	        "",
-	        "",
-	        "",
-	        ""
-	    };
+				"\u0003\u0002\u0002\u0003\u0002\u0001",
+				"\u0003\u0002\u0002\u0003\u0002\u0001",
+				"",
+				""
+		};
 
 	private static readonly short[] DFA13_eot = DFA.UnpackEncodedString(DFA13_eotS);
 	private static readonly short[] DFA13_eof = DFA.UnpackEncodedString(DFA13_eofS);
@@ -1132,7 +1130,7 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 	private static readonly char[] DFA13_max = DFA.UnpackEncodedStringToUnsignedChars(DFA13_maxS);
 	private static readonly short[] DFA13_accept = DFA.UnpackEncodedString(DFA13_acceptS);
 	private static readonly short[] DFA13_special = DFA.UnpackEncodedString(DFA13_specialS);
-	private static readonly short[][] DFA13_transition = DFA.UnpackEncodedStringArray(DFA13_transitionS);
+	private static readonly short[][] DFA13_transition = System.Array.ConvertAll(DFA13_transitionS, DFA.UnpackEncodedString);
     #endregion
  
 

@@ -1,5 +1,5 @@
 /*
- * Encodes a string as UTF-8 bytes; a null string throws.
+ * Encodes a string as UTF-8 bytes and decodes them back; a null argument throws.
  */
 using System.Text;
 
@@ -10,6 +10,11 @@ namespace QuariNex.Platform.Common
 		public static byte[] ToByteArray(this string stringvalue)
 		{
 			return Encoding.UTF8.GetBytes(stringvalue);
+		}
+
+		public static string ConvertToString(this byte[] bytes)
+		{
+			return Encoding.UTF8.GetString(bytes);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Core;
 using QuariNex.Services.Login.ServiceDomain;
+using IServiceGateway = QuariNex.Services.Login.ServiceDomain.IServiceGateway;
 
 namespace QuariNex.Services.Login.Client.Logic
 {

@@ -24,7 +24,19 @@ namespace QuariNex.Services.Navigator.ServiceDomain
 			NewVersion,
 			LaunchDomainWindow,
 			GridSizeChanged,
-			MonitorChanged
+			MonitorChanged,
+			// The names the navigator panel (Services.Navigator.Wpf) listens for and publishes.
+			WindowOpening,
+			WindowClosed,
+			ITEMADDED,
+			ITEMCLONED,
+			ITEMDELETED,
+			REFRESH_COLUMNS,
+			ITEM_EXTENDED_DATA_UPDATED,
+			IDCHANGED,
+			LANGUAGE_CHANGED,
+			GET_CONTEXT,
+			DesktopGridSizeChanged
 		}
 
 		[DataMember(IsRequired=true)]

@@ -41,7 +41,7 @@ namespace QuariNex.Services.Navigator.ServiceDomain
 
 	#region Service
 
-	[ServiceContract(Namespace = "http://contracts.example/QuariNex.Services.Navigator/20090716")]
+	[ServiceContract(Namespace = "http://contracts.example/QuariNex.Services.Navigator/20090716", CallbackContract = typeof(INavigatorCallback))]
 	public interface INavigator
 	{
 		[OperationContract]

@@ -22,7 +22,7 @@ namespace QuariNex.Services.Platform.Client.Logic
                     return ((IPermissionProvider) this).HasPermission(descriptorWithPermission, Permissions.Read);
                 case 2:
                     return
-                        ((IPermissionProvider) this).HasPermission(descriptorWithPermission,
+                        ((IPermissionProvider) this).HasPermission(delimiter[0],
                                                                    (Permissions)
                                                                    int.Parse(delimiter[1], NumberStyles.HexNumber));
                 default:

@@ -5,6 +5,7 @@ using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Core;
 using QuariNex.Platform.OperationalManagement;
 using QuariNex.Services.Platform.ServiceDomain;
+using IServiceGateway = QuariNex.Services.Platform.ServiceDomain.IServiceGateway;
 
 namespace QuariNex.Services.Platform.Client.Logic
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Diagnostics;
 using QuariNex.Platform.Core;
 using QuariNex.Platform.Common;
 

@@ -8,10 +8,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using QuariNex.Controls.Wpf.Global;
-using QuariNex.Controls.Wpf.Helpers;
-using Microsoft.Windows.Controls.PropertyGrid.Commands;
-using Microsoft.Windows.Controls.PropertyGrid;
 using System.Windows.Controls.Primitives;
 using QuariNex.Controls.Wpf.ValueEditors;
 

@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Media;
-using QuariNex.Controls.Wpf.Helpers;
-using QuariNex.Controls.Wpf.Global;
 
 namespace QuariNex.Controls.Wpf.Views
 {

@@ -3,13 +3,14 @@ using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Core;
 using QuariNex.Services.Login.ServiceDomain;
+using IServiceGateway = QuariNex.Services.Login.ServiceDomain.IServiceGateway;
 
 namespace QuariNex.Services.Login.Client.Logic.Commands
 {
     /// <summary>
     /// The login command.
     /// </summary>
-    [Export]
+    [Export(typeof(ILoginCommand))]
     public class LoginCommand : BusinessCommandBase, ILoginCommand
     {
         /// <summary>
@@ -97,6 +98,8 @@ namespace QuariNex.Services.Login.Client.Logic.Commands
         /// <param name="password">The password.</param>
         void ILoginCommand.ExecuteByCommandProcessor(string username, string password)
         {
+            Name = username;
+            Password = password;
             ClientEnvironment.Instance.CommandProcessor.Execute(this);
         }
 

@@ -3,6 +3,7 @@ using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Core;
 using QuariNex.Services.Login.ServiceDomain;
+using IServiceGateway = QuariNex.Services.Login.ServiceDomain.IServiceGateway;
 
 namespace QuariNex.Services.Login.Client.Logic.Commands
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using QuariNex.Platform.Client.Common.Helpers;
-using QuariNex.Platform.Client.Common.PlatformFunctions.Logic.Common;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Core;
 using QuariNex.Platform.OperationalManagement;

@@ -42,7 +42,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <summary>
         /// i2 integration setting
         /// </summary>
-        ITwoSyncrhonization = 0x0020,
+        ITwoSynchronization = 0x0020,
         /// <summary>
         /// Navigator setting
         /// </summary>

@@ -44,6 +44,12 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies {
 			}
 		}
 
+		protected override bool[] PropertyStates {
+			get {
+				return new bool[] { };
+			}
+		}
+
 		public override List<string> FilterableStrings {
 			get {
 				return new List<string> { };

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using QuariNex.Platform.Client.Common;
-using QuariNex.Platform.Client.Common.PlatformFunctions.Logic.Common;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Core;
 using QuariNex.Platform.OperationalManagement;
 using QuariNex.Services.Platform.Client.Core;
+using QuariNex.Services.Platform.Client.Logic.Models;
 using QuariNex.Services.Platform.Core;
 using Resources = QuariNex.Services.Platform.Localization.Properties.Resources;
 

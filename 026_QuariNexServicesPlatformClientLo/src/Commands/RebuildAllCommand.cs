@@ -4,6 +4,7 @@ using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Core;
 using QuariNex.Services.Platform.Client.Logic.Models;
 using QuariNex.Services.Platform.ServiceDomain;
+using IServiceGateway = QuariNex.Services.Platform.ServiceDomain.IServiceGateway;
 
 namespace QuariNex.Services.Platform.Client.Logic.Commands
 {

@@ -28,6 +28,7 @@ namespace QuariNex.Services.Platform.Client.Logic.Commands {
 
                 RebuildSequenceRequest request = new RebuildSequenceRequest();
                 request.SequenceName = _model.SequenceData.SequenceName;
+                request.SequenceKeys = _model.SequenceData.Context;
 
                 _model.IsRebuilded = sequenceGateway.RebuildSequence(request).RebuildSuccessful;
 

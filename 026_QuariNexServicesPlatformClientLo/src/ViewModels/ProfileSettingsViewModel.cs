@@ -187,7 +187,7 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
             {
                 keyWords.Add(Resources.ClientLogic_DesktopProfile_TXT_DesktopHeader);
             }            
-            if ((profileType & EProfileType.Email) == EProfileType.Email)
+            if ((profileType & EProfileType.EmailServer) == EProfileType.EmailServer)
             {
                 keyWords.Add(Resources.ClientLogic_EmailProfile_TXT_EmailHeader);
             }
