@@ -44,6 +44,7 @@ namespace QuariNex.Controls.Wpf
 			CALBETOAsposeCellsLicenseManager.ActivateLicense();
 
 			InitializeComponent();
+			gridDesktop.CellDataChanged += OnCellDataChanged;
             
 			// The formula bar's child controls are looked up once the control is loaded.
 			// ConnectFormulaBar unhooks before hooking, so repeated Loaded events leave a single

@@ -25,6 +25,7 @@ namespace QuariNex.Controls.Wpf
             InitializeComponent();
             this.formulaBar.GridDesktop = this.gridDesktopEx;            
             this.gridDesktopEx.CellClick += new Aspose.Cells.GridDesktop.CellEventHandler(gridDesktopEx_CellClick);
+            this.gridDesktopEx.CellDataChanged += OnCellDataChanged;
         }
         #endregion
 

@@ -11,9 +11,9 @@ namespace QuariNex.Controls.WpfEditors
             this.InitializeComponent();
 
             this.HelpList = new ObservableCollection<string>();
-            this.HelpList.Add(Resources.WpfEditor_CALBETOFormulaHelpDialog_TXT_General);
-            this.HelpList.Add(Resources.WpfEditor_CALBETOFormulaHelpDialog_TXT_Operator);
-            this.HelpList.Add(Resources.WpfEditor_CALBETOFormulaHelpDialog_TXT_Value);
+            this.HelpList.Add(QuariNex.Controls.Localization.Properties.Resources.WpfEditor_CALBETOFormulaHelpDialog_TXT_General);
+            this.HelpList.Add(QuariNex.Controls.Localization.Properties.Resources.WpfEditor_CALBETOFormulaHelpDialog_TXT_Operator);
+            this.HelpList.Add(QuariNex.Controls.Localization.Properties.Resources.WpfEditor_CALBETOFormulaHelpDialog_TXT_Value);
 
             this.DataContext = this;
         }

@@ -254,7 +254,8 @@ namespace QuariNex.iTWO.Office.Client.Common
   
             int index = 0;
             string strRefersTo;
-            foreach(Aspose.Cells.Name cellName in _workbook.Worksheets.Names)
+            // A copy is walked, as entries are removed from the collection on the way.
+            foreach(Aspose.Cells.Name cellName in _workbook.Worksheets.Names.Cast<Aspose.Cells.Name>().ToList())
             {
                 strRefersTo = cellName.RefersTo;
                 if (!string.IsNullOrEmpty(strRefersTo) &&
@@ -278,7 +279,8 @@ namespace QuariNex.iTWO.Office.Client.Common
                 return;
 
             int index = 0;
-            foreach (Aspose.Cells.Name cellName in _workbook.Worksheets.Names)
+            // A copy is walked, as entries are removed from the collection on the way.
+            foreach (Aspose.Cells.Name cellName in _workbook.Worksheets.Names.Cast<Aspose.Cells.Name>().ToList())
             {
                 string strRefersTo = cellName.RefersTo;
                 if (!string.IsNullOrEmpty(strRefersTo) && strRefersTo.IndexOf('=') == 0)
@@ -296,6 +298,10 @@ namespace QuariNex.iTWO.Office.Client.Common
                     {
                         index++;
                     }
+                }
+                else
+                {
+                    index++;
                 }
             }
         }

@@ -46,7 +46,6 @@ namespace QuariNex.Platform.Client.Common
                             {
                                 throw new FileNotFoundException(string.Format("Module {0} not found in {1}", moduleName, directory));
                             }
-                            var container = ClientEnvironment.Instance.CompositionContainer;
                             foreach (string file in files)
                             {
                                 ClientEnvironment.Instance.AddAssembly(file);

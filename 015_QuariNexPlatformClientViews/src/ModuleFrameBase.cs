@@ -23,6 +23,7 @@ using DockLayoutManager = QuariNex.Platform.Client.Controls.DockLayoutManager;
 using RibbonControl = QuariNex.Platform.Client.Controls.RibbonControl;
 using BarCheckItem = QuariNex.Controls.BarCheckItem;
 using ProcessBar = QuariNex.Platform.Client.Controls.ProcessBar;
+using BarManager = QuariNex.Controls.BarManager;
 
 namespace QuariNex.Platform.Client.Views
 {

@@ -200,6 +200,14 @@ namespace QuariNex.Platform.Client.Wpf
         {
         }
 
+        public virtual void UpdateDatabinding()
+        {
+        }
+
+        public virtual void OnVisibleChanged(bool isVisible)
+        {
+        }
+
         #region IViewMvp Members
 
         public IBusinessProxy Context

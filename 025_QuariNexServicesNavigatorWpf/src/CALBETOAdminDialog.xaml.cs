@@ -16,7 +16,6 @@ using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Core;
 using QuariNex.Services.Platform.Client.Core;
 using QuariNex.Services.Navigator.ServiceDomain;
-using QuariNex.Services.Navigator.Wpf.Utils;
 using QuariNex.Services.Navigator.Wpf.Common;
 using QuariNex.Services.Navigator.Wpf.Model;
 using QuariNex.Services.Navigator.Wpf.Commands;
@@ -704,7 +703,7 @@ namespace QuariNex.Services.Navigator.Wpf
 
                 if (strAutoFittedColumn != null)
                 {
-                    this.Repository.ServiceGateway.GetSetShownInTaskbar(bool.Parse(strAutoFittedColumn));
+                    this.Repository.ServiceGateway.GetSetAutoFittedNavigatorColumns(bool.Parse(strAutoFittedColumn));
                 }
 
                 string taskDeskGridSize = (profileModel as ProfileModel).GetUserAppValue(appGuid, QuariNex.Services.Navigator.Wpf.Common.Constants.DesktopGridSize);

@@ -73,6 +73,9 @@ namespace QuariNex.Services.Platform.Client.Logic
                             data.ConfigurationId = confNode.ConfigurationId;
                             data.ConfigurationName = null;
                             data.UserName = "*";
+                            data.UserId = 0;
+                            data.Application = null;
+                            data.Name = null;
 
                             foreach (var userNode in profileAdmin.Load(data))
                             {
@@ -80,6 +83,7 @@ namespace QuariNex.Services.Platform.Client.Logic
                                 data.UserId = userNode.UserId;
                                 data.UserName = userNode.UserName;
                                 data.Application = "*";
+                                data.Name = null;
 
                                 foreach (var appNode in profileAdmin.Load(data))
                                 {

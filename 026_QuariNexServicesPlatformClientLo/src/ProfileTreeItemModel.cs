@@ -11,16 +11,16 @@ namespace QuariNex.Services.Platform.Client.Logic {
 		public IProfileDataEx Data { get; set; }
 
 		public void AddChild(ProfileTreeItemModel child) {
-			if (Parent != null) {
-				Parent.RemoveChild(child);
+			if (child.Parent != null) {
+				child.Parent.RemoveChild(child);
 			}
 			_children.Add(child);
-			Parent = this;
+			child.Parent = this;
 		}
 
 		public void RemoveChild(ProfileTreeItemModel child) {
 			_children.Remove(child);
-			Parent = null;
+			child.Parent = null;
 		}
 
 		public ProfileTreeItemModel Parent { get; private set; }

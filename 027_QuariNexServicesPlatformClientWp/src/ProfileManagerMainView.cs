@@ -59,7 +59,7 @@ namespace QuariNex.Services.Platform.Client.Wpf
         {
             if (grid.SelectedItems.Count!=0)
             {
-                TextBoxInitializing.Text = Resources.ProfileManager_Deleting;
+                TextBoxInitializing.Text = QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_Deleting;
                 TextBoxInitializing.Visibility = Visibility.Visible;
                 StartupInfo.Visibility = Visibility.Visible;
 
@@ -182,14 +182,14 @@ namespace QuariNex.Services.Platform.Client.Wpf
                 TextBoxUserName.Visibility = Visibility.Collapsed;
 
                 List<CalbetoGridColumn> columns = new List<CalbetoGridColumn>();
-                columns.Add(new CalbetoGridColumn("Configuration", typeof(string), Resources.ProfileManager_GridColumnTitleConfiguration) { ReadOnly = true });
-                columns.Add(new CalbetoGridColumn("Application", typeof(string), Resources.ProfileManager_GridColumnTitleApplication) { ReadOnly = true });
-                columns.Add(new CalbetoGridColumn("User", typeof(string), Resources.ProfileManager_GridColumnTitleUser) { ReadOnly = true });
-                columns.Add(new CalbetoGridColumn("Group", typeof(string), Resources.ProfileManager_GridColumnTitleGroup) { ReadOnly = true});
-                columns.Add(new CalbetoGridColumn("Name", typeof(string), Resources.ProfileManager_GridColumnTitleName){ ReadOnly = true });
-                columns.Add(new CalbetoGridColumn("Index", typeof(short), Resources.ProfileManager_GridColumnTitleIndex) {ReadOnly=true});
-                columns.Add(new CalbetoGridColumn("ValueType", typeof(short), Resources.ProfileManager_GridColumnTitleValueType) { ReadOnly = true });
-                columns.Add(new CalbetoGridColumn("Value", typeof(string), Resources.ProfileManager_GridColumnTitleValue) { ReadOnly = true });
+                columns.Add(new CalbetoGridColumn("Configuration", typeof(string), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleConfiguration) { ReadOnly = true });
+                columns.Add(new CalbetoGridColumn("Application", typeof(string), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleApplication) { ReadOnly = true });
+                columns.Add(new CalbetoGridColumn("User", typeof(string), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleUser) { ReadOnly = true });
+                columns.Add(new CalbetoGridColumn("Group", typeof(string), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleGroup) { ReadOnly = true});
+                columns.Add(new CalbetoGridColumn("Name", typeof(string), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleName){ ReadOnly = true });
+                columns.Add(new CalbetoGridColumn("Index", typeof(short), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleIndex) {ReadOnly=true});
+                columns.Add(new CalbetoGridColumn("ValueType", typeof(short), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleValueType) { ReadOnly = true });
+                columns.Add(new CalbetoGridColumn("Value", typeof(string), QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_GridColumnTitleValue) { ReadOnly = true });
                
 
                 DataGrid.GridName = "MainView";
@@ -241,7 +241,7 @@ namespace QuariNex.Services.Platform.Client.Wpf
             else
             {
                 TextBoxError.Visibility = Visibility.Visible;
-                TextBoxError.Text = Resources.ProfileManager_InitializingError;
+                TextBoxError.Text = QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_InitializingError;
             }
         }
 
@@ -286,7 +286,7 @@ namespace QuariNex.Services.Platform.Client.Wpf
             {
                 
                 TextBoxError.Visibility = Visibility.Visible;
-                TextBoxError.Text = Resources.ProfileManager_DeletingError;
+                TextBoxError.Text = QuariNex.Services.Platform.Localization.Properties.Resources.ProfileManager_DeletingError;
             }
         }
 

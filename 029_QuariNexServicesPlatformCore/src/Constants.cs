@@ -146,6 +146,11 @@ namespace QuariNex.Services.Platform.Core
         public enum EAccessRightType
         {
             /// <summary>
+            /// Defines no access right.
+            /// </summary>
+            NoRight = 0x00,
+
+            /// <summary>
             /// Defines inherited type access right.
             /// </summary>
             Inherited = 0x01,
@@ -158,7 +163,12 @@ namespace QuariNex.Services.Platform.Core
             /// <summary>
             /// Defines own access right.
             /// </summary>
-            Own = 0x03
+            Own = 0x03,
+
+            /// <summary>
+            /// Defines a full access right (an externally created entry).
+            /// </summary>
+            FullRight = 0x04
         }
 
         /// <summary>

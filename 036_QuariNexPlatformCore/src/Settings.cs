@@ -143,9 +143,10 @@ namespace QuariNex.Platform.Core
             if (own != null)
             {
                 fromParent = false;
-                return own;
+                value = own;
             }
-            return value;
+            // a copy, so a sub-profile that fills in its own value leaves this profile's value as it is
+            return value == null ? null : new SettingsValue { Value = value.Value, ValueName = value.ValueName, Type = value.Type, IsXmlValue = value.IsXmlValue };
         }
 
         public string GetExpandString(string keyName, string valueName)

@@ -58,10 +58,11 @@ namespace QuariNex.Services.Navigator.ServiceGateway
 					{
 						throw new ObjectDisposedException(GetType().Name);
 					}
-					INavigator events = _factory.CreateChannel();
-					INavigator channel = _factory.CreateChannel();
+					INavigator events = null, channel = null;
 					Call(() =>
 					{
+						events = _factory.CreateChannel();
+						channel = _factory.CreateChannel();
 						((ICommunicationObject)events).Open();
 						events.RegisterGateway(new RegisterGatewayRequest { GatewayId = _gatewayId });
 						((ICommunicationObject)channel).Open();
@@ -90,6 +91,11 @@ namespace QuariNex.Services.Navigator.ServiceGateway
 			}
 			catch (TimeoutException ex)
 			{
+				throw new NavigatorException(ex.Message, ex);
+			}
+			catch (System.Net.Sockets.SocketException ex)
+			{
+				// Mono connects while it creates the channel.
 				throw new NavigatorException(ex.Message, ex);
 			}
 		}

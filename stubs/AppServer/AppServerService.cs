@@ -495,7 +495,65 @@ namespace QuariNex.AppServer
         public ProfileOperationResponse ExecuteProfileOperation(ProfileOperationRequest request)
         {
             var session = CurrentSession;
-            throw Fault("Profile operation {0} is not known to this server.", request.Data == null || request.Data.Length == 0 ? 0 : request.Data[0].Operation);
+            // operations of the client's profile administration (ClientProfileManager): 1 load, 2 delete;
+            // a load lists the configurations, users, applications or entries where the filter holds "*"
+            var result = new List<ProfileOperationData>();
+            int count = 0;
+            foreach (var filter in request.Data ?? new ProfileOperationData[0])
+            {
+                var entry = new ProfileData { ConfigurationId = Id(filter.Configuration), UserId = Id(filter.User), GroupId = Id(filter.Group), Application = filter.Application, Machine = filter.Machine, Name = filter.Name, Index = filter.Index };
+                if (filter.Operation == 2)
+                {
+                    count += _state.Profiles.RemoveAll(p => SameEntry(p, entry));
+                    continue;
+                }
+                if (filter.Operation != 1)
+                {
+                    throw Fault("Profile operation {0} is not known to this server.", filter.Operation);
+                }
+                IEnumerable<ProfileData> found = _state.Profiles;
+                if (Value(filter.Configuration) == "*")
+                {
+                    found = found.GroupBy(p => p.ConfigurationId).Select(g => new ProfileData { ConfigurationId = g.Key });
+                }
+                else if (Value(filter.User) == "*")
+                {
+                    found = found.Where(p => p.ConfigurationId == entry.ConfigurationId).GroupBy(p => p.UserId).Select(g => new ProfileData { ConfigurationId = entry.ConfigurationId, UserId = g.Key });
+                }
+                else if (filter.Application == "*")
+                {
+                    found = found.Where(p => p.ConfigurationId == entry.ConfigurationId && p.UserId == entry.UserId).GroupBy(p => string.IsNullOrEmpty(p.Application) ? null : p.Application.ToLowerInvariant())
+                        .Select(g => new ProfileData { ConfigurationId = entry.ConfigurationId, UserId = entry.UserId, Application = g.Key });
+                }
+                else
+                {
+                    found = found.Where(p => p.ConfigurationId == entry.ConfigurationId && p.UserId == entry.UserId && SameScope(p.Application, entry.Application)
+                        && (filter.Name == "*" || (SameScope(p.Machine, entry.Machine) && string.Equals(p.Name, entry.Name, StringComparison.OrdinalIgnoreCase))));
+                }
+                foreach (var p in found.ToList())
+                {
+                    var user = _state.Users.FirstOrDefault(u => u.Id == p.UserId);
+                    result.Add(new ProfileOperationData
+                    {
+                        Operation = filter.Operation,
+                        Configuration = new ObjectDescriptorData { Id = p.ConfigurationId, Value = _state.ProfileConfigurations.Where(c => c.Value == p.ConfigurationId).Select(c => c.Key).FirstOrDefault() },
+                        User = new ObjectDescriptorData { Id = p.UserId, Value = user == null ? null : user.LogonName },
+                        Group = new ObjectDescriptorData { Id = p.GroupId, Value = _state.ProfileGroups.Where(c => c.Value == p.GroupId).Select(c => c.Key).FirstOrDefault() },
+                        Application = p.Application, Machine = p.Machine, Name = p.Name, Index = p.Index, Value = p.Value, ValueType = p.ValueType
+                    });
+                }
+            }
+            return new ProfileOperationResponse { Data = result.ToArray(), Result = count + result.Count };
+        }
+
+        private static int Id(ObjectDescriptorData data)
+        {
+            return data == null ? 0 : data.Id;
+        }
+
+        private static string Value(ObjectDescriptorData data)
+        {
+            return data == null ? null : data.Value;
         }
 
         public LoadAllUserNamesResponse LoadAllUserNames(PlatformDefaultRequest request)

@@ -177,14 +177,10 @@ namespace NavigatorHost
 		private void Raise(NavigatorEventArgs.EventType type, string item, string parent)
 		{
 			PublishRequest request = new PublishRequest { EventArgs = new NavigatorEventArgs { Type = type, Item = item, Parent = parent } };
-			KeyValuePair<Guid, INavigatorCallback>[] callbacks;
-			lock (_lock)
-			{
-				callbacks = _callbacks.ToArray();
-			}
 			// Sent after the current call has returned, one event after the other.
 			lock (_lock)
 			{
+				KeyValuePair<Guid, INavigatorCallback>[] callbacks = _callbacks.ToArray();
 				_raising = _raising.ContinueWith(_ => Send(callbacks, request));
 			}
 		}

@@ -21,6 +21,10 @@ namespace NavigatorHost
 
 		public void ProvideFault(Exception error, MessageVersion version, ref Message fault)
 		{
+			if (OperationContext.Current == null)
+			{
+				return;
+			}
 			FaultException<ExceptionDetail> fe = error as FaultException<ExceptionDetail>
 				?? new FaultException<ExceptionDetail>(new ExceptionDetail(error), error.Message);
 			string action = OperationContext.Current.IncomingMessageHeaders.Action + "Response";

@@ -381,7 +381,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
                     case Key.Right:
                         {
-                            var scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
+                            var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
                             if (scrollViewer != null)
                             {
                                 scrollViewer.LineRight();
@@ -393,7 +393,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
                     case Key.Left:
                         {
-                            var scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
+                            var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
                             if (scrollViewer != null)
                             {
                                 scrollViewer.LineLeft();
@@ -593,7 +593,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
                 }
             }
 
-            var scrollViewer = _rtbAdditionalInfo.FindVisualChild<ScrollViewer>();
+            var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_rtbAdditionalInfo);
             if (scrollViewer != null)
             {
                 if (scrollViewer.ScrollableWidth > 0)
@@ -758,7 +758,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
             if (listBoxItem == null)
             {
-                var scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
+                var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
                 if (scrollViewer != null)
                 {
                     var itemIndex = _listBox.Items.IndexOf(item);
@@ -1416,7 +1416,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
                     _selectedToken = intelliSenseTokens.First();
 
-                    ScrollViewer scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
+                    ScrollViewer scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
                     if (scrollViewer != null)
                     {
                         scrollViewer.ScrollToTop();

@@ -10,8 +10,8 @@ using System.Windows.Controls;
 
 using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Client.Core;
+using QuariNex.Platform.Common;
 using QuariNex.Platform.Core;
-using QuariNex.Platform.Client.Common.UserProfiles;
 
 namespace QuariNex.Platform.Client.Wpf.Containers
 {
@@ -54,7 +54,7 @@ namespace QuariNex.Platform.Client.Wpf.Containers
                 DialogFrame wizWidgetsList = new DialogFrame("2Basic", "Profile");
                 // The mediator is notified before ShowDialog, which blocks until the dialog
                 // closes.
-                ClientEnvironment.Instance.Mediator.Notify(MessageCommands.ViewWidgetsProfile);
+                ClientEnvironment.Instance.Mediator.Publish(MessageCommands.ViewWidgetsProfile, new MessageContainer());
                 wizWidgetsList.ShowDialog();
             }
         }

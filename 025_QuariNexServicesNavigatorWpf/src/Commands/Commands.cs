@@ -17,6 +17,7 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
     using QuariNex.Services.Navigator.ServiceDomain;
     using QuariNex.Services.Navigator.ServiceGateway;
     using QuariNex.Services.Navigator.Wpf.Common;
+    using QuariNex.Services.Navigator.Wpf.Model;
     using QuariNex.Services.Navigator.Wpf.View;
     using QuariNex.Services.Navigator.Wpf.ViewModel;
     using System;
@@ -103,7 +104,7 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
         {
             try
             {
-                LoadMenuRequest request = new LoadMenuRequest { Url = path, Type = LoadMenuRequest.MenuType.ContextMenu };
+                LoadMenuRequest request = new LoadMenuRequest { Url = path, Type = LoadMenuRequest.MenuType.Context };
 
                 LoadMenuResponse response = gateway.LoadMenu(request);
                 if (response.Items != null && response.Items.Length > 0)

@@ -33,6 +33,11 @@ namespace QuariNex.Services.Navigator.Wpf.Common
         public const string AutoFittedColumns = "AutoFittedColumnsKey";
         public static double DEFAULT_NAVIGATOR_HEIGHT = 200;
 
+        /// <summary>
+        /// Width taken by a column's vertical scroll bar, subtracted from the item width.
+        /// </summary>
+        public const double VERTICALSCROLLBARWIDTH = 17;
+
         public static string CALBETO_VISUAL_ENV_LANG = "CALBETO_LANGUAGE";
 
         public static string NAVIGATOR_PROFILE_KEY = "NavigatorSettings";

@@ -696,7 +696,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
                 var grid = sender as Grid;
                 if (grid != null)
                 {
-                    CALBETOBreadCrumbView bc = _view.breadCrumb;
+                    CALBETONavigatorBreadCrumb bc = _view.breadCrumb;
                     bc.btnOpenedElements.IsChecked = false;
 
                     var UC = grid.DataContext as ViewModel.ElementViewModel;

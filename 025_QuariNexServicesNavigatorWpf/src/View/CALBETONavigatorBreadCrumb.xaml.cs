@@ -88,14 +88,14 @@ namespace QuariNex.Services.Navigator.Wpf.View
 				InitializeComponent();
 
 
-				_navModel = new Visual.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
+				_navModel = new QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
 				// DataContext must be assigned after _navModel exists, so that the XAML binding to
 				// Url resolves on this view model.
 				this.DataContext = NavModel;
 				this.sv.ScrollChanged += sv_ScrollChanged;
 
 			}
-			catch (Visual.Services.Navigator.ServiceDomain.NavigatorException)
+			catch (QuariNex.Services.Navigator.ServiceDomain.NavigatorException)
 			{
 			}
 		}

@@ -5,7 +5,6 @@
  * the repository's gateway.
  */
 using QuariNex.Services.Navigator.Wpf.Commands;
-using QuariNex.Platform.Client.Core.Authentication;
 
 using QuariNex.Services.Navigator.Wpf.Common;
 using System;

@@ -42,12 +42,12 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 
         #region Labels
 
-        public string Header
+        public override string Header
         {
             get { return Resources.ClientLogic_AdsProfile_TXT_ADSHeader; }
         }
 
-        public string PropertyPageHeader
+        public override string PropertyPageHeader
         {
             get { return Resources.ClientLogic_AdsProfile_TXT_ADSPropertyPageHeader; }
         }

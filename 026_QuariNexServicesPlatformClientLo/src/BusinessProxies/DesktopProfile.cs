@@ -36,11 +36,11 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 
 		#region Properties
 
-		public string Header
+		public override string Header
 		{
 			get { return Resources.ClientLogic_DesktopProfile_TXT_DesktopHeader; }
 		}
-        public string PropertyPageHeader
+        public override string PropertyPageHeader
         {
             get { return Resources.ClientLogic_DesktopProfile_TXT_DesktopPropertyPageHeader; }
         }

@@ -35,13 +35,13 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies {
 
         #region header string
 
-        public string Header {
+        public override string Header {
             get {
                 return Localization.Properties.Resources.ClientLogic_EmailProfile_TXT_EmailHeader;
             }
         }
 
-        public string PropertyPageHeader {
+        public override string PropertyPageHeader {
             get {
                 return Localization.Properties.Resources.ClientLogic_EmailProfile_TXT_EmailPropertyPageHeader;
             }

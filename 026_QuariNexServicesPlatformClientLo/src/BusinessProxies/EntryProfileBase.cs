@@ -213,13 +213,13 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// the header
         /// </summary>
         /// <value>the header</value>
-        public string Header { get; set; }
+        public virtual string Header { get; set; }
 
         /// <summary>
         /// the page header
         /// </summary>
         /// <value>the header</value>
-        public string PropertyPageHeader { get; set; }
+        public virtual string PropertyPageHeader { get; set; }
 
         /// <summary>
         /// the event handler
@@ -499,7 +499,8 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <param name="category">the category</param>
         protected void SetProfileValue(string profileKey, string value, EProfileCategory category)
         {
-            if ((!(this is AdsProfile)) && (string.IsNullOrEmpty(GetValidationError(_currentPropertyName))))
+            // the directory paths of AdsProfile are stored once validated (ProfileSettingsViewModel.ValidateAdsPath)
+            if ((!(this is AdsProfile && _currentPropertyName.EndsWith("Path"))) && (string.IsNullOrEmpty(GetValidationError(_currentPropertyName))))
             {
                 if (category == EProfileCategory.ClientSide)
                 {
@@ -511,6 +512,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
                 }
             }
 
+            _currentPropertyName = string.Empty;
             HasError();
         }
 

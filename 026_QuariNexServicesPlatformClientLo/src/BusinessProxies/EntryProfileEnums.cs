@@ -46,7 +46,19 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <summary>
         /// Navigator setting
         /// </summary>
-        Navigator = 0x0040
+        Navigator = 0x0040,
+        /// <summary>
+        /// Internal settings page asked for by the hidden admin menu entry
+        /// </summary>
+        Hidden = 0x0080,
+        /// <summary>
+        /// Settings of the client application
+        /// </summary>
+        ClientApp = Desktop | Navigator,
+        /// <summary>
+        /// Settings of the server window
+        /// </summary>
+        SvrWindow = ADS | Scheduler | EmailServer | UserManagement | ITwoSynchronization
     }
 
     /// <summary>

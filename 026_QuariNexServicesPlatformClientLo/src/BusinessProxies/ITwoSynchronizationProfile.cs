@@ -88,7 +88,6 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 				SetProfileValue(Constants.ITwoSynchronizationSettingIsActive, value.ToString(CultureInfo.InvariantCulture), EProfileCategory.ServerSide);
 
 				NotifyPropertyChanged("IsActive");
-				SetPropertyState("IsActive");
 			}
 		}
 		protected override string GetValidationError(string propertyName)
@@ -125,11 +124,11 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 			return error;
 		}
 
-		public string Header
+		public override string Header
 		{
 			get { return Resources.ClientLogic_ITwoSynchronizationProfile_TXT_ITwoSynchronizationHeader; }
 		}
-		public string PropertyPageHeader
+		public override string PropertyPageHeader
 		{
 			get { return Resources.ClientLogic_ITwoSynchronizationProfile_TXT_ITwoSynchronizationPropertyPageHeader; }
 		}
@@ -165,6 +164,12 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 			}
 			set
 			{
+				if (value == UserAccount)
+				{
+					return;
+				}
+				SetPropertyState("UserAccount");
+				SetProfileValue(Constants.ITwoSynchronizationSettingSchedulerUserAccount, value, EProfileCategory.ServerSide);
 				NotifyPropertyChanged("UserAccount");
 			}
 		}
@@ -177,7 +182,12 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 			}
 			set
 			{
-				
+				if (value == ExporterProgramPath)
+				{
+					return;
+				}
+				SetPropertyState("ExporterProgramPath");
+				SetProfileValue(Constants.ITwoSynchronizationSettingExporterPath, value, EProfileCategory.ServerSide);
 				NotifyPropertyChanged("ExporterProgramPath");
 			}
 		}

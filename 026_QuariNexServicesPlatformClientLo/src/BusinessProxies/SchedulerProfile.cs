@@ -183,12 +183,12 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
             }
         }
 
-        public string Header
+        public override string Header
         {
             get { return Resources.ClientLogic_SchedulerProfile_TXT_SchedulerHeader; }
         }
 
-        public string PropertyPageHeader
+        public override string PropertyPageHeader
         {
             get { return Resources.ClientLogic_SchedulerProfile_TXT_SchedulerPropertyPageHeader; }
         }

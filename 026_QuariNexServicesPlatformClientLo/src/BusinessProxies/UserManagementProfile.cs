@@ -82,11 +82,11 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
             }
         }
 
-        public string Header
+        public override string Header
         {
             get { return Resources.ClientLogic_UserManagementProfile_TXT_UserManagementHeader; }
         }
-        public string PropertyPageHeader
+        public override string PropertyPageHeader
         {
             get { return Resources.ClientLogic_UserManagementProfile_TXT_UserManagementPropertyPageHeader; }
         }

@@ -13,7 +13,7 @@ namespace QuariNex.Services.Platform.Client.Logic
     /// Profile manager of the client: loads and saves the profile entries through the platform profile service.
     /// Registered in the Unity container "ProfileManager" of the program's configuration.
     /// </summary>
-    public class ClientProfileManager : ProfileManagerBase, IProfileConfigurationProvider
+    public partial class ClientProfileManager : ProfileManagerBase, IProfileConfigurationProvider
     {
         private readonly Dictionary<string, int> _groupIds = new Dictionary<string, int>();
         private readonly Dictionary<string, int> _configurationIds = new Dictionary<string, int>();

@@ -107,6 +107,12 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
 
 			serverSide.SubEntries.Add(emailProfile);
 
+			var iTwoSynchronizationProfile = new ITwoSynchronizationProfile(ProfileModel);
+			iTwoSynchronizationProfile.Selected += this.EntryViewModelSelected;
+			iTwoSynchronizationProfile.IsEnable = this.HasAccess(AccessRightToken.ITwoSynchronizationId, Permissions.Grant);
+
+			serverSide.SubEntries.Add(iTwoSynchronizationProfile);
+
 			var desktopProfile = new DesktopProfile(ProfileModel);
 			
 			desktopProfile.Selected += this.EntryViewModelSelected;

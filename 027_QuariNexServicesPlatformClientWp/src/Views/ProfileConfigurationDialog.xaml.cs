@@ -86,7 +86,7 @@ namespace QuariNex.Services.Platform.Client.Wpf.Views
 
         private void ViewModel_ApplyErrorEvent(object sender, EventArgs e)
         {
-            var dialog = new CALBETOQuestionDialog(Localization.Properties.Resources.ClientWpf_ProfileConfigurationDilaog_FailedToSave);
+            var dialog = new CALBETOQuestionDialog(QuariNex.Services.Platform.Localization.Properties.Resources.ClientWpf_ProfileConfigurationDilaog_FailedToSave);
             if (dialog.Show() == MessageBoxResult.Yes)
             {
                 this._viewModel.ActiveViewModel.NotifyAllPropertyChanged();

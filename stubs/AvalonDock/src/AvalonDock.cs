@@ -111,6 +111,16 @@ namespace AvalonDock
             set { SetValue(ShowHeaderProperty, value); }
         }
 
+        // each content shows on a tab headed by its title
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            var tab = element as TabItem;
+            var content = item as ManagedContent;
+            if (tab != null && content != null)
+                tab.SetBinding(HeaderedContentControl.HeaderProperty, new System.Windows.Data.Binding("Title") { Source = content });
+        }
+
         protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             base.OnItemsChanged(e);

@@ -92,6 +92,7 @@ namespace DevExpress.Xpf.Bars
         public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(BarItem), new PropertyMetadata(true));
         public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(BarItem), new PropertyMetadata(null));
         public static readonly DependencyProperty SuperTipProperty = DependencyProperty.Register("SuperTip", typeof(SuperTip), typeof(BarItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register("CommandParameter", typeof(object), typeof(BarItem), new PropertyMetadata(null));
 
         public object Content { get { return GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }
         public ImageSource Glyph { get { return (ImageSource)GetValue(GlyphProperty); } set { SetValue(GlyphProperty, value); } }
@@ -101,6 +102,7 @@ namespace DevExpress.Xpf.Bars
         public bool IsVisible { get { return (bool)GetValue(IsVisibleProperty); } set { SetValue(IsVisibleProperty, value); } }
         public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
         public SuperTip SuperTip { get { return (SuperTip)GetValue(SuperTipProperty); } set { SetValue(SuperTipProperty, value); } }
+        public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
 
         /// <summary>The name the links of this item are given (the project sets it on items too).</summary>
         public string BarItemName { get; set; }
@@ -119,11 +121,11 @@ namespace DevExpress.Xpf.Bars
             var routed = Command as RoutedCommand;
             if (routed != null)
             {
-                if (routed.CanExecute(null, Manager))
-                    routed.Execute(null, Manager);
+                if (routed.CanExecute(CommandParameter, Manager))
+                    routed.Execute(CommandParameter, Manager);
             }
-            else if (Command != null && Command.CanExecute(null))
-                Command.Execute(null);
+            else if (Command != null && Command.CanExecute(CommandParameter))
+                Command.Execute(CommandParameter);
         }
 
         public BarItemLink CreateLink()

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress WPF (not served): DevExpress.Xpf.Docking, only the members the project
 // uses. The layout manager holds its panels (in its root group, floating groups or closed list),
-// moves them on Close/RemovePanel and saves/restores their arrangement as XML. It draws nothing.
+// moves them on Close/RemovePanel and saves/restores their arrangement as XML. It shows the
+// panels of its root group side by side, each with its caption.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,7 +16,12 @@ namespace DevExpress.Xpf.Docking
 {
     public class BaseLayoutItem : ContentControl
     {
-        public object Caption { get; set; }
+        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(object), typeof(BaseLayoutItem), new PropertyMetadata(null));
+
+        public object Caption { get { return GetValue(CaptionProperty); } set { SetValue(CaptionProperty, value); } }
+
+        /// <summary>Whether the item is among the closed panels of its layout manager.</summary>
+        public bool Closed { get; internal set; }
 
         /// <summary>The group that holds this item.</summary>
         public LayoutGroup ParentGroup { get; internal set; }
@@ -24,6 +30,19 @@ namespace DevExpress.Xpf.Docking
     public class LayoutPanel : BaseLayoutItem
     {
         public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register("IsActive", typeof(bool), typeof(LayoutPanel), new PropertyMetadata(false));
+
+        public LayoutPanel()
+        {
+            // Shows its caption above its content.
+            var caption = new FrameworkElementFactory(typeof(TextBlock));
+            caption.SetValue(DockPanel.DockProperty, Dock.Top);
+            caption.SetValue(TextBlock.FontWeightProperty, FontWeights.Bold);
+            caption.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Caption") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            var layout = new FrameworkElementFactory(typeof(DockPanel));
+            layout.AppendChild(caption);
+            layout.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            Template = new ControlTemplate(typeof(LayoutPanel)) { VisualTree = layout };
+        }
 
         public bool IsActive { get { return (bool)GetValue(IsActiveProperty); } set { SetValue(IsActiveProperty, value); } }
         public object TabCaption { get; set; }
@@ -36,20 +55,32 @@ namespace DevExpress.Xpf.Docking
 
         public LayoutGroup()
         {
+            // Shows its items side by side.
+            var panel = new FrameworkElementFactory(typeof(System.Windows.Controls.Primitives.UniformGrid));
+            panel.SetValue(System.Windows.Controls.Primitives.UniformGrid.RowsProperty, 1);
+            Content = new ItemsControl { ItemsSource = _items, ItemsPanel = new ItemsPanelTemplate(panel) };
             _items.CollectionChanged += (s, e) =>
             {
-                if (e.NewItems != null)
-                    foreach (BaseLayoutItem item in e.NewItems)
-                        item.ParentGroup = this;
                 if (e.OldItems != null)
                     foreach (BaseLayoutItem item in e.OldItems)
                         if (item.ParentGroup == this)
+                        {
                             item.ParentGroup = null;
+                            RemoveLogicalChild(item);
+                        }
+                if (e.NewItems != null)
+                    foreach (BaseLayoutItem item in e.NewItems)
+                    {
+                        item.ParentGroup = this;
+                        AddLogicalChild(item);
+                    }
             };
         }
 
         public ObservableCollection<BaseLayoutItem> Items { get { return _items; } }
     }
+
+    public class AutoHideGroup : LayoutGroup { }
 
     public class FloatGroup : LayoutGroup
     {
@@ -166,6 +197,19 @@ namespace DevExpress.Xpf.Docking
         {
             LayoutRoot = new LayoutGroup();
             DockController = new DockController(this);
+            // Shows its root group.
+            var root = new FrameworkElementFactory(typeof(ContentPresenter));
+            root.SetBinding(ContentPresenter.ContentProperty, new System.Windows.Data.Binding("LayoutRoot") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            Template = new ControlTemplate(typeof(DockLayoutManager)) { VisualTree = root };
+            _closedPanels.CollectionChanged += (s, e) =>
+            {
+                if (e.OldItems != null)
+                    foreach (LayoutPanel panel in e.OldItems)
+                        panel.Closed = false;
+                if (e.NewItems != null)
+                    foreach (LayoutPanel panel in e.NewItems)
+                        panel.Closed = true;
+            };
         }
 
         public LayoutGroup LayoutRoot { get; set; }
@@ -219,6 +263,8 @@ namespace DevExpress.Xpf.Docking
 
         public void DisposeClosedPanel()
         {
+            foreach (var panel in _closedPanels)
+                panel.Closed = false;
             _closedPanels.Clear();
         }
 

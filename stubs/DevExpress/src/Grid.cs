@@ -1,7 +1,7 @@
 // Stand-in for DevExpress WPF (not served): DevExpress.Xpf.Grid (+ .LookUp, .Native, .TreeList),
 // only the members the project uses. A grid holds its rows (its ItemsSource in order: the row
 // handle is the list index, there is no grouping) and its columns, and saves/restores its column
-// layout as XML. It draws nothing.
+// layout as XML. It shows them in a plain data grid.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -109,9 +109,39 @@ namespace DevExpress.Xpf.Grid
         private readonly GridColumnCollection _columns = new GridColumnCollection();
         private readonly ObservableCollection<object> _selectedItems = new ObservableCollection<object>();
 
+        private DataGrid _grid;
+
         protected DataControlBase()
         {
             Loaded += OnLoaded;
+            // Shown as a plain data grid of the visible columns (all properties when no column is set).
+            Template = new ControlTemplate(typeof(DataControlBase)) { VisualTree = new FrameworkElementFactory(typeof(DataGrid), "PART_Grid") };
+            _columns.CollectionChanged += (s, e) => RefreshColumns();
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            _grid = GetTemplateChild("PART_Grid") as DataGrid;
+            if (_grid == null)
+                return;
+            _grid.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("ItemsSource") { Source = this });
+            _grid.SelectionChanged += (s, e) =>
+            {
+                if (View != null)
+                    View.FocusedRowHandle = _grid.SelectedIndex >= 0 ? _grid.SelectedIndex : int.MinValue;
+            };
+            RefreshColumns();
+        }
+
+        private void RefreshColumns()
+        {
+            if (_grid == null)
+                return;
+            _grid.Columns.Clear();
+            _grid.AutoGenerateColumns = _columns.Count == 0;
+            foreach (var column in _columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+                _grid.Columns.Add(new DataGridTextColumn { Header = column.Header ?? column.FieldName, Binding = new System.Windows.Data.Binding(column.FieldName) });
         }
 
         public IEnumerable ItemsSource { get { return (IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
@@ -211,6 +241,7 @@ namespace DevExpress.Xpf.Grid
                 column.VisibleIndex = (int)element.Attribute("VisibleIndex");
                 column.Width = (double)element.Attribute("Width");
             }
+            RefreshColumns();
         }
 
         public void RaiseEventInOriginationGrid(RoutedEventArgs e)

@@ -204,6 +204,9 @@ namespace DevExpress.Xpf.Ribbon
         public bool IsSelected { get { return (bool)GetValue(IsSelectedProperty); } set { SetValue(IsSelectedProperty, value); } }
         public RibbonElementCollection<RibbonPageGroup> Groups { get { return _groups; } }
 
+        /// <summary>The category whose Pages hold this page.</summary>
+        public RibbonPageCategoryBase PageCategory { get { return Parent as RibbonPageCategoryBase; } }
+
         /// <summary>Copies caption and visibility of the source page.</summary>
         public void AssignPropertiesFromSource(RibbonPage source)
         {
@@ -285,6 +288,34 @@ namespace DevExpress.Xpf.Ribbon
                     ItemLinks.Add(copy);
                 }
             }
+        }
+    }
+
+    /// <summary>A window that hosts a ribbon; its frame border is GetAeroBorderThickness() around the content.</summary>
+    public class DXRibbonWindow : Window
+    {
+        public DXRibbonWindow()
+        {
+            AeroBorderSize = 4;
+        }
+
+        public double AeroBorderSize { get; set; }
+
+        /// <summary>Whether the window draws its frame in aero (glass) style.</summary>
+        public bool IsAeroMode { get; set; }
+
+        /// <summary>The size of the window's header (the ribbon's caption area); empty until a header is measured.</summary>
+        public Size HeaderSize { get; protected set; }
+
+        protected override void OnSourceInitialized(EventArgs e)
+        {
+            base.OnSourceInitialized(e);
+            BorderThickness = GetAeroBorderThickness();
+        }
+
+        protected virtual Thickness GetAeroBorderThickness()
+        {
+            return new Thickness(AeroBorderSize);
         }
     }
 

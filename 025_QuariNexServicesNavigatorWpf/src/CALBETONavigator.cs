@@ -1,0 +1,155 @@
+/*
+ * The navigator as the client frame sees it (QuariNex.Platform.Client.Core.INavigator), in place of
+ * the native toolbar host: the navigator bar (CALBETONavigatorView) with the column browser
+ * (CALBETOColumnBrowserUC) below it, shown while the navigator button is checked, and the
+ * bar's admin dialog. The shell places Element in its window and assigns this object to
+ * FrameBase.NavigatorControl.
+ */
+namespace QuariNex.Services.Navigator.Wpf
+{
+    using System;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    using QuariNex.Platform.Client.Core;
+    using QuariNex.Services.Navigator.Wpf.View;
+
+    public class CALBETONavigator : INavigator
+    {
+        private readonly DockPanel _element = new DockPanel();
+
+        /// <summary>
+        /// serviceId names the navigator service of this desktop (NavigatorServiceGateway connects
+        /// to it); context is the url of what the window shows, registered with the service.
+        /// </summary>
+        public CALBETONavigator(string serviceId, string context)
+        {
+            if (Application.Current != null)
+            {
+                Application.Current.Properties["NavigatorId"] = serviceId;
+            }
+
+            View = new CALBETONavigatorView { ServiceId = serviceId };
+            ColumnBrowser = new CALBETOColumnBrowserUC { Visibility = Visibility.Collapsed, Height = View.NavigatorHeight };
+            DockPanel.SetDock(View, Dock.Top);
+            _element.Children.Add(View);
+            _element.Children.Add(ColumnBrowser);
+
+            View.OnNavigatorClickChanged += (s, e) =>
+            {
+                ColumnBrowser.Visibility = e.NewValue || View.IsOpenedElementsShown ? Visibility.Visible : Visibility.Collapsed;
+                if (OnNavigatorButtonClicked != null)
+                {
+                    OnNavigatorButtonClicked(this, e);
+                }
+            };
+            View.OnAdminDialogClosed += (s, e) =>
+            {
+                if (OnAdminDialogClose != null)
+                {
+                    OnAdminDialogClose(this, e);
+                }
+            };
+            View.Loaded += (s, e) =>
+            {
+                if (ColumnBrowser.NavigatorView == null)
+                {
+                    View.Context = context;
+                    ColumnBrowser.NavigatorView = View;
+                    View.breadCrumb.internalOpenElementsClickChanged += (o, a) =>
+                    {
+                        RoutedEventHandler handler = a.NewValue ? OnOpenedElementsShow : OpenedElementsClose;
+                        if (handler != null)
+                        {
+                            handler(this, new RoutedEventArgs());
+                        }
+                    };
+                }
+            };
+        }
+
+        public event RoutedPropertyChangedEventHandler<bool> OnNavigatorButtonClicked;
+        public event RoutedEventHandler OnOpenedElementsShow;
+        public event RoutedEventHandler OpenedElementsClose;
+        public event RoutedEventHandler OnAdminDialogClose;
+
+        /// <summary>
+        /// The bar with the column browser below it, to be placed in the shell's window.
+        /// </summary>
+        public FrameworkElement Element
+        {
+            get { return _element; }
+        }
+
+        public CALBETONavigatorView View { get; private set; }
+
+        public CALBETOColumnBrowserUC ColumnBrowser { get; private set; }
+
+        public string ServiceId
+        {
+            get { return View.ServiceId; }
+            set { View.ServiceId = value; }
+        }
+
+        public FrameworkElement AdminDialog
+        {
+            get { return View.AdminDialog; }
+        }
+
+        public void ShowOpenedElementsView()
+        {
+            View.IsOpenedElementsShown = !View.IsOpenedElementsShown;
+        }
+
+        public void ShowDesktop()
+        {
+            View.IsOpenedElementsShown = false;
+            View.ShowDesktop();
+        }
+
+        public void RegisterWindow(string Url, IntPtr hWnd)
+        {
+            Commands.Commands.RegisterWindow(View.ColumnRepository.ServiceGateway, Url, hWnd, false, View.HideDocument, View.IconType, false);
+        }
+
+        public void ShowAdminDialog()
+        {
+            View.AdminDialog.ShowAdminDialog();
+        }
+
+        public void ShowHelpDialog()
+        {
+            View.AdminDialog.ShowHelpDialog();
+        }
+
+        public void ShowOpenedElementsControl()
+        {
+            View.IsOpenedElementsShown = true;
+        }
+
+        public void CloseOpenedElementsControl()
+        {
+            View.IsOpenedElementsShown = false;
+        }
+
+        public void MoveToNextOpenedElement()
+        {
+            ColumnBrowser.SelectNext();
+        }
+
+        public void OpenSelectedOpenedElement()
+        {
+            ColumnBrowser.OpenSelected();
+        }
+
+        public void SetNavigatorVisibility(bool IsVisible)
+        {
+            ColumnBrowser.SetNavigatorVisibility(IsVisible);
+        }
+
+        public void ChangeNavigatorContext(string newContext)
+        {
+            View.Context = newContext;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public partial class MultiLangEditCtrlEventHelper
+{
+    public void Dispose()
+    {
+        m_target = null;
+    }
+}

@@ -1,0 +1,79 @@
+using System.Linq;
+using QuariNex.Platform.Core;
+using QuariNex.Platform.OperationalManagement;
+using QuariNex.Services.Platform.Client.Logic.BusinessProxies;
+using QuariNex.Services.Platform.Client.Logic.ViewModels;
+using QuariNex.Services.Platform.Core;
+using QuariNex.Tests.Services;
+using Xunit;
+
+namespace QuariNex.Tests.Profiles
+{
+    [Collection("AppServer")]
+    public class ProfileSettingsTests
+    {
+        private static T Page<T>(ProfileSettingsViewModel viewModel) where T : EntryProfileBase
+        {
+            return viewModel.EntryViewModels.SelectMany(root => root.SubEntries).OfType<T>().Single();
+        }
+
+        [Fact]
+        public void ChangeValuesOnThePagesAndApply()
+        {
+            AppServerFixture.Login("admin", "admin", 1, 1);
+            var viewModel = new ProfileSettingsViewModel();
+            var email = Page<EmailProfile>(viewModel);
+            var sync = Page<ITwoSynchronizationProfile>(viewModel);
+            var users = Page<UserManagementProfile>(viewModel);
+            email.IsSelected = true;
+            Assert.Same(email, viewModel.ActiveViewModel);
+
+            // a wrong value shows its validation error and is not taken
+            email.SMTPTimeOut = "soon";
+            Assert.True(email.IsError);
+            Assert.NotNull(email["SMTPTimeOut"]);
+            Assert.False(viewModel.ApplyCommand.CanExecute(null));
+            email.SMTPTimeOut = "20000";
+            Assert.False(email.IsError);
+            // another field's earlier error does not block a value without validation
+            email.IsActive = false;
+            sync.ExporterProgramPath = "exporter.exe";
+            Assert.NotNull(sync["ExporterProgramPath"]);
+            sync.ExporterProgramPath = "/opt/exporter/exporter.exe";
+            sync.IsActive = true;
+            sync.UserAccount = "svc-export";
+            users.IsActive = true;
+
+            viewModel.ApplyCommand.Execute(null);
+
+            // a second dialog reads what the server stored
+            var reread = new ProfileSettingsViewModel();
+            Assert.Equal("20000", Page<EmailProfile>(reread).SMTPTimeOut);
+            Assert.False(Page<EmailProfile>(reread).IsActive);
+            Assert.Equal("svc-export", Page<ITwoSynchronizationProfile>(reread).UserAccount);
+            Assert.Equal("/opt/exporter/exporter.exe", Page<ITwoSynchronizationProfile>(reread).ExporterProgramPath);
+            Assert.True(Page<ITwoSynchronizationProfile>(reread).IsActive);
+            Assert.True(Page<UserManagementProfile>(reread).IsActive);
+            Assert.False(viewModel.ApplyCommand.CanExecute(null));
+            email.IsActive = true;
+            viewModel.ConfirmCommand.Execute(null);
+        }
+
+        [Fact]
+        public void PagesFilterByKeyword()
+        {
+            AppServerFixture.Login("admin", "admin", 1, 1);
+            var viewModel = new ProfileSettingsViewModel();
+            var email = Page<EmailProfile>(viewModel);
+            var sync = Page<ITwoSynchronizationProfile>(viewModel);
+
+            email.FilterMasks = new[] { "smtp*" }.ToList();
+            sync.FilterMasks = new[] { "smtp*" }.ToList();
+
+            Assert.True(email.FilterableStrings.Count > 1);
+            Assert.Equal(email.Header, email.DisplayText);
+            Assert.False(sync.FilterableStrings.Any(text => sync.FilterText(text, "smtp*")));
+            Assert.True(email.FilterableStrings.Any(text => email.FilterText(text, "smtp*")));
+        }
+    }
+}
