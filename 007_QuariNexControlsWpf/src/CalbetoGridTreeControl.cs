@@ -5,10 +5,12 @@
  * expanded are listed.
  */
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using Xceed.Wpf.DataGrid;
 
 namespace QuariNex.Controls.Wpf
 {
@@ -60,11 +62,13 @@ namespace QuariNex.Controls.Wpf
     {
         private CalbetoGridTreeRowDescriptorCollection _roots = new CalbetoGridTreeRowDescriptorCollection();
         private readonly ObservableCollection<CalbetoGridTreeRowDescriptor> _visibleRows = new ObservableCollection<CalbetoGridTreeRowDescriptor>();
+        private bool _refreshing;
 
         public CalbetoGridTreeControl()
         {
             IsReadOnly = true;
-            ItemsSource = _visibleRows;
+            ItemsSource = new DataGridCollectionView(_visibleRows);
+            _visibleRows.CollectionChanged += OnVisibleRowsChanged;
             var toggle = new FrameworkElementFactory(typeof(ToggleButton));
             toggle.SetValue(WidthProperty, 16d);
             toggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding("IsExpanded") { Mode = BindingMode.TwoWay });
@@ -109,9 +113,21 @@ namespace QuariNex.Controls.Wpf
 
         private void Refresh()
         {
+            _refreshing = true;
             _visibleRows.Clear();
             foreach (CalbetoGridTreeRowDescriptor row in _roots)
                 AddVisible(row);
+            _refreshing = false;
+        }
+
+        // A row removed from the grid's rows leaves the tree with its children.
+        private void OnVisibleRowsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (_refreshing || e.Action != NotifyCollectionChangedAction.Remove)
+                return;
+            foreach (CalbetoGridTreeRowDescriptor row in e.OldItems)
+                (row.Parent != null ? row.Parent.Children : _roots).Remove(row);
+            Dispatcher.BeginInvoke(new System.Action(Refresh));
         }
 
         private void AddVisible(CalbetoGridTreeRowDescriptor row)

@@ -35,7 +35,8 @@ namespace QuariNex.Platform.Client.Common
             }
             else
             {
-                UIDispatcher.Invoke(action);
+                // as Delegate: Invoke(Action) is missing from Mono's WindowsBase, and the method must JIT there
+                UIDispatcher.Invoke((Delegate)action);
             }
         }
 

@@ -54,8 +54,10 @@ namespace QuariNex.Services.Navigator.Wpf
             {
                 if (ColumnBrowser.NavigatorView == null)
                 {
-                    View.Context = context;
+                    // The browser builds the first column here on the UI thread, before the
+                    // breadcrumb resolves the context on its worker.
                     ColumnBrowser.NavigatorView = View;
+                    View.Context = context;
                     View.breadCrumb.internalOpenElementsClickChanged += (o, a) =>
                     {
                         RoutedEventHandler handler = a.NewValue ? OnOpenedElementsShow : OpenedElementsClose;

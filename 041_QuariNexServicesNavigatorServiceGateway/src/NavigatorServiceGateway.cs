@@ -1,6 +1,6 @@
 /*
- * Client side of the navigator service: a duplex WCF channel to the INavigator service that the
- * desktop shell hosts for one navigator id. The address comes from the appSetting
+ * Client side of the navigator service: duplex WCF channels (NetTcp transport, on this machine) to
+ * the INavigator service that the desktop shell hosts for one navigator id. The address comes from the appSetting
  * "NavigatorServiceAddress" (a format string taking the service id) and defaults to this machine.
  * Events the service pushes through INavigatorCallback.PublishEvent are raised as NavigatorEvent.
  * Faults become NavigatorException, so the callers' handlers see one exception type.
@@ -26,6 +26,7 @@ namespace QuariNex.Services.Navigator.ServiceGateway
 		private DuplexChannelFactory<INavigator> _factory;
 		private INavigator _channel;
 		private INavigator _events;
+		private readonly object _open = new object();
 
 		public NavigatorServiceGateway(string serviceId)
 		{
@@ -52,8 +53,12 @@ namespace QuariNex.Services.Navigator.ServiceGateway
 		{
 			get
 			{
-				if (_channel == null)
+				lock (_open)
 				{
+					if (_channel != null)
+					{
+						return _channel;
+					}
 					if (_factory == null)
 					{
 						throw new ObjectDisposedException(GetType().Name);
@@ -70,8 +75,8 @@ namespace QuariNex.Services.Navigator.ServiceGateway
 					});
 					_events = events;
 					_channel = channel;
+					return _channel;
 				}
-				return _channel;
 			}
 		}
 

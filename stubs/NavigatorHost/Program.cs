@@ -2,7 +2,7 @@
  * STAND-IN for the desktop shell program that hosts the navigator service. Usage:
  *   mono NavigatorHost.exe [navigatorId] [dataFile]
  * It listens on the appSetting NavigatorServiceAddress (a format string taking the navigator id,
- * on 127.0.0.1) until Enter is pressed or stdin closes.
+ * on 127.0.0.1) until the process is stopped (Ctrl+C or kill).
  */
 using System;
 using System.Configuration;
@@ -41,7 +41,7 @@ namespace NavigatorHost
 			NavigatorHostService service;
 			ServiceHost host = Start(id, address, dataFile, out service);
 			Console.WriteLine("Navigator host stand-in listening on " + string.Format(address, id));
-			Console.ReadLine();
+			new System.Threading.ManualResetEvent(false).WaitOne();
 			host.Close();
 			return 0;
 		}

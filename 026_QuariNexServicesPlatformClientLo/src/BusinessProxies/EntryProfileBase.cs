@@ -513,6 +513,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
             }
 
             _currentPropertyName = string.Empty;
+            IsDirty = true; // a changed value enables Apply
             HasError();
         }
 

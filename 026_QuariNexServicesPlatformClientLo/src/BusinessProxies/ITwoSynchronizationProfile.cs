@@ -21,6 +21,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 		private List<string> _filterableStrings;
 		//user Interface holders (for restore functionality)
 		public string UiExportProgramTimeout;
+		public string UiExporterProgramPath;
 		private readonly bool[] _propertyStates = new bool[6];
 
 		#region Construction
@@ -178,7 +179,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 		public string ExporterProgramPath
 		{
 			get {
-					return GetProfileValue(Constants.ITwoSynchronizationSettingExporterPath);
+					return GetCurrPropertyValue(UiExporterProgramPath, Constants.ITwoSynchronizationSettingExporterPath);
 			}
 			set
 			{
@@ -186,6 +187,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 				{
 					return;
 				}
+				UiExporterProgramPath = value;
 				SetPropertyState("ExporterProgramPath");
 				SetProfileValue(Constants.ITwoSynchronizationSettingExporterPath, value, EProfileCategory.ServerSide);
 				NotifyPropertyChanged("ExporterProgramPath");

@@ -7,16 +7,22 @@ using Xunit;
 
 namespace QuariNex.Tests.Profiles
 {
+    /// <summary>
+    /// The profile view's loads and deletes as ProfileManagerMainViewPresenter makes them (the presenter itself
+    /// needs a view whose interface names WPF types, so it can't run under Mono).
+    /// </summary>
     [Collection("AppServer")]
     public class ProfileAdministrationTests
     {
+        private const string App = "f9c84397ef040c4974542cbc44889e81";
+
         [Fact]
         public void LoadConfigurationsUsersApplicationsEntriesAndDeleteEntries()
         {
             AppServerFixture.Login("admin", "admin", 1, 1);
-            const string app = "f9c84397ef040c4974542cbc44889e81";
             var manager = ProfileFactory.CreateProfileManager();
-            manager.Profile.SetUserAppValue(1, app, "Grid/Rows", "12");
+            manager.Profile.SetUserAppValue(1, App, "Grid/Rows", "12");
+            manager.Profile.SetUserAppValue(2, App, "Grid/Rows", "8");
             Assert.True(manager.SaveProfile());
             var admin = (IProfileAdministration)ProfileFactory.CreateProfileManager();
             var filter = admin.CreateProfileData();
@@ -26,25 +32,30 @@ namespace QuariNex.Tests.Profiles
             filter.ConfigurationId = configuration.ConfigurationId;
             filter.ConfigurationName = null;
             filter.UserName = "*";
-            var user = admin.Load(filter).Single(u => u.UserId == 1);
-            Assert.Equal("admin", user.UserName);
+            var users = admin.Load(filter).ToList();
+            Assert.Contains(users, u => u.UserId == 0);
+            var user = users.Single(u => u.UserName == "admin");
             filter.UserId = user.UserId;
             filter.UserName = user.UserName;
             filter.Application = "*";
-            var application = admin.Load(filter).Single(a => a.Application == app);
+            var application = admin.Load(filter).Single(a => a.Application == App);
             filter.Application = application.Application;
             filter.Name = "*";
-            var entry = admin.Load(filter).Single(e => e.Name == "Grid/Rows");
+            var entry = admin.Load(filter).Single();
+            Assert.Equal("Grid/Rows", entry.Name);
             Assert.Equal("12", entry.Value);
-
             var node = new ProfileTreeItemModel { Data = entry, Level = 4 };
             var parent = new ProfileTreeItemModel { Data = application, Level = 3 };
             parent.AddChild(node);
             Assert.Same(parent, node.Parent);
-            Assert.Equal("Grid/Rows", node.Name);
+            Assert.Equal("12", node.Value);
 
-            Assert.Equal(1, admin.Delete(entry));
-            Assert.Empty(admin.Load(filter).Where(e => e.Name == "Grid/Rows"));
+            Assert.Equal(1, admin.Delete(node.Data));
+
+            Assert.Empty(admin.Load(filter));
+            // the other user's entry stays
+            filter.UserId = 2;
+            Assert.Equal("8", admin.Load(filter).Single().Value);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
-using QuariNex.Platform.Core;
+using QuariNex.Platform.Client.Common;
+using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.OperationalManagement;
 using QuariNex.Services.Platform.Client.Logic.BusinessProxies;
 using QuariNex.Services.Platform.Client.Logic.ViewModels;
@@ -33,10 +34,11 @@ namespace QuariNex.Tests.Profiles
             Assert.True(email.IsError);
             Assert.NotNull(email["SMTPTimeOut"]);
             Assert.False(viewModel.ApplyCommand.CanExecute(null));
+            // another field's error does not block a value without validation
+            email.IsActive = false;
             email.SMTPTimeOut = "20000";
             Assert.False(email.IsError);
-            // another field's earlier error does not block a value without validation
-            email.IsActive = false;
+            Page<AdsProfile>(viewModel).IsActive = true;
             sync.ExporterProgramPath = "exporter.exe";
             Assert.NotNull(sync["ExporterProgramPath"]);
             sync.ExporterProgramPath = "/opt/exporter/exporter.exe";
@@ -54,6 +56,7 @@ namespace QuariNex.Tests.Profiles
             Assert.Equal("/opt/exporter/exporter.exe", Page<ITwoSynchronizationProfile>(reread).ExporterProgramPath);
             Assert.True(Page<ITwoSynchronizationProfile>(reread).IsActive);
             Assert.True(Page<UserManagementProfile>(reread).IsActive);
+            Assert.True(Page<AdsProfile>(reread).IsActive);
             Assert.False(viewModel.ApplyCommand.CanExecute(null));
             email.IsActive = true;
             viewModel.ConfirmCommand.Execute(null);
@@ -63,17 +66,27 @@ namespace QuariNex.Tests.Profiles
         public void PagesFilterByKeyword()
         {
             AppServerFixture.Login("admin", "admin", 1, 1);
-            var viewModel = new ProfileSettingsViewModel();
-            var email = Page<EmailProfile>(viewModel);
-            var sync = Page<ITwoSynchronizationProfile>(viewModel);
+            var edition = ClientEnvironment.Instance.Edition;
+            ClientEnvironment.Instance.Edition = EditionTypes.Platform;
+            try
+            {
+                var viewModel = new ProfileSettingsViewModel();
+                var email = Page<EmailProfile>(viewModel);
+                var scheduler = Page<SchedulerProfile>(viewModel);
 
-            email.FilterMasks = new[] { "smtp*" }.ToList();
-            sync.FilterMasks = new[] { "smtp*" }.ToList();
+                email.FilterMasks = new[] { "smtp*" }.ToList();
+                scheduler.FilterMasks = new[] { "smtp*" }.ToList();
 
-            Assert.True(email.FilterableStrings.Count > 1);
-            Assert.Equal(email.Header, email.DisplayText);
-            Assert.False(sync.FilterableStrings.Any(text => sync.FilterText(text, "smtp*")));
-            Assert.True(email.FilterableStrings.Any(text => email.FilterText(text, "smtp*")));
+                Assert.Equal(email.Header, email.DisplayText);
+                Assert.True(email.IsVisible);
+                Assert.False(scheduler.IsVisible);
+                email.FilterMasks = new[] { email.Header }.ToList();
+                Assert.True(email.IsVisible);
+            }
+            finally
+            {
+                ClientEnvironment.Instance.Edition = edition;
+            }
         }
     }
 }
