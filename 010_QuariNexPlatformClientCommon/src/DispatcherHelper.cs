@@ -13,7 +13,8 @@ namespace QuariNex.Platform.Client.Common
 
         public static void Initialize()
         {
-            if (UIDispatcher == null)
+            // only where a WPF dispatcher runs this thread (the program); headless, e.g. in tests, there is none
+            if (UIDispatcher == null && SynchronizationContext.Current is DispatcherSynchronizationContext)
             {
                 UIDispatcher = Dispatcher.CurrentDispatcher;
                 GalaSoft.MvvmLight.Threading.DispatcherHelper.Initialize();
