@@ -1,12 +1,14 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 
-namespace QuariNex.Platform.Client.Common
+namespace QuariNex.Platform.Common
 {
     /// <summary>
-    /// XML (de)serialization of settings objects.
+    /// XML (de)serialization of settings objects, and the thread culture of the product's language.
     /// </summary>
     public static class Helper
     {
@@ -27,6 +29,18 @@ namespace QuariNex.Platform.Client.Common
             using (var reader = new StringReader(xml))
             {
                 return serializer.Deserialize(reader);
+            }
+        }
+
+        /// <summary>
+        /// Sets the calling thread's UI culture to the language that the environment variable CALBETO_LANGUAGE names.
+        /// </summary>
+        public static void SetCurrentThreadCultureInfo()
+        {
+            string language = Environment.GetEnvironmentVariable("CALBETO_LANGUAGE");
+            if (!String.IsNullOrEmpty(language))
+            {
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
             }
         }
     }
