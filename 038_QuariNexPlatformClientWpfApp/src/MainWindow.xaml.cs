@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
@@ -10,6 +11,8 @@ using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Client.ViewModels;
 using QuariNex.Platform.Client.Views;
 using QuariNex.Platform.Client.Wpf;
+using QuariNex.Services.Navigator.Wpf;
+using QuariNex.Services.Navigator.Wpf.Common;
 using LocalizationResources = QuariNex.Platform.Localization.Properties.Resources;
 
 namespace QuariNex.Platform.Client.WpfApp
@@ -45,6 +48,10 @@ namespace QuariNex.Platform.Client.WpfApp
             }
 
             InitializeFrameContent("/" + module.Name + "/" + frame.Name);
+            // the navigator of this desktop (stubs/NavigatorHost on this machine) above the frame
+            var navigator = new CALBETONavigator(ConfigurationManager.AppSettings["NavigatorId"] ?? "Navigator", Constants.DEFAULT_URL);
+            navigatorPlaceholder.Child = navigator.Element;
+            NavigatorControl = navigator;
             RibbonLoader.OnExecute += OnRibbonExecute;
             RibbonLoader.OnCanExecute += OnRibbonCanExecute;
             LoadRibbon();
