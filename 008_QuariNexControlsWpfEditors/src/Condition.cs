@@ -25,5 +25,30 @@ namespace QuariNex.Controls.WpfEditors {
         /// <param name="input">The input value.</param>
         /// <returns>Whether the condition holds.</returns>
         public abstract bool GetValue(string input);
+
+        /// <summary>
+        /// Whether a comparison result (less than, equal to or greater than zero, as CompareTo gives it)
+        /// satisfies the operator.
+        /// </summary>
+        /// <param name="comparison">The comparison result.</param>
+        /// <returns>Whether the operator holds.</returns>
+        protected bool Satisfies(int comparison) {
+            switch (Operation) {
+                case "==":
+                    return comparison == 0;
+                case "!=":
+                    return comparison != 0;
+                case "<=":
+                    return comparison <= 0;
+                case "<":
+                    return comparison < 0;
+                case ">=":
+                    return comparison >= 0;
+                case ">":
+                    return comparison > 0;
+                default:
+                    return false;
+            }
+        }
     }
 }

@@ -33,22 +33,7 @@ namespace QuariNex.Controls.WpfEditors {
             DateTime.TryParse(Value, out conditionValue);
 
             int result = _isPreCondition ? inputValue.CompareTo(conditionValue) : conditionValue.CompareTo(inputValue);
-            switch (Operation) {
-                case "==":
-                    return result == 0;
-                case "!=":
-                    return result != 0;
-                case "<=":
-                    return result <= 0;
-                case "<":
-                    return result < 0;
-                case ">=":
-                    return result >= 0;
-                case ">":
-                    return result > 0;
-                default:
-                    return false;
-            }
+            return Satisfies(result);
         }
 
         /// <summary>

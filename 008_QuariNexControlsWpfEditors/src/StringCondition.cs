@@ -37,18 +37,7 @@ namespace QuariNex.Controls.WpfEditors {
             }
 
             int result = _isPreCondition ? string.Compare(input, value, StringComparison.CurrentCulture) : string.Compare(value, input, StringComparison.CurrentCulture);
-            switch (Operation) {
-                case "<=":
-                    return result <= 0;
-                case "<":
-                    return result < 0;
-                case ">=":
-                    return result >= 0;
-                case ">":
-                    return result > 0;
-                default:
-                    return false;
-            }
+            return Satisfies(result);
         }
 
         /// <summary>

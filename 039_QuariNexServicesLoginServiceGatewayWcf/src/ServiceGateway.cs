@@ -17,7 +17,7 @@ namespace QuariNex.Services.Login.ServiceGateway.Wcf
         {
             var address = new Uri(new Uri(ConfigurationManager.AppSettings["ApplicationServerAddress"]), "Services.Login");
             _factory = new ChannelFactory<ILoginContract>(new BasicHttpBinding(), new EndpointAddress(address));
-            _factory.Endpoint.Behaviors.Add(new SessionHeaderBehavior(this));
+            _factory.Endpoint.Behaviors.Add(new SessionHeaderBehavior(this, true));
         }
 
         public Guid SessionID { get; set; }

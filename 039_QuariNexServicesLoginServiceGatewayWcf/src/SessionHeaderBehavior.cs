@@ -7,23 +7,29 @@ using System.ServiceModel.Dispatcher;
 namespace QuariNex.Services.Login.ServiceGateway.Wcf
 {
     /// <summary>
-    /// Carries the session id of the gateway and the caller's account in the header of every request.
+    /// Carries the session id of the gateway, and for the login the caller's account, in the header of every
+    /// request (the login and the platform gateway).
     /// </summary>
-    internal class SessionHeaderBehavior : IEndpointBehavior, IClientMessageInspector
+    public class SessionHeaderBehavior : IEndpointBehavior, IClientMessageInspector
     {
         public const string HeaderNamespace = "http://www.vendor.example/Services";
 
-        private readonly ServiceGateway _gateway;
+        private readonly QuariNex.Platform.Core.IServiceGateway _gateway;
+        private readonly bool _withAccount;
 
-        public SessionHeaderBehavior(ServiceGateway gateway)
+        public SessionHeaderBehavior(QuariNex.Platform.Core.IServiceGateway gateway, bool withAccount)
         {
             _gateway = gateway;
+            _withAccount = withAccount;
         }
 
         public object BeforeSendRequest(ref Message request, IClientChannel channel)
         {
             request.Headers.Add(MessageHeader.CreateHeader("SessionId", HeaderNamespace, _gateway.SessionID));
-            request.Headers.Add(MessageHeader.CreateHeader("Account", HeaderNamespace, Environment.UserName));
+            if (_withAccount)
+            {
+                request.Headers.Add(MessageHeader.CreateHeader("Account", HeaderNamespace, Environment.UserName));
+            }
             return null;
         }
 

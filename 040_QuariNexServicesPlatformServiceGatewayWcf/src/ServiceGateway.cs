@@ -159,7 +159,7 @@ namespace QuariNex.Services.Platform.ServiceGateway.Wcf
                 {
                     var address = new Uri(new Uri(ConfigurationManager.AppSettings["ApplicationServerAddress"]), "Services.Platform/" + typeof(TContract).Name);
                     factory = new ChannelFactory<TContract>(new BasicHttpBinding(), new EndpointAddress(address));
-                    factory.Endpoint.Behaviors.Add(new SessionHeaderBehavior(this));
+                    factory.Endpoint.Behaviors.Add(new QuariNex.Services.Login.ServiceGateway.Wcf.SessionHeaderBehavior(this, false));
                     _factories[typeof(TContract)] = factory;
                 }
             }
