@@ -1023,6 +1023,7 @@ using Antlr.Runtime.Tree;
 				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
 				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
 				"",
+				"",
 				""
 		};
 
@@ -1054,6 +1055,7 @@ using Antlr.Runtime.Tree;
 		static readonly string[] DFA13_transitionS = {
 				"\u0003\u0002\u0002\u0003\u0002\u0001",
 				"\u0003\u0002\u0002\u0003\u0002\u0001",
+				"",
 				"",
 				""
 		};

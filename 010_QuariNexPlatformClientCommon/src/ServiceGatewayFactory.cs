@@ -42,7 +42,6 @@ namespace QuariNex.Platform.Client.Common {
       }
 
       public T CreateServiceGateway<T>() where T : class, IServiceGateway {
-         // QuariNex.Services.Login.ServiceDomain -> "Services.Login", as the callers name it explicitly ("Services.Platform")
          string[] nss = typeof(T).Namespace.Split(new char[] { '.' });
          string assemblyName = nss[1] + "." + nss[2];
          return CreateServiceGateway<T>(assemblyName);

@@ -109,9 +109,8 @@ namespace QuariNex.Platform.Client.Controls
 		{
 			get
 			{
-				// The hiding property only forwards to base.Buttons (the dialog's own enum, same
-				// members in the same order), so code that holds the dialog as a Dialog reads and
-				// writes the same value.
+				// The hiding property only forwards to base.Buttons, so code that holds the dialog
+				// as a Dialog reads and writes the same value.
 				return (DialogButtons)base.Buttons;
 			}
 			set

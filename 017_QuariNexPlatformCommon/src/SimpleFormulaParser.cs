@@ -1103,11 +1103,12 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 		};
     private static readonly string[] DFA8_transitionS = new string[]
 	    {
-				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
-				"\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
-				"",
-				""
-		};
+	        "\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
+	        "\u0001\u0002\u0002\u0003\u0002\uffff\u0002\u0001",
+	        "",
+	        "",
+	        ""
+	    };
 
 	private static readonly short[] DFA8_eot = DFA.UnpackEncodedString(DFA8_eotS);
 	private static readonly short[] DFA8_eof = DFA.UnpackEncodedString(DFA8_eofS);
@@ -1118,11 +1119,12 @@ public class  SimpleFormulaParser : Antlr.Runtime.Parser
 	private static readonly short[][] DFA8_transition = System.Array.ConvertAll(DFA8_transitionS, DFA.UnpackEncodedString);
     private static readonly string[] DFA13_transitionS = new string[]
 	    {
-				"\u0003\u0002\u0002\u0003\u0002\u0001",
-				"\u0003\u0002\u0002\u0003\u0002\u0001",
-				"",
-				""
-		};
+	        "\u0003\u0002\u0002\u0003\u0002\u0001",
+	        "\u0003\u0002\u0002\u0003\u0002\u0001",
+	        "",
+	        "",
+	        ""
+	    };
 
 	private static readonly short[] DFA13_eot = DFA.UnpackEncodedString(DFA13_eotS);
 	private static readonly short[] DFA13_eof = DFA.UnpackEncodedString(DFA13_eofS);

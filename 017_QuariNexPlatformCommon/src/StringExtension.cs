@@ -1,5 +1,5 @@
 /*
- * Encodes a string as UTF-8 bytes and decodes them back; a null argument throws.
+ * Encodes a string as UTF-8 bytes; a null string throws.
  */
 using System.Text;
 

@@ -72,7 +72,7 @@ namespace QuariNex.Platform.OperationalManagement
         {
             String stringMessage = null;
 
-            stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_WarningMsg, Tab, message));
+            stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_WarningMsg, message));
 
             if (String.IsNullOrEmpty(stringMessage))
                 return;
@@ -93,22 +93,22 @@ namespace QuariNex.Platform.OperationalManagement
             {
                 case Severity.Error:
                     {
-                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_ErrorMsg, Tab, message));
+                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_ErrorMsg, message));
                         break;
                     }
                 case Severity.Line:
                     {
-                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_LineMsg, Tab, message));
+                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_LineMsg, message));
                         break;
                     }
                 case Severity.Information:
                     {
-                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_InformationMsg, Tab, message));
+                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_InformationMsg, message));
                         break;
                     }
                 case Severity.Warning:
                     {
-                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_WarningMsg, Tab, message));
+                        stringMessage = String.Format("{0}: {1}", DateTime.Now.ToString("HH:mm:ss.fff"), String.Format(Resources.StringLogger_TXT_WarningMsg, message));
                         break;
                     }
                 case Severity.Debug:

@@ -499,7 +499,6 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <param name="category">the category</param>
         protected void SetProfileValue(string profileKey, string value, EProfileCategory category)
         {
-            // the directory paths of AdsProfile are stored once validated (ProfileSettingsViewModel.ValidateAdsPath)
             if ((!(this is AdsProfile && _currentPropertyName.EndsWith("Path"))) && (string.IsNullOrEmpty(GetValidationError(_currentPropertyName))))
             {
                 if (category == EProfileCategory.ClientSide)
@@ -513,7 +512,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
             }
 
             _currentPropertyName = string.Empty;
-            IsDirty = true; // a changed value enables Apply
+            IsDirty = true;
             HasError();
         }
 

@@ -39,7 +39,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 
 		public override EProfileType EntryType { get { return EProfileType.ITwoSynchronization; } }
 
-		protected override string[] ValidatedProperties { get { return new[] { "UserAccount", "ExporterProgramPath", "ProfileName", "FunctionProfileName" , "ExportProgramTimeout"}; } }
+		protected override string[] ValidatedProperties { get { return new[] { "UserAccount", "ExporterProgramPath", "ProfileName", "FunctionProfileName" , "ExportProgramTimeout", "IsActive"}; } }
 
 		protected override bool[] PropertyStates { get { return _propertyStates; } }
 
@@ -89,6 +89,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 				SetProfileValue(Constants.ITwoSynchronizationSettingIsActive, value.ToString(CultureInfo.InvariantCulture), EProfileCategory.ServerSide);
 
 				NotifyPropertyChanged("IsActive");
+				SetPropertyState("IsActive");
 			}
 		}
 		protected override string GetValidationError(string propertyName)

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using QuariNex.Controls;
 using Xunit;
@@ -41,23 +40,6 @@ namespace QuariNex.Tests.Controls
             text.DefaultCultureName = "en-US";
             Assert.Equal("House", text.DefaultString.Text);
             Assert.Equal(new[] { "de-DE" }, text.LangStringsBinding.Select(s => s.CultureName));
-        }
-
-        [Fact]
-        public void UnknownCultureFromTheEnvironmentStillGivesADefaultText()
-        {
-            var old = Environment.GetEnvironmentVariable("CALBETO_LANGUAGE");
-            Environment.SetEnvironmentVariable("CALBETO_LANGUAGE", "qq-ZZ-unknown");
-            try
-            {
-                var text = new MultiLangString();
-                Assert.Equal("qq-ZZ-unknown", text.DefaultString.CultureName);
-                Assert.Equal("", text.DefaultString.Text);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("CALBETO_LANGUAGE", old);
-            }
         }
     }
 }

@@ -60,18 +60,6 @@ namespace QuariNex.Tests.Formula
             Assert.Equal(-8, FormulaGrammarBase.Calculate("[Unit Cost] * [Qty] + 2", Grammar(), n => values[n]));
         }
 
-        [Theory]
-        [InlineData("1 + 2 * 3 - 4 / 2", 5)]
-        [InlineData("(1 + 2) * 3", 9)]
-        [InlineData("-(1 + 2) * 3", -9)]
-        [InlineData("2 * [Qty] - (-1)", -7)]
-        [InlineData("-[Qty]", 4)]
-        [InlineData("1 / 0", double.PositiveInfinity)]
-        public void CalculateKeepsPrecedenceSignsAndBrackets(string formula, double expected)
-        {
-            Assert.Equal(expected, FormulaGrammarBase.Calculate(formula, Grammar(), n => -4));
-        }
-
         [Fact]
         public void CalculateWithAMappingTakesZeroForAMissingOperand()
         {

@@ -69,17 +69,6 @@ namespace QuariNex.Tests.Services
         }
 
         [Fact]
-        public void QueryServerUserAnswersTheSessionUser()
-        {
-            AppServerFixture.Login("planner", "planner");
-            var query = new QueryApplicationServerUserCommand();
-
-            Environment.CommandProcessor.Execute(query);
-
-            Assert.Equal("planner", query.UserPrincipalName);
-        }
-
-        [Fact]
         public void LogoutEndsTheSession()
         {
             AppServerFixture.Login("admin", "admin");

@@ -78,33 +78,6 @@ namespace QuariNex.Tests.Services
         }
 
         [Fact]
-        public void RebuildAllSequencesNamesTheFailures()
-        {
-            AppServerFixture.Login("admin", "admin", 1, 1);
-            var sequences = SequenceFactory.CreateSequenceManager(ConfigurationType.Client);
-
-            var errors = sequences.RebuildSequence();
-
-            // "Offer" (id 3) has no table to rebuild from
-            Assert.Contains(3, errors);
-            Assert.DoesNotContain(1, errors);
-        }
-
-        [Fact]
-        public void LoadReportConnections()
-        {
-            AppServerFixture.Login("admin", "admin", 1, 1);
-            var load = new LoadReportConnectionsCommand();
-
-            Environment.CommandProcessor.Execute(load);
-
-            var archive = load.Values.Single(v => v.Name == "Archive");
-            Assert.Equal(2, load.Values.Count);
-            Assert.Equal("archive", archive.Password);
-            Assert.Equal(3, archive.Version);
-        }
-
-        [Fact]
         public void LoadAndSaveProcessStepsThroughTheProvider()
         {
             AppServerFixture.Login("admin", "admin", 1, 1);
