@@ -30,7 +30,7 @@ namespace QuariNex.Platform.OperationalManagement
                 if (_manager == null)
                 {                    
                     // Determine if we should use Client or Server Configuration
-                    if (Assembly.GetCallingAssembly().FullName.Split('.')[2] == "Client")
+                    if (Assembly.GetCallingAssembly().FullName.Split('.')[4] == "Client")
                     {
                         // On the Client...
                         CreateSequenceManager(ConfigurationType.Client);

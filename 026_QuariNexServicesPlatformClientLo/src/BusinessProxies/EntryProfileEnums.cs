@@ -42,7 +42,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <summary>
         /// i2 integration setting
         /// </summary>
-        ITwoSynchronization = 0x0020,
+        ITwoSyncrhonization = 0x0020,
         /// <summary>
         /// Navigator setting
         /// </summary>
@@ -58,7 +58,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <summary>
         /// Settings of the server window
         /// </summary>
-        SvrWindow = ADS | Scheduler | EmailServer | UserManagement | ITwoSynchronization
+        SvrWindow = ADS | Scheduler | EmailServer | UserManagement | ITwoSyncrhonization
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 
 		public override EProfileCategory Category { get{ return EProfileCategory.ServerSide; } }
 
-		public override EProfileType EntryType { get { return EProfileType.ITwoSynchronization; } }
+		public override EProfileType EntryType { get { return EProfileType.ITwoSyncrhonization; } }
 
 		protected override string[] ValidatedProperties { get { return new[] { "UserAccount", "ExporterProgramPath", "ProfileName", "FunctionProfileName" , "ExportProgramTimeout", "IsActive"}; } }
 

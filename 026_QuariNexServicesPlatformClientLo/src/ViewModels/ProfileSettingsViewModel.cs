@@ -185,7 +185,7 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
             {
                 keyWords.Add(Resources.ClientLogic_SchedulerProfile_TXT_SchedulerHeader);
             }
-            if ((profileType & EProfileType.ITwoSynchronization) == EProfileType.ITwoSynchronization)
+            if ((profileType & EProfileType.ITwoSyncrhonization) == EProfileType.ITwoSyncrhonization)
             {
                 keyWords.Add(Resources.ClientLogic_ITwoSynchronizationProfile_TXT_ITwoSynchronizationHeader);
             }

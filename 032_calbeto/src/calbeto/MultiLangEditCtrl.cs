@@ -280,7 +280,7 @@ namespace calbeto
 		{
 			MultiLangEditWrapper wrapper = null;
 			wrapper = MultiLangEditWrapper.GetInstance((uint)GetDlgCtrlID());
-			if (wrapper != null && wrapper._multiLangString != null)
+			if (wrapper != null && wrapper._wpfMultiLangEditControl != null)
 			{
 				wrapper._multiLangString.DefaultCultureName = culture;
 			}

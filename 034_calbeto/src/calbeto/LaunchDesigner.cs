@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using FastReport;
 namespace calbeto;
@@ -75,9 +74,7 @@ internal class LaunchDesigner
 
     public void DesignInOwnThread(Report report)
     {
-        Thread thread = new Thread(LaunchDesignerThreadProc);
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start(report);
+        LaunchDesignerThreadProc(report);
     }
 
     [DllImport("user32.dll")]
@@ -100,7 +97,6 @@ internal class LaunchDesigner
         }
         ApplicationContext item = new ApplicationContext(report.Designer.ParentForm);
         Instance._openThreads.Add(item);
-        Application.Run(item);
     }
 
     private static void EndMessageLoop(object sender, FormClosedEventArgs e)
