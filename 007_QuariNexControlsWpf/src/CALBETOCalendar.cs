@@ -1,8 +1,9 @@
 /*
  * The date picker's drop-down calendar: the framework calendar plus what the picker asks of it -
  * the library's own mode enums, a display-date event carrying the library's event data, events
- * for a released day button, a key on a day button and the today button, paging, and the checks
- * the picker uses for typed dates and the first day of the week.
+ * for a released day button and a key on a day button, a Today button below the month that
+ * selects today's date and raises TodayButtonClick, paging, and the checks the picker uses for
+ * typed dates and the first day of the week.
  */
 using System;
 using System.Windows;
@@ -85,6 +86,27 @@ namespace QuariNex.Controls.Wpf
         {
             DayOfWeek day = (DayOfWeek)value;
             return day >= DayOfWeek.Sunday && day <= DayOfWeek.Saturday;
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            var root = GetTemplateChild("PART_Root") as Panel;
+            if (root == null)
+                return;
+            var today = new Button { Content = string.Format(QuariNex.Controls.Localization.Properties.Resources.ControlsWpf_CALBETOCalendar_TXT_TodayButtonContent, DateTime.Today.ToShortDateString()), Margin = new Thickness(2) };
+            today.Click += OnTodayButtonClick;
+            root.Children.Add(today);
+        }
+
+        private void OnTodayButtonClick(object sender, RoutedEventArgs e)
+        {
+            DisplayMode = CalendarMode.Month;
+            DisplayDate = DateTime.Today;
+            if (IsValidDateSelection(this, DateTime.Today))
+                SelectedDate = DateTime.Today;
+            if (TodayButtonClick != null)
+                TodayButtonClick(this, e);
         }
 
         protected override void OnSelectedDatesChanged(SelectionChangedEventArgs e)

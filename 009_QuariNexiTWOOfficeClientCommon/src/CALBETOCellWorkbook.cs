@@ -254,8 +254,7 @@ namespace QuariNex.iTWO.Office.Client.Common
   
             int index = 0;
             string strRefersTo;
-            // A copy is walked, as entries are removed from the collection on the way.
-            foreach(Aspose.Cells.Name cellName in _workbook.Worksheets.Names.Cast<Aspose.Cells.Name>().ToList())
+            foreach(Aspose.Cells.Name cellName in _workbook.Worksheets.Names)
             {
                 strRefersTo = cellName.RefersTo;
                 if (!string.IsNullOrEmpty(strRefersTo) &&
@@ -279,8 +278,7 @@ namespace QuariNex.iTWO.Office.Client.Common
                 return;
 
             int index = 0;
-            // A copy is walked, as entries are removed from the collection on the way.
-            foreach (Aspose.Cells.Name cellName in _workbook.Worksheets.Names.Cast<Aspose.Cells.Name>().ToList())
+            foreach (Aspose.Cells.Name cellName in _workbook.Worksheets.Names)
             {
                 string strRefersTo = cellName.RefersTo;
                 if (!string.IsNullOrEmpty(strRefersTo) && strRefersTo.IndexOf('=') == 0)
@@ -298,10 +296,6 @@ namespace QuariNex.iTWO.Office.Client.Common
                     {
                         index++;
                     }
-                }
-                else
-                {
-                    index++;
                 }
             }
         }

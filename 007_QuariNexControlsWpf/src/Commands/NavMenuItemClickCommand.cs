@@ -1,5 +1,6 @@
 /*
- * Command of a navigation menu item: runs the command the clicked item carries in its parameter.
+ * Command of a navigation menu item: opens or closes the submenu of the menu item given as its
+ * parameter.
  */
 using System;
 using System.Windows.Controls;

@@ -27,7 +27,7 @@ namespace QuariNex.Controls.Wpf.Utils
         /// <typeparam name="TChildItem">The type of element for which to search.</typeparam>
         /// <param name="obj">The <see cref="DependencyObject"/> from which to begin the search.</param>
         /// <returns>The control instance, if found; null otherwise.</returns>
-        public static TChildItem FindVisualChild<TChildItem>(DependencyObject obj)
+        public static TChildItem FindVisualChild<TChildItem>(this DependencyObject obj)
                  where TChildItem : DependencyObject
         {
             try

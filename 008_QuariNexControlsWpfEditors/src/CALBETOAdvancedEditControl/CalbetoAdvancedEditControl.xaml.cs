@@ -30,7 +30,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
     {
         private static readonly object _eventKey = new object();
 
-        private QuariNex.Controls.Core.IToken _selectedToken = new QuariNex.Controls.Common.Token();
+        private QuariNex.Controls.Core.IToken _selectedToken = new Common.Token();
         private RichTextBox _rtbAdditionalInfo = new RichTextBox();
 
         protected EventHandlerList _delegates = new EventHandlerList();
@@ -381,7 +381,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
                     case Key.Right:
                         {
-                            var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
+                            var scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
                             if (scrollViewer != null)
                             {
                                 scrollViewer.LineRight();
@@ -393,7 +393,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
                     case Key.Left:
                         {
-                            var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
+                            var scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
                             if (scrollViewer != null)
                             {
                                 scrollViewer.LineLeft();
@@ -593,7 +593,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
                 }
             }
 
-            var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_rtbAdditionalInfo);
+            var scrollViewer = _rtbAdditionalInfo.FindVisualChild<ScrollViewer>();
             if (scrollViewer != null)
             {
                 if (scrollViewer.ScrollableWidth > 0)
@@ -758,7 +758,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
             if (listBoxItem == null)
             {
-                var scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
+                var scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
                 if (scrollViewer != null)
                 {
                     var itemIndex = _listBox.Items.IndexOf(item);
@@ -1342,7 +1342,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
 
                 List<QuariNex.Controls.Core.IToken> tokens = null;
-                tokens = Model.ParseString(currentText);
+                tokens = Model.ParserString(currentText);
 
                 if (currentText == string.Empty)
                 {
@@ -1416,7 +1416,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
                     _selectedToken = intelliSenseTokens.First();
 
-                    ScrollViewer scrollViewer = VisualHelper.FindVisualChild<ScrollViewer>(_listBox);
+                    ScrollViewer scrollViewer = _listBox.FindVisualChild<ScrollViewer>();
                     if (scrollViewer != null)
                     {
                         scrollViewer.ScrollToTop();

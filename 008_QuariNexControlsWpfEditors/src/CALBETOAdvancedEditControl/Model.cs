@@ -34,7 +34,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
         /// </summary>
         /// <param name="text">The text.</param>
         /// <returns>The tokens.</returns>
-        public List<IToken> ParseString(string text)
+        public List<IToken> ParserString(string text)
         {
             return _parser.ParseString(text);
         }

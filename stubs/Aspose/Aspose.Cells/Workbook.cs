@@ -255,7 +255,8 @@ namespace Aspose.Cells
         }
 
         public void RemoveAt(int index) { _names.RemoveAt(index); }
-        public IEnumerator<Name> GetEnumerator() { return _names.GetEnumerator(); }
+        // Walks a copy, so the caller may remove names while walking.
+        public IEnumerator<Name> GetEnumerator() { return _names.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
