@@ -32,6 +32,8 @@ namespace QuariNex.Controls.Wpf
         public CALBETOFileBrowser()
         {
             InitializeComponent();
+            btnBrowse.Content = QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_BTN_CALBETOFileBrowser_FileBrowserTitle;
+            btnBrowse.Click += btnBrowser_Click;
             // This runs on every construction, so creating another instance resets the shared
             // filter to "<localized text>|*.*". It also covers the default empty Filter, because a
             // default value fires no change callback.

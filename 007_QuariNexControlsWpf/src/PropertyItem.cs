@@ -1,13 +1,16 @@
 /*
  * One property of the component a CALBETOPropertyGrid shows: its name, category, attributes and
- * value (read and written through its descriptor), the editor the grid chose for its type, and
- * whether it passes the grid's current text filter (by name or display name).
+ * value (read and written through its descriptor), the editor and type converter its services
+ * give it, and whether it passes the grid's current text filter (by name or display name). A
+ * value that cannot be converted or set is refused with the grid's localized message.
  */
 using System;
 using System.ComponentModel;
+using QuariNex.Controls.Localization.Properties;
 using QuariNex.Controls.Wpf.Design;
 using QuariNex.Controls.Wpf.EventArguments;
 using QuariNex.Controls.Wpf.PropertyEditing.Filters;
+using QuariNex.Controls.Wpf.Services;
 
 namespace QuariNex.Controls.Wpf
 {
@@ -16,10 +19,13 @@ namespace QuariNex.Controls.Wpf
         private readonly PropertyDescriptor _descriptor;
         private bool _matchesFilter = true;
         private PropertyValueEditor _editor;
+        private readonly IValueEditorService _editorService;
+        private readonly ITypeConverterService _converterService;
 
-        public PropertyItem(CALBETOPropertyGrid owner, object component, PropertyDescriptor descriptor)
+        public PropertyItem(object component, PropertyDescriptor descriptor, IValueEditorService editorService, ITypeConverterService converterService)
         {
-            Owner = owner;
+            _editorService = editorService;
+            _converterService = converterService;
             Component = component;
             _descriptor = descriptor;
             PropertyValue = new PropertyItemValue(this);
@@ -28,8 +34,9 @@ namespace QuariNex.Controls.Wpf
 
         public event PropertyChangedEventHandler PropertyChanged;
         public event EventHandler<PropertyFilterAppliedEventArgs> FilterApplied;
+        /// <summary>Raised after Value was set, with the value it had before.</summary>
+        internal event Action<PropertyItem, object> ValueSet;
 
-        public CALBETOPropertyGrid Owner { get; private set; }
         public object Component { get; private set; }
         public PropertyDescriptor Descriptor { get { return _descriptor; } }
         public string PropertyName { get { return _descriptor.Name; } }
@@ -40,7 +47,8 @@ namespace QuariNex.Controls.Wpf
         public bool IsReadOnly { get { return _descriptor.IsReadOnly; } }
         public bool IsWritable { get { return !_descriptor.IsReadOnly; } }
         /// <summary>The values the property's type converter offers (enum members, cursors, ...).</summary>
-        public System.Collections.ICollection StandardValues { get { return _descriptor.Converter.GetStandardValues(); } }
+        public System.Collections.ICollection StandardValues { get { return Converter.GetStandardValues(); } }
+        public TypeConverter Converter { get { return _converterService == null ? _descriptor.Converter : _converterService.GetConverter(_descriptor); } }
         public AttributeCollection Attributes { get { return _descriptor.Attributes; } }
         public PropertyItemValue PropertyValue { get; private set; }
 
@@ -52,9 +60,16 @@ namespace QuariNex.Controls.Wpf
                 object old = Value;
                 if (Equals(old, value))
                     return;
-                _descriptor.SetValue(Component, value);
-                if (Owner != null)
-                    Owner.OnPropertyValueChanged(this, old);
+                try
+                {
+                    _descriptor.SetValue(Component, value);
+                }
+                catch (Exception e)
+                {
+                    throw new ArgumentException(Resources.ControlsWpf_CALBETOPropertyGrid_ERR_ValueSetFailed, e);
+                }
+                if (ValueSet != null)
+                    ValueSet(this, old);
             }
         }
 
@@ -62,8 +77,8 @@ namespace QuariNex.Controls.Wpf
         {
             get
             {
-                if (_editor == null && Owner != null)
-                    _editor = Owner.GetEditor(this);
+                if (_editor == null && _editorService != null)
+                    _editor = _editorService.GetEditor(this);
                 return _editor;
             }
             set
@@ -117,7 +132,7 @@ namespace QuariNex.Controls.Wpf
 
     /// <summary>
     /// The value of a property item as its editors bind it: the value itself and its text form,
-    /// converted with the property's type converter.
+    /// converted with the property's type converter; a text the converter cannot read is refused.
     /// </summary>
     public class PropertyItemValue : INotifyPropertyChanged
     {
@@ -141,12 +156,20 @@ namespace QuariNex.Controls.Wpf
             get
             {
                 object value = Value;
-                return value == null ? string.Empty : ParentProperty.Descriptor.Converter.ConvertToString(value);
+                return value == null ? string.Empty : ParentProperty.Converter.ConvertToString(value);
             }
             set
             {
-                TypeConverter converter = ParentProperty.Descriptor.Converter;
-                Value = ParentProperty.PropertyType == typeof(string) ? value : converter.ConvertFromString(value);
+                object converted;
+                try
+                {
+                    converted = ParentProperty.PropertyType == typeof(string) ? value : ParentProperty.Converter.ConvertFromString(value);
+                }
+                catch (Exception e)
+                {
+                    throw new ArgumentException(string.Format(Resources.ControlsWpf_CALBETOPropertyGrid_ERR_CannotCreateValueFromString, value), e);
+                }
+                Value = converted;
             }
         }
 

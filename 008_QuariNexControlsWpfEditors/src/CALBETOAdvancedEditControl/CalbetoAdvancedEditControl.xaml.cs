@@ -30,7 +30,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
     {
         private static readonly object _eventKey = new object();
 
-        private QuariNex.Controls.Core.IToken _selectedToken = new Common.Token();
+        private QuariNex.Controls.Core.IToken _selectedToken = new QuariNex.Controls.Common.Token();
         private RichTextBox _rtbAdditionalInfo = new RichTextBox();
 
         protected EventHandlerList _delegates = new EventHandlerList();

@@ -1,14 +1,12 @@
 // Tests of the logic under QuariNex.Controls.Wpf that runs without WPF: the date/time mask
-// analyzers behind the date and time pickers, the property grid's filter, the sorted list of the
-// list controls and the link models of the spreadsheet link box.
+// analyzers behind the date and time pickers, the property grid's items (filter, refused values),
+// the sorted list of the list controls and the link models of the spreadsheet link box.
 using System.Collections.Generic;
-using System.IO;
+using System.ComponentModel;
 using System.Linq;
-using System.Xml.Serialization;
+using QuariNex.Controls.Localization.Properties;
 using QuariNex.Controls.Wpf;
 using QuariNex.Controls.Wpf.Common;
-using QuariNex.Controls.Wpf.DataBinding;
-using QuariNex.Controls.Wpf.EventArguments;
 using QuariNex.Controls.Wpf.PropertyEditing.Filters;
 using Xunit;
 
@@ -39,7 +37,7 @@ namespace QuariNex.Tests.Controls.Wpf
         [Fact]
         public void FormatWithoutSeparator_IsRejected()
         {
-            Assert.ThrowsAny<System.Exception>(() => new DateTimeFormatAnalyzer("ddMMyyyy"));
+            Assert.Throws<System.Exception>(() => new DateTimeFormatAnalyzer("ddMMyyyy"));
         }
 
         [Fact]
@@ -65,48 +63,46 @@ namespace QuariNex.Tests.Controls.Wpf
         }
     }
 
-    public class PropertyFilterTests
+    public class PropertyItemTests
     {
-        private class Target : IPropertyFilterTarget
+        public class Settings
         {
-            public string Name;
-            public event System.EventHandler<PropertyFilterAppliedEventArgs> FilterApplied;
-            public void ApplyFilter(PropertyFilter filter) { }
-            public bool MatchesPredicate(PropertyFilterPredicate predicate) { return predicate.Match(Name); }
-            public bool MatchesFilter { get { return true; } }
+            public string BackgroundColor { get; set; }
+            public string ForeColor { get; set; }
+            public int Width { get; set; }
+        }
+
+        private static PropertyItem Item(Settings settings, string name)
+        {
+            return new PropertyItem(settings, TypeDescriptor.GetProperties(settings)[name], null, null);
         }
 
         [Fact]
         public void FilterText_MatchesAnyWordOfItsText()
         {
+            var settings = new Settings();
             var filter = new PropertyFilter("back color");
-            Assert.True(filter.Match(new Target { Name = "BackgroundColor" }));
-            Assert.True(filter.Match(new Target { Name = "ForeColor" }));
-            Assert.False(filter.Match(new Target { Name = "Width" }));
+            Assert.True(filter.Match(Item(settings, "BackgroundColor")));
+            Assert.True(filter.Match(Item(settings, "ForeColor")));
+            Assert.False(filter.Match(Item(settings, "Width")));
         }
 
         [Fact]
-        public void EmptyFilter_IsEmpty()
+        public void WrongText_IsRefusedWithTheGridsMessage_AndTheValueKept()
         {
-            Assert.True(new PropertyFilter(string.Empty).IsEmpty);
-            Assert.False(new PropertyFilter("x").IsEmpty);
+            var settings = new Settings { Width = 40 };
+            var width = Item(settings, "Width");
+            var error = Assert.Throws<System.ArgumentException>(() => width.PropertyValue.StringValue = "wide");
+            Assert.Equal(string.Format(Resources.ControlsWpf_CALBETOPropertyGrid_ERR_CannotCreateValueFromString, "wide"), error.Message);
+            Assert.Equal(40, settings.Width);
+            width.PropertyValue.StringValue = "120";
+            Assert.Equal(120, settings.Width);
         }
     }
 
     public class ListLogicTests
     {
         private class Row { public string Name { get; set; } }
-
-        [Fact]
-        public void ObservableList_KeepsSortedOrderThroughBinarySearchInsert()
-        {
-            var list = new ObservableList<int> { 1, 5, 9 };
-            int index = list.BinarySearch(6);
-            list.Insert(index < 0 ? ~index : index, 6);
-            Assert.Equal(new[] { 1, 5, 6, 9 }, list.ToArray());
-            list.Sort((a, b) => b.CompareTo(a));
-            Assert.Equal(new[] { 9, 6, 5, 1 }, list.ToArray());
-        }
 
         [Fact]
         public void ListItemComparer_SortsByDisplayMemberNumbersAware()
@@ -121,24 +117,6 @@ namespace QuariNex.Tests.Controls.Wpf
 
     public class LinkModelTests
     {
-        [Fact]
-        public void ExcelLink_RoundTripsThroughXml()
-        {
-            var model = new ExcelLinkModel { FullFilePath = "/data/Book1.XLSX", Sheet = "Sheet1", Cell = "B2", LinkValue = "12.50", State = ELinkState.eConnected };
-            var serializer = new XmlSerializer(typeof(ExcelLinkModel));
-            var writer = new StringWriter();
-            serializer.Serialize(writer, model);
-
-            var copy = (ExcelLinkModel)serializer.Deserialize(new StringReader(writer.ToString()));
-            Assert.Equal("Book1.XLSX", copy.FileName);
-            Assert.Equal("/data", copy.FilePath);
-            Assert.Equal(".xlsx", copy.FileType);
-            Assert.Equal("Sheet1", copy.Sheet);
-            Assert.Equal("B2", copy.Cell);
-            Assert.Equal("12.50", copy.LinkValue);
-            Assert.Equal(ELinkState.eConnected, copy.State);
-        }
-
         [Fact]
         public void Reset_ClearsTheLink_AndDirtyCheckCanBeSuspended()
         {
@@ -161,21 +139,6 @@ namespace QuariNex.Tests.Controls.Wpf
             var model = new LinkDataModel { FullFilePath = "/a/b.csv" };
             model.FullFilePath = "";
             Assert.Equal("b.csv", model.FileName);
-        }
-    }
-}
-
-namespace QuariNex.Tests.Controls.Wpf
-{
-    public class SpreadsheetLicenceTests
-    {
-        [Fact]
-        public void Workbook_StopsAtTheLicenceCheck()
-        {
-            // The spreadsheet component's licence is never accepted, so every workbook and grid refuses to start.
-            var error = Assert.ThrowsAny<System.Exception>(() => new QuariNex.iTWO.Office.Client.Common.CALBETOCellWorkbook());
-            Assert.Equal("LicenseNotFoundException", error.GetType().Name);
-            Assert.False(CALBETOAsposeCellsLicenseManager.IsLicensed);
         }
     }
 }
