@@ -1,11 +1,16 @@
 // Stand-in for DevExpress WPF (not served): DevExpress.Xpf.Bars, only the members the project
 // uses. Items and links are plain elements held in collections; a bar manager holds its items and
-// a link finds its item by name through the manager of the collection that holds it.
+// a link finds its item by name through the manager of the collection that holds it. A link is
+// shown as a plain button, check box or label.
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Xpf.Core;
@@ -115,8 +120,7 @@ namespace DevExpress.Xpf.Bars
         /// <summary>Clicks the item: raises ItemClick and runs its command.</summary>
         public virtual void PerformClick()
         {
-            if (ItemClick != null)
-                ItemClick(this, new ItemClickEventArgs(this, null));
+            RaiseItemClick();
             // A routed command is sent to the bar manager, whose command bindings handle it.
             var routed = Command as RoutedCommand;
             if (routed != null)
@@ -126,6 +130,12 @@ namespace DevExpress.Xpf.Bars
             }
             else if (Command != null && Command.CanExecute(CommandParameter))
                 Command.Execute(CommandParameter);
+        }
+
+        internal void RaiseItemClick()
+        {
+            if (ItemClick != null)
+                ItemClick(this, new ItemClickEventArgs(this, null));
         }
 
         public BarItemLink CreateLink()
@@ -297,6 +307,12 @@ namespace DevExpress.Xpf.Bars
 
         /// <summary>The collection that holds this link.</summary>
         internal BarItemLinkCollection Links { get; set; }
+
+        /// <summary>The element that shows the link in a ribbon group, or null for none.</summary>
+        internal virtual UIElement CreateElement()
+        {
+            return null;
+        }
     }
 
     public class BarItemLink : BarItemLinkBase
@@ -319,6 +335,47 @@ namespace DevExpress.Xpf.Bars
         }
 
         public object ActualContent { get { return Item == null ? null : Item.Content; } }
+
+        /// <summary>
+        /// A check box for a check item or a check edit, a label for a static or other edit item,
+        /// else a button. Clicking raises the item's ItemClick and runs its command on the bar
+        /// manager, as PerformClick does; a check edit's box edits its EditValue.
+        /// </summary>
+        internal override UIElement CreateElement()
+        {
+            if (this is BarItemLinkSeparator)
+                return new Separator();
+            var item = Item;
+            if (item == null)
+                return null;
+            FrameworkElement element;
+            var edit = item as BarEditItem;
+            if (edit != null && edit.EditSettings is CheckEditSettings)
+            {
+                element = new CheckBox { Content = ((CheckEditSettings)edit.EditSettings).Content };
+                element.SetBinding(ToggleButton.IsCheckedProperty, new Binding("EditValue") { Source = edit, Mode = BindingMode.TwoWay });
+            }
+            else if (edit != null || item is BarStaticItem)
+            {
+                element = new Label();
+                element.SetBinding(ContentControl.ContentProperty, new Binding("Content") { Source = item });
+            }
+            else
+            {
+                var button = item is BarCheckItem ? new CheckBox() : (ButtonBase)new Button();
+                if (item is BarCheckItem)
+                    button.SetBinding(ToggleButton.IsCheckedProperty, new Binding("IsChecked") { Source = item, Mode = BindingMode.TwoWay });
+                button.SetBinding(ContentControl.ContentProperty, new Binding("Content") { Source = item });
+                button.SetBinding(ButtonBase.CommandProperty, new Binding("Command") { Source = item });
+                button.SetBinding(ButtonBase.CommandParameterProperty, new Binding("CommandParameter") { Source = item });
+                button.CommandTarget = item.Manager;
+                button.Click += (s, e) => item.RaiseItemClick();
+                element = button;
+            }
+            element.Margin = new Thickness(2);
+            element.SetBinding(UIElement.VisibilityProperty, new Binding("IsVisible") { Source = item, Converter = new BooleanToVisibilityConverter() });
+            return element;
+        }
     }
 
     public class BarButtonItemLink : BarItemLink { }
@@ -373,6 +430,19 @@ namespace DevExpress.Xpf.Bars
         {
             item.Links = this;
             base.InsertItem(index, item);
+        }
+
+        /// <summary>Keeps the target holding the element of each item of the collection, in its order.</summary>
+        internal static void Show<T>(ObservableCollection<T> items, IList target, Func<T, object> element)
+        {
+            System.Collections.Specialized.NotifyCollectionChangedEventHandler fill = (s, e) =>
+            {
+                target.Clear();
+                foreach (var shown in items.Select(element).Where(shown => shown != null))
+                    target.Add(shown);
+            };
+            items.CollectionChanged += fill;
+            fill(items, null);
         }
     }
 

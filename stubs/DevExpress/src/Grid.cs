@@ -11,7 +11,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Xml.Linq;
 using DevExpress.Xpf.Editors;
 
@@ -140,7 +142,7 @@ namespace DevExpress.Xpf.Grid
                 return;
             _grid.Columns.Clear();
             _grid.AutoGenerateColumns = _columns.Count == 0;
-            foreach (var column in _columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+            foreach (var column in VisibleColumns)
                 _grid.Columns.Add(new DataGridTextColumn { Header = column.Header ?? column.FieldName, Binding = new System.Windows.Data.Binding(column.FieldName) });
         }
 
@@ -153,6 +155,46 @@ namespace DevExpress.Xpf.Grid
         public int VisibleRowCount { get { return Rows.Count; } }
 
         internal IList<object> Rows { get { return ItemsSource == null ? new List<object>() : ItemsSource.Cast<object>().ToList(); } }
+
+        /// <summary>The visible columns in their visible order: the columns the data grid shows, in its order.</summary>
+        internal IList<GridColumn> VisibleColumns { get { return _columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList(); } }
+
+        /// <summary>
+        /// What of the data grid lies at the element: a cell, the indicator or the rest of a row (with
+        /// the row's handle), a column header (with its column) or the header row; none outside the grid.
+        /// </summary>
+        internal TableViewHitInfo CalcHitInfo(DependencyObject d)
+        {
+            var info = new TableViewHitInfo();
+            for (; d != null && d != _grid; d = d is Visual ? VisualTreeHelper.GetParent(d) : LogicalTreeHelper.GetParent(d))
+            {
+                if (info.HitTest == TableViewHitTest.None)
+                    info.HitTest = d is DataGridCell ? TableViewHitTest.RowCell : d is DataGridRowHeader ? TableViewHitTest.RowIndicator
+                        : d is DataGridRow ? TableViewHitTest.Row : d is DataGridColumnHeader ? TableViewHitTest.ColumnHeader
+                        : d is DataGridColumnHeadersPresenter ? TableViewHitTest.ColumnHeaderPanel : TableViewHitTest.None;
+                if (d is DataGridCell || d is DataGridColumnHeader)
+                    info.Column = ColumnOf(d is DataGridCell ? ((DataGridCell)d).Column : ((DataGridColumnHeader)d).Column);
+                if (d is DataGridRow)
+                    info.RowHandle = Rows.IndexOf(((DataGridRow)d).Item);
+            }
+            return d != null ? info : new TableViewHitInfo();
+        }
+
+        /// <summary>The data grid's cell of the row and column, while the grid shows that row.</summary>
+        internal FrameworkElement GetCellElement(int rowHandle, GridColumn column)
+        {
+            var row = _grid == null ? null : _grid.ItemContainerGenerator.ContainerFromItem(GetRow(rowHandle)) as DataGridRow;
+            int index = VisibleColumns.IndexOf(column);
+            var content = row == null || index < 0 || index >= _grid.Columns.Count ? null : _grid.Columns[index].GetCellContent(row);
+            return content == null ? null : content.Parent as DataGridCell;
+        }
+
+        private GridColumn ColumnOf(DataGridColumn column)
+        {
+            int index = _grid.Columns.IndexOf(column);
+            var columns = VisibleColumns;
+            return index >= 0 && index < columns.Count ? columns[index] : null;
+        }
 
         public event CurrentColumnChangedEventHandler CurrentColumnChanged;
         public event CurrentItemChangedEventHandler CurrentItemChanged;
@@ -391,7 +433,7 @@ namespace DevExpress.Xpf.Grid
         /// <summary>The visible columns of the grid in their visible order.</summary>
         public IList<GridColumn> VisibleColumns
         {
-            get { return DataControl == null ? new List<GridColumn>() : DataControl.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList(); }
+            get { return DataControl == null ? new List<GridColumn>() : DataControl.VisibleColumns; }
         }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
@@ -409,10 +451,10 @@ namespace DevExpress.Xpf.Grid
                 FocusedRowChanged(this, new FocusedRowChangedEventArgs(oldRow, newRow));
         }
 
-        /// <summary>The handle of the row under the mouse; the view draws no rows, so none.</summary>
+        /// <summary>The handle of the row under the mouse, int.MinValue when none.</summary>
         public int GetRowHandleByMouseEventArgs(MouseEventArgs e)
         {
-            return int.MinValue;
+            return DataControl == null ? int.MinValue : DataControl.CalcHitInfo(e.OriginalSource as DependencyObject).RowHandle;
         }
 
         public virtual void ShowEditor() { }
@@ -446,6 +488,11 @@ namespace DevExpress.Xpf.Grid
 
     public class TableViewHitInfo
     {
+        public TableViewHitInfo()
+        {
+            RowHandle = int.MinValue;
+        }
+
         public TableViewHitTest HitTest { get; internal set; }
         public bool InColumnHeader { get { return HitTest == TableViewHitTest.ColumnHeader; } }
         public bool InColumnPanel { get { return HitTest == TableViewHitTest.ColumnHeaderPanel; } }
@@ -472,10 +519,10 @@ namespace DevExpress.Xpf.Grid
             remove { RemoveHandler(InitNewRowEvent, value); }
         }
 
-        /// <summary>What lies at the element; the view draws no rows or headers, so nothing.</summary>
+        /// <summary>What of the grid's rows and headers lies at the element.</summary>
         public TableViewHitInfo CalcHitInfo(DependencyObject d)
         {
-            return new TableViewHitInfo { HitTest = TableViewHitTest.None, RowHandle = int.MinValue };
+            return DataControl == null ? new TableViewHitInfo() : DataControl.CalcHitInfo(d);
         }
 
         public void ScrollIntoView(int rowHandle)
@@ -498,7 +545,7 @@ namespace DevExpress.Xpf.Grid
 
         public FrameworkElement GetCellElementByRowHandleAndColumn(int rowHandle, GridColumn column)
         {
-            return null;
+            return DataControl == null ? null : DataControl.GetCellElement(rowHandle, column);
         }
     }
 
@@ -532,9 +579,12 @@ namespace DevExpress.Xpf.Grid
                 ShowGridMenu(this, new GridMenuEventArgs(GridMenuType.RowCell, new GridCellMenuInfo(new RowData(rowHandle, DataControl == null ? null : DataControl.GetRow(rowHandle)))));
         }
 
+        /// <summary>What of the grid's rows and headers lies at the element (the rows are flat: no expand buttons).</summary>
         public TreeListViewHitInfo CalcHitInfo(DependencyObject d)
         {
-            return new TreeListViewHitInfo { HitTest = TreeList.TreeListViewHitTest.None };
+            string hit = (DataControl == null ? TableViewHitTest.None : DataControl.CalcHitInfo(d).HitTest).ToString();
+            TreeList.TreeListViewHitTest test;
+            return new TreeListViewHitInfo { HitTest = Enum.TryParse(hit, out test) ? test : TreeList.TreeListViewHitTest.None };
         }
     }
 

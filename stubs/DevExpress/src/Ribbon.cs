@@ -1,11 +1,13 @@
 // Stand-in for DevExpress WPF (not served): DevExpress.Xpf.Ribbon, only the members the project
-// uses. The ribbon holds its categories, pages, groups and item links; it draws nothing.
+// uses. The ribbon holds its categories, pages, groups and item links; it shows a tab per page,
+// a box per group and the element of each item link (see BarItemLink.CreateElement).
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Media;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
@@ -89,12 +91,54 @@ namespace DevExpress.Xpf.Ribbon
         private readonly ObservableCollection<RibbonPageCategoryBase> _categories = new ObservableCollection<RibbonPageCategoryBase>();
         private readonly BarItemLinkCollection _toolbarItemLinks;
         private readonly BarItemLinkCollection _pageHeaderItemLinks;
+        private TabControl _pagesView;
 
         public RibbonControl()
         {
             _toolbarItemLinks = new BarItemLinkCollection(() => Manager);
             _pageHeaderItemLinks = new BarItemLinkCollection(() => Manager);
             CategoriesPane = new RibbonPageCategoriesPane();
+            Template = new ControlTemplate(typeof(RibbonControl)) { VisualTree = new FrameworkElementFactory(typeof(TabControl), "PART_Pages") };
+            _categories.CollectionChanged += (s, e) =>
+            {
+                if (e.NewItems != null)
+                    foreach (RibbonPageCategoryBase category in e.NewItems)
+                        category.Changed += ShowPages;
+                ShowPages();
+            };
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            _pagesView = GetTemplateChild("PART_Pages") as TabControl;
+            if (_pagesView != null)
+                _pagesView.SelectionChanged += (s, e) =>
+                {
+                    if (e.OriginalSource == _pagesView && _pagesView.SelectedItem != null)
+                        SelectedPage = (RibbonPage)((TabItem)_pagesView.SelectedItem).Tag;
+                };
+            ShowPages();
+        }
+
+        /// <summary>Shows a tab for each page of the visible categories and selects that of the selected page, else the first visible one.</summary>
+        private void ShowPages()
+        {
+            if (_pagesView == null)
+                return;
+            // a page's view moves from its old tab to the new one
+            foreach (TabItem tab in _pagesView.Items)
+                tab.Content = null;
+            _pagesView.Items.Clear();
+            foreach (var page in _categories.Where(c => c.IsVisible).SelectMany(c => c.Pages))
+            {
+                var tab = new TabItem { Tag = page, Content = page.View };
+                tab.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("Caption") { Source = page });
+                tab.SetBinding(VisibilityProperty, new Binding("IsVisible") { Source = page, Converter = new BooleanToVisibilityConverter() });
+                _pagesView.Items.Add(tab);
+            }
+            var tabs = _pagesView.Items.OfType<TabItem>().ToList();
+            _pagesView.SelectedItem = tabs.FirstOrDefault(t => t.Tag == SelectedPage) ?? tabs.FirstOrDefault(t => ((RibbonPage)t.Tag).IsVisible);
         }
 
         public ObservableCollection<RibbonPageCategoryBase> Categories { get { return _categories; } }
@@ -137,6 +181,8 @@ namespace DevExpress.Xpf.Ribbon
                 oldValue.IsSelected = false;
             if (newValue != null)
                 newValue.IsSelected = true;
+            if (_pagesView != null)
+                _pagesView.SelectedItem = _pagesView.Items.OfType<TabItem>().FirstOrDefault(t => t.Tag == newValue);
             OnSelectedPageChanged(oldValue);
         }
 
@@ -166,7 +212,8 @@ namespace DevExpress.Xpf.Ribbon
     public abstract class RibbonPageCategoryBase : FrameworkContentElement
     {
         public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(object), typeof(RibbonPageCategoryBase), new PropertyMetadata(null));
-        public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(RibbonPageCategoryBase), new PropertyMetadata(true));
+        public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(RibbonPageCategoryBase),
+            new PropertyMetadata(true, (d, e) => ((RibbonPageCategoryBase)d).OnChanged()));
         public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(RibbonPageCategoryBase), new PropertyMetadata(Colors.Transparent));
 
         private readonly RibbonElementCollection<RibbonPage> _pages;
@@ -174,6 +221,16 @@ namespace DevExpress.Xpf.Ribbon
         protected RibbonPageCategoryBase()
         {
             _pages = new RibbonElementCollection<RibbonPage>((p, add) => { if (add) AddLogicalChild(p); else RemoveLogicalChild(p); });
+            _pages.CollectionChanged += (s, e) => OnChanged();
+        }
+
+        /// <summary>Raised when the category's pages or its visibility change.</summary>
+        internal event Action Changed;
+
+        private void OnChanged()
+        {
+            if (Changed != null)
+                Changed();
         }
 
         public object Caption { get { return GetValue(CaptionProperty); } set { SetValue(CaptionProperty, value); } }
@@ -193,6 +250,7 @@ namespace DevExpress.Xpf.Ribbon
         public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register("IsSelected", typeof(bool), typeof(RibbonPage), new PropertyMetadata(false));
 
         private readonly RibbonElementCollection<RibbonPageGroup> _groups;
+        private StackPanel _view;
 
         public RibbonPage()
         {
@@ -206,6 +264,20 @@ namespace DevExpress.Xpf.Ribbon
 
         /// <summary>The category whose Pages hold this page.</summary>
         public RibbonPageCategoryBase PageCategory { get { return Parent as RibbonPageCategoryBase; } }
+
+        /// <summary>The groups of the page side by side.</summary>
+        internal UIElement View
+        {
+            get
+            {
+                if (_view == null)
+                {
+                    _view = new StackPanel { Orientation = Orientation.Horizontal };
+                    BarItemLinkCollection.Show(_groups, _view.Children, g => g.View);
+                }
+                return _view;
+            }
+        }
 
         /// <summary>Copies caption and visibility of the source page.</summary>
         public void AssignPropertiesFromSource(RibbonPage source)
@@ -240,6 +312,7 @@ namespace DevExpress.Xpf.Ribbon
         public static readonly DependencyProperty SuperTipProperty = DependencyProperty.Register("SuperTip", typeof(SuperTip), typeof(RibbonPageGroup), new PropertyMetadata(null));
 
         private readonly BarItemLinkCollection _itemLinks = new BarItemLinkCollection();
+        private GroupBox _view;
 
         public object Caption { get { return GetValue(CaptionProperty); } set { SetValue(CaptionProperty, value); } }
         public bool IsVisible { get { return (bool)GetValue(IsVisibleProperty); } set { SetValue(IsVisibleProperty, value); } }
@@ -250,6 +323,23 @@ namespace DevExpress.Xpf.Ribbon
         public BarItemLinkCollection ItemLinks { get { return _itemLinks; } }
 
         public event RibbonCaptionButtonClickEventHandler CaptionButtonClick;
+
+        /// <summary>A box captioned with the group's caption around the elements of its item links.</summary>
+        internal UIElement View
+        {
+            get
+            {
+                if (_view == null)
+                {
+                    var links = new WrapPanel { Orientation = Orientation.Vertical, MaxHeight = 90 };
+                    _view = new GroupBox { Content = links, Margin = new Thickness(2) };
+                    _view.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("Caption") { Source = this });
+                    _view.SetBinding(UIElement.VisibilityProperty, new Binding("IsVisible") { Source = this, Converter = new BooleanToVisibilityConverter() });
+                    BarItemLinkCollection.Show(_itemLinks, links.Children, l => l.CreateElement());
+                }
+                return _view;
+            }
+        }
 
         /// <summary>Clicks the caption button (the dialog launcher).</summary>
         public void PerformCaptionButtonClick()
