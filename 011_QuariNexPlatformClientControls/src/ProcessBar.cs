@@ -42,7 +42,7 @@ namespace QuariNex.Platform.Client.Controls
 			{
 				base.Visibility = System.Windows.Visibility.Visible;
 			}
-			base.OnItemsChanged(e);
+   
 		}
 	}
 }

@@ -66,7 +66,6 @@ namespace QuariNex.Platform.Client.Controls
             // RibbonXMLCheckBox.Init(RibbonCheckBox, RibbonCmdCommand), which needs the concrete
             // class; it resolves to an inherited overload taking IRibbonCmdCommand.
             this._xmlItem.Init(this, command);
-            // Named after the command like the other ribbon items, so the bar manager finds it by key.
             this.Name = command.CommandId;
             // this.Content is the hiding property over _checkSettings.Content, while base.Content
             // is the bar item's caption.

@@ -62,7 +62,6 @@ namespace QuariNex.Platform.Client.Controls
                     loColorActive = RibbonCategoryColor.Violet;
                 }
 
-                // No colour is known by the name "None": a tab without one keeps the default colour.
                 if (loColorActive != RibbonCategoryColor.None)
                     control.Color = (System.Windows.Media.Color)ColorConverter.ConvertFromString(loColorActive.ToString());
 

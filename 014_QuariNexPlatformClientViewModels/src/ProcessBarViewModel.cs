@@ -173,7 +173,6 @@ namespace QuariNex.Platform.Client.ViewModels
                 ItemsSource.Clear();
             });
 
-            // no steps before the module's content is known (set by ModuleContentChangedMessage)
             if (ScreenSettingsProvider != null && ModuleContent != null)
             {
                 var items = ScreenSettingsProvider.GetProcessStepsByModuleId((int)ModuleContent.ModuleId);

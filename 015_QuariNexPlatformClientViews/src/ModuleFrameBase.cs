@@ -723,7 +723,6 @@ namespace QuariNex.Platform.Client.Views
         public virtual void LoadRibbon(string xmlFile)
         {
             _IsRibbonLoaded = false;
-            // the handlers are hooked first: ReadRibbonFromXML raises OnAfterRibbonLoad before it returns
             RibbonLoader.OnExecute += RibbonLoader_OnExecute;
             RibbonLoader.OnCanExecute += RibbonLoader_OnCanExecute;
             RibbonLoader.OnBeforPopupOpen += RibbonLoader_OnBeforPopupOpen;

@@ -1,6 +1,9 @@
+using System.Collections;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using QuariNex.Platform.Client.Common;
+using QuariNex.Platform.Client.Core;
 using QuariNex.Platform.Client.Logic;
 using QuariNex.Platform.Client.ViewModels;
 using QuariNex.Tests.Services;
@@ -10,8 +13,8 @@ namespace QuariNex.Tests.Shell
 {
     /// <summary>
     /// The module screen (038 ModuleView): the module content it announces gives the process bar its
-    /// steps, and the active step its screen layouts, read through the screen-settings provider from
-    /// the application server.
+    /// steps, and the active step its screen layouts, read, saved and deleted through the
+    /// screen-settings provider on the application server.
     /// </summary>
     [Collection("AppServer")]
     public class ModuleScreenTests
@@ -53,14 +56,64 @@ namespace QuariNex.Tests.Shell
         }
 
         [Fact]
-        public void ProcessBarWithoutModuleContentHasNoSteps()
+        public void SavesALayoutOfTheStepRestoresItAndDeletesIt()
         {
-            AppServerFixture.Login("admin", "admin", 1, 1);
-            var processBar = new ProcessBarViewModel();
-
+            AppServerFixture.Login("planner", "planner", 1, 2);
+            var processBar = new ProcessBarViewModel { ModuleContent = new ModuleContent { ModuleId = 10, Key = "2Basic" } };
             processBar.Refresh();
+            var step = processBar.ItemsSource.Cast<ProcessStepViewModelItem>().First();
+            var messenger = new Messenger();
+            var moduleMessenger = new Messenger();
+            var restored = new BlockingCollection<string>();
+            var loaded = new BlockingCollection<AfterScreenSettingsRefreshMessage>();
+            var refreshed = new AutoResetEvent(false);
+            // the dock container: gives its layout to save, takes the layout to restore
+            messenger.Register<SaveLayoutSettingsMessage>(this, m => m.Settings = "<DockLayout><Panel Name=\"left\" /></DockLayout>");
+            messenger.Register<RestoreLayoutSettingsMessage>(this, m => restored.Add(m.Settings));
+            messenger.Register<AfterScreenSettingsRefreshMessage>(this, m => refreshed.Set());
+            moduleMessenger.Register<AfterScreenSettingsRefreshMessage>(this, loaded.Add);
 
-            Assert.Empty(processBar.ItemsSource);
+            // the step becomes current: its layout (a seed) is restored
+            var layouts = new ScreenLayoutViewModel { MessengerInstance = messenger, ModuleMessengerInstance = moduleMessenger, CurrentProcessStepItem = step };
+            Take(loaded);
+            Assert.Equal(string.Empty, Take(restored));
+
+            // the save dialog: the user's area, a new layout, saved
+            ShowArea(layouts, refreshed);
+            layouts.AddCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => layouts.CurrentLayoutItem is ScreenLayoutViewModelItem && ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).IsNew, 10000));
+            ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).Text = "Wide left";
+            layouts.Save();
+
+            // opened again, the step lists it; activating it restores its dock layout
+            var reopened = new ScreenLayoutViewModel { MessengerInstance = messenger, ModuleMessengerInstance = moduleMessenger, CurrentProcessStepItem = step };
+            var saved = Take(loaded).LayoutItems.Single(l => l.Text == "Wide left");
+            Take(restored);
+            saved.ModuleMessengerInstance = moduleMessenger;
+            saved.ActivateLayoutCommand.Execute(null);
+            Assert.Equal("<DockLayout><Panel Name=\"left\" /></DockLayout>", Take(restored));
+
+            // deleted in the save dialog, it is no longer listed
+            ShowArea(reopened, refreshed);
+            reopened.CurrentLayoutItem = reopened.ItemsSource.Cast<ScreenLayoutViewModelItem>().Single(l => l.Text == "Wide left");
+            reopened.Delete();
+            new ScreenLayoutViewModel { MessengerInstance = messenger, ModuleMessengerInstance = moduleMessenger, CurrentProcessStepItem = step };
+            Assert.DoesNotContain("Wide left", Take(loaded).LayoutItems.Select(l => l.Text));
+        }
+
+        /// <summary>Chooses the first area of the save dialog (for a planner: the user's layouts) and waits for its layouts.</summary>
+        private static void ShowArea(ScreenLayoutViewModel layouts, AutoResetEvent refreshed)
+        {
+            refreshed.Reset();
+            layouts.CurrentAreaItem = ((IList)layouts.AreaItemsSource)[0] as ISourceItem;
+            Assert.True(refreshed.WaitOne(10000));
+        }
+
+        private static T Take<T>(BlockingCollection<T> messages)
+        {
+            T message;
+            Assert.True(messages.TryTake(out message, 10000));
+            return message;
         }
     }
 }
