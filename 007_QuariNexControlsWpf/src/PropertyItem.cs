@@ -18,7 +18,7 @@ namespace QuariNex.Controls.Wpf
     {
         private readonly PropertyDescriptor _descriptor;
         private bool _matchesFilter = true;
-        private PropertyValueEditor _editor;
+        private object _editor;
         private readonly IValueEditorService _editorService;
         private readonly ITypeConverterService _converterService;
 
@@ -79,7 +79,7 @@ namespace QuariNex.Controls.Wpf
             {
                 if (_editor == null && _editorService != null)
                     _editor = _editorService.GetEditor(this);
-                return _editor;
+                return (PropertyValueEditor)_editor;
             }
             set
             {
