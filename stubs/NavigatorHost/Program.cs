@@ -7,8 +7,10 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Dispatcher;
 using System.Xml.Linq;
 
 using QuariNex.Services.Navigator.ServiceDomain;
@@ -30,6 +32,14 @@ namespace NavigatorHost
 			Binding binding = new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap11WSAddressing10, System.Text.Encoding.UTF8), new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
 			host.AddServiceEndpoint(typeof(INavigator), binding, string.Format(addressFormat, navigatorId));
 			host.Open();
+			// Mono opens the single service instance's context on its first message, so two first
+			// messages at once (a gateway's event session and its call session) race to open it;
+			// opened here, the first client is served as every later one.
+			InstanceContext context = host.ChannelDispatchers.OfType<ChannelDispatcher>().Single().Endpoints.Single().DispatchRuntime.SingletonInstanceContext;
+			if (context.State == CommunicationState.Created)
+			{
+				context.Open();
+			}
 			return host;
 		}
 
