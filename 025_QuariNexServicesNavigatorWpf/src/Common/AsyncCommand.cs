@@ -1,7 +1,8 @@
 /*
  * An ICommand that runs its action on a BackgroundWorker. RunWorkerCompleted is raised on the
- * thread that called Execute (the UI thread) with the command as sender; View carries the view
- * that asked for the run to the completion handler. A command runs once at a time.
+ * thread that called Execute (the UI thread) with the command as sender and the Execute parameter
+ * as its Result; View carries the view that asked for the run to the completion handler. A command
+ * runs once at a time.
  */
 namespace QuariNex.Services.Navigator.Wpf.Common
 {
@@ -52,7 +53,11 @@ namespace QuariNex.Services.Navigator.Wpf.Common
             }
 
             BackgroundWorker worker = new BackgroundWorker { WorkerSupportsCancellation = true };
-            worker.DoWork += (s, e) => _execute(e.Argument);
+            worker.DoWork += (s, e) =>
+            {
+                _execute(e.Argument);
+                e.Result = e.Argument;
+            };
             worker.RunWorkerCompleted += (s, e) =>
             {
                 _worker = null;

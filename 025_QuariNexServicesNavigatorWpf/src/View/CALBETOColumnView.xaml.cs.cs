@@ -726,7 +726,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
 
                 ColumnItemViewModel item = LbColumnItems.SelectedItem as ColumnItemViewModel;
 
-                SelectItemWithUrl(item.Url);
+                SelectItemWithUrl(ViewModelBase.GetPathFromUrl(item.Url));
             }
         }
 
