@@ -249,7 +249,10 @@ namespace NavigatorHost
 		/// <summary>
 		/// Runs a command of the item's menus (or an admin icon's command): "open" opens a window
 		/// for the item, "add" adds a child, "delete" removes the item, "copy"/"paste" clone an
-		/// item under another, "refresh" asks the clients to reload their columns.
+		/// item under another, "refresh" asks the clients to reload their columns. A new child (added
+		/// or pasted) is published as ITEMCLONED with the child and its parent, on which the clients
+		/// reload the parent's open column and select the child (ITEMADDED tells them to drop an item
+		/// listed under the parent).
 		/// </summary>
 		public void ExecuteMenuCommand(ExecuteMenuCommandRequest request)
 		{
@@ -284,7 +287,7 @@ namespace NavigatorHost
 					case "add":
 						string key = "New" + (++_newCount);
 						Node added = NewNode(node, ChildUrl(node, key), (command.NewName ?? "New") + " " + _newCount, command.NewClass ?? node.Data.Class, key);
-						type = NavigatorEventArgs.EventType.ITEMADDED; item = added.Data.Url; parent = node.Data.Url;
+						type = NavigatorEventArgs.EventType.ITEMCLONED; item = added.Data.Url; parent = node.Data.Url;
 						break;
 					case "delete":
 						if (node.Parent == null)
