@@ -2,21 +2,25 @@
  * The navigator as the client frame sees it (QuariNex.Platform.Client.Core.INavigator), in place of
  * the native toolbar host: the navigator bar (CALBETONavigatorView) with the column browser
  * (CALBETOColumnBrowserUC) below it, shown while the navigator button is checked, and the
- * bar's admin dialog. The shell places Element in its window and assigns this object to
- * FrameBase.NavigatorControl.
+ * bar's admin dialog, shown in a window of its own by the bar's admin button or ShowAdminDialog
+ * until its close button is clicked. The shell places Element in its window and assigns this
+ * object to FrameBase.NavigatorControl.
  */
 namespace QuariNex.Services.Navigator.Wpf
 {
     using System;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
 
     using QuariNex.Platform.Client.Core;
+    using QuariNex.Services.Navigator.Wpf.Events;
     using QuariNex.Services.Navigator.Wpf.View;
 
     public class CALBETONavigator : INavigator
     {
         private readonly DockPanel _element = new DockPanel();
+        private Window _adminWindow;
 
         /// <summary>
         /// serviceId names the navigator service of this desktop (NavigatorServiceGateway connects
@@ -45,6 +49,10 @@ namespace QuariNex.Services.Navigator.Wpf
             };
             View.OnAdminDialogClosed += (s, e) =>
             {
+                if (_adminWindow != null)
+                {
+                    _adminWindow.Close();
+                }
                 if (OnAdminDialogClose != null)
                 {
                     OnAdminDialogClose(this, e);
@@ -54,10 +62,22 @@ namespace QuariNex.Services.Navigator.Wpf
             {
                 if (ColumnBrowser.NavigatorView == null)
                 {
-                    // The browser builds the first column here on the UI thread, before the
-                    // breadcrumb resolves the context on its worker.
+                    // The browser starts loading the first column here; the breadcrumb resolves
+                    // the context on its worker over the columns in place, so the context is set
+                    // once that column is in.
                     ColumnBrowser.NavigatorView = View;
-                    View.Context = context;
+                    EventHandler<ColumnAddedEventArgs> firstColumn = null;
+                    firstColumn = (o, a) =>
+                    {
+                        View.ColumnRepository.ColumnAdded -= firstColumn;
+                        View.Context = context;
+                    };
+                    View.ColumnRepository.ColumnAdded += firstColumn;
+                    if (View.AdminDialog != null)
+                    {
+                        View.ParentWindow = Window.GetWindow(View);
+                        ((ButtonBase)View.Template.FindName("btnAdmin", View)).Click += (o, a) => ShowAdminDialog();
+                    }
                     View.breadCrumb.internalOpenElementsClickChanged += (o, a) =>
                     {
                         RoutedEventHandler handler = a.NewValue ? OnOpenedElementsShow : OpenedElementsClose;
@@ -117,11 +137,30 @@ namespace QuariNex.Services.Navigator.Wpf
         public void ShowAdminDialog()
         {
             View.AdminDialog.ShowAdminDialog();
+            ShowAdminWindow();
         }
 
         public void ShowHelpDialog()
         {
             View.AdminDialog.ShowHelpDialog();
+            ShowAdminWindow();
+        }
+
+        private void ShowAdminWindow()
+        {
+            _adminWindow = new Window
+            {
+                Content = View.AdminDialog,
+                Owner = View.ParentWindow,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                ResizeMode = ResizeMode.NoResize,
+                WindowStyle = WindowStyle.ToolWindow,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                ShowInTaskbar = false
+            };
+            _adminWindow.ShowDialog();
+            _adminWindow.Content = null;
+            _adminWindow = null;
         }
 
         public void ShowOpenedElementsControl()
