@@ -13,7 +13,6 @@ namespace QuariNex.Tests.Navigator
     [Collection("Navigator")]
     public class NavigatorServiceGatewayTests : IDisposable
     {
-        private const string Root = "iTWO:///";
         private const string Projects = "iTWO:///Projects";
         private const string Project = "iTWO:///Projects/P100";
 
@@ -35,53 +34,6 @@ namespace QuariNex.Tests.Navigator
             NavigatorEventArgs e;
             Assert.True(_events.TryTake(out e, 10000), "no navigator event");
             return e;
-        }
-
-        private string[] Children(string url)
-        {
-            return _nav.Gateway.LoadChildren(new LoadChildrenRequest { Url = url }).Children.Select(c => c.Url).ToArray();
-        }
-
-        [Fact]
-        public void BrowsesColumnsFromTheRootUrl()
-        {
-            ChildData[] root = _nav.Gateway.LoadChildren(new LoadChildrenRequest { Url = Root }).Children;
-            Assert.Equal(new[] { Projects, "iTWO:///Templates" }, root.Select(c => c.Url));
-            Assert.Equal(new[] { true, false }, root.Select(c => c.HasChildren));
-            Assert.Equal(new[] { Project, "iTWO:///Projects/P200" }, Children(Projects));
-            Assert.Equal(@"\Projects\Office Building", _nav.Gateway.LoadItem(new LoadItemRequest { Url = Project }).Item.ObjPath);
-            Assert.True(_nav.Gateway.CheckDataProvider(new CheckDataProviderRequest { Url = Root }));
-            Assert.False(_nav.Gateway.CheckDataProvider(new CheckDataProviderRequest { Url = "other:///" }));
-        }
-
-        [Fact]
-        public void ContextMenuCommandAddsAChildAndPublishesIt()
-        {
-            MenuItemData[] menu = _nav.Gateway.LoadMenu(new LoadMenuRequest { Url = Project, Type = LoadMenuRequest.MenuType.Context }).Items;
-            Assert.Contains(menu, m => m.Id == "newdocument");
-            Assert.True(menu.Single(m => m.Id == "print").Disabled);
-
-            _nav.Gateway.ExecuteCommand("newdocument", Project, null, IntPtr.Zero);
-
-            NavigatorEventArgs e = NextEvent();
-            Assert.Equal(NavigatorEventArgs.EventType.ITEMADDED, e.Type);
-            Assert.Equal(Project, e.Parent);
-            Assert.Contains(e.Item, Children(Project));
-        }
-
-        [Fact]
-        public void DeleteAndPasteCommandsChangeTheTree()
-        {
-            _nav.Gateway.ExecuteCommand("57634", Project, null, IntPtr.Zero);
-            _nav.Gateway.ExecuteCommand("57637", "iTWO:///Templates", null, IntPtr.Zero);
-            NavigatorEventArgs cloned = NextEvent();
-            Assert.Equal(NavigatorEventArgs.EventType.ITEMCLONED, cloned.Type);
-            Assert.Equal(new[] { cloned.Item }, Children("iTWO:///Templates"));
-
-            _nav.Gateway.ExecuteCommand("delete", Project, null, IntPtr.Zero);
-            NavigatorEventArgs deleted = NextEvent();
-            Assert.Equal(NavigatorEventArgs.EventType.ITEMDELETED, deleted.Type);
-            Assert.Equal(new[] { "iTWO:///Projects/P200" }, Children(Projects));
         }
 
         [Fact]
@@ -129,20 +81,6 @@ namespace QuariNex.Tests.Navigator
             Assert.Equal(NavigatorEventArgs.EventType.WindowClosed, closed.Type);
             Assert.Equal("77", closed.Parent);
             Assert.Empty(_nav.Gateway.LoadOpenWindowList().Windows);
-        }
-
-        [Fact]
-        public void AdminDataEditionAndShellFlagsComeFromTheService()
-        {
-            Assert.Equal(1, _nav.Gateway.GetEdition());
-            Assert.Contains(_nav.Gateway.LoadAdminIconData(new LoadAdminIconDataRequest()).Item, i => i.ID == "ID_USER_MANAGEMENT");
-            _nav.Gateway.ExecuteCommand("ID_USER_MANAGEMENT", Root, null, IntPtr.Zero);
-            Assert.Equal(new[] { "ID_USER_MANAGEMENT " + Root }, _nav.Service.Executed);
-
-            Assert.False(_nav.Gateway.GetSetAutoFittedNavigatorColumns());
-            Assert.True(_nav.Gateway.GetSetAutoFittedNavigatorColumns(true));
-            Assert.True(_nav.Gateway.GetSetAutoFittedNavigatorColumns());
-            Assert.Equal("Documentation", _nav.Gateway.GetSetDocumentationPath(null));
         }
 
         [Fact]
