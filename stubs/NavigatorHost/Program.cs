@@ -7,10 +7,8 @@
 using System;
 using System.Configuration;
 using System.IO;
-using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using System.ServiceModel.Dispatcher;
 using System.Xml.Linq;
 
 using QuariNex.Services.Navigator.ServiceDomain;
@@ -20,6 +18,13 @@ namespace NavigatorHost
 	public static class Program
 	{
 		public const string DefaultAddress = "net.tcp://127.0.0.1:8735/QuariNex.Services.Navigator/{0}";
+
+		private class NoEvents : INavigatorCallback
+		{
+			public void PublishEvent(PublishRequest request)
+			{
+			}
+		}
 
 		/// <summary>
 		/// Opens the service for the given navigator id at the given address format and data file.
@@ -32,14 +37,13 @@ namespace NavigatorHost
 			Binding binding = new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap11WSAddressing10, System.Text.Encoding.UTF8), new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
 			host.AddServiceEndpoint(typeof(INavigator), binding, string.Format(addressFormat, navigatorId));
 			host.Open();
-			// Mono opens the single service instance's context on its first message, so two first
-			// messages at once (a gateway's event session and its call session) race to open it;
-			// opened here, the first client is served as every later one.
-			InstanceContext context = host.ChannelDispatchers.OfType<ChannelDispatcher>().Single().Endpoints.Single().DispatchRuntime.SingletonInstanceContext;
-			if (context.State == CommunicationState.Created)
-			{
-				context.Open();
-			}
+			// Under Mono a fresh host can leave unanswered the first messages it gets at once (a
+			// gateway's event session and its call session, each opening the service's instance
+			// context), so the host makes one call to itself before any client connects: the first
+			// client is then served as every later one.
+			DuplexChannelFactory<INavigator> self = new DuplexChannelFactory<INavigator>(new InstanceContext(new NoEvents()), binding, new EndpointAddress(string.Format(addressFormat, navigatorId)));
+			self.CreateChannel().GetEdition();
+			self.Close();
 			return host;
 		}
 
