@@ -38,9 +38,8 @@ namespace NavigatorHost
 			host.AddServiceEndpoint(typeof(INavigator), binding, string.Format(addressFormat, navigatorId));
 			host.Open();
 			// Under Mono a fresh host can leave unanswered the first messages it gets at once (a
-			// gateway's event session and its call session, each opening the service's instance
-			// context), so the host makes one call to itself before any client connects: the first
-			// client is then served as every later one.
+			// gateway's event session and its call session), so the host makes one call to itself
+			// before any client connects: the first client is then served as every later one.
 			DuplexChannelFactory<INavigator> self = new DuplexChannelFactory<INavigator>(new InstanceContext(new NoEvents()), binding, new EndpointAddress(string.Format(addressFormat, navigatorId)));
 			self.CreateChannel().GetEdition();
 			self.Close();
