@@ -19,6 +19,13 @@ namespace NavigatorHost
 	{
 		public const string DefaultAddress = "net.tcp://127.0.0.1:8735/QuariNex.Services.Navigator/{0}";
 
+		private class NoEvents : INavigatorCallback
+		{
+			public void PublishEvent(PublishRequest request)
+			{
+			}
+		}
+
 		/// <summary>
 		/// Opens the service for the given navigator id at the given address format and data file.
 		/// </summary>
@@ -30,6 +37,12 @@ namespace NavigatorHost
 			Binding binding = new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap11WSAddressing10, System.Text.Encoding.UTF8), new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
 			host.AddServiceEndpoint(typeof(INavigator), binding, string.Format(addressFormat, navigatorId));
 			host.Open();
+			// Under Mono a fresh host can leave unanswered the first messages it gets at once (a
+			// gateway's event session and its call session), so the host makes one call to itself
+			// before any client connects: the first client is then served as every later one.
+			DuplexChannelFactory<INavigator> self = new DuplexChannelFactory<INavigator>(new InstanceContext(new NoEvents()), binding, new EndpointAddress(string.Format(addressFormat, navigatorId)));
+			self.CreateChannel().GetEdition();
+			self.Close();
 			return host;
 		}
 
