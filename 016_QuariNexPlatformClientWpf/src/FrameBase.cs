@@ -324,7 +324,7 @@ namespace QuariNex.Platform.Client.Wpf
             }
             else
             {
-                throw new Exception(string.Format(QuariNex.Platform.Localization.Properties.Resources.ClientWpf_EXP_ViewNotFound, viewName));
+                throw new Exception(string.Format(QuariNex.Platform.Localization.Properties.Resources.ClientWpf_EXP_ViewNotFound, viewName, FrameSpecification.Name));
             }
             return true;
         }
@@ -426,7 +426,7 @@ namespace QuariNex.Platform.Client.Wpf
             }
             else
             {
-                throw new Exception(string.Format(QuariNex.Platform.Localization.Properties.Resources.ClientWpf_EXP_ViewNotFound, viewName));
+                throw new Exception(string.Format(QuariNex.Platform.Localization.Properties.Resources.ClientWpf_EXP_ViewNotFound, viewName, FrameSpecification.Name));
             }
             return true;
         }
@@ -665,6 +665,7 @@ namespace QuariNex.Platform.Client.Wpf
 
         public void LoadDockWindowsList(IEnumerable<FrameworkElement> elements, EventArgs e)
         {
+            throw new NotImplementedException();
         }
 
         #endregion

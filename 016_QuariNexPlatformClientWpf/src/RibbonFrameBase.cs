@@ -697,7 +697,7 @@ namespace QuariNex.Platform.Client.Wpf
                             FrameSpecification.Name));
                 }
                 else
-                    throw new Exception(string.Format(LocalizationResources.ClientWpf_EXP_ViewNotFound, viewName));
+                    throw new Exception(string.Format(LocalizationResources.ClientWpf_EXP_ViewNotFound, viewName, FrameSpecification.Name));
 
                 return true;
             }
@@ -800,7 +800,7 @@ namespace QuariNex.Platform.Client.Wpf
                         }
                 }
                 else
-                    throw new Exception(string.Format(LocalizationResources.ClientWpf_EXP_ViewNotFound, viewName));
+                    throw new Exception(string.Format(LocalizationResources.ClientWpf_EXP_ViewNotFound, viewName, FrameSpecification.Name));
 
                 return true;
             }

@@ -41,6 +41,8 @@ namespace QuariNex.Platform.Client.WpfApp
             {
                 // -config and -gatewayType are read from the command line by the environment
                 ClientEnvironment environment = ClientEnvironment.Instance;
+                // a failing command shows its error instead of throwing
+                environment.CommandProcessor.CommandExceptionViewer = new CommandExceptionViewer();
                 string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 UpdateModuleItem = Logic.UpdateModuleItem.GetUpdateModuleItem(Path.Combine(baseDirectory, ".."));
 

@@ -2,9 +2,6 @@
  * Code-behind for the desktop container; its context menu opens the widgets profile dialog or
  * moves the desktop bar between the bottom and the top of the dock panel.
  */
-using System;
-using System.IO;
-using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -27,21 +24,6 @@ namespace QuariNex.Platform.Client.Wpf.Containers
 
         public override bool OnInit()
         {
-            // The desktop bar shows the widgets the product specification names (desktopWidgets).
-            var widgets = new WrapPanel();
-            foreach (IWidgetSpecification widgetSpecification in ClientEnvironment.Instance.ProductSpecification.WidgetSpecifications)
-            {
-                var assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, widgetSpecification.Assembly));
-                var widget = (UIElement)Activator.CreateInstance(assembly.GetType(widgetSpecification.Type, true));
-                widgets.Children.Add(widget);
-
-                var view = widget as IView;
-                if (view != null)
-                {
-                    view.Initialize(Frame);
-                }
-            }
-            desktopBar.Child = widgets;
             return true;
         }
 

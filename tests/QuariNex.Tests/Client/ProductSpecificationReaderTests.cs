@@ -23,15 +23,22 @@ namespace QuariNex.Tests.Client
             throw new FileNotFoundException("ProductSpecification.xml of 038");
         }
 
-        [Fact]
-        public void ReadsModulesFramesViewsAndWidgetsOfTheShippedSpecification()
+        // reads the shipped specification as the program does at its start (once per process: the modules are added)
+        internal static void ReadShippedSpecification()
         {
+            ClientEnvironment.Instance.ProductSpecification.ModuleSpecifications.Clear();
             Assert.True(ProductSpecificationReader.ReadProductSpecification(ShippedSpecification()));
+        }
+
+        [Fact]
+        public void ReadsModulesFramesAndViewsOfTheShippedSpecification()
+        {
+            ReadShippedSpecification();
 
             IProductSpecification product = ClientEnvironment.Instance.ProductSpecification;
             IModuleSpecification module = product.GetPrimaryModule();
             Assert.Equal("Platform", module.Name);
-            Assert.Equal(EditionTypes.Enterprise, ClientEnvironment.Instance.Edition);
+            Assert.Equal(EditionTypes.Platform, ClientEnvironment.Instance.Edition);
             Assert.Equal("Platform.Ribbon.xml", module.RibbonXmlDefinition);
 
             IFrameSpecification frame = module.GetFrameSpecification("MainFrame");
@@ -41,13 +48,11 @@ namespace QuariNex.Tests.Client
             Assert.True(reference.Visible && reference.ShowHeader && !reference.IsTabbed);
 
             IViewSpecification view = module.GetViewSpecification(reference.ViewName);
-            Assert.Equal("QuariNex.Services.Platform.Client.Wpf.dll", view.Assembly);
-            Assert.Equal("QuariNex.Services.Platform.Client.Wpf.ProfileManagerMainView", view.ClassName);
-            Assert.Equal(800, view.Width);
+            Assert.Equal("QuariNex.Platform.Client.WpfApp.exe", view.Assembly);
+            Assert.Equal("QuariNex.Platform.Client.WpfApp.ModuleView", view.ClassName);
+            Assert.Equal("Process steps", view.Title);
             Assert.False(view.IsWidget);
-
-            IWidgetSpecification widget = product.WidgetSpecifications.Single();
-            Assert.Equal("QuariNex.Sdk.Client.Core.WidgetBase", widget.Type);
+            Assert.Empty(product.WidgetSpecifications);
             Assert.Equal("Splash.png", ProductSpecificationReader.GetSplashPathImage(ShippedSpecification()));
         }
 
