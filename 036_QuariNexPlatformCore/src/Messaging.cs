@@ -18,6 +18,7 @@ namespace QuariNex.Platform.Core
     public interface IMediator
     {
         void Publish(string message, IMessageContainer container);
+        void Notify(string message);
         void Subscribe(string message, MediatorDelegate callback);
         void Unsubscribe(MediatorDelegate callback);
     }
@@ -44,6 +45,12 @@ namespace QuariNex.Platform.Core
             {
                 callback(container);
             }
+        }
+
+        /// <summary>Publishes a message that carries no values.</summary>
+        public void Notify(string message)
+        {
+            Publish(message, null);
         }
 
         public void Subscribe(string message, MediatorDelegate callback)

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 
 using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Client.Core;
-using QuariNex.Platform.Common;
 using QuariNex.Platform.Core;
 
 namespace QuariNex.Platform.Client.Wpf.Containers
@@ -36,7 +35,7 @@ namespace QuariNex.Platform.Client.Wpf.Containers
                 DialogFrame wizWidgetsList = new DialogFrame("2Basic", "Profile");
                 // The mediator is notified before ShowDialog, which blocks until the dialog
                 // closes.
-                ClientEnvironment.Instance.Mediator.Publish(MessageCommands.ViewWidgetsProfile, new MessageContainer());
+                ClientEnvironment.Instance.Mediator.Notify(MessageCommands.ViewWidgetsProfile);
                 wizWidgetsList.ShowDialog();
             }
         }
