@@ -1,4 +1,3 @@
-using System.Linq;
 using QuariNex.Platform.Client.Common;
 using QuariNex.Platform.Client.Core;
 using QuariNex.Services.Platform.Client.Logic.BusinessProxies;
@@ -14,11 +13,6 @@ namespace QuariNex.Tests.Profiles
         private const string Groups = LdapServer.Root + "ou=Groups,dc=quarinex,dc=example";
         private const string Users = LdapServer.Root + "ou=Users,dc=quarinex,dc=example";
 
-        private static AdsProfile Ads(ProfileSettingsViewModel viewModel)
-        {
-            return viewModel.EntryViewModels.SelectMany(root => root.SubEntries).OfType<AdsProfile>().Single();
-        }
-
         [Fact]
         public void ApplyStoresTheDirectoryPathsFoundInTheDirectory()
         {
@@ -28,7 +22,7 @@ namespace QuariNex.Tests.Profiles
             try
             {
                 var viewModel = new ProfileSettingsViewModel();
-                var ads = Ads(viewModel);
+                var ads = ProfileSettingsTests.Page<AdsProfile>(viewModel);
                 ads.IsSelected = true;
                 ads.GroupPath = Groups;
                 // the groups container holds no user
@@ -47,7 +41,7 @@ namespace QuariNex.Tests.Profiles
                 viewModel.ApplyCommand.Execute(null);
                 Assert.True(viewModel.IsAdsPathValid);
 
-                var reread = Ads(new ProfileSettingsViewModel());
+                var reread = ProfileSettingsTests.Page<AdsProfile>(new ProfileSettingsViewModel());
                 Assert.Equal(Groups, reread.GroupPath);
                 Assert.Equal(Users, reread.UserPath);
             }

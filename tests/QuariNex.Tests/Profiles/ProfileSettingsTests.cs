@@ -13,7 +13,7 @@ namespace QuariNex.Tests.Profiles
     [Collection("AppServer")]
     public class ProfileSettingsTests
     {
-        private static T Page<T>(ProfileSettingsViewModel viewModel) where T : EntryProfileBase
+        internal static T Page<T>(ProfileSettingsViewModel viewModel) where T : EntryProfileBase
         {
             return viewModel.EntryViewModels.SelectMany(root => root.SubEntries).OfType<T>().Single();
         }
