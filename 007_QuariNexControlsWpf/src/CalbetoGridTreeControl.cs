@@ -62,7 +62,6 @@ namespace QuariNex.Controls.Wpf
     {
         private CalbetoGridTreeRowDescriptorCollection _roots = new CalbetoGridTreeRowDescriptorCollection();
         private readonly ObservableCollection<CalbetoGridTreeRowDescriptor> _visibleRows = new ObservableCollection<CalbetoGridTreeRowDescriptor>();
-        private bool _refreshing;
 
         public CalbetoGridTreeControl()
         {
@@ -113,17 +112,15 @@ namespace QuariNex.Controls.Wpf
 
         private void Refresh()
         {
-            _refreshing = true;
             _visibleRows.Clear();
             foreach (CalbetoGridTreeRowDescriptor row in _roots)
                 AddVisible(row);
-            _refreshing = false;
         }
 
         // A row removed from the grid's rows leaves the tree with its children.
         private void OnVisibleRowsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (_refreshing || e.Action != NotifyCollectionChangedAction.Remove)
+            if (e.Action != NotifyCollectionChangedAction.Remove)
                 return;
             foreach (CalbetoGridTreeRowDescriptor row in e.OldItems)
                 (row.Parent != null ? row.Parent.Children : _roots).Remove(row);
