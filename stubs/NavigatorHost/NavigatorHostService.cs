@@ -78,7 +78,7 @@ namespace NavigatorHost
 						{
 							Id = (string)mi.Attribute("Id"),
 							Name = (string)mi.Attribute("Name"),
-							Tooltip = (string)mi.Attribute("Tooltip") ?? (string)mi.Attribute("Name"),
+							Tooltip = (string)mi.Attribute("Tooltip") ?? (string)mi.Attribute("Name") ?? string.Empty,
 							FrameUrl = (string)mi.Attribute("FrameUrl"),
 							Seperator = (bool?)mi.Attribute("Seperator") ?? false,
 							State = (byte)((bool?)mi.Attribute("Disabled") == true ? MenuItemData.States.Disabled : MenuItemData.States.Default)
