@@ -61,7 +61,7 @@ namespace QuariNex.Controls.Wpf
     public class CalbetoGridTreeControl : CalbetoGridControl
     {
         private CalbetoGridTreeRowDescriptorCollection _roots = new CalbetoGridTreeRowDescriptorCollection();
-        private readonly ObservableCollection<CalbetoGridTreeRowDescriptor> _visibleRows = new ObservableCollection<CalbetoGridTreeRowDescriptor>();
+        private readonly ObservableCollection<CalbetoGridTreeRowDescriptor> _visibleRows = new VisibleRowCollection();
 
         public CalbetoGridTreeControl()
         {
@@ -89,6 +89,11 @@ namespace QuariNex.Controls.Wpf
         }
 
         protected override string RowPath { get { return "DescribedObject"; } }
+
+        // The rows are read-only: Delete is left to the command bindings around the grid.
+        protected override void OnCanExecuteDelete(System.Windows.Input.CanExecuteRoutedEventArgs e)
+        {
+        }
 
         public void SetRows(CalbetoGridTreeRowDescriptorCollection rows)
         {
@@ -133,6 +138,18 @@ namespace QuariNex.Controls.Wpf
             if (row.IsExpanded)
                 foreach (CalbetoGridTreeRowDescriptor child in row.Children)
                     AddVisible(child);
+        }
+
+        // Shown rows in tree order: a removed row takes its shown descendants (the deeper rows after it) along.
+        private class VisibleRowCollection : ObservableCollection<CalbetoGridTreeRowDescriptor>
+        {
+            protected override void RemoveItem(int index)
+            {
+                int level = this[index].Level;
+                base.RemoveItem(index);
+                while (index < Count && this[index].Level > level)
+                    base.RemoveItem(index);
+            }
         }
     }
 }
