@@ -251,8 +251,8 @@ namespace NavigatorHost
 		/// for the item, "add" adds a child, "delete" removes the item, "copy"/"paste" clone an
 		/// item under another, "refresh" asks the clients to reload their columns. A new child (added
 		/// or pasted) is published as ITEMCLONED with the child and its parent, on which the clients
-		/// reload the parent's open column and select the child (ITEMADDED tells them to drop an item
-		/// listed under the parent).
+		/// reload the parent's open column and select the child; a deleted item as ITEMADDED with its
+		/// parent, on which the clients drop it from the parent's column and close the columns after.
 		/// </summary>
 		public void ExecuteMenuCommand(ExecuteMenuCommandRequest request)
 		{
@@ -295,7 +295,7 @@ namespace NavigatorHost
 							throw Fault("The root item cannot be deleted");
 						}
 						RemoveNode(node);
-						type = NavigatorEventArgs.EventType.ITEMDELETED; item = node.Data.Url; parent = node.Parent.Data.Url;
+						type = NavigatorEventArgs.EventType.ITEMADDED; item = node.Data.Url; parent = node.Parent.Data.Url;
 						break;
 					case "copy":
 						_clipboard = node.Data.Url;
