@@ -14,6 +14,7 @@ namespace QuariNex.Services.Navigator.Wpf.Common
     {
         private readonly Action<object> _execute;
         private BackgroundWorker _worker;
+        private bool _cancelled;
 
         public AsyncCommand(Action<object> execute)
         {
@@ -52,6 +53,7 @@ namespace QuariNex.Services.Navigator.Wpf.Common
                 return;
             }
 
+            _cancelled = false;
             BackgroundWorker worker = new BackgroundWorker { WorkerSupportsCancellation = true };
             worker.DoWork += (s, e) =>
             {
@@ -61,7 +63,7 @@ namespace QuariNex.Services.Navigator.Wpf.Common
             worker.RunWorkerCompleted += (s, e) =>
             {
                 _worker = null;
-                if (RunWorkerCompleted != null && !e.Cancelled)
+                if (RunWorkerCompleted != null && !_cancelled)
                 {
                     RunWorkerCompleted(this, e);
                 }
@@ -71,13 +73,14 @@ namespace QuariNex.Services.Navigator.Wpf.Common
         }
 
         /// <summary>
-        /// Asks the running worker to stop; its completion is then not reported.
+        /// Marks the running worker as cancelled; its action runs on, but its completion is then not
+        /// reported.
         /// </summary>
         public void Cancel()
         {
             if (_worker != null)
             {
-                _worker.CancelAsync();
+                _cancelled = true;
             }
         }
     }

@@ -441,6 +441,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
         public void CancelGetContextMenuItems()
         {
             contextItemsCmd.Cancel();
+            contextItemsCmd.RunWorkerCompleted -= contextItemsCmd_RunWorkerCompleted;
         }
 
         /// <summary>
