@@ -549,7 +549,7 @@ namespace QuariNex.Platform.Client.Views
             {
                 CanExecuteMessage msg = new CanExecuteMessage() { CommandId = e.CommandId.ToUpper() };
                 MessengerInstance.Send<CanExecuteMessage>(msg);
-                e.CanExecute = msg.CanExecute;
+                e.OriginalEvent.CanExecute = msg.CanExecute;
             }
 
         }
