@@ -34,6 +34,15 @@ namespace QuariNex.Tests.Shell
         }
 
         [Fact]
+        public void TheProcessAccountMayConfigureTheProcessSteps()
+        {
+            // as the program starts: the account of the process with its first client and role
+            AppServerFixture.Login(null, null, 1, 2);
+
+            Assert.True(ClientEnvironment.Instance.Principal.HasExecutePermission(Contants.AccessRoleConstants.PROCESSSTEPROLE));
+        }
+
+        [Fact]
         public void ScreenLayoutsOfTheStepAreLoadedForTheUser()
         {
             AppServerFixture.Login("planner", "planner", 1, 2);
