@@ -49,6 +49,9 @@ namespace QuariNex.Platform.Client.Controls
                 // A one-time assignment, not a binding, so a later change to the dialog's
                 // DataContext does not reach the grid.
                 config.ConfigGrid.DataContext = this.DataContext;
+                // the grid's current row is the view model's selection (what its delete removes)
+                var viewModel = (ProcessBarViewModel)this.DataContext;
+                config.ConfigGrid.CurrentItemChanged += (s, args) => viewModel.SelectRow(viewModel.ItemsSource.IndexOf(args.NewItem));
             }
         }
 
