@@ -1,7 +1,8 @@
 // Stand-in for DevExpress WPF (not served): DevExpress.Xpf.Grid (+ .LookUp, .Native, .TreeList),
 // only the members the project uses. A grid holds its rows (its ItemsSource in order: the row
 // handle is the list index, there is no grouping) and its columns, and saves/restores its column
-// layout as XML. It shows them in a plain data grid.
+// layout as XML. It shows them in a plain data grid, whose selection, current cell and pending
+// edit give the grid its selected items, current column and committed values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -130,9 +131,16 @@ namespace DevExpress.Xpf.Grid
             _grid.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("ItemsSource") { Source = this });
             _grid.SelectionChanged += (s, e) =>
             {
+                _selectedItems.Clear();
+                foreach (var item in _grid.SelectedItems)
+                    _selectedItems.Add(item);
                 if (View != null)
                     View.FocusedRowHandle = _grid.SelectedIndex >= 0 ? _grid.SelectedIndex : int.MinValue;
             };
+            // the current column is that of the data grid's current cell
+            _grid.CurrentCellChanged += (s, e) => { if (_grid.CurrentCell.Column != null) CurrentColumn = ColumnOf(_grid.CurrentCell.Column); };
+            // leaving the grid posts the pending edit, as the grid's editors do
+            _grid.IsKeyboardFocusWithinChanged += (s, e) => { if (!_grid.IsKeyboardFocusWithin && View != null) View.CommitEditing(); };
             RefreshColumns();
         }
 
@@ -144,6 +152,9 @@ namespace DevExpress.Xpf.Grid
             _grid.AutoGenerateColumns = _columns.Count == 0;
             foreach (var column in VisibleColumns)
                 _grid.Columns.Add(new DataGridTextColumn { Header = column.Header ?? column.FieldName, Binding = new System.Windows.Data.Binding(column.FieldName) });
+            // before the data grid has a current cell, the first visible column is the current one
+            if (CurrentColumn == null)
+                CurrentColumn = VisibleColumns.FirstOrDefault();
         }
 
         public IEnumerable ItemsSource { get { return (IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
@@ -187,6 +198,12 @@ namespace DevExpress.Xpf.Grid
             int index = VisibleColumns.IndexOf(column);
             var content = row == null || index < 0 || index >= _grid.Columns.Count ? null : _grid.Columns[index].GetCellContent(row);
             return content == null ? null : content.Parent as DataGridCell;
+        }
+
+        /// <summary>Commits the data grid's pending cell and row edit; false when the edit is not valid.</summary>
+        internal bool CommitEdit()
+        {
+            return _grid == null || _grid.CommitEdit(DataGridEditingUnit.Row, true);
         }
 
         private GridColumn ColumnOf(DataGridColumn column)
@@ -469,7 +486,7 @@ namespace DevExpress.Xpf.Grid
             if (HasValidationError)
                 return false;
             CloseEditor();
-            return true;
+            return DataControl == null || DataControl.CommitEdit();
         }
 
         private void MoveTo(int handle)
