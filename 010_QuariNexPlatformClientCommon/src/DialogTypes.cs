@@ -12,7 +12,8 @@ namespace QuariNex.Platform.Client.Common
     }
 
     /// <summary>
-    /// Buttons of a message dialog.
+    /// Buttons of a message dialog. YESNOCANCEL is a kind of its own, whose dialog answers OK or
+    /// Ignore (DialogHelper); YesNoCancel answers Yes, as its callers ask.
     /// </summary>
     public enum DialogButtons
     {
@@ -21,7 +22,7 @@ namespace QuariNex.Platform.Client.Common
         YesNo,
         YesNoCancel,
         OKCANCEL = OkCancel,
-        YESNOCANCEL = YesNoCancel
+        YESNOCANCEL
     }
 
     /// <summary>

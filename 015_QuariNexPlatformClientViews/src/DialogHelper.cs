@@ -45,6 +45,7 @@ namespace QuariNex.Platform.Client.Views
         }
        }
       }
+      waitHandle.Set();
      });
   }
 
