@@ -22,7 +22,7 @@ namespace QuariNex.Platform.Client.Common
         YesNo,
         YesNoCancel,
         OKCANCEL = OkCancel,
-        YESNOCANCEL
+        YESNOCANCEL = YesNoCancel + 1 // after OKCANCEL it would count on from it and equal YesNo
     }
 
     /// <summary>
