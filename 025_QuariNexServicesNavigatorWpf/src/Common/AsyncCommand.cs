@@ -54,7 +54,7 @@ namespace QuariNex.Services.Navigator.Wpf.Common
             }
 
             _cancelled = false;
-            BackgroundWorker worker = new BackgroundWorker { WorkerSupportsCancellation = true };
+            BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (s, e) =>
             {
                 _execute(e.Argument);
