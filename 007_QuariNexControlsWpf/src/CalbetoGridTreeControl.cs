@@ -66,6 +66,8 @@ namespace QuariNex.Controls.Wpf
         public CalbetoGridTreeControl()
         {
             IsReadOnly = true;
+            // Selection is not tied to the view's current row: removing the selected rows leaves none selected.
+            IsSynchronizedWithCurrentItem = false;
             ItemsSource = new DataGridCollectionView(_visibleRows);
             _visibleRows.CollectionChanged += OnVisibleRowsChanged;
             var toggle = new FrameworkElementFactory(typeof(ToggleButton));
