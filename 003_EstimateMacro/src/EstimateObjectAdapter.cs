@@ -177,7 +177,28 @@ namespace EstimateMacro
            {
                return obj;
            }
-           return obj + obj2 * (-1);
+           Dictionary<string, IEstDetail> dict = new Dictionary<string, IEstDetail>();
+           foreach (IEstDetail d in obj.Details)
+           {
+               if (!dict.ContainsKey(d.ID))
+               {
+                   dict.Add(d.ID, d);
+               }
+           }
+           foreach (IEstDetail d2 in obj2.Details)
+           {
+               if (dict.ContainsKey(d2.ID))
+               {
+                   dict[d2.ID].Quantity -= d2.Quantity;
+               }
+               else
+               {
+                   d2.Quantity = -d2.Quantity;
+                   dict.Add(d2.ID, d2);
+                   obj.AddDetail(d2);
+               }
+           }
+           return obj;
        }
 
 
