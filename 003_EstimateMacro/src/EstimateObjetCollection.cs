@@ -112,12 +112,24 @@ namespace EstimateMacro
 
         public static EstimateObjetCollection operator -(EstimateObjetCollection objs, EstimateObjectAdapter obj)
         {
-            return objs + (-1) * obj;
+            if (obj == null || objs == null)
+            {
+                return objs;
+            }
+            objs = objs + (-1) * obj;
+            foreach (IEstDetail d in obj.Details)
+            {
+                if (!objs.EstObjects.Exists(o => o.Details.Exists(x => x == d)))
+                {
+                    d.Quantity = -d.Quantity;
+                }
+            }
+            return objs;
         }
 
         public static EstimateObjetCollection operator *(EstimateObjetCollection obj, double quantity)
         {
-            if (obj == null || 0 == quantity)
+            if (obj == null)
             {
                 return obj;
             }
