@@ -53,7 +53,7 @@ namespace EstimateMacro
             CodeDomProvider prod = CodeDomProvider.CreateProvider(LANGUANGE_FLAG);
             string implFileContent = string.Format(CLASS_EXP, _macroStr);
             _complieRes = prod.CompileAssemblyFromSource(parama, implFileContent);
-            if (_complieRes.Errors.Count == 0)
+            if (!_complieRes.Errors.HasErrors)
             {
                 _parseResult.IsSuccess = true;
                 _parseResult.Macro = this;
