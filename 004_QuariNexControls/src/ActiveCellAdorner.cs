@@ -164,7 +164,7 @@ namespace QuariNex.Controls
             if (!_registeredProperties.TryGetValue(key, out dp))
             {
                 dp = DependencyProperty.RegisterAttached(
-                    "ListenAttached" + property,
+                    "ListenAttached" + property + _registeredProperties.Count,
                     typeof(object),
                     typeof(ActiveCellAdorner),
                     new PropertyMetadata(OnCallBack)
@@ -232,6 +232,8 @@ namespace QuariNex.Controls
             if (_isDragging)
             {
                 _isDragging = false;
+                if (_dispatcherTimer != null)
+                    _dispatcherTimer.Stop();
                 _dispatcherTimer = null;
                 this._targetCell = null;
                 UpdateAdorner();
