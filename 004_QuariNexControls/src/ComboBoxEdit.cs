@@ -33,10 +33,11 @@ namespace QuariNex.Controls
       base.OnIsReadOnlyChanged();
       if (this.IsReadOnly)
       {
-        this._immediatePopupTemp = this.ImmediatePopup;
+        if (this.IsTextEditable)
+          this._immediatePopupTemp = this.ImmediatePopup;
         this.ImmediatePopup = false;
       }
-      else
+      else if (this.IsTextEditable)
       {
         this.ImmediatePopup = this._immediatePopupTemp;
       }
@@ -47,10 +48,11 @@ namespace QuariNex.Controls
       base.OnIsTextEditableChanged();
       if (!this.IsTextEditable)
       {
-        this._immediatePopupTemp = this.ImmediatePopup;
+        if (!this.IsReadOnly)
+          this._immediatePopupTemp = this.ImmediatePopup;
         this.ImmediatePopup = false;
       }
-      else
+      else if (!this.IsReadOnly)
       {
         this.ImmediatePopup = this._immediatePopupTemp;
       }
