@@ -51,14 +51,14 @@ namespace QuariNex.Controls {
         case Key.Tab:
         case Key.Right: // if the current row is the last one and the current column is the last one -> create new row
           if(View != null && !IsGroupRowHandle(View.FocusedRowHandle)) {
-            if(View.FocusedRowHandle < View.DataControl.VisibleRowCount - 1) {
+            if(visibleIndex < View.DataControl.VisibleRowCount - 1) {
               if(Cancel(e, true, true, GetRowHandleByVisibleIndex(visibleIndex + 1))) {
                 e.Handled = true;
                 return;
               }
             } else {
               if(Keyboard.Modifiers != ModifierKeys.Shift) {
-                if(View.FocusedRowHandle == View.DataControl.VisibleRowCount - 1) {
+                if(visibleIndex == View.DataControl.VisibleRowCount - 1) {
                   if(CurrentColumn.VisibleIndex == Columns.Count(col => col.Visible) - 1) {
                     CreateNewRow();
                     e.Handled = true;
@@ -70,7 +70,7 @@ namespace QuariNex.Controls {
           break;
         case Key.Left:
           if(!IsGroupRowHandle(View.FocusedRowHandle)) {
-            if(View.FocusedRowHandle > 0) {
+            if(visibleIndex > 0) {
               if(Cancel(e, true, false, GetRowHandleByVisibleIndex(visibleIndex - 1))) {
                 e.Handled = true;
                 return;
