@@ -13,7 +13,7 @@ namespace QuariNex.Controls {
     }
     public virtual void SetCurrentColumn(int columnIndex) {
       if(View is GridViewBase) {
-        if(Columns[columnIndex].Visible == false) {
+        if(columnIndex >= Columns.Count || Columns[columnIndex].Visible == false) {
           GridColumn col = null;
           if(Columns.Count > columnIndex) {
             // search next visible column
