@@ -54,7 +54,7 @@ namespace QuariNex.Controls
                 if (_culture != value)
                 {
                     _culture = value;
-                    CultureName = value.Name;
+                    if (value != null) CultureName = value.Name;
                     OnPropertyChanged("Culture");
                 }
             }
