@@ -21,10 +21,11 @@ namespace QuariNex.Controls
 
             if (IsReadOnly)
             {
-                _immediatePopupTemp = ImmediatePopup;
+                if (IsTextEditable)
+                    _immediatePopupTemp = ImmediatePopup;
                 ImmediatePopup = false;
             }
-            else
+            else if (IsTextEditable)
             {
                 ImmediatePopup = _immediatePopupTemp;
             }
@@ -36,10 +37,11 @@ namespace QuariNex.Controls
 
             if (!IsTextEditable)
             {
-                _immediatePopupTemp = ImmediatePopup;
+                if (!IsReadOnly)
+                    _immediatePopupTemp = ImmediatePopup;
                 ImmediatePopup = false;
             }
-            else
+            else if (!IsReadOnly)
             {
                 ImmediatePopup = _immediatePopupTemp;
             }
