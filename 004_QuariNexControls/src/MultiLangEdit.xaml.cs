@@ -49,6 +49,10 @@ namespace QuariNex.Controls
                     {
                         DefLangBorder.Visibility = Visibility.Visible;
                     }
+                    else
+                    {
+                        DefLangBorder.Visibility = Visibility.Collapsed;
+                    }
                 }
                 OnPropertyChanged("LanguageIndicatorMode");
             }
