@@ -19,8 +19,12 @@ namespace QuariNex.Controls
     {
       if (!AllowCopyAndPaste)
       {
-        if ((Keyboard.Modifiers != ModifierKeys.Control) ||
-          (e.Key != Key.C))
+        if ((Keyboard.Modifiers == ModifierKeys.Control &&
+          (e.Key == Key.C || e.Key == Key.V || e.Key == Key.X || e.Key == Key.Insert)) ||
+          (Keyboard.Modifiers == ModifierKeys.Shift &&
+          (e.Key == Key.Insert || e.Key == Key.Delete)))
+          e.Handled = true;
+        else
           base.OnPreviewKeyDown(e);
       }
       else
