@@ -19,6 +19,7 @@ namespace QuariNex.Controls
         protected ProcessButton _previousSelectedArrowButton;
         protected ProcessButton _selectedItem;
         protected int _previousSelectedIndex;
+        private bool _isSelecting;
 
         public static readonly DependencyProperty IsButtonSelectedProperty = DependencyProperty.Register(
                 "IsButtonSelected", typeof(bool), typeof(ProcessBar), new PropertyMetadata(false));
@@ -116,10 +117,18 @@ namespace QuariNex.Controls
 
         public void SelectButton(ProcessButton button)
         {
-            if (button == null)
+            if (button == null || _isSelecting)
                 return;
 
-            button.IsChecked = true;
+            _isSelecting = true;
+            try
+            {
+                button.IsChecked = true;
+            }
+            finally
+            {
+                _isSelecting = false;
+            }
             if (OnSelectionChanged != null)
             {
                 ProcessBarEventArgs pbArgs = new ProcessBarEventArgs();
