@@ -12,7 +12,7 @@ namespace QuariNex.Controls
 		public static readonly DependencyProperty TabIntoControlProperty = DependencyProperty.Register("TabIntoControl", typeof(Control), typeof(TextEdit), new PropertyMetadata(null));
 		public TextEdit()
 		{
-			Loaded += (sender, e) => this.Validate += OnValidate;
+			Loaded += (sender, e) => { this.Validate -= OnValidate; this.Validate += OnValidate; };
 		}
 
 		public Control TabIntoControl
@@ -56,18 +56,16 @@ namespace QuariNex.Controls
 						memberName = propery;
 						grandParentObj = parentObj;
 
-						propInfo = type.GetProperty(propery);
+						propInfo = grandParentObj == null ? null : type.GetProperty(propery);
 						if (propInfo != null)
 						{
 							parentObj = propInfo.GetValue(parentObj, null);
 							if (parentObj != null)
 								type = parentObj.GetType();
-							else
-								propInfo = null;
 						}
 					}
 
-					if (propInfo != null && parentObj != null)
+					if (propInfo != null)
 					{
 						var results = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
 						var context = new System.ComponentModel.DataAnnotations.ValidationContext(grandParentObj, null, null);
@@ -80,7 +78,7 @@ namespace QuariNex.Controls
 							if (e.Value != null)
 							{
 								if (Converter != null)
-									val = Converter.Convert(e.Value, propInfo.PropertyType, be.ParentBinding.ConverterParameter, be.ParentBinding.ConverterCulture);
+									val = Converter.ConvertBack(e.Value, propInfo.PropertyType, be.ParentBinding.ConverterParameter, be.ParentBinding.ConverterCulture);
 								else
 									val = Convert.ChangeType(e.Value, propInfo.PropertyType, System.Globalization.CultureInfo.CurrentUICulture);
 							}
