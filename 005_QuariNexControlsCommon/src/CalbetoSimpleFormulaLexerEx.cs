@@ -76,7 +76,7 @@ namespace QuariNex.Controls.Common
                                 if (matched2.Key.Length > la1)
                                 {
                                     KeyValuePair<char[], string> matched3 = matchedOperands[j];
-                                    if (matched3.Key[la1] == la2)
+                                    if (matched3.Key[la1 - 1] == cur && matched3.Key[la1] == la2)
                                     {
                                         // Remove the operand of minum length and prepare to match the longer operand.
                                         matchedOperands.RemoveAt(i);
