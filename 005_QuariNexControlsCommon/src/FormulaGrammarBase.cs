@@ -74,6 +74,7 @@ namespace QuariNex.Controls.Common
         /// Initializes a new instance of the <see cref="FormulaGrammarBase"/> class.
         /// </summary>
         public FormulaGrammarBase()
+            : this(new string[0])
         {
             this.Lexer = new CalbetoSimpleFormulaLexerEx(null);
             this.Parser = new CalbetoSimpleFormulaParser(null);
@@ -731,7 +732,7 @@ namespace QuariNex.Controls.Common
         /// </returns>
         private string ReplaceReturn(string text)
         {
-            text = text.Replace("\n", "");
+            text = text.Replace("\r\n", "\r").Replace("\n", "\r");
             text = text.Replace("\r", "\r\n");
             return text;
         }
