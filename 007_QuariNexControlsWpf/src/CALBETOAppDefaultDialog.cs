@@ -156,8 +156,11 @@ namespace QuariNex.Controls.Wpf
             {
                 if (_contentView != value)
                 {
+                    if (_contentView != null)
+                        this.GridControl.Children.Remove(_contentView);
                     _contentView = value;
-                    SetView(value);
+                    if (value != null)
+                        SetView(value);
                 }
             }
         }
