@@ -30,9 +30,14 @@ namespace QuariNex.Controls.Wpf
         {
             base.OnVisualChildrenChanged(visualAdded, visualRemoved);
 
-            if (visualAdded.GetType().BaseType.Name == "DataDictionaryBase")
+            if (visualAdded != null && visualAdded.GetType().BaseType.Name == "DataDictionaryBase")
             {
                 Validations.Add(visualAdded as IDataDictionary);
+            }
+
+            if (visualRemoved is IDataDictionary)
+            {
+                Validations.Remove((IDataDictionary)visualRemoved);
             }
         }
     }
