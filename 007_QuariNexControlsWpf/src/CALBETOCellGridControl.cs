@@ -490,6 +490,7 @@ namespace QuariNex.Controls.Wpf
 			MemoryStream inputStream = new MemoryStream();
 			// A null array throws here when Length is read.
 			inputStream.Write(fileBytes, 0, fileBytes.Length);
+			inputStream.Position = 0;
 			// After the import, every sheet is padded to the minimum size, the first sheet is
 			// activated and its top-left cell gets the focus.
 			gridDesktop.ImportExcelFile(inputStream, true);
@@ -538,6 +539,7 @@ namespace QuariNex.Controls.Wpf
 		{
 			MemoryStream auditInputStream = new MemoryStream();
 			auditInputStream.Write(fileBytes, 0, fileBytes.Length);
+			auditInputStream.Position = 0;
 			// The source workbook is read with Aspose.Cells. An out-of-range sheetIndex leaves the
 			// grid untouched.
 			Aspose.Cells.Workbook auditWorkbook = new Aspose.Cells.Workbook(auditInputStream); 
@@ -549,6 +551,7 @@ namespace QuariNex.Controls.Wpf
 				// sheet copies the source sheet, and the result is imported back whole. The copied
 				// sheet therefore ends up last and becomes active.
 				gridDesktop.ExportExcelFile(outputStream);
+				outputStream.Position = 0;
                 Aspose.Cells.Workbook combinedWorkbook = new Aspose.Cells.Workbook(outputStream);
                 combinedWorkbook.Worksheets.Add();
                 combinedWorkbook.Worksheets[combinedWorkbook.Worksheets.Count - 1].Copy(copyAuditSheet);
