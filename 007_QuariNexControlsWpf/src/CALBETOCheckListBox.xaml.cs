@@ -37,6 +37,7 @@ namespace QuariNex.Controls.Wpf
 
         public CALBETOCheckListBox()
         {
+            SetValue(SelectedListProperty, new List<object>());
             this.InitializeComponent();
         }
         private void CALBETOCheckListBox_Loaded(object sender, RoutedEventArgs e)
@@ -106,7 +107,7 @@ namespace QuariNex.Controls.Wpf
 
         private void ValidateDisplayMemberPath()
         {
-            if (SelectionList.Count != 0)
+            if (SelectionList != null && SelectionList.Count != 0)
             {
                 if (DisplayMemberPath != string.Empty)
                 {
@@ -124,7 +125,7 @@ namespace QuariNex.Controls.Wpf
                     {
 
                         MessageBox.Show(
-                            string.Format(QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_ERR_CALBETOCheckListBox_ValidateDisplayError, name, type.FullName));
+                            string.Format(QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_ERR_CALBETOCheckListBox_ValidateDisplayError, name, type != null ? type.FullName : string.Empty));
                     }
                 }
             }
