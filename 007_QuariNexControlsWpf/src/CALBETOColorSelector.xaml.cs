@@ -146,10 +146,19 @@ namespace QuariNex.Controls.Wpf
             if (obj is CALBETOColorSelector)
             {
                 CALBETOColorSelector ctl = (CALBETOColorSelector)obj;
+                var oldCollection = args.OldValue as ObservableCollection<ColorObject>;
+                if (oldCollection != null)
+                {
+                    oldCollection.CollectionChanged -= ctl.OnCollectionChanged;
+                }
                 var collection = args.NewValue as ObservableCollection<ColorObject>;
                 if (collection != null)
                 {
                     collection.CollectionChanged += ctl.OnCollectionChanged;
+                }
+                if (ctl.SavedColors != null)
+                {
+                    ctl.SavedColors.ItemsSource = collection;
                 }
             }
         }
@@ -199,7 +208,7 @@ namespace QuariNex.Controls.Wpf
         {
             string[] colors = DefaultColors.Split(new[] { Delimiter }, StringSplitOptions.RemoveEmptyEntries);
 
-            for (int colorIndex = 0; colorIndex < colors.Length; colorIndex++)
+            for (int colorIndex = 0; colorIndex < colors.Length && colorIndex < Colors.Count; colorIndex++)
             {
                 Colors[colorIndex].ColorValue = ColorPickerUtil.ColorFromString(colors[colorIndex]);
             }
