@@ -54,11 +54,10 @@ namespace QuariNex.Controls.Wpf {
 
         private DateTime? _startDate;
         /// <summary>
-        /// Starts with the start picker's bit already set, so StartDatePicker_ValueChanged ignores
-        /// changes until the start dropdown has closed once. The end picker's bit starts clear, so
-        /// assigning EndDate on Loaded can reach EndDatePicker_ValueChanged.
+        /// Starts with both pickers' bits clear, so assigning StartDate or EndDate on Loaded can
+        /// reach StartDatePicker_ValueChanged or EndDatePicker_ValueChanged.
         /// </summary>
-        private Flags _flags = Flags.IsStartDatePickerOpen;
+        private Flags _flags = 0;
         private bool _hideStartLabel;
 
         private DateTime? _endDate;
@@ -103,8 +102,8 @@ namespace QuariNex.Controls.Wpf {
         /// <param name="e"></param>
         private void CALBETODatePeriodPicker_Loaded(object sender, RoutedEventArgs e)
         {
-            // Both setters write through to the pickers. Because the start flag is set at this
-            // point, only the end picker's ValueChanged handler can react to this.
+            // Both setters write through to the pickers. Because both flags are clear at this
+            // point, either picker's ValueChanged handler can react to this.
             StartDate = MinStartDate;
             EndDate = MaxEndDate;
         }
