@@ -179,7 +179,15 @@ namespace QuariNex.Controls.Wpf
             var temp = new DateTimeFormatInfo();
             temp.ShortDatePattern = FormatString;
 
-            string formatted = DateTime.Today.ToString(FormatString, temp);
+            string formatted;
+            try
+            {
+                formatted = DateTime.Today.ToString(FormatString, temp);
+            }
+            catch (FormatException)
+            {
+                formatted = null;
+            }
             DateTime result;
 
 
@@ -1397,7 +1405,7 @@ namespace QuariNex.Controls.Wpf
                 else
                 {
                     //set to current time
-                    string currentTime = DateTime.Now.ToShortDateString();
+                    string currentTime = this.DateTimeToString(DateTime.Now);
                     this.SetValue(TextProperty, currentTime);
                 }
             }
@@ -1421,7 +1429,7 @@ namespace QuariNex.Controls.Wpf
                 }
             }
 
-            if (location.Count < 2)
+            if (location.Count == 1)
             {
                 newFormat = newFormat.Insert(location[0], "d");
             }
@@ -1436,7 +1444,7 @@ namespace QuariNex.Controls.Wpf
                 }
             }
 
-            if (location.Count < 2)
+            if (location.Count == 1)
             {
                 newFormat = newFormat.Insert(location[0], "M");
             }
@@ -1549,6 +1557,11 @@ namespace QuariNex.Controls.Wpf
                 this._textBox.RemoveHandler(UIElement.LostFocusEvent, new RoutedEventHandler(this.TextBox_LostFocus));
             }
 
+            if (this._timePicker != null)
+            {
+                this._timePicker.PreviewKeyDown -= this._timePicker_PreviewKeyDown;
+            }
+
             // set all the private fields
             base.OnApplyTemplate();
             this._popUp = this.GetTemplateChild(ElementPopup) as Popup;
@@ -1619,6 +1632,7 @@ namespace QuariNex.Controls.Wpf
                     _timePicker.Width = TimeFieldWidth;
                 }
             }
+            this.MouseWheel -= this.CALBETODatePicker_MouseWheel;
             this.MouseWheel += this.CALBETODatePicker_MouseWheel;
         }
         private void CALBETODatePicker_MouseWheel(object sender, MouseWheelEventArgs e)
