@@ -42,6 +42,11 @@ namespace QuariNex.Controls.Wpf
             {
                 Validations.Add(visualAdded as IDataDictionary);
             }
+
+            if (visualRemoved is IDataDictionary)
+            {
+                Validations.Remove((IDataDictionary)visualRemoved);
+            }
         }
 
         public CALBETODockPanel()
