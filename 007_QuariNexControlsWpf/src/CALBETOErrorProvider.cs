@@ -22,10 +22,11 @@ namespace QuariNex.Controls.Wpf
 	{
 		//换行符
 		private const string _newLine = "\n";
+		private RoutedEventHandler _lostFocusHandler;
 		#region DependencyProperties
 
 		public static readonly DependencyProperty DataTypeProperty =
-            DependencyProperty.Register("DataType", typeof(TypeCode), typeof(CALBETOErrorProvider), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DataType", typeof(TypeCode), typeof(CALBETOErrorProvider), new UIPropertyMetadata(default(TypeCode)));
 
 		/// <summary>
 		/// A value of 0 turns the length check off, for MinLength here and for MaxLength below.
@@ -121,6 +122,7 @@ namespace QuariNex.Controls.Wpf
             // over.
             IsValid = true;//默认验证通过
             Error = string.Empty;
+            this.ToolTip = null;
                 // ControlToValidate must be set before this runs, because it is used without a
                 // null check. A disabled control always passes.
                 if (!ControlToValidate.CALBETOControl.IsEnabled)
@@ -199,6 +201,11 @@ namespace QuariNex.Controls.Wpf
         {
             CALBETOErrorProvider errorProvider = obj as CALBETOErrorProvider;
 			///限定类型 按照VB的写法验证数据
+            IRIBControl oldControl = e.OldValue as IRIBControl;
+            if (oldControl != null && errorProvider._lostFocusHandler != null && oldControl.CALBETOControl != null)
+            {
+                oldControl.CALBETOControl.LostFocus -= errorProvider._lostFocusHandler;
+            }
             if (e.NewValue != null)
             {
                 // Each control assigned here gets its own LostFocus handler, which calls Validate
@@ -209,7 +216,11 @@ namespace QuariNex.Controls.Wpf
                     // CALBETOControl supplies the WPF control whose focus is watched; for the
                     // controls shown here, that is the control itself.
                     Control control = retControl.CALBETOControl;
-                    control.LostFocus += (sender, args) => { errorProvider.Validate(); };
+                    if (errorProvider._lostFocusHandler == null)
+                    {
+                        errorProvider._lostFocusHandler = (sender, args) => { errorProvider.Validate(); };
+                    }
+                    control.LostFocus += errorProvider._lostFocusHandler;
                 }
             }
         }
