@@ -21,8 +21,8 @@ namespace QuariNex.Controls.Wpf
     public partial class CALBETOFileBrowser : UserControl,IRIBControl
     {
         /// <summary>
-        /// There is one dialog for the whole process, so a setting made through any instance
-        /// applies to every instance's next browse.
+        /// There is one dialog for the whole process, so each browse applies its own instance's
+        /// Filter and MultiSelect before showing it.
         /// </summary>
         static System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
 
@@ -90,6 +90,10 @@ namespace QuariNex.Controls.Wpf
 
         private void btnBrowser_Click(object sender, RoutedEventArgs e)
         {
+            fileDialog.Filter = string.IsNullOrEmpty(this.Filter)
+                                   ? string.Format("{0}|*.*", QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_INFO_CALBETOFileBrowser_AllFilesFilterINFO)
+                                   : this.Filter;
+            fileDialog.Multiselect = this.MultiSelect;
             if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 if (fileDialog.Multiselect)
