@@ -463,14 +463,14 @@ namespace QuariNex.Controls.Wpf
 
             if (o.GetType() == typeof(string))
             {
-                itemContent = o.ToString();
+                itemContent = o.ToString().ToUpper();
             }
 
             // Collection
             else if (FilterAttribute != String.Empty)
             {
                 object dataValue = PropertyHelper.GetValue(o, FilterAttribute);
-                itemContent = dataValue.ToString();
+                itemContent = Convert.ToString(dataValue);
                 itemContent = itemContent.ToUpper();    // Data Values in the list are always uppercase
             }
             else
