@@ -136,7 +136,7 @@ namespace QuariNex.Controls.Wpf
                 changing.IsCancel = false;
                 if (this.OnSelectedItemChanging != null)
                 {
-                    changing.OldValue = control.SelectedItem;
+                    changing.OldValue = _oldvalue;
                     this.OnSelectedItemChanging(sender, changing);
                 }
                 if (changing.IsCancel)
@@ -225,7 +225,7 @@ namespace QuariNex.Controls.Wpf
 
         /// <summary>
         /// Builds an anchored, case-insensitive regex from the wildcard search: * becomes (.*), ?
-        /// becomes (.), and backslashes and parentheses are escaped. Example: "AB*C" becomes
+        /// becomes (.), and all other regex characters are escaped. Example: "AB*C" becomes
         /// "^AB(.*)C$", which matches "ABXYC" but not "XABC". Empty search text or empty item text
         /// never matches.
         /// </summary>
@@ -238,18 +238,13 @@ namespace QuariNex.Controls.Wpf
 
             inputText = quote.Replace(inputText, new MatchEvaluator(CapText));
 
-            string newOpenParen = @"\(";
-            string newCloseParen = @"\)";
             string newStar = @"(.*)";
             string newQuote = @"(.)";
-            string newBackSlash = @"\\";
-            // Backslashes are doubled first; done later, this step would also double the
-            // backslashes that the parenthesis escapes insert.
-            inputText = inputText.Replace(@"\", newBackSlash);
-            inputText = inputText.Replace(@"(", newOpenParen);
-            inputText = inputText.Replace(@")", newCloseParen);
-            inputText = inputText.Replace(@"*", newStar);
-            inputText = inputText.Replace(@"?", newQuote);
+            // Every regex character is escaped first, then the escaped wildcards are turned
+            // into their groups.
+            inputText = Regex.Escape(inputText);
+            inputText = inputText.Replace(@"\*", newStar);
+            inputText = inputText.Replace(@"\?", newQuote);
             inputText = "^" + inputText + "$";
             Regex re = null;
             // A pattern that fails to compile makes the item a non-match rather than an error.
@@ -287,13 +282,13 @@ namespace QuariNex.Controls.Wpf
             else if (this.FilterAttribute != string.Empty)
             {
                 object displayObj = PropertyHelper.GetValue(o, FilterAttribute);
-                fieldValue = displayObj.ToString();
+                fieldValue = Convert.ToString(displayObj);
                 fieldValue = fieldValue.ToUpper();
             }
             else if (this.DisplayMemberPath != string.Empty)
             {
                 object displayObj = PropertyHelper.GetValue(o, this.DisplayMemberPath);
-                fieldValue = displayObj.ToString();
+                fieldValue = Convert.ToString(displayObj);
                 fieldValue = fieldValue.ToUpper();
             }
             else
