@@ -135,7 +135,16 @@ namespace QuariNex.Controls.Wpf
            DependencyProperty.Register("SelectedFont", typeof(FontFamily),
            typeof(CALBETOFontSelectionList),
            new UIPropertyMetadata(
-               new FontFamily("Tahoma")));
+               new FontFamily("Tahoma"), OnSelectedFontChanged));
+
+        private static void OnSelectedFontChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            CALBETOFontSelectionList list = d as CALBETOFontSelectionList;
+            if (list != null)
+            {
+                list.SelectedItem = e.NewValue;
+            }
+        }
 
         #endregion
     }
