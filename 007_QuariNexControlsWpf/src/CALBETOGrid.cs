@@ -49,6 +49,12 @@ namespace QuariNex.Controls.Wpf
             {
                 Validations.Add((visualAdded as IDataDictionary));
             }
+
+            var removedValidation = visualRemoved as IDataDictionary;
+            if (removedValidation != null)
+            {
+                Validations.Remove(removedValidation);
+            }
         }
     }
 }
