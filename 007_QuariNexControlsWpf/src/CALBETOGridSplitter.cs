@@ -301,6 +301,8 @@ namespace QuariNex.Controls.Wpf
 					{
 						SetDefinitionExpandSize(curr, PreviousSize);
 					}
+					if (OnViewRestored != null)
+						OnViewRestored(this, new EventArgs());
 				}
 			}
 			else
@@ -328,6 +330,8 @@ namespace QuariNex.Controls.Wpf
 					{
 						SetDefinitionExpandSize(curr2, PreviousSize);
 					}
+					if (OnViewRestored != null)
+						OnViewRestored(this, new EventArgs());
 				}
 			}
 		}
