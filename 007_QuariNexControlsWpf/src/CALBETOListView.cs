@@ -512,7 +512,7 @@ namespace QuariNex.Controls.Wpf
 			else if (key == Key.Down)
 			{
 				int rowIndex = this.GetRowIndex(currentRow);
-				if (rowIndex < this.Items.Count - 1)
+				if (rowIndex >= 0 && rowIndex < this.Items.Count - 1)
 				{
 					row = this.ItemContainerGenerator.ContainerFromIndex(rowIndex + 1) as ListViewItem;
 				}
@@ -528,7 +528,7 @@ namespace QuariNex.Controls.Wpf
 		/// </summary>
 		private void Sort(string sortByProperty, ERIBSortDirection direction)
 		{
-			ICollectionView view = CollectionViewSource.GetDefaultView(this.ItemsSource);
+			ICollectionView view = this.ItemsSource != null ? CollectionViewSource.GetDefaultView(this.ItemsSource) : this.Items;
 
 			//clear the existing sort order
 			view.SortDescriptions.Clear();
