@@ -114,7 +114,7 @@ namespace QuariNex.Controls.Wpf
 
         protected override void OnMouseLeave( MouseEventArgs e )
         {
-            if ( !_SearchCtrl.IsFocused )
+            if ( _SearchCtrl == null || !_SearchCtrl.IsFocused )
                 base.OnMouseLeave( e );
         }
 
@@ -242,7 +242,7 @@ namespace QuariNex.Controls.Wpf
 
         public HistoryList NavigatorHistoryList
         {
-            get { return _Navigator.DataSource; }
+            get { return _Navigator != null ? _Navigator.DataSource : null; }
         }
 
         public Boolean IsSearchBoxFocused
