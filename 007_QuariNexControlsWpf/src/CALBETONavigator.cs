@@ -33,10 +33,12 @@ namespace QuariNex.Controls.Wpf
 
         public CALBETONavigator() : base()
         {
-            // The relay handlers are attached only to this instance, so a view assigned later
-            // through HistoryListView does not raise CurrentItemChanged or CurrentItemChanging.
+            // The relay handlers move with the view, so a view assigned later through
+            // HistoryListView also raises CurrentItemChanged and CurrentItemChanging.
             this.HistoryListView = new HistoryListViewCollection();
+            HistoryListView.CurrentChanged -= new EventHandler(HistoryListView_CurrentChanged);
             HistoryListView.CurrentChanged += new EventHandler(HistoryListView_CurrentChanged);
+            HistoryListView.CurrentChanging -= new System.ComponentModel.CurrentChangingEventHandler(HistoryListView_CurrentChanging);
             HistoryListView.CurrentChanging += new System.ComponentModel.CurrentChangingEventHandler(HistoryListView_CurrentChanging);
         }
         #region events and delegates
@@ -161,6 +163,20 @@ namespace QuariNex.Controls.Wpf
 
             if (target != null)
             {
+                HistoryListViewCollection oldview = e.OldValue as HistoryListViewCollection;
+                if (oldview != null)
+                {
+                    oldview.CurrentChanged -= new EventHandler(target.HistoryListView_CurrentChanged);
+                    oldview.CurrentChanging -= new CurrentChangingEventHandler(target.HistoryListView_CurrentChanging);
+                }
+                HistoryListViewCollection newview = e.NewValue as HistoryListViewCollection;
+                if (newview != null)
+                {
+                    newview.CurrentChanged -= new EventHandler(target.HistoryListView_CurrentChanged);
+                    newview.CurrentChanged += new EventHandler(target.HistoryListView_CurrentChanged);
+                    newview.CurrentChanging -= new CurrentChangingEventHandler(target.HistoryListView_CurrentChanging);
+                    newview.CurrentChanging += new CurrentChangingEventHandler(target.HistoryListView_CurrentChanging);
+                }
                 target.HistoryListView = (HistoryListViewCollection)e.NewValue;
             }
         }
