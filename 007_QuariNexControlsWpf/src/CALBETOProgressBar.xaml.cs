@@ -52,6 +52,8 @@ namespace QuariNex.Controls.Wpf
             // With the range 0 to 100 and a step of 0.1, a full sweep takes 1000 ticks.
             SmallChange = 0.1;
             ProgressBarTimer.Tick += new EventHandler(ProgressBarTimer_Tick);
+            Loaded += (s, e) => ProgressBarTimer.Enabled = Enabled;
+            Unloaded += (s, e) => ProgressBarTimer.Stop();
         }
 
         #endregion
