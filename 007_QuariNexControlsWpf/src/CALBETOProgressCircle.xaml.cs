@@ -50,15 +50,20 @@ namespace QuariNex.Controls.Wpf
             set
             {
                 SetValue(ScaleProperty, value);
-                // Each assignment through this setter multiplies the current size again, so
-                // setting Scale to 2 twice turns Radius 12 into 24 and then 48.
-                Radius *= value;
-                EllipseWidth *= value;
+                // The size is rescaled in OnScaleChanged, relative to the previous Scale.
             }
         }
 
+        private static void OnScaleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            CALBETOProgressCircle circle = (CALBETOProgressCircle)d;
+            double factor = (double)e.NewValue / (double)e.OldValue;
+            circle.Radius *= factor;
+            circle.EllipseWidth *= factor;
+        }
+
         public static readonly DependencyProperty ScaleProperty =
-            DependencyProperty.Register("Scale", typeof(double), typeof(CALBETOProgressCircle), new UIPropertyMetadata(1d));
+            DependencyProperty.Register("Scale", typeof(double), typeof(CALBETOProgressCircle), new UIPropertyMetadata(1d, OnScaleChanged));
 
         /// <summary>
         /// A value of -1 means the panel has just started, so the first tick highlights child 0.
