@@ -129,10 +129,11 @@ namespace QuariNex.Controls.Wpf
 
         private void CALBETORangeSlider_Loaded(object sender, RoutedEventArgs e)
         {
-            // Setting the control as its own DataContext lets bindings inside it resolve against
-            // its own properties; the thumbs' current Canvas.Left values then seed the position
+            // Setting the control as the DataContext of its content lets bindings inside it resolve
+            // against its own properties; the thumbs' current Canvas.Left values then seed the position
             // cache before any drag.
-            DataContext = this;
+            FrameworkElement root = Content as FrameworkElement;
+            if (root != null) root.DataContext = this;
 
             _leftThumbActualPosition = Canvas.GetLeft(thumb_Left);
             _rightThumbActualPosition = Canvas.GetLeft(thumb_Right);
