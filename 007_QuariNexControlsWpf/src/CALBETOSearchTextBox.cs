@@ -62,7 +62,7 @@ namespace QuariNex.Controls.Wpf
         /// Used only by the OnDeferTextChanged trigger. Each text change calls Active on it, and
         /// its Filter event runs the search in _filterTimer_Filter.
         /// </summary>
-        protected QuariNex.Controls.Wpf.Utils.FilterTimer _filterTimer = new FilterTimer(new TimeSpan(500));
+        protected QuariNex.Controls.Wpf.Utils.FilterTimer _filterTimer = new FilterTimer(TimeSpan.FromMilliseconds(500));
 
         public CALBETOSearchTextBox()
         {
@@ -412,7 +412,8 @@ namespace QuariNex.Controls.Wpf
 
         /// <summary>
         /// Static, so it finds the owning control through TemplatedParent. In OnSearch mode it
-        /// switches to OnClear and always starts the worker, whatever BackgroundThreadSearch says.
+        /// switches to OnClear and starts the worker, whatever BackgroundThreadSearch says; if the
+        /// worker is busy, subscribers are called on the current thread instead.
         /// Leaving the field again does nothing until an edit resets the mode.
         /// </summary>
         private static void _SearchTextBox_LostFocus(object sender, RoutedEventArgs e)
@@ -423,7 +424,14 @@ namespace QuariNex.Controls.Wpf
             if (ucSearchTextBox.SearchMode == ESearchMode.OnSearch)
             {
                 ucSearchTextBox.SearchMode = ESearchMode.OnClear;
-                ucSearchTextBox.searchBackgroundWorker.RunWorkerAsync(textBox.Text);
+                if (!ucSearchTextBox.searchBackgroundWorker.IsBusy)
+                {
+                    ucSearchTextBox.searchBackgroundWorker.RunWorkerAsync(textBox.Text);
+                }
+                else if (ucSearchTextBox.RaiseSearch != null)
+                {
+                    ucSearchTextBox.RaiseSearch(sender, textBox.Text);
+                }
             }
         }
 
