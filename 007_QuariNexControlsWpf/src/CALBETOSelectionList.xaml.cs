@@ -134,8 +134,8 @@ namespace QuariNex.Controls.Wpf
             InitializeComponent();
             // Makes markup bindings such as UnselectedList, SelectedList and DisplayMemberPath
             // resolve against this control's own properties; bindings that a parent places on this
-            // control without a source also resolve against it.
-            DataContext = this;
+            // control without a source still resolve against the inherited data context.
+            ((FrameworkElement)Content).DataContext = this;
         }
         #endregion
 
@@ -183,6 +183,11 @@ namespace QuariNex.Controls.Wpf
             // box updates its own selection, so the press position and current selection are
             // captured first.
             listbox.AllowDrop = true;
+            listbox.PreviewMouseDown -= new MouseButtonEventHandler(listbox_PreviewMouseDown);
+            listbox.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(CALBETOSelectionList_PreviewMouseLeftButtonDown);
+            listbox.PreviewMouseMove -= new MouseEventHandler(CALBETOSelectionList_PreviewMouseMove);
+            listbox.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(CALBETOSelectionList_PreviewMouseLeftButtonUp);
+            listbox.Drop -= new DragEventHandler(CALBETOSelectionList_Drop);
             listbox.PreviewMouseDown += new MouseButtonEventHandler(listbox_PreviewMouseDown);
             listbox.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(CALBETOSelectionList_PreviewMouseLeftButtonDown);
             listbox.PreviewMouseMove += new MouseEventHandler(CALBETOSelectionList_PreviewMouseMove);
@@ -538,6 +543,7 @@ namespace QuariNex.Controls.Wpf
             // Assigning a new list rebinds the left pane and, through OnUnSelectedListChanged,
             // refreshes the right pane.
             UnselectedList = GetUnselectedList();
+            SortUnselectedItems();
 
             //模拟多选
             listbox_Selected.SelectedItems.Clear();
@@ -635,6 +641,7 @@ namespace QuariNex.Controls.Wpf
                 // With SelectedList now empty, GetUnselectedList returns a full copy of
                 // SelectionList in its own order.
                 UnselectedList = GetUnselectedList();
+                SortUnselectedItems();
 
                 OnSelectedListChanged(null, tempList);
             }
