@@ -69,7 +69,9 @@ namespace QuariNex.Controls.Wpf {
             // Row 1, column 1 is the star-sized middle cell under the caption row.
             Slider.SetValue(System.Windows.Controls.Grid.RowProperty, 1);
             Slider.SetValue(System.Windows.Controls.Grid.ColumnProperty, 1);
-            SliderGrid.Children.Add(Slider);
+            if (!SliderGrid.Children.Contains(Slider)) {
+                SliderGrid.Children.Add(Slider);
+            }
 
             MultiBinding converterBinding = new MultiBinding();
             converterBinding.Mode = BindingMode.TwoWay;
