@@ -89,7 +89,7 @@ namespace QuariNex.Controls.Wpf
         #region private methods
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            timer.Enabled = false;
+            ((Timer)sender).Enabled = false;
             this.Dispatcher.Invoke(DispatcherPriority.Normal,
                 new NoParamInvoker(this.displayPopup));
 
@@ -177,8 +177,12 @@ namespace QuariNex.Controls.Wpf
                 richTextBox.MaxWidth = RichTextMaxWidth;
                 richTextBox.MinHeight = RichTextMinHeight;
                 richTextBox.MaxHeight = RichTextMaxHeight;
+                richTextBox.ContextMenuOpening -=
+                new ContextMenuEventHandler(OnContextMenuOpening);
                 richTextBox.ContextMenuOpening +=
                 new ContextMenuEventHandler(OnContextMenuOpening);
+                richTextBox.ContextMenuClosing -=
+                new ContextMenuEventHandler(OnContextMenuClosing);
                 richTextBox.ContextMenuClosing +=
                 new ContextMenuEventHandler(OnContextMenuClosing);
 
@@ -192,9 +196,11 @@ namespace QuariNex.Controls.Wpf
                 popUp.Placement = PlacementMode.Custom;
                 popUp.AllowsTransparency = true;
                 popUp.PopupAnimation = PopupAnimation.Fade;
+                popUp.MouseLeave -= new MouseEventHandler(OnPopupMouseLeave);
                 popUp.MouseLeave += new MouseEventHandler(OnPopupMouseLeave);
                 popUp.CustomPopupPlacementCallback = new CustomPopupPlacementCallback(CustomPopup);
                 timer.Interval = 100;
+                timer.Elapsed -=new System.Timers.ElapsedEventHandler(timer_Elapsed);
                 timer.Elapsed +=new System.Timers.ElapsedEventHandler(timer_Elapsed);
                 richTextBox.Document = this.DataTip;
             }
@@ -222,6 +228,9 @@ namespace QuariNex.Controls.Wpf
                 }
                 if (timer != null)
                 {
+                    timer.Stop();
+                    timer.Elapsed -= new System.Timers.ElapsedEventHandler(timer_Elapsed);
+                    timer.Dispose();
                     timer = null;
                 }
             }
