@@ -223,14 +223,15 @@ namespace QuariNex.Controls.Wpf
         /// <param name="e">The <see cref="System.Windows.DataObjectPastingEventArgs"/> instance containing the event data.</param>
         private void CheckPasteFormat(object sender, DataObjectPastingEventArgs e)
         {
-            // Only the numeric types filter pastes: the clipboard text must pass
+            // Only the numeric types filter pastes: the pasted or dropped text must pass
             // TextUtil.IsNumeric, otherwise the paste command is cancelled and nothing is
             // inserted. Other types paste without any check.
             if (this.Type == ERIBTextBoxType.Numeric ||
                 this.Type == ERIBTextBoxType.NumericDbl ||
                 this.Type == ERIBTextBoxType.NumericInt)
             {
-                if (!TextUtil.IsNumeric(Clipboard.GetText()))
+                string pastedText = e.DataObject.GetData(DataFormats.UnicodeText) as string;
+                if (!TextUtil.IsNumeric(pastedText ?? string.Empty))
                 {
                     e.CancelCommand();
                 }
@@ -250,7 +251,7 @@ namespace QuariNex.Controls.Wpf
             }
 
             // Reads the input as a single character for the char tests in the cases below.
-            char c = Convert.ToChar(e.Text);
+            char c = e.Text[0];
 
             // Each case rejects input by setting e.Handled to true, which stops the text from
             // being inserted; Type values without a case accept everything.
@@ -261,7 +262,7 @@ namespace QuariNex.Controls.Wpf
                     // accepted.
                     if (e.Text.Trim() != string.Empty)
                     {
-                        char textKey = Convert.ToChar(e.Text);
+                        char textKey = e.Text[0];
                         // Anything other than a digit or the culture's negative sign is rejected
                         // at once.
                         if ((!e.Text.Equals(NumberFormatInfo.CurrentInfo.NegativeSign)) && (!(char.IsDigit(textKey))))
@@ -309,9 +310,10 @@ namespace QuariNex.Controls.Wpf
                     }
                     break;
                 case ERIBTextBoxType.NumericDbl:
-                    // A negative sign is accepted whenever the caret or selection starts at
-                    // position 0, whatever the selection length.
-                    if ((e.Text.Equals(NumberFormatInfo.CurrentInfo.NegativeSign)) && (this.SelectionStart == 0) && (this.SelectedText.Length >= 0))
+                    // A negative sign is accepted when the caret or selection starts at
+                    // position 0, unless the text already starts with one that the selection
+                    // does not cover.
+                    if ((e.Text.Equals(NumberFormatInfo.CurrentInfo.NegativeSign)) && (this.SelectionStart == 0) && (this.SelectedText.Length > 0 || !this.Text.StartsWith(NumberFormatInfo.CurrentInfo.NegativeSign)))
                     {
                         e.Handled = false;
                         return;
