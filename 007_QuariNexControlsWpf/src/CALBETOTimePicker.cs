@@ -148,6 +148,15 @@ namespace QuariNex.Controls.Wpf
 
         public override void OnApplyTemplate()
         {
+            this.MouseWheel -= CALBETOTimePicker_MouseWheel;
+            if (this._waterbox != null)
+                this._waterbox.MaskedTextCompleted -= Waterbox_MaskedTextCompleted;
+            if (this._upDownBtn != null)
+            {
+                this._upDownBtn.ClickDownButton -= UpDownBtn_ClickDownButton;
+                this._upDownBtn.ClickUpButton -= UpDownBtn_ClickUpButton;
+            }
+
             this._waterbox = Template.FindName(ElementTextBox, this) as MaskedTimeTextBox;
             this._upDownBtn = Template.FindName(ElementUpdownButton, this) as CALBETOUpDownButton;
 
@@ -211,17 +220,13 @@ namespace QuariNex.Controls.Wpf
                 InputMethod.SetIsInputMethodEnabled(this._waterbox, false);
 
                 // register Paste, Cut, Redo and Undo commands
-                CommandManager.RegisterClassCommandBinding(
-                    typeof(MaskedTimeTextBox),
+                this._waterbox.CommandBindings.Add(
                     new CommandBinding(ApplicationCommands.Paste, EmptyHandler));
-                CommandManager.RegisterClassCommandBinding(
-                    typeof(MaskedTimeTextBox),
+                this._waterbox.CommandBindings.Add(
                     new CommandBinding(ApplicationCommands.Cut, EmptyHandler));
-                CommandManager.RegisterClassCommandBinding(
-                    typeof(MaskedTimeTextBox),
+                this._waterbox.CommandBindings.Add(
                     new CommandBinding(ApplicationCommands.Redo, EmptyHandler));
-                CommandManager.RegisterClassCommandBinding(
-                    typeof(MaskedTimeTextBox),
+                this._waterbox.CommandBindings.Add(
                     new CommandBinding(ApplicationCommands.Undo, EmptyHandler));
 
                 this._waterbox.MaskedTextCompleted += Waterbox_MaskedTextCompleted;
