@@ -16,7 +16,7 @@ namespace QuariNex.Controls.Wpf {
     public class CALBETOToolBarTray : ToolBarTray {
         /// <summary>
         /// Set only when a press starts on a Rectangle, and cleared on the next release over the
-        /// toolbar.
+        /// toolbar or on a double-click.
         /// </summary>
         private bool isMouseDown;
         public CALBETOToolBarTray() {
@@ -54,6 +54,7 @@ namespace QuariNex.Controls.Wpf {
         }
 
         private void toolBarAdded_MouseDoubleClick(object sender, MouseButtonEventArgs e) {
+            isMouseDown = false;
             SetToolbarFloating(sender as ToolBar);
         }
 
