@@ -155,6 +155,12 @@ namespace QuariNex.Controls.Wpf
     public override void OnApplyTemplate()
     {
       base.OnApplyTemplate();
+      var sv = GetTemplateChild("_tv_scrollviewer_") as ScrollViewer;
+      if (sv != null)
+      {
+        sv.HorizontalScrollBarVisibility = ScrollBarVisibility.Auto;
+        sv.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+      }
       // While virtualization is enabled, as the constructor sets it by default, any ItemsPanel
       // from a style is replaced by a CalbetoVirtualizingStackPanel.
       if (VirtualizingStackPanel.GetIsVirtualizing(this))
@@ -177,7 +183,7 @@ namespace QuariNex.Controls.Wpf
       if (!SelectedItems.Contains(newItem.DataContext))
       {
         SelectedItems.Add(newItem.DataContext);
-        selectionBindings.Add(newItem.DataContext, BindingOperations.GetBinding(newItem, CALBETOTreeItem.IsItemSelectedProperty));
+        selectionBindings[newItem.DataContext] = BindingOperations.GetBinding(newItem, CALBETOTreeItem.IsItemSelectedProperty);
       }
     }
 
