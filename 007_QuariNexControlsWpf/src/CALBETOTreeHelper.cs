@@ -67,11 +67,11 @@ namespace QuariNex.Controls.Wpf {
                         }
                         if (treeItem != null) {
                             nodes.Add(treeItem);
+                        } else {
+                            // Otherwise the raw SelectedItem is queued; the loop resolves non-container
+                            // entries through CALBETOTreeItem.GetTreeViewItem.
+                            nodes.Add(treeView.SelectedItem);
                         }
-
-                        // The raw SelectedItem is queued as well; the loop resolves non-container
-                        // entries through CALBETOTreeItem.GetTreeViewItem.
-                        nodes.Add(treeView.SelectedItem);
                     }
 
                 } else {
@@ -462,12 +462,12 @@ namespace QuariNex.Controls.Wpf {
 
                             }
                             // Only open children are pushed, so collapsed branches are never
-                            // visited again. hasChildren ends up as HasItems of the last open
-                            // child found.
+                            // visited again. hasChildren ends up true when any open child found
+                            // has items.
                             if (subContainer != null && subContainer.IsExpanded) {
                                 // We found a TreeViewItem.
                                 treeViewItems.Push(subContainer);
-                                hasChildren = subContainer.HasItems;
+                                hasChildren = hasChildren || subContainer.HasItems;
                             }
                         }
 
@@ -647,13 +647,13 @@ namespace QuariNex.Controls.Wpf {
 
 
                     } else if (action == ETreeAction.Contract) {
+                        // Runs before the item itself is closed, so the do-while in
+                        // CollapseAllTreeViewItems repeats passes until the root closes.
+                        CollapseAllTreeViewItems(treeCtrl, subContainer, true);
+
                         if (subContainer.IsExpanded) {
                             subContainer.IsExpanded = false;
                         }
-
-                        // Runs after the item itself is closed, so the do-while in
-                        // CollapseAllTreeViewItems sees the root closed after its first pass.
-                        CollapseAllTreeViewItems(treeCtrl, subContainer, true);
                     }
                     return true;
 
