@@ -169,6 +169,7 @@ namespace QuariNex.Controls.Wpf
         public CALBETOTreeItem(CALBETOTree parentTree)
         {
             _rootTree = parentTree;
+            _isEnabled = IsEnabled;
         }
 
         /// <summary>
@@ -419,7 +420,7 @@ namespace QuariNex.Controls.Wpf
 
         public CALBETOTreeItem FindNextVisibleItem(CALBETOTreeItem item)
         {
-            CALBETOTreeItem next = item;
+            CALBETOTreeItem next = null;
             if (item.IsExpanded && item.Items.Count > 0)
             {
                 next = item.ItemContainerGenerator.ContainerFromIndex(0) as CALBETOTreeItem;
@@ -656,7 +657,10 @@ namespace QuariNex.Controls.Wpf
 
         private void border_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            _rootTree.IsCtrlKeyDown = false;
+            if (_rootTree != null)
+            {
+                _rootTree.IsCtrlKeyDown = false;
+            }
             if (IsEnabled == false)
             {
                 e.Handled = false;
@@ -733,6 +737,10 @@ namespace QuariNex.Controls.Wpf
                                 for (int k = i; k <= j; k++)
                                 {
                                     CALBETOTreeItem tvg = ParentItemsControl.ItemContainerGenerator.ContainerFromIndex(k) as CALBETOTreeItem;
+                                    if (tvg == null)
+                                    {
+                                        continue;
+                                    }
                                     _rootTree.AddItem(tvg);
                                     tvg.IsSelected = true;
                                     tvg.IsItemSelected = true;
@@ -776,6 +784,7 @@ namespace QuariNex.Controls.Wpf
             base.OnInitialized(e);
             IsEnabledChanged += new DependencyPropertyChangedEventHandler(OnIsEnableChaged);
             Unloaded += new RoutedEventHandler(OnUnloaded);
+            Loaded += new RoutedEventHandler(OnLoaded);
 
             if (_rootTree == null)
             {
@@ -793,6 +802,14 @@ namespace QuariNex.Controls.Wpf
         {
             IsEnabledChanged -= new DependencyPropertyChangedEventHandler(OnIsEnableChaged);
             Unloaded -= new RoutedEventHandler(OnUnloaded);
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            IsEnabledChanged -= new DependencyPropertyChangedEventHandler(OnIsEnableChaged);
+            IsEnabledChanged += new DependencyPropertyChangedEventHandler(OnIsEnableChaged);
+            Unloaded -= new RoutedEventHandler(OnUnloaded);
+            Unloaded += new RoutedEventHandler(OnUnloaded);
         }
 
         protected override void OnGotFocus(RoutedEventArgs e)
@@ -900,7 +917,7 @@ namespace QuariNex.Controls.Wpf
                     base.OnKeyDown(e);
                     if (e.Handled)
                     {
-                        CALBETOTreeItem selection = _rootTree.SelectedTreeItem;
+                        CALBETOTreeItem selection = _rootTree != null ? _rootTree.SelectedTreeItem : null;
                         if (selection == null || selection == this)
                         {
                             if (CALBETOTree.FindVisualParent<CALBETOTreeItem>(e.OriginalSource as UIElement) != null)
@@ -930,7 +947,7 @@ namespace QuariNex.Controls.Wpf
                         CALBETOTreeItem selection = CALBETOTree.FindVisualParent<CALBETOTreeItem>(e.OriginalSource as UIElement);
                         if (selection == null)
                         {
-                            selection = _rootTree.SelectedTreeItem;
+                            selection = _rootTree != null ? _rootTree.SelectedTreeItem : null;
                         }
                         if (_rootTree != null && selection != null)
                         {
