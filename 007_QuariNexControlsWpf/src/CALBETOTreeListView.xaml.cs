@@ -287,11 +287,16 @@ namespace QuariNex.Controls.Wpf
                     if (this.compositeChildCollection.Count > e.OldStartingIndex)
                     {
                         CALBETOTreeListViewModel infoItem = this.rootNodesInfo[e.OldStartingIndex] as CALBETOTreeListViewModel;
+                        int actualIndex = 0;
+                        for (int i = e.OldStartingIndex - 1; i >= 0; i--)
+                        {
+                            actualIndex = actualIndex + (this.rootNodesInfo[i] as CALBETOTreeListViewModel).ChildrenCount + 1;
+                        }
                         for (int i = 0; i < infoItem.ChildrenCount; i++)
                         {
-                            this.compositeChildCollection.RemoveAt(e.OldStartingIndex);
+                            this.compositeChildCollection.RemoveAt(actualIndex);
                         }
-                        this.compositeChildCollection.RemoveAt(e.OldStartingIndex);
+                        this.compositeChildCollection.RemoveAt(actualIndex);
                         this.rootNodesInfo.RemoveAt(e.OldStartingIndex);
                     }
                     break;
@@ -308,10 +313,13 @@ namespace QuariNex.Controls.Wpf
         public void ToggleSelection()
         {
             IsTreeExpandingCollapsing = true;
-            List<CALBETOTreeListViewModel> model = new List<CALBETOTreeListViewModel>(baseCompositeChildCollection.Values);
-            foreach (CALBETOTreeListViewModel item in SelectedDataItems)
+            List<object> model = new List<object>(baseCompositeChildCollection.Keys);
+            if (SelectedDataItems != null)
             {
-                model.Remove(item);
+                foreach (object item in SelectedDataItems)
+                {
+                    model.Remove(item);
+                }
             }
             SelectedDataItems = model;
             //If Ctrl is pressed , SelectedItems keeps everything unselected till. So we are cleaning Selected Items while toggling.
@@ -392,6 +400,7 @@ namespace QuariNex.Controls.Wpf
                         }
                     }
                 }
+                GetAllChildren(temp, childCollection, level, compositeCollection);
             }
         }
         #endregion
@@ -468,7 +477,9 @@ namespace QuariNex.Controls.Wpf
                 }
                 else
                 {
-                    selectedDataItems = e.AddedItems.OfType<CALBETOTreeListViewModel>().Select(p => p.DataItem).ToList<object>();
+                    selectedDataItems = (selectedDataItems ?? new List<object>()).Cast<object>()
+                        .Except(e.RemovedItems.OfType<CALBETOTreeListViewModel>().Select(p => p.DataItem))
+                        .Union(e.AddedItems.OfType<CALBETOTreeListViewModel>().Select(p => p.DataItem)).ToList<object>();
                 }
                 base.OnSelectionChanged(e);
             }
@@ -521,7 +532,10 @@ namespace QuariNex.Controls.Wpf
                 btnDeselectAll.BeginStoryboard(menuBtnSb);
             }
             UnselectAll();
-            SelectedDataItems.Clear();
+            if (SelectedDataItems != null)
+            {
+                SelectedDataItems.Clear();
+            }
         }
 
         void btnToggle_Click(object sender, MouseButtonEventArgs e)
