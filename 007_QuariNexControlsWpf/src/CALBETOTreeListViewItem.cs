@@ -47,6 +47,10 @@ namespace QuariNex.Controls.Wpf
         /// last observable collection it finds.
         /// </summary>
         private INotifyCollectionChanged childrenNotificationList;
+        /// <summary>
+        /// Every collection whose CollectionChanged is currently subscribed.
+        /// </summary>
+        private readonly List<INotifyCollectionChanged> subscribedNotificationLists = new List<INotifyCollectionChanged>();
 
         /// <summary>
         /// Offset from this row's flat index at which the next generated child is inserted; 1 is
@@ -217,12 +221,12 @@ namespace QuariNex.Controls.Wpf
 
         private void GenerateAllListItems()
         {
-            // Children are read once and cached in internalChildList, so later expansions reuse
-            // the same list and GetChildList, with its subscription, does not run again.
-            if (internalChildList == null)
-            {
-                internalChildList = this.GetChildList();
-            }
+            // Children are read again on each expansion and cached in internalChildList; the
+            // earlier subscription ends before GetChildList subscribes afresh, and the model's
+            // child list is built anew.
+            this.UnRegisterCollectionNotification();
+            this.currentInfo.ChildItems.Clear();
+            internalChildList = this.GetChildList();
             if (internalChildList != null)
             {
                 // Current is typed object, so the object overload of GenerateSingleItem handles
@@ -350,6 +354,7 @@ namespace QuariNex.Controls.Wpf
                                     }
                                     this.childrenNotificationList.CollectionChanged +=
                                         this.notifyCollectionChangedEventHandler;
+                                    this.subscribedNotificationLists.Add(this.childrenNotificationList);
                                 }
                             }
                         }
@@ -405,17 +410,18 @@ namespace QuariNex.Controls.Wpf
                     return;
 
                 case NotifyCollectionChangedAction.Remove:
-                    // Only the single child at OldStartingIndex is removed, together with its
-                    // direct child rows; an index beyond the shown children is ignored.
+                    // Only the single child at OldStartingIndex is removed, together with all its
+                    // descendant rows; an index beyond the shown children is ignored.
                     if (this.currentInfo.ChildItems.Count > e.OldStartingIndex)
                     {
+                        this.RemoveDescendantRows(this.currentInfo.ChildItems[e.OldStartingIndex]);
                         this.DeleteSingleItem(this.currentInfo.ChildItems[e.OldStartingIndex]);
                         return;
                     }
                     return;
 
                 // These actions rebuild everything: all child rows are dropped and regenerated
-                // from the cached internalChildList.
+                // from the source collections.
                 case NotifyCollectionChangedAction.Replace:
                 case NotifyCollectionChangedAction.Move:
                 case NotifyCollectionChangedAction.Reset:
@@ -428,9 +434,13 @@ namespace QuariNex.Controls.Wpf
         private void UnRegisterCollectionNotification()
         {
             // Does nothing when no subscription was ever set up.
-            if (this.notifyCollectionChangedEventHandler != null && this.childrenNotificationList != null)
+            if (this.notifyCollectionChangedEventHandler != null)
             {
-                this.childrenNotificationList.CollectionChanged -= this.notifyCollectionChangedEventHandler;
+                foreach (INotifyCollectionChanged list in this.subscribedNotificationLists)
+                {
+                    list.CollectionChanged -= this.notifyCollectionChangedEventHandler;
+                }
+                this.subscribedNotificationLists.Clear();
             }
         }
 
@@ -525,6 +535,19 @@ namespace QuariNex.Controls.Wpf
                 return true;
             }
             return false;
+        }
+
+        private void RemoveDescendantRows(CALBETOTreeListViewModel info)
+        {
+            if (info.ChildItems == null)
+            {
+                return;
+            }
+            foreach (var item in info.ChildItems)
+            {
+                this.RemoveDescendantRows(item);
+                this.CALBETOTreeListViewObject.CompositeChildCollection.Remove(item);
+            }
         }
 
         #endregion
