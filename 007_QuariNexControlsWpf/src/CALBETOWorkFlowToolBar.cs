@@ -28,7 +28,7 @@ namespace QuariNex.Controls.Wpf
 			"ButtonItems",
 			typeof(ObservableCollection<CALBETOArrowButton>),
 			typeof(CALBETOWorkFlowToolBar),
-			new FrameworkPropertyMetadata(null));
+			new FrameworkPropertyMetadata(null, OnButtonItemsChanged));
 
 		public static readonly DependencyProperty IsButtonSelectedProperty = DependencyProperty.Register(
 			"IsButtonSelected",
@@ -49,7 +49,26 @@ namespace QuariNex.Controls.Wpf
 		{
 			ButtonItems = new ObservableCollection<CALBETOArrowButton>();
 			ItemsSource = ButtonItems;
+			ButtonItems.CollectionChanged -= DataItems_CollectionChanged;
 			ButtonItems.CollectionChanged += DataItems_CollectionChanged;
+		}
+
+		private static void OnButtonItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			var toolBar = (CALBETOWorkFlowToolBar)d;
+			var oldItems = e.OldValue as ObservableCollection<CALBETOArrowButton>;
+			var newItems = e.NewValue as ObservableCollection<CALBETOArrowButton>;
+			if (oldItems != null)
+			{
+				oldItems.CollectionChanged -= toolBar.DataItems_CollectionChanged;
+				toolBar.DataItems_CollectionChanged(oldItems, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, new List<CALBETOArrowButton>(oldItems)));
+			}
+			toolBar.ItemsSource = newItems;
+			if (newItems != null)
+			{
+				newItems.CollectionChanged += toolBar.DataItems_CollectionChanged;
+				toolBar.DataItems_CollectionChanged(newItems, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<CALBETOArrowButton>(newItems)));
+			}
 		}
 
 		private void DataItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -84,6 +103,15 @@ namespace QuariNex.Controls.Wpf
 					arrowButton.OnPopup -= arrowButton_OnPopup;
 					arrowButton.IsVisibleChanged -= arrowButton_IsVisibleChanged;
 				}
+				if (_previousSelectedArrowButton != null)
+				{
+					_previousSelectedIndex = ButtonItems.IndexOf(_previousSelectedArrowButton);
+				}
+			}
+			else if (e.Action == NotifyCollectionChangedAction.Reset)
+			{
+				_previousSelectedArrowButton = null;
+				_previousSelectedIndex = 0;
 			}
 		}
 
@@ -95,16 +123,16 @@ namespace QuariNex.Controls.Wpf
 				if (arrowButton.HasWarning)
 				{
 					int index = Items.IndexOf(arrowButton);
-					if (index >= 0)
+					if (index > 0)
 					{
 						int i;
 						var prevArrow = Items[index - (i = 1)] as CALBETOArrowButton;
-						while(prevArrow.Visibility != Visibility.Visible)
+						while(prevArrow != null && prevArrow.Visibility != Visibility.Visible && i < index)
 						{
 							i++;
 							prevArrow = Items[index - i] as CALBETOArrowButton;
 						}
-						if (prevArrow != null)
+						if (prevArrow != null && prevArrow.Visibility == Visibility.Visible)
 						{
 							prevArrow.HasWarningChild = arrowButton.IsVisible ? true : false;
 							if (prevArrow.HasSelectedChild && arrowButton.IsVisible)
@@ -228,12 +256,12 @@ namespace QuariNex.Controls.Wpf
 							{
 								int i;
 								var previousParent = Items[_previousSelectedIndex - (i = 1)] as CALBETOArrowButton;
-								while(previousParent.Visibility != Visibility.Visible)
+								while(previousParent != null && previousParent.Visibility != Visibility.Visible && i < _previousSelectedIndex)
 								{
 									i++;
 									previousParent = Items[_previousSelectedIndex - i] as CALBETOArrowButton;
 								}
-								if (previousParent != null)
+								if (previousParent != null && previousParent.Visibility == Visibility.Visible)
 								{
 									previousParent.HasSelectedChild = false;
 								}
@@ -258,12 +286,12 @@ namespace QuariNex.Controls.Wpf
 						{
 							int i;
 							var parent = Items[_previousSelectedIndex - (i = 1)] as CALBETOArrowButton;
-							while(parent.Visibility != Visibility.Visible)
+							while(parent != null && parent.Visibility != Visibility.Visible && i < _previousSelectedIndex)
 							{
 								i++;
 								parent = Items[_previousSelectedIndex - i] as CALBETOArrowButton;
 							}
-							if (parent != null)
+							if (parent != null && parent.Visibility == Visibility.Visible)
 							{
 								parent.HasSelectedChild = true;
 							}
