@@ -532,6 +532,7 @@ namespace QuariNex.Controls.Wpf
         {
             MemoryStream memoryStream = new MemoryStream();
             memoryStream.Write(fileBytes, 0, fileBytes.Length);            
+            memoryStream.Position = 0;
             gridDesktopEx.ImportExcelFile(memoryStream, true);
             this.SetDefaultRowColumns();
             gridDesktopEx.ActiveSheetIndex = 0;
@@ -578,6 +579,7 @@ namespace QuariNex.Controls.Wpf
         {
             MemoryStream memoryStream = new MemoryStream();
             memoryStream.Write(fileBytes, 0, fileBytes.Length);
+            memoryStream.Position = 0;
             Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook(memoryStream);            
 
             if (workbook.Worksheets.Count > sheetIndex)
@@ -586,6 +588,7 @@ namespace QuariNex.Controls.Wpf
                 
                 MemoryStream memStream = new MemoryStream();
                 gridDesktopEx.ExportExcelFile(memStream);                
+                memStream.Position = 0;
                 Aspose.Cells.Workbook targetWorkbook = new Aspose.Cells.Workbook(memStream);
 
                 targetWorkbook.Worksheets.Add();
