@@ -79,9 +79,9 @@ namespace QuariNex.Controls.Wpf {
         }
 
         protected override void OnKeyDown(KeyEventArgs e) {
-            // Return and Tab both request traversal to the next element, and the base still runs
-            // afterwards.
-            if (e.Key == Key.Return || e.Key == Key.Tab) {
+            // Return requests traversal to the next element; Tab is left to the default keyboard
+            // navigation. The base still runs afterwards.
+            if (e.Key == Key.Return) {
                 TraversalRequest tRequest = new TraversalRequest(FocusNavigationDirection.Next);
                 MoveFocus(tRequest);
             }
