@@ -39,6 +39,8 @@ namespace QuariNex.Controls.Wpf.Converters
                 // Enum members are fields of the enum type, so the member's name finds the
                 // member's own attributes.
                 FieldInfo fi = value.GetType().GetField(value.ToString());
+                if (fi == null)
+                    return value.ToString();
                 DescriptionAttribute[] attributes = (DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
                 // An empty description counts as none. Example: a member Red marked
