@@ -103,7 +103,8 @@ namespace QuariNex.Controls.Wpf.DataBinding
 
         public override string ToString()
         {
-            return String.Format(Resources.ControlsWpf_TXT_BindingGroupOf, this.ElementType.FullName);
+            Type elementType = this.ElementType ?? typeof(object);
+            return String.Format(Resources.ControlsWpf_TXT_BindingGroupOf, elementType.FullName);
         }
     }
 
