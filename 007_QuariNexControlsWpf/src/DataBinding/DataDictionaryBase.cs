@@ -4,9 +4,8 @@
  * RegularExpression, the border turns red and two pixels wide, and a new tooltip shows the
  * collected Error text. Otherwise the border brush, thickness and tooltip captured when
  * ControlToValidate was set are put back. Validate runs on demand or, when ValidateOnLostFocus is
- * true, each time the linked control loses keyboard focus. The captured originals are static, so
- * all instances share one saved set, and the latest ControlToValidate change decides what is
- * restored.
+ * true, each time the linked control loses keyboard focus. Each instance keeps its own captured
+ * originals, and the latest ControlToValidate change decides what is restored.
  */
 using System;
 using System.Windows.Controls;
@@ -44,17 +43,17 @@ namespace QuariNex.Controls.Wpf.DataBinding
         /// <summary>
         /// original tool tip
         /// </summary>
-        private static ToolTip _originalToolTip;
+        private ToolTip _originalToolTip;
 
         /// <summary>
         /// original border thickness
         /// </summary>
-        private static Thickness _originalThickness;
+        private Thickness _originalThickness;
 
         /// <summary>
         /// original backbround
         /// </summary>
-        private static System.Windows.Media.Brush _originalBrush;
+        private System.Windows.Media.Brush _originalBrush;
 
         /// <summary>
         /// regular expression
@@ -127,7 +126,7 @@ namespace QuariNex.Controls.Wpf.DataBinding
             if (ctrl != null && ctrl.CALBETOControl != null)
             {
                 //Extract original attributes
-                ExtractOriginalAttributes(ctrl.CALBETOControl);
+                ((DataDictionaryBase)depObj).ExtractOriginalAttributes(ctrl.CALBETOControl);
             }
         }
 
@@ -184,6 +183,8 @@ namespace QuariNex.Controls.Wpf.DataBinding
             // is cleared before the new checks.
             if (ControlToValidate.CALBETOControl != null)
                 SetError(true);
+            IsValid = true;
+            Error = string.Empty;
             // Content counts as empty when it is null or its ToString() is empty. Empty content
             // skips the regular expression entirely, so with AllowNull true an empty field passes.
             if (ControlToValidate.ControlContent == null || (ControlToValidate.ControlContent != null &&ControlToValidate.ControlContent.ToString() == string.Empty))
@@ -232,7 +233,7 @@ namespace QuariNex.Controls.Wpf.DataBinding
             }
             else
             {
-                // Restores the static snapshot taken by ExtractOriginalAttributes.
+                // Restores the snapshot taken by ExtractOriginalAttributes.
                 ControlToValidate.CALBETOControl.BorderBrush = _originalBrush;
                 ControlToValidate.CALBETOControl.BorderThickness = _originalThickness;
                 ControlToValidate.CALBETOControl.ToolTip = _originalToolTip;
@@ -243,7 +244,7 @@ namespace QuariNex.Controls.Wpf.DataBinding
         /// Extract original attributes of the linked control.
         /// </summary>
         /// <param name="control"></param>
-        private static void ExtractOriginalAttributes(Control control)
+        private void ExtractOriginalAttributes(Control control)
         {
             _originalBrush = control.BorderBrush;
             _originalThickness = control.BorderThickness;
@@ -265,6 +266,9 @@ namespace QuariNex.Controls.Wpf.DataBinding
                 // SetValue runs onControlToValidatePropertyChanged before the subscription below.
                 // Bindings set the dependency property without passing through this setter, so
                 // they get the snapshot but no lost-focus hook.
+                IRIBControl oldControl = ControlToValidate;
+                if (oldControl != null && oldControl.CALBETOControl != null)
+                    oldControl.CALBETOControl.LostKeyboardFocus -= new KeyboardFocusChangedEventHandler(CALBETOControl_LostKeyboardFocus);
                 SetValue(ControlToValidateProperty, value);
                 if (ControlToValidate != null && ControlToValidate.CALBETOControl != null)
                 {
@@ -283,12 +287,12 @@ namespace QuariNex.Controls.Wpf.DataBinding
             set { _error = value; }
             get
             {
-                // Each read of a non-empty error stores the text with a line break added. Because
+                // Each read of a non-empty error returns the text with a line break added. Because
                 // Error += first reads through this getter, each new message starts on its own
                 // line: a stored "A" plus "B" becomes "A", a line break, then "B".
                 if (_error != string.Empty)
                 {
-                    _error += "\r\n";
+                    return _error + "\r\n";
                 }
                 return _error;
             }
