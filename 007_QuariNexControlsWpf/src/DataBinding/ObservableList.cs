@@ -1,8 +1,8 @@
 /*
  * An observable collection that adds binary search and in-place sorting over its backing List<T>.
  * Sorts work on that list directly, so no per-item notifications occur; afterwards one indexer
- * change and one Reset tell bound views to reload everything. Clearing announces a Remove of all
- * items before the base class clears.
+ * change and one Reset tell bound views to reload everything. Clearing announces a Remove for each
+ * item before the base class clears.
  */
 using System;
 using System.Collections.Generic;
@@ -73,11 +73,11 @@ namespace QuariNex.Controls.Wpf.DataBinding
 
         protected override void ClearItems()
         {
-            // Listeners see this Remove of all items at index 0, followed by the Reset that
-            // base.ClearItems raises.
+            // Listeners see a single-item Remove for each item, from the last to the first,
+            // followed by the Reset that base.ClearItems raises.
             if (!_isReset)
-                base.OnCollectionChanged(new NotifyCollectionChangedEventArgs(
-                    NotifyCollectionChangedAction.Remove, Items, 0));
+                for (int i = Count - 1; i >= 0; i--)
+                    RemoveItem(i);
             base.ClearItems();
         }
 
