@@ -149,7 +149,7 @@ namespace QuariNex.Controls.Wpf
                 for (int i = ind + 1; ind > -1 && i < _stringDescriptors.Count; i++)
                 {
                     DateTimeFormatPartDescriptor nextModel = _stringDescriptors[i];
-                    if ((isOmitUnknownPart == false && ValidateDateTimeType(nextModel.StringType)) || nextModel.StringType == EDateTimeStringType.Unknown)
+                    if (ValidateDateTimeType(nextModel.StringType) || (isOmitUnknownPart == false && nextModel.StringType == EDateTimeStringType.Unknown))
                     {
                         return nextModel;
                     }
@@ -168,7 +168,7 @@ namespace QuariNex.Controls.Wpf
                 for (int i = ind - 1; ind > -1 && i >= 0; i--)
                 {
                     DateTimeFormatPartDescriptor nextModel = _stringDescriptors[i];
-                    if ((isOmitUnknownPart == false && ValidateDateTimeType(nextModel.StringType)) || nextModel.StringType == EDateTimeStringType.Unknown)
+                    if (ValidateDateTimeType(nextModel.StringType) || (isOmitUnknownPart == false && nextModel.StringType == EDateTimeStringType.Unknown))
                     {
                         return nextModel;
                     }
