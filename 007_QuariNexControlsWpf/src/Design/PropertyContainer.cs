@@ -88,11 +88,11 @@ namespace QuariNex.Controls.Wpf.Design
             container.OnPropertyChanged("EditorTemplate");
             container.OnPropertyChanged("MatchesFilter");
 
-            // The handler is moved from the old item to the new one; the wrappedEvents flag keeps
-            // a second subscription from being added.
+            // The handler is removed from the old item and, while loaded, added to the new one;
+            // the wrappedEvents flag keeps a second subscription from being added.
             if (e.OldValue != null)
                 container.UnwrapEventHandlers((PropertyItem)e.OldValue);
-            if (e.NewValue != null)
+            if (e.NewValue != null && container.IsLoaded)
                 container.WrapEventHandlers((PropertyItem)e.NewValue);
         }
 
