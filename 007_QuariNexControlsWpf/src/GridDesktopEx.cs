@@ -324,16 +324,16 @@ namespace QuariNex.Controls.Wpf
 				for (int rIdx = 0; rIdx < cellCopy.GetLength(0); rIdx++)
 				{
 					int row = startRow + rIdx;
-					// Rows and columns are appended while the target index is greater than the
+					// Rows and columns are appended while the target index is not less than the
 					// current count.
-					while (row > worksheet.RowsCount)
+					while (row >= worksheet.RowsCount)
 					{
 						worksheet.AddRow();
 					}
 					for (int cIdx = 0; cIdx < cellCopy.GetLength(1); cIdx++)
 					{
 						int col = startCol + cIdx;
-						while (col > worksheet.ColumnsCount)
+						while (col >= worksheet.ColumnsCount)
 						{
 							worksheet.AddColumn();
 						}
