@@ -551,7 +551,7 @@ namespace QuariNex.Controls.Wpf
             {
                 if (!_maskedStringAnalyzer.IsCompletedInputPosition(Text, CaretIndex))
                 {
-                    _isIgnoreFocus = true;
+                    _isIgnoreSeletionChange = true;
                     Text = _maskedStringAnalyzer.AutoCompetePart(Text, CaretIndex);
                 }
             }
