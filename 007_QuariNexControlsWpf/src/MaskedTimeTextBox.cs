@@ -51,9 +51,9 @@ namespace QuariNex.Controls.Wpf
 		/// </summary>
 		public void ChangTimePartValue(int currentIndex, CaretOrientation orientation)
 		{
-			// The part is found from the caret position before the text is replaced, and its start
+			// The part is found from the given position before the text is replaced, and its start
 			// and length are reused afterwards to reselect the same part.
-			DateTimeFormatPartDescriptor lPart = _maskedStringAnalyzer.GetCurrentDateTimeDescriptor(this.CaretIndex);
+			DateTimeFormatPartDescriptor lPart = _maskedStringAnalyzer.GetCurrentDateTimeDescriptor(currentIndex);
 
 			if (string.IsNullOrEmpty(this.Text) || lPart == null)
 				return;
@@ -68,9 +68,9 @@ namespace QuariNex.Controls.Wpf
 			else
 			{
 				if (orientation == CaretOrientation.Up)
-					this.Text = _maskedStringAnalyzer.IncreaseDateTimePartValue(this.Text, this.CaretIndex);
+					this.Text = _maskedStringAnalyzer.IncreaseDateTimePartValue(this.Text, currentIndex);
 				else
-					this.Text = _maskedStringAnalyzer.DecreaseDateTimePartValue(this.Text, this.CaretIndex);
+					this.Text = _maskedStringAnalyzer.DecreaseDateTimePartValue(this.Text, currentIndex);
 			}
 			_isIgnoreSeletionChange = true;
 			this.Select(lPart.StartPosition, lPart.Length);
