@@ -105,10 +105,10 @@ namespace QuariNex.Controls.Wpf
                     // margin of 10, the start x is 40 + 10 = 50.
                     orgChartItemPanel.StartPointOfHorizontalLine =
                         new Point(firstItem.ActualWidth/2 + orgChartItemPanel.Margin.Left, 0);
-                    // For example, with the panel 300 wide, a last child 60 wide and a right
+                    // For example, with the panel 300 wide, a last child 60 wide and a left
                     // margin of 10, the end x is 300 − 30 + 10 = 280.
                     orgChartItemPanel.EndPointOfHorizontalLine =
-                        new Point(orgChartItemPanel.ActualWidth - lastItem.ActualWidth / 2 +orgChartItemPanel.Margin.Right, 0);
+                        new Point(orgChartItemPanel.ActualWidth - lastItem.ActualWidth / 2 +orgChartItemPanel.Margin.Left, 0);
                 }
             }
             else
