@@ -25,6 +25,10 @@ namespace QuariNex.Controls.Wpf
             {
                 SetValue(SelectedItem_Property, SelectedItem);
             }
+            else
+            {
+                SetValue(SelectedItem_Property, null);
+            }
         }
 
         public Object SelItem
