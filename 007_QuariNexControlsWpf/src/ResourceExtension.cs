@@ -7,6 +7,7 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Media.Imaging;
 
@@ -17,6 +18,10 @@ namespace QuariNex.Controls.Wpf
     /// </summary>
     public class ResourceExtension : MarkupExtension
     {
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private string _Resource;
         public string Resource
         {
@@ -53,11 +58,19 @@ namespace QuariNex.Controls.Wpf
                 Bitmap bmp = obj as Bitmap;
                 // WPF cannot display a System.Drawing Bitmap directly, so the bitmap is copied
                 // through a GDI handle into a BitmapSource of the same size.
-                BitmapSource bitmap = Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(),
-              IntPtr.Zero,
-              Int32Rect.Empty,
-              BitmapSizeOptions.FromEmptyOptions());
-                return bitmap;
+                IntPtr hBitmap = bmp.GetHbitmap();
+                try
+                {
+                    BitmapSource bitmap = Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
+                  IntPtr.Zero,
+                  Int32Rect.Empty,
+                  BitmapSizeOptions.FromEmptyOptions());
+                    return bitmap;
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                }
             }
             return obj;
         }
