@@ -16,7 +16,7 @@ namespace QuariNex.Controls.Wpf.Utils
             int newNum = ValidateNumber(num, minValue, maxVal);
             if (increment)
             {
-                newNum = Math.Min(newNum + 1, maxVal);
+                newNum = ValidateNumber(newNum + 1, minValue, maxVal);
             }
             else
             {
