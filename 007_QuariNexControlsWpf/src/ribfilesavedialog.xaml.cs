@@ -84,7 +84,7 @@ namespace QuariNex.Controls.Wpf
                 var ctrl = d as CALBETOFileSaveDialog;
                 // An empty filter is not passed on, so the dialog keeps whatever filter it had
                 // before.
-                if (ctrl != null && e.NewValue.ToString() != string.Empty)
+                if (ctrl != null && !string.IsNullOrEmpty(e.NewValue as string))
                 {
                     ctrl.fileDialog.Filter = e.NewValue.ToString();
                 }
