@@ -297,7 +297,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
         {
             add
             {
-                if (!_handlerList.Exists(tmp => tmp.Method == value.Method))
+                if (!_handlerList.Contains(value))
                 {
                     _handlerList.Add(value);
                 }
@@ -306,6 +306,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
             remove
             {
+                _handlerList.Remove(value);
                 _delegates.RemoveHandler(_eventKey, value);
             }
         }
@@ -789,7 +790,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
                 foreach (var tmp in _delegates[_eventKey].GetInvocationList())
                 {
                     var handler = (TextChangedEventHandler)tmp;
-                    this.TextChanged -= handler;
+                    _delegates.RemoveHandler(_eventKey, handler);
                 }
             }
 
@@ -1180,7 +1181,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
             var result = false;
             foreach (var tmp in run.TextDecorations)
             {
-                if (tmp.Location.Equals(TextDecorationLocation.Underline) && tmp.Pen != null && !tmp.Pen.Equals(SyntaxErrorPen))
+                if (tmp.Location.Equals(TextDecorationLocation.Underline) && (tmp.Pen == null || !tmp.Pen.Equals(SyntaxErrorPen)))
                 {
                     result = true;
                     textDecoration = tmp;
@@ -1376,7 +1377,8 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
                 }
 
                 ReformDocumentContent(tokens, offSet);
-                HideAllPopups();
+                _tokenObjectPopup.IsOpen = false;
+                _tokenAdditionalInfoPopup.IsOpen = false;
             }
             catch (Exception ex)
             {
@@ -1556,11 +1558,11 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
         {
             if (this._intellisenseTimer.Enabled)
             {
-                this._intellisenseTimer.Close();
+                this._intellisenseTimer.Stop();
             }
             if (this._reparseTimer.Enabled)
             {
-                this._reparseTimer.Close();
+                this._reparseTimer.Stop();
             }
         }
     }
