@@ -229,7 +229,10 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
 
                 try
                 {
-                    System.Drawing.Image.FromFile(dialog.FileName).Save(iconStream, System.Drawing.Imaging.ImageFormat.Png);
+                    using (System.Drawing.Image sourceImage = System.Drawing.Image.FromFile(dialog.FileName))
+                    {
+                        sourceImage.Save(iconStream, System.Drawing.Imaging.ImageFormat.Png);
+                    }
 
                     foreach (TokenTypeSettingEntry tokenEntry in lbTokenList.SelectedItems)
                     {
