@@ -425,7 +425,10 @@ namespace QuariNex.Controls.WpfEditors {
         /// </summary>
         /// <param name="e">The <see cref="Visual.Controls.WpfEditors.FormulaEditorEventArgs"/> instance containing the event data.</param>
         private void OnFireCheckFormula(FormulaEditorEventArgs e) {
-            _FormulaChecked(this, e);
+            CheckFormulaEventHandler handler = _FormulaChecked;
+            if (handler != null) {
+                handler(this, e);
+            }
         }
 
         /// <summary>
