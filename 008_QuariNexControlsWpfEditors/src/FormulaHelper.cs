@@ -102,17 +102,12 @@ namespace QuariNex.Controls.WpfEditors {
 
             Regex regex1 = new Regex(@"(\*+)");
             inputText = regex1.Replace(inputText, new MatchEvaluator(CapText));
-            const string LEFT_BRACKET = "\\(";
-            const string RIGHT_BRACKET = "\\)";
             const string MATCH_ZERO_OR_MORE = "(.*)";
             const string MATCH_ANY_SIGLE_CHAR = "(.)";
-            const string MATCH_ESCAPE = "\\\\";
 
-            inputText = inputText.Replace(@"\", MATCH_ESCAPE);
-            inputText = inputText.Replace("(", LEFT_BRACKET);
-            inputText = inputText.Replace(")", RIGHT_BRACKET);
-            inputText = inputText.Replace("*", MATCH_ZERO_OR_MORE);
-            inputText = inputText.Replace("?", MATCH_ANY_SIGLE_CHAR);
+            inputText = Regex.Escape(inputText);
+            inputText = inputText.Replace(@"\*", MATCH_ZERO_OR_MORE);
+            inputText = inputText.Replace(@"\?", MATCH_ANY_SIGLE_CHAR);
             inputText = "^" + inputText + "$"; //// add the symbol to let the position of match to be the start or end, and with ignore case property.
 
             Regex regex = null;
