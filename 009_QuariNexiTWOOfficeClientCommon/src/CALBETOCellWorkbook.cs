@@ -213,7 +213,7 @@ namespace QuariNex.iTWO.Office.Client.Common
             string sheetName = _workbook.Worksheets[sheet].Name;
             string colStr = GetColumnTitle(col);
             string rowStr = (row + 1).ToString();
-            string refersTo = string.Format("={0}!${1}${2}", sheetName, colStr, rowStr);
+            string refersTo = string.Format("='{0}'!${1}${2}", sheetName.Replace("'", "''"), colStr, rowStr);
             SetCellName(refName, refersTo);
         }
 
@@ -252,19 +252,15 @@ namespace QuariNex.iTWO.Office.Client.Common
             if (refersTo[0].CompareTo('=') != 0)
                 refersTo = refersTo.Insert(0, "=");
   
-            int index = 0;
             string strRefersTo;
-            foreach(Aspose.Cells.Name cellName in _workbook.Worksheets.Names)
+            for (int index = _workbook.Worksheets.Names.Count - 1; index >= 0; index--)
             {
+                Aspose.Cells.Name cellName = _workbook.Worksheets.Names[index];
                 strRefersTo = cellName.RefersTo;
                 if (!string.IsNullOrEmpty(strRefersTo) &&
                     string.Equals(strRefersTo, refersTo))
                 {
                     _workbook.Worksheets.Names.RemoveAt(index);
-                }
-                else
-                {
-                    index++;
                 }
             }
         }
@@ -277,9 +273,9 @@ namespace QuariNex.iTWO.Office.Client.Common
             if (string.IsNullOrEmpty(workSheetName))
                 return;
 
-            int index = 0;
-            foreach (Aspose.Cells.Name cellName in _workbook.Worksheets.Names)
+            for (int index = _workbook.Worksheets.Names.Count - 1; index >= 0; index--)
             {
+                Aspose.Cells.Name cellName = _workbook.Worksheets.Names[index];
                 string strRefersTo = cellName.RefersTo;
                 if (!string.IsNullOrEmpty(strRefersTo) && strRefersTo.IndexOf('=') == 0)
                     strRefersTo = strRefersTo.Remove(0, 1);
@@ -288,13 +284,10 @@ namespace QuariNex.iTWO.Office.Client.Common
                     string[] stemps = strRefersTo.Split('!');
                     if (stemps.Length > 1)
                         strRefersTo = stemps[0];
-                    if (string.Equals(strRefersTo, workSheetName))
+                    if (string.Equals(strRefersTo, workSheetName) ||
+                        string.Equals(strRefersTo, "'" + workSheetName.Replace("'", "''") + "'"))
                     {
                         _workbook.Worksheets.Names.RemoveAt(index);
-                    }
-                    else
-                    {
-                        index++;
                     }
                 }
             }
