@@ -47,8 +47,11 @@ namespace QuariNex.Platform.Client.Common
         {
             try
             {
-                undoStack.AddCommand(command);
-                return command.Execute();
+                command.Environment = _environment;
+                bool result = command.Execute();
+                if (result)
+                    undoStack.AddCommand(command);
+                return result;
             }
             catch (Exception e)
             {
