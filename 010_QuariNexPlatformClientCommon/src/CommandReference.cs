@@ -37,6 +37,15 @@ namespace QuariNex.Platform.Client.Common
 
         public event EventHandler CanExecuteChanged;
 
+        private void OnInnerCanExecuteChanged(object sender, EventArgs e)
+        {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
         private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var commandReference = d as CommandReference;
@@ -45,11 +54,11 @@ namespace QuariNex.Platform.Client.Common
 
             if (oldCommand != null)
             {
-                oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
+                oldCommand.CanExecuteChanged -= commandReference.OnInnerCanExecuteChanged;
             }
             if (newCommand != null)
             {
-                newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+                newCommand.CanExecuteChanged += commandReference.OnInnerCanExecuteChanged;
             }
         }
 
