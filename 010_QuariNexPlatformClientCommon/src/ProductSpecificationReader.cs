@@ -31,6 +31,9 @@ namespace QuariNex.Platform.Client.Common {
          if (File.Exists(xmlName)) {
             doc.Load(xmlName);
             XmlNode node = doc.SelectSingleNode("/calbetoProductSpecification/calbetoSplashScreen");
+            if (node == null || node.Attributes["name"] == null) {
+               return string.Empty;
+            }
             return node.Attributes["name"].Value;
          }
          return string.Empty;
