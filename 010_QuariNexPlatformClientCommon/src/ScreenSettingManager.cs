@@ -107,7 +107,7 @@ namespace QuariNex.Platform.Client.Common
 
             if (fileArray == null) return null;
 
-            var screenSettingArray = Array.ConvertAll(fileArray, ConvertXmlToData);
+            var screenSettingArray = Array.FindAll(Array.ConvertAll(fileArray, ConvertXmlToData), s => s != null);
             var collectionResult = new ObservableCollection<ScreenSetting>(screenSettingArray);
             return collectionResult;
         }
