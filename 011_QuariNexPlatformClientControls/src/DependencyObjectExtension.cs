@@ -72,7 +72,7 @@ namespace QuariNex.Platform.Client.Controls
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(obj); i++)
             {
                 var child = VisualTreeHelper.GetChild(obj, i);
-                if (!string.IsNullOrEmpty(name) && ((FrameworkElement)child).Name == name)
+                if (!string.IsNullOrEmpty(name) && child is FrameworkElement && ((FrameworkElement)child).Name == name)
                     return child;
                 var childItem = GetChildObject(child, name);
                 if (childItem != null)
