@@ -159,6 +159,8 @@ namespace QuariNex.Platform.Client.Controls
             // BeginUpdate is paired with the EndUpdate at the end on every path, including when
             // there is no text to restore.
             this.BeginUpdate();
+            try
+            {
             // Non-empty message text wins. A null message or empty Settings falls back to the
             // captured starting arrangement.
             string currentSetting = _defaultSetting;
@@ -250,7 +252,11 @@ namespace QuariNex.Platform.Client.Controls
                         }
                     }));
             }
-            this.EndUpdate();
+            }
+            finally
+            {
+                this.EndUpdate();
+            }
         }
 
         #endregion //Public Methods
