@@ -200,7 +200,7 @@ namespace QuariNex.Platform.Client.Controls
                 // This writes back the value that was just set; WPF raises no new change for an
                 // equal value, so it does not recurse. It also leaves the track bar alone, which
                 // is updated only when the template is applied or the selection changes.
-                _imageViewer.ItemsSource = e.NewValue as IList;
+                _imageViewer.SetCurrentValue(ItemsSourceProperty, e.NewValue as IList);
             }
         }
 
@@ -231,7 +231,10 @@ namespace QuariNex.Platform.Client.Controls
             {
                 if (e.NewValue == null)
                 {
-                    _imageViewer._imageViewEdit.Source = null;
+                    if (_imageViewer._imageViewEdit != null)
+                    {
+                        _imageViewer._imageViewEdit.Source = null;
+                    }
                 }
                 else
                 {
@@ -243,7 +246,9 @@ namespace QuariNex.Platform.Client.Controls
                         // Kept in the bmp field so OnApplyTemplate can still show it when the
                         // selection was set before the template existed.
                         _imageViewer.bmp = new BitmapImage();
+                        _imageViewer.bmp.BeginInit();
                         _imageViewer.bmp.StreamSource = stream;
+                        _imageViewer.bmp.EndInit();
 
                         if (_imageViewer._imageViewEdit != null)
                         {
@@ -474,7 +479,7 @@ namespace QuariNex.Platform.Client.Controls
             // so fractions are truncated.
             var edit = sender as TrackBarEdit;
 
-            if (edit != null && ItemsSource.Count > 0)
+            if (edit != null && ItemsSource != null && ItemsSource.Count > 0)
             {
                 int value = (int)edit.Value;
                 
@@ -567,7 +572,10 @@ namespace QuariNex.Platform.Client.Controls
                                 // Selects the last list entry, which is the last added item when
                                 // at least one was added; if none was added it is whatever entry
                                 // was last before.
-                                SelectedItem = ItemsSource[ItemsSource.Count - 1];
+                                if (ItemsSource.Count > 0)
+                                {
+                                    SelectedItem = ItemsSource[ItemsSource.Count - 1];
+                                }
                             });
                         });
                     }
@@ -590,6 +598,11 @@ namespace QuariNex.Platform.Client.Controls
 
                 if (ItemsSource.Count > 0)
                 {
+                    if (value < 1)
+                    {
+                        return;
+                    }
+
                     // Display a lovely messagebox
                     if (ShowDeleteMessage && System.Windows.MessageBox.Show(QuariNex.Platform.Localization.Properties.Resources.ImageViewer_Delete_Message, QuariNex.Platform.Localization.Properties.Resources.ImageViewer_Delete_MessageBox_Header, System.Windows.MessageBoxButton.OKCancel)
                         != System.Windows.MessageBoxResult.OK)
@@ -640,14 +653,17 @@ namespace QuariNex.Platform.Client.Controls
                         foreach (Stream stream in bitmapStreams)
                         {
                             // For a byte[] property the whole file is copied into the item; for a
-                            // Stream property the open file stream itself is stored.
+                            // Stream property the stream itself is stored.
                             SetMember(SelectedItem, stream);
                             if (stream != null)
                             {
                                 // The new image is shown directly without going through the bmp
                                 // field or changing the stretch mode.
                                 BitmapImage stored = new BitmapImage();
+                                stream.Position = 0;
+                                stored.BeginInit();
                                 stored.StreamSource = stream;
+                                stored.EndInit();
                                 _imageViewEdit.Source = stored;
                             }
                             else
@@ -785,7 +801,7 @@ namespace QuariNex.Platform.Client.Controls
             if (stream != null)
             {
                 // Rewinds to position 0 so the whole content is copied no matter where earlier
-                // readers left the stream; this needs a seekable stream such as the FileStream
+                // readers left the stream; this needs a seekable stream such as the MemoryStream
                 // from CheckFiles.
                 data = new byte[stream.Length];
                 stream.Position = 0;
@@ -813,7 +829,7 @@ namespace QuariNex.Platform.Client.Controls
 
         /// <summary>
         /// Accepts a file only if its extension contains .JPG or .PNG in any case and a BitmapImage
-        /// built on it reports a non-zero size; the open stream of each accepted file is what gets
+        /// built on it reports a non-zero size; a stream holding each accepted file is what gets
         /// returned. Rejected files are counted and reported once. For example, a.jpg, b.gif and
         /// c.txt give one stream and the message "2" plus the plural text, while a single rejected
         /// file gets the singular text.
@@ -830,10 +846,12 @@ namespace QuariNex.Platform.Client.Controls
                 // not pass.
                 if (file.Extension.ToUpper().Contains(".JPG") || file.Extension.ToUpper().Contains(".PNG"))
                 {
-                    FileStream stream = file.OpenRead();
+                    MemoryStream stream = new MemoryStream(File.ReadAllBytes(file.FullName));
                     BitmapImage tmp = new BitmapImage();
 
+                    tmp.BeginInit();
                     tmp.StreamSource = stream;
+                    tmp.EndInit();
 
                     if (tmp.PixelHeight != 0 && tmp.PixelWidth != 0)
                     {
