@@ -105,6 +105,7 @@ namespace QuariNex.Platform.Client.Controls
             this.Categories.Add(new RibbonDefaultPageCategory());
             this.Loaded += (s, e) =>
             {
+                this.ToolbarCustomizationMenuShowing -= OnToolbarCustomizationMenu;
                 this.ToolbarCustomizationMenuShowing += OnToolbarCustomizationMenu;
             };
         }
@@ -212,7 +213,7 @@ namespace QuariNex.Platform.Client.Controls
         public void SetSelectedTab(string ribbonTabKey)
         { 
             foreach (RibbonPageCategoryBase cat in ActualCategories)
-                foreach (RibbonTab tab in cat.Pages)
+                foreach (RibbonPage tab in cat.Pages)
                     if (tab.Name == ribbonTabKey)
                         SelectedPage = tab;
         }
