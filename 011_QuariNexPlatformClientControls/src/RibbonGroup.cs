@@ -40,7 +40,9 @@ namespace QuariNex.Platform.Client.Controls
 			set
 			{
 				_iCommand = value;
-				Init((_iCommand as IRibbonCommand).CmdCommand);
+				IRibbonCommand ribbonCommand = _iCommand as IRibbonCommand;
+				if (ribbonCommand != null)
+					Init(ribbonCommand.CmdCommand);
 			}
 		}
 
