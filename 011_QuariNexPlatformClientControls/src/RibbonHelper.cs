@@ -217,6 +217,7 @@ namespace QuariNex.Platform.Client.Controls
 					aItem.DataContext = menu.Key;
 					aItem.Content = menu.Value;
 					aItem.Name = string.Format("{0}_{1}_{2}", controlKey, string.IsNullOrEmpty(empty) ? "SUB" : empty, index++);
+					aItem.ItemClick += ItemClickEvent;
 				}
 				popup.AddPopupItem(aItem, position);
 			}
