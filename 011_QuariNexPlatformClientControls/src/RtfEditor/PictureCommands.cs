@@ -197,7 +197,7 @@ namespace QuariNex.Platform.Client.Controls.RtfEditor
                         // When the start and end pointers are equal there is no text to wrap, so
                         // the URI's original text is first written at the caret and the new
                         // Hyperlink spans that text.
-                        if (richTextBox.Selection.Start == richTextBox.Selection.End)
+                        if (richTextBox.Selection.Start.CompareTo(richTextBox.Selection.End) == 0)
                         {
                             TextRange textrange = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
                             textrange.Text = uri.OriginalString;
@@ -352,6 +352,7 @@ namespace QuariNex.Platform.Client.Controls.RtfEditor
                         if (imagePropertiesDlg.PictureSourceChanged)
                         {
                             AcmBitmapImageHolder acmBitmapImageHolder = new AcmBitmapImageHolder(selectedImage, new Uri(imagePropertiesDlg.ImagePath));
+                            editor.RaiseImageChanged(acmBitmapImageHolder.Image);
                         }
                         // The text-changed call is made whether or not the source changed.
                         editor.OnRichTextBox_TextChanged(editor, null);
