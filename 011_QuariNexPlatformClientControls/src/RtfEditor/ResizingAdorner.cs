@@ -71,11 +71,12 @@ namespace QuariNex.Platform.Client.Controls.RtfEditor
                 return;
             }
 
-            var adornedElementPosition = AdornedElement.PointToScreen(new Point(0, 0));
+            var fromDevice = PresentationSource.FromVisual(_parentControl).CompositionTarget.TransformFromDevice;
+            var adornedElementPosition = fromDevice.Transform(AdornedElement.PointToScreen(new Point(0, 0)));
             var adornedElementSize = new Rect(adornedElementPosition.X, adornedElementPosition.Y,
                 AdornedElement.RenderSize.Width, AdornedElement.RenderSize.Height);
 
-            var parentPosition = _parentControl.PointToScreen(new Point(0, 0));
+            var parentPosition = fromDevice.Transform(_parentControl.PointToScreen(new Point(0, 0)));
             var parentRect = new Rect(parentPosition.X, parentPosition.Y,
                 _parentControl.ViewportWidth, _parentControl.ViewportHeight);
 
