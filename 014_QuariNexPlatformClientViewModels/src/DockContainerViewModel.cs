@@ -48,6 +48,11 @@ namespace QuariNex.Platform.Client.ViewModels
                 CreateContainer(item,
                     (view) =>
                         {
+                            if (GetDockContainerByID(item.ID) != null)
+                            {
+                                return;
+                            }
+
                             var containerViewModelItem = new DockPanelViewModel()
                             {
                                 DisplayName = item.Title,
@@ -131,11 +136,17 @@ namespace QuariNex.Platform.Client.ViewModels
                                 if (viewType != null)
                                 {
                                     // View found
-                                    container = Activator.CreateInstance(viewType) as QuariNex.Platform.Client.Core.IContainerView;
-                                    _createdContainer.Add(item.ID, container);
+                                    if (!_createdContainer.TryGetValue(item.ID, out container))
+                                    {
+                                        container = Activator.CreateInstance(viewType) as QuariNex.Platform.Client.Core.IContainerView;
+                                        if (container != null)
+                                        {
+                                            _createdContainer.Add(item.ID, container);
+                                        }
+                                    }
                                 }
 
-                                if (action != null)
+                                if (action != null && container != null)
                                 {
                                     action.Invoke(container);
                                 }
