@@ -156,7 +156,7 @@ namespace QuariNex.Platform.Client.ViewModels
 
     protected void OpenSaveScreenSettingsDialog()
     {
-      if (MessengerInstance != null)
+      if (MessengerInstance != null && ScreenSettings != null)
       {
         Task.Factory.StartNew(() =>
         {
