@@ -185,6 +185,10 @@ namespace QuariNex.Platform.Client.ViewModels
                       }
                         ).ContinueWith(T =>
                         {
+                            if (T.IsFaulted)
+                            {
+                                DispatcherHelper.CheckInvokeOnUI(() => this.ShowException(T.Exception.GetBaseException()));
+                            }
                             if (MessengerInstance != null)
                             {
                                 MessengerInstance.Send<AfterScreenSettingsRefreshMessage>(new AfterScreenSettingsRefreshMessage());
@@ -276,6 +280,8 @@ namespace QuariNex.Platform.Client.ViewModels
             {
                 RestoreLayoutSettingsMessage gridMsg = new RestoreLayoutSettingsMessage(string.Empty);
                 MessengerInstance.Send<RestoreLayoutSettingsMessage>(gridMsg);
+                if (ModuleMessengerInstance != null)
+                    ModuleMessengerInstance.Send<RestoreLayoutSettingsMessage>(gridMsg);
             }
         }        
 
@@ -342,9 +348,9 @@ namespace QuariNex.Platform.Client.ViewModels
                 RaisePropertyChanged(() => CurrentAreaItem, oldItem, value, true);
                 _isRefreshCollection = true;
                 RefreshAsync();
-                if (((ScreenLayoutAreaViewModelItem)CurrentAreaItem).Id == 0)
+                if (CurrentAreaItem != null && ((ScreenLayoutAreaViewModelItem)CurrentAreaItem).Id == 0)
                     this.CanSaveLayout = ClientEnvironment.Instance.Principal.HasExecutePermission("dac32dd60a9344d09834a658791529f9");
-                else if (((ScreenLayoutAreaViewModelItem)CurrentAreaItem).Id == 1)
+                else if (CurrentAreaItem != null && ((ScreenLayoutAreaViewModelItem)CurrentAreaItem).Id == 1)
                     this.CanSaveLayout = ClientEnvironment.Instance.Principal.HasExecutePermission("334257f8e4d340ba89baf0aaaf8ff1c0");
 
             }
