@@ -16,14 +16,20 @@ namespace QuariNex.Platform.Client.ViewModels
 			Task.Factory.StartNew(() =>
 			{
 				Enqueue(action, continueAction);
-				if (Monitor.TryEnter(this))
+				while (_operations.Count != 0 && Monitor.TryEnter(this))
 				{
-					while (_operations.Count != 0)
+					try
 					{
-						var current = Dequeue();
-						Task.Factory.StartNew(current.Key).ContinueWith(current.Value).Wait();
+						while (_operations.Count != 0)
+						{
+							var current = Dequeue();
+							Task.Factory.StartNew(current.Key).ContinueWith(current.Value).Wait();
+						}
 					}
-					Monitor.Exit(this);
+					finally
+					{
+						Monitor.Exit(this);
+					}
 				}
 			});}
 
