@@ -440,7 +440,7 @@ namespace QuariNex.Platform.Client.ViewModels
                     },
                 t =>
                     {
-                        if (t.Result != null)
+                        if (t.Exception == null && t.Result != null)
                         {
                             t.Result.IsNew = true;
                             t.Result.IsDirty = false;
@@ -653,7 +653,12 @@ namespace QuariNex.Platform.Client.ViewModels
                         if (newObject != null)
                         {
                             newObject.IsNew = true;
-                            ItemsSource.Insert(index, newObject);
+                            DispatcherHelper.CheckInvokeOnUI(
+                                () =>
+                                    {
+                                        ItemsSource.Insert(index, newObject);
+                                    }
+                                );
                             SetCurrentCell(index, 0, true);
                         }
                         else
