@@ -55,8 +55,12 @@ namespace QuariNex.Platform.Client.ViewModels
          this._isAddAsync = false;
          this._isSaveAsync = false;
          this._isDeleteAsync = false;
-         ((ViewModelUpdateHandlerBase)this._updateHandler).PropertyChangedAction = (sender, e) => this.OnActionItemsSourceItemPropertyChanged(sender, e);
-         ((ViewModelUpdateHandlerBase)this._updateHandler).PropertyChangingAction = (sender, e) => this.OnActionItemsSourceItemPropertyChanging(sender, e);
+         var handlerBase = this._updateHandler as ViewModelUpdateHandlerBase;
+         if (handlerBase != null)
+         {
+            handlerBase.PropertyChangedAction = (sender, e) => this.OnActionItemsSourceItemPropertyChanged(sender, e);
+            handlerBase.PropertyChangingAction = (sender, e) => this.OnActionItemsSourceItemPropertyChanging(sender, e);
+         }
       }
 
       #region props
