@@ -272,7 +272,12 @@ namespace QuariNex.Platform.Client.ViewModels
                         if (dir.Exists)
                         {
                             string message = string.Format(Resources.UpdateModulesDlg_OverwriteMsg, dir.Name, currFileInfo.Name);
-                            if (ShowMessagesBox(message, DialogTypes.Question, DialogButtons.YesNoCancel) != DialogResult.Yes)
+                            var answer = ShowMessagesBox(message, DialogTypes.Question, DialogButtons.YesNoCancel);
+                            if (answer == DialogResult.No)
+                            {
+                                continue;
+                            }
+                            if (answer != DialogResult.Yes)
                             {
                                 break;
                             }
@@ -322,7 +327,7 @@ namespace QuariNex.Platform.Client.ViewModels
                                 }
                             }
 
-                            IsLoading = false;
+                            IsLoading = true;
                         }
                         catch (Exception e)
                         {
