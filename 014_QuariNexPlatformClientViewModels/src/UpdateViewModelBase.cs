@@ -35,12 +35,15 @@ namespace QuariNex.Platform.Client.ViewModels {
 			_isAddAsync = false;
 			_isSaveAsync = false;
 			_isDeleteAsync = false;
-			((updateHandler) as ViewModelUpdateHandlerBase).PropertyChangedAction = delegate(object sender, PropertyChangedEventArgs e) {
-				OnActionItemsSourceItemPropertyChanged(sender, e);
-			};
-			((updateHandler) as ViewModelUpdateHandlerBase).PropertyChangingAction = delegate(object sender, PropertyChangingEventArgs e) {
-				OnActionItemsSourceItemPropertyChanging(sender, e);
-			};
+			ViewModelUpdateHandlerBase handlerBase = (updateHandler) as ViewModelUpdateHandlerBase;
+			if (handlerBase != null) {
+				handlerBase.PropertyChangedAction = delegate(object sender, PropertyChangedEventArgs e) {
+					OnActionItemsSourceItemPropertyChanged(sender, e);
+				};
+				handlerBase.PropertyChangingAction = delegate(object sender, PropertyChangingEventArgs e) {
+					OnActionItemsSourceItemPropertyChanging(sender, e);
+				};
+			}
 		}
 
 		public virtual Boolean IsCanSave {
@@ -102,14 +105,14 @@ namespace QuariNex.Platform.Client.ViewModels {
 				RefreshLookup();
 				return CreateNewViewModelItem();
 			}, (t) => {
-				if (t.Result != null) {
+				if (t.Exception == null && t.Result != null) {
 					// Mark new item dirty!!!
 					t.Result.IsNew = true;
 					t.Result.IsDirty = false;
 					DispatcherHelper.CheckInvokeOnUI(delegate() {
 						ItemsSource.Add((ISourceItem)t.Result);
 					});
-				} else
+				} else if (t.Exception == null)
 					Debug.Message(String.Format("ERROR: Type {0} - AddAsync()\n\nMessage: Null Reference!", GetType()));
 				IsAddAsync = false;
 				if (t.Exception != null) ShowException(t.Exception.Message, t.Exception);
