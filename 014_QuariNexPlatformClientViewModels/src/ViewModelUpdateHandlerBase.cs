@@ -84,6 +84,10 @@ namespace QuariNex.Platform.Client.ViewModels
                         ((ISourceItem)item).IsDelete = false;
                     }
 
+                    item.PropertyChanging -= OnItemPropertyChanging;
+                    item.PropertyChanged -= OnItemPropertyChanged;
+                    RegisterUnregisterViewModels(item, false);
+
                     item.PropertyChanging += OnItemPropertyChanging;
                     item.PropertyChanged += OnItemPropertyChanged;
                     RegisterUnregisterViewModels(item, true);
@@ -174,7 +178,10 @@ namespace QuariNex.Platform.Client.ViewModels
                     {
                         (sender as ISourceItem).IsDirty = true;
                     }
-                    _canSaveAction(true);
+                    if (_canSaveAction != null)
+                    {
+                        _canSaveAction(true);
+                    }
                 }
             }
         }
