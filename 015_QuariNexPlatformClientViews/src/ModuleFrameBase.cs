@@ -301,16 +301,21 @@ namespace QuariNex.Platform.Client.Views
         /// </summary>
         protected virtual void UnRegisterMessages()
         {
-            if (MessengerInstance != null)
+            UnRegisterMessagesFrom(MessengerInstance);
+        }
+
+        private void UnRegisterMessagesFrom(IMessenger messenger)
+        {
+            if (messenger != null)
             {
-                MessengerInstance.Unregister<ModuleCloseMessage>(this, OnModuleCloseMessage);
-                MessengerInstance.Unregister<MessageDialogMessage>(this, OnMessageDialogMessage);
-                MessengerInstance.Unregister<ExceptionDialogMessage>(this, OnExceptionDialogMessage);
-                MessengerInstance.Unregister<ShowProcessStepDialogMessage>(this, OnShowProcessStepConfig);
-                MessengerInstance.Unregister<ShowScreenSettingsSaveDialogMessage>(this, OnShowScreenSettingsSaveDialog);
-                MessengerInstance.Unregister<DockContainerMessage>(this, OnDockContainer);
-                MessengerInstance.Unregister<CreateLayoutPanelMessages>(this, OnCreateLayoutPanel);
-                MessengerInstance.Unregister<RemoveLayoutPanelMessages>(this, OnRemoveLayoutPanel);
+                messenger.Unregister<ModuleCloseMessage>(this, OnModuleCloseMessage);
+                messenger.Unregister<MessageDialogMessage>(this, OnMessageDialogMessage);
+                messenger.Unregister<ExceptionDialogMessage>(this, OnExceptionDialogMessage);
+                messenger.Unregister<ShowProcessStepDialogMessage>(this, OnShowProcessStepConfig);
+                messenger.Unregister<ShowScreenSettingsSaveDialogMessage>(this, OnShowScreenSettingsSaveDialog);
+                messenger.Unregister<DockContainerMessage>(this, OnDockContainer);
+                messenger.Unregister<CreateLayoutPanelMessages>(this, OnCreateLayoutPanel);
+                messenger.Unregister<RemoveLayoutPanelMessages>(this, OnRemoveLayoutPanel);
             }
         }
 
@@ -506,7 +511,7 @@ namespace QuariNex.Platform.Client.Views
 
             if (e.OldValue != null)
             {
-                view.UnRegisterMessages();
+                view.UnRegisterMessagesFrom((IMessenger)e.OldValue);
             }
             if (e.NewValue != null)
             {
