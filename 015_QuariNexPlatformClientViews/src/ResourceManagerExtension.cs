@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Resources;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Interop;
@@ -38,6 +39,9 @@ namespace QuariNex.Platform.Client.Views
         static readonly Dictionary<string, ResourceManager> _resourceManagers = new Dictionary<string, ResourceManager>();
 
         protected ResourceExtensionBase() { }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         public string ModuleName { get; set; }
         public string Id { get; set; }
@@ -106,11 +110,19 @@ namespace QuariNex.Platform.Client.Views
                     // through a GDI bitmap handle, using the whole image and no palette. Any other
                     // object, such as a string, is returned unchanged.
                     if (obj is System.Drawing.Bitmap){
-                        return  System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                            (obj as System.Drawing.Bitmap).GetHbitmap(),
-                            IntPtr.Zero,
-                            Int32Rect.Empty,
-                            BitmapSizeOptions.FromEmptyOptions());
+                        IntPtr hBitmap = (obj as System.Drawing.Bitmap).GetHbitmap();
+                        try
+                        {
+                            return  System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                                hBitmap,
+                                IntPtr.Zero,
+                                Int32Rect.Empty,
+                                BitmapSizeOptions.FromEmptyOptions());
+                        }
+                        finally
+                        {
+                            DeleteObject(hBitmap);
+                        }
                     }
                 }
             }
@@ -397,7 +409,7 @@ namespace QuariNex.Platform.Client.Views
         public new bool IsVisible
         {
             get { return (bool)GetValue(UIElement.IsVisibleProperty); }
-            set { SetValue(UIElement.IsVisibleProperty, value); }
+            set { SetValue(UIElement.VisibilityProperty, value ? Visibility.Visible : Visibility.Collapsed); }
         }
 
         public bool IsClosed
@@ -427,6 +439,7 @@ namespace QuariNex.Platform.Client.Views
 
             if (e.OldValue != null)
             {
+                ((IMessenger)e.OldValue).Unregister<BindingMessage>(ContainerView, ContainerView.SetBinding);
                 ContainerView.UnRegisterMessages();
             }
 
@@ -499,7 +512,8 @@ namespace QuariNex.Platform.Client.Views
                     b1.Source = viewModel;
                     b1.Path = new PropertyPath("IsVisible");
                     b1.Mode = BindingMode.TwoWay;
-                    this.SetBinding(ContainerViewBase.IsVisibleProperty, b1);
+                    b1.Converter = new BooleanToVisibilityConverter();
+                    this.SetBinding(UIElement.VisibilityProperty, b1);
 
                     Binding b2 = new Binding();
                     b2.Source = viewModel;
