@@ -17,6 +17,7 @@ namespace QuariNex.Platform.Client.Views
 
         private bool _InitializedMessageIsSend;
         private bool _IsOnInitialized;
+        private IMessenger _PreviousMessenger;
 
         #endregion
 
@@ -62,7 +63,7 @@ namespace QuariNex.Platform.Client.Views
         /// <value>The messenger instance.</value>
         public IMessenger MessengerInstance
         {
-            get { return (IMessenger)GetValue(MessengerInstanceProperty); }
+            get { return _PreviousMessenger ?? (IMessenger)GetValue(MessengerInstanceProperty); }
             set { SetValue(MessengerInstanceProperty, value); }
         }
 
@@ -131,7 +132,15 @@ namespace QuariNex.Platform.Client.Views
 
             if (null != e.OldValue)
             {
-                view.UnRegisterMessages();
+                view._PreviousMessenger = (IMessenger)e.OldValue;
+                try
+                {
+                    view.UnRegisterMessages();
+                }
+                finally
+                {
+                    view._PreviousMessenger = null;
+                }
             }
 
             if (null != e.NewValue)
