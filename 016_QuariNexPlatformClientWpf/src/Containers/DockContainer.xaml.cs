@@ -79,7 +79,7 @@ namespace QuariNex.Platform.Client.Wpf.Containers
                     dockableContent.Hide();
                 }
             }
-            if (isShown)
+            if (isShown && File.Exists("layout.xml"))
                 DockManager.RestoreLayout("layout.xml");
         }
 
