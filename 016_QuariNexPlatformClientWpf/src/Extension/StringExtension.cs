@@ -69,9 +69,9 @@ namespace QuariNex.Platform.Client.Wpf.Extension
                     case '*':
                         if (cp + 1 == Mask.Length)
                             return true;
-                        while (mp != WildString.Length)
+                        while (mp <= WildString.Length)
                         {
-                            if (CompareWildcard(WildString.Substring(mp + 1), Mask.Substring(cp + 1), IgnoreCase))
+                            if (CompareWildcard(WildString.Substring(mp), Mask.Substring(cp + 1), IgnoreCase))
                                 return true;
                             ++mp;
                         }
