@@ -259,6 +259,11 @@ namespace QuariNex.Platform.Client.Wpf
                 var placeholderPane = userControlContainer.FindName(placeholder) as DockablePane;
                 if (placeholderPane != null)
                 {
+                    if (viewControl.Parent != null)
+                    {
+                        RemoveChildFromParent(viewControl.Parent as FrameworkElement, viewControl);
+                    }
+
                     placeholderPane.Items.Add(viewControl);
 
                     if (_views.ContainsKey(placeholder))
@@ -359,6 +364,11 @@ namespace QuariNex.Platform.Client.Wpf
                 var placeholderBorder = userControlContainer.FindName(placeholder) as Border;
                 if (placeholderBorder != null)
                 {
+                    if (viewControl.Parent != null)
+                    {
+                        RemoveChildFromParent(viewControl.Parent as FrameworkElement, viewControl);
+                    }
+
                     placeholderBorder.Child = viewControl;
 
                     if (_views.ContainsKey(placeholder))
@@ -556,6 +566,14 @@ namespace QuariNex.Platform.Client.Wpf
             else if (parent is Panel)
             {
                 (parent as Panel).Children.Remove(child);
+            }
+            else if (parent is Decorator)
+            {
+                (parent as Decorator).Child = null;
+            }
+            else if (parent is ItemsControl)
+            {
+                (parent as ItemsControl).Items.Remove(child);
             }
         }
 
