@@ -131,6 +131,12 @@ namespace QuariNex.Platform.Client.Wpf
             ThemeHelper.ThemeChanged += OnThemeChanged;
         }
 
+        protected override void OnClosed(EventArgs e)
+        {
+            ThemeHelper.ThemeChanged -= OnThemeChanged;
+            base.OnClosed(e);
+        }
+
         private static void OnRibbonManagerChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             var manager = e.NewValue;
