@@ -18,7 +18,7 @@ namespace QuariNex.Platform.Client.Wpf {
                 if (v != null){ v.Initialize(frame); }
 
                 int childrenofchildren = VisualTreeHelper.GetChildrenCount(vm);
-                if (childrenofchildren > 0) {
+                if (!(v is ViewBaseMvp) && childrenofchildren > 0) {
                     InitializeInnerViewsFrame(frame, vm, level + 1);
                 }
             }
