@@ -389,7 +389,7 @@ namespace QuariNex.Platform.Client.Wpf
                     // Only the first matching key is replaced, though every occurrence of it is.
                     // For example, a value "Filter=@Project" with a page entry "@Project" → "P1"
                     // gives "Filter=P1".
-                    var dstPair = DesktopPage.ExposedParameters.FirstOrDefault(p => Parameter.Value.Contains(p.Key));
+                    var dstPair = DesktopPage.ExposedParameters.FirstOrDefault(p => !string.IsNullOrEmpty(p.Key) && Parameter.Value.Contains(p.Key));
                     // A default pair has a null key, which signals that no exposed key matched.
                     if (dstPair.Key != null && dstPair.Key != string.Empty)
                     {
