@@ -350,7 +350,10 @@ namespace QuariNex.Platform.Common
                 foreach (var err in errorTokenList)
                 {
                     if (err.CharPositionLine == tokenList[i].CharPositionLine && err.Line == tokenList[i].Line)
+                    {
                         tokenList.RemoveAt(i);
+                        break;
+                    }
                 }
             }
             foreach (var err in errorTokenList)
@@ -361,8 +364,8 @@ namespace QuariNex.Platform.Common
 
         private string ReplaceReturn(string text)
         {
-            // Drop \n and transform \r to \r\n
-            text = text.Replace("\n", "");
+            // Turn every line break into \r and transform \r to \r\n
+            text = text.Replace("\r\n", "\r").Replace("\n", "\r");
             text = text.Replace("\r", "\r\n");
 
             return text;
