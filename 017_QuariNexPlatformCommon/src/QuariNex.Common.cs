@@ -43,16 +43,21 @@ namespace QuariNex.Platform.Common
 
             try
             {
-                RegistryKey installed_versions = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP", false);
-                List<string> list = installed_versions.GetSubKeyNames().ToList();
+                List<string> list;
+                using (RegistryKey installed_versions = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP", false))
+                {
+                    list = installed_versions.GetSubKeyNames().ToList();
+                }
                 int i;
                 for (i = list.Count-1; i >= 0; i--)
                 {
-                    RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\" + list[i], false);
-                    object value = rk.GetValue("", null);
-                    if (value != null)
+                    using (RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\" + list[i], false))
                     {
-                        list.RemoveAt(i);
+                        object value = rk.GetValue("", null);
+                        if (value != null)
+                        {
+                            list.RemoveAt(i);
+                        }
                     }
                 }
                 string key = list[list.Count - 1];
@@ -402,14 +407,16 @@ namespace QuariNex.Platform.Common
             profile.SubConfigs = new List<string>();
             profile.ProfilePath = filePath;
 
+            TextReader reader = null;
+            XmlReader xmlReader = null;
             try
             {
                 XmlReaderSettings settings = new XmlReaderSettings();
                 settings.IgnoreProcessingInstructions = true;
 
-                TextReader reader = new StreamReader(filePath);
+                reader = new StreamReader(filePath);
 
-                XmlReader xmlReader = XmlReader.Create(reader, settings);
+                xmlReader = XmlReader.Create(reader, settings);
 
                 while (!(xmlReader.EOF))
                 {
@@ -499,6 +506,11 @@ namespace QuariNex.Platform.Common
             {
                 throw fnf;
             }
+            finally
+            {
+                if (xmlReader != null) xmlReader.Close();
+                if (reader != null) reader.Close();
+            }
         }
 
         /// <summary>
@@ -536,7 +548,7 @@ namespace QuariNex.Platform.Common
 
             regConfigPath = SettingsManager.GetRegValue("HKEY_LOCAL_MACHINE", regPath, SettingsConstants.ConfigFile);
 
-            String[] searchdirs = Directory.GetDirectories(Directory.GetParent(regConfigPath).FullName, SettingsConstants.DataConfig);
+            String[] searchdirs = Directory.GetDirectories(Directory.GetParent(Environment.ExpandEnvironmentVariables(regConfigPath)).FullName, SettingsConstants.DataConfig);
 
             if (searchdirs.Length > 0) { searchfiles = Directory.GetFiles(searchdirs[0], SettingsManager.DataConfigId + ".xml"); }
 
@@ -575,7 +587,7 @@ namespace QuariNex.Platform.Common
 
             if (String.IsNullOrEmpty(configFilePath))
             {
-                configFilePath = Microsoft.Win32.Registry.GetValue((SettingsConstants.HKEY_LOCAL_MACHINE + '\\' + SettingsConstants.RegistryPartPath + SettingsManager.ProductName + @"\" + SettingsManager.ProductVersion), SettingsConstants.ConfigFile, "").ToString();
+                configFilePath = System.Convert.ToString(Microsoft.Win32.Registry.GetValue((SettingsConstants.HKEY_LOCAL_MACHINE + '\\' + SettingsConstants.RegistryPartPath + SettingsManager.ProductName + @"\" + SettingsManager.ProductVersion), SettingsConstants.ConfigFile, ""));
             }
 
             SettingsProfile profile;
@@ -615,7 +627,7 @@ namespace QuariNex.Platform.Common
                                 ISettingsValue valueNameSKM = keySKM.GetValue(SettingsConstants.Value + i);
                                 System.Diagnostics.Trace.WriteLine(String.Format("SettingsParser - keySKM {0}, typeSKM {1}, valueSKM {2} ", keySKM.GetValue(SettingsConstants.Key + i), keySKM.GetValue(SettingsConstants.ValueType + i), keySKM.GetValue(SettingsConstants.Value + i)));
 
-                                String retValueRegistry = SettingsManager.GetRegValue("HKEY_LOCAL_MACHINE", regPath + keyNameSKM.Value, valueNameSKM.Value);
+                                String retValueRegistry = (keyNameSKM != null && valueNameSKM != null) ? SettingsManager.GetRegValue("HKEY_LOCAL_MACHINE", regPath + keyNameSKM.Value, valueNameSKM.Value) : null;
                                 System.Diagnostics.Trace.WriteLine(String.Format("SettingsParser - retValueRegistry {0} ", retValueRegistry));
 
                                 if (!string.IsNullOrEmpty(retValueRegistry) && keyNameSKM != null && valueNameSKM != null)
@@ -888,6 +900,8 @@ namespace QuariNex.Platform.Common
 
         private void GetProfileNames(string path)
         {
+            TextReader reader = null;
+            XmlReader xmlReader = null;
             try
             {
                 XmlReaderSettings settings = new XmlReaderSettings
@@ -895,9 +909,9 @@ namespace QuariNex.Platform.Common
                     IgnoreProcessingInstructions = true
                 };
 
-                TextReader reader = new StreamReader(path);
+                reader = new StreamReader(path);
 
-                XmlReader xmlReader = XmlReader.Create(reader, settings);
+                xmlReader = XmlReader.Create(reader, settings);
 
                 while (!(xmlReader.EOF))
                 {
@@ -928,6 +942,11 @@ namespace QuariNex.Platform.Common
             {
                 throw fnf;
             }
+            finally
+            {
+                if (xmlReader != null) xmlReader.Close();
+                if (reader != null) reader.Close();
+            }
         }
 
         private void ReadName(XmlReader xmlReader)
@@ -942,7 +961,7 @@ namespace QuariNex.Platform.Common
                     if (xmlReader.IsStartElement())
                     {
                         var lang = xmlReader.GetAttribute("Language");
-                        if (!_profileNames.ContainsKey(lang))
+                        if (!string.IsNullOrEmpty(lang) && !_profileNames.ContainsKey(lang))
                         {
                             var name = new KeyValuePair<string, string>(xmlReader.ReadElementContentAsString(), string.Empty);
                             _profileNames.Add(lang, name);
