@@ -303,7 +303,7 @@ namespace QuariNex.Platform.Common
 				// A null valueName deletes the whole key keyName instead of one value.
 				if (valueName != null)
 				{
-					RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath + keyName);
+					using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath + keyName))
 					if (key != null)
 					{
 						key.DeleteValue(valueName);
@@ -311,7 +311,7 @@ namespace QuariNex.Platform.Common
 				}
 				else
 				{
-					RegistryKey rootKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath);
+					using (RegistryKey rootKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath))
 					if (rootKey != null)
 					{
 						rootKey.DeleteSubKey(keyName);
@@ -414,7 +414,7 @@ namespace QuariNex.Platform.Common
 
 			// The list is used only when this profile itself supplies Count. If the parent
 			// returned a value or locked it, the result is empty.
-			if ((list.Value != null) && (!isLocked) && (!fromParent))
+			if ((!string.IsNullOrEmpty(list.Value)) && (!isLocked) && (!fromParent))
 			{
 				// Count "3" reads FP0, FP1 and FP2; each path is environment-expanded, and locked
 				// or empty entries are skipped.
@@ -485,6 +485,7 @@ namespace QuariNex.Platform.Common
 					if (xmlReader.IsStartElement())
 					{
 						profile.ProfileName = xmlReader.ReadElementContentAsString();
+						ReadElement(xmlReader, profile);
 						break;
 					}
 					break;
