@@ -69,7 +69,7 @@ namespace QuariNex.Platform.Common
                         bool foundEqualOperand = false;
                         for (int j = operandEx.Count - 1; j > -1; j--)
                         {
-                            if (operandEx[j].Key.Length > level && operandEx[j].Key[level] == isNextOperatorLookAhead)
+                            if (operandEx[j].Key.Length > level && operandEx[j].Key[level - 1] == charLookAhead && operandEx[j].Key[level] == isNextOperatorLookAhead)
                             {
                                 operandEx.RemoveAt(i);
                                 foundEqualOperand = true;
