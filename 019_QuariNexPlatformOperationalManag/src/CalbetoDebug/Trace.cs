@@ -97,6 +97,10 @@ namespace QuariNex.Platform.OperationalManagement.CalbetoDebug
                 // replace newline to '\n' character
                 message = message.Replace(Environment.NewLine, "\n");
 
+                // keep the message and its terminator within the 2048-byte buffer
+                if (message.Length > 1023)
+                    message = message.Substring(0, 1023);
+
                 // Set the message structure to send to the mailslot server
                 IOBuffer request = new IOBuffer();
                 request.ProcessId = (UInt32)Process.GetCurrentProcess().Id;
