@@ -11,11 +11,14 @@ namespace QuariNex.Platform.OperationalManagement
 
         public DependencyResolver(String containerName)
         {
+            lock (_containers)
+            {
             if(!_containers.TryGetValue(containerName,out _container))
             {
                 _container = new UnityContainer();
                 _container.LoadConfiguration(containerName);
                 _containers[containerName] = _container;
+            }
             }
         }
 
