@@ -12,7 +12,8 @@ namespace QuariNex.Platform.OperationalManagement
         private const string UNITY = "unity";
         private const string CONFIGURATION_TYPE_ERROR = "Configuration Type has to match 'Server'";
 
-        private static IUnityContainer _container;
+        private static volatile IUnityContainer _container;
+        private static readonly object _containerLock = new object();
 
         public static ILockManager CreateLockManager(ConfigurationType type)
         {
@@ -30,9 +31,16 @@ namespace QuariNex.Platform.OperationalManagement
         {
             if (_container == null)
             {
-                var sec = (UnityConfigurationSection)ConfigurationManager.GetSection(UNITY);
-                _container = new UnityContainer();
-                sec.Configure(_container, LOCKMANAGER);
+                lock (_containerLock)
+                {
+                    if (_container == null)
+                    {
+                        var sec = (UnityConfigurationSection)ConfigurationManager.GetSection(UNITY);
+                        var container = new UnityContainer();
+                        sec.Configure(container, LOCKMANAGER);
+                        _container = container;
+                    }
+                }
             }
 
             return _container;
