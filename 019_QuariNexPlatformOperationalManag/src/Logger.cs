@@ -186,7 +186,7 @@ namespace QuariNex.Platform.OperationalManagement
         /// <param name="severity">The severity.</param>
         public static void Write(Exception ex, Category category, Severity severity)
         {
-            Write(ex, null, Category.BusinessLayer, Severity.Error);
+            Write(ex, null, category, severity);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace QuariNex.Platform.OperationalManagement
                     exceptionMsg += Environment.NewLine + "### inner exception: " + ex.Message;
                 }
 
-                Write(exceptionMsg, Category.BusinessLayer, Severity.Error);
+                Write(exceptionMsg, category, severity);
             }
         }
 
