@@ -33,8 +33,9 @@ namespace QuariNex.Platform.OperationalManagement
                 if (_lookUpUserGroups == null)
                 {
                     var configuration = (UnityConfigurationSection)ConfigurationManager.GetSection(UNITY);
-                    _lookUpUserGroups = new UnityContainer();
-                    configuration.Configure(_lookUpUserGroups, SEQUENCE);
+                    var container = new UnityContainer();
+                    configuration.Configure(container, SEQUENCE);
+                    _lookUpUserGroups = container;
                 }
 
                 lookUpUserGroups = _lookUpUserGroups.Resolve<ILookUpUserGroups>();
