@@ -36,7 +36,7 @@ namespace QuariNex.Platform.OperationalManagement
 
         public bool Matches(Type t)
         {
-            return (t != null) && MatchingRegex.IsMatch(t.Namespace); 
+            return (t != null) && MatchingRegex.IsMatch(t.Namespace ?? string.Empty); 
         }
     }
 }
