@@ -31,6 +31,7 @@ namespace QuariNex.Platform.OperationalManagement
                 }
             }
 
+            IPlugin plugin;
             var container = new UnityContainer();
 
             try
@@ -43,14 +44,27 @@ namespace QuariNex.Platform.OperationalManagement
                 }
 
                 sec.Configure(container, PLUGIN);
-                _plugins.Add(type, container.Resolve<IPlugin>(type));
+                plugin = container.Resolve<IPlugin>(type);
+
+                lock (_padlock)
+                {
+                    IPlugin existing;
+                    if (_plugins.TryGetValue(type, out existing) && existing != null)
+                    {
+                        plugin = existing;
+                    }
+                    else
+                    {
+                        _plugins[type] = plugin;
+                    }
+                }
             }
             catch (Exception)
             {
                 return null;
             }
 
-            return _plugins[type];
+            return plugin;
         }
 
         public static void ReleasePlugin()
