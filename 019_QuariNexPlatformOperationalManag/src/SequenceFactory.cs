@@ -30,7 +30,8 @@ namespace QuariNex.Platform.OperationalManagement
                 if (_manager == null)
                 {                    
                     // Determine if we should use Client or Server Configuration
-                    if (Assembly.GetCallingAssembly().FullName.Split('.')[4] == "Client")
+                    String[] nameParts = Assembly.GetCallingAssembly().GetName().Name.Split('.');
+                    if (nameParts.Length > 3 && nameParts[3] == "Client")
                     {
                         // On the Client...
                         CreateSequenceManager(ConfigurationType.Client);
