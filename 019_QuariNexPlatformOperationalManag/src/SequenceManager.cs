@@ -219,7 +219,12 @@ namespace QuariNex.Platform.OperationalManagement
 
             if ((oVal != null) && (oVal.RemValues < decrement))
             {
+                long lastVal = oVal.NextVal + (oVal.RemValues * oVal.Step.Value);
                 oVal.NextVal = _seqService.GetNext(key.Name, key.Keys, prefetch - oVal.RemValues, out oVal._step,sequencePK);
+                if (oVal.RemValues > 0 && oVal.NextVal != lastVal + ((prefetch - oVal.RemValues) * oVal.Step.Value))
+                {
+                    oVal.NextVal = _seqService.GetNext(key.Name, key.Keys, prefetch, out oVal._step,sequencePK);
+                }
                 oVal.RemValues = prefetch;
                 oVal.NextVal -= (oVal.Step.Value * prefetch);
             }
