@@ -22,6 +22,12 @@ namespace QuariNex.Sdk.Client.Core
         {
             AllowMultiple = true;
             _widgetData = new Widget();
+
+            Parameters = new ObservableCollection<Parameter>();
+            OutputParameters = new ObservableCollection<Parameter>();
+
+            Parameters.CollectionChanged += Parameters_CollectionChanged;
+            OutputParameters.CollectionChanged += OutputParameters_CollectionChanged;
         }
 
         /// <summary>
@@ -208,11 +214,17 @@ namespace QuariNex.Sdk.Client.Core
             }
             set
             {
+                if (_desktopPage != null)
+                    _desktopPage.OnParameterUpdated -= new EventHandler<ParameterEventArgs>(OnParameterUpdated);
+
                 _desktopPage = value;
+
+                if (_desktopPage == null)
+                    return;
 
                 foreach (var param in OutputParameters)
                 {
-                    if (!_desktopPage.ExposedParameters.ContainsKey(param.Value))
+                    if (param.Value != null && !_desktopPage.ExposedParameters.ContainsKey(param.Value))
                         _desktopPage.ExposedParameters.Add(param.Value, string.Empty);
                 }
 
@@ -349,7 +361,7 @@ namespace QuariNex.Sdk.Client.Core
             {
                 if (DesktopPage != null)
                 {
-                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value.Contains(p.Key));
+                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && parameter.Value.Contains(p.Key));
                     if (keyvaluepair.Key != null && keyvaluepair.Key != string.Empty)
                     {
                         string value = parameter.Value.Replace(keyvaluepair.Key, keyvaluepair.Value);
@@ -378,7 +390,7 @@ namespace QuariNex.Sdk.Client.Core
             {
                 if (DesktopPage != null)
                 {
-                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value.Contains(p.Key));
+                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && parameter.Value.Contains(p.Key));
                     if (keyvaluepair.Key != null && keyvaluepair.Key != string.Empty)
                         return keyvaluepair.Value;
                     
