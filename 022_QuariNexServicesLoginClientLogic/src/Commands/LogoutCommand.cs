@@ -33,6 +33,8 @@ namespace QuariNex.Services.Login.Client.Logic.Commands
             context.DisplayName = string.Empty;
             context.ClientId = 0;
             context.ClientName = string.Empty;
+            context.RoleId = 0;
+            context.RoleName = string.Empty;
 
             return true;
         }
