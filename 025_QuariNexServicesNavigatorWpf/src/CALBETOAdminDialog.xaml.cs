@@ -595,9 +595,12 @@ namespace QuariNex.Services.Navigator.Wpf
 
                     this._clientConfDialog.ApplySettingEvent += new ApplyEvent(this.ConfDialog_ApplySettingEvent);
                     this._clientConfDialog.IsEnabled = true;
-                    this._clientConfDialog.ShowDialog();
-                    this._clientConfDialog.Activate();
                     this._clientConfDialog.Closed += this.ConfDialog_Closed;
+                    this._clientConfDialog.ShowDialog();
+                    if (this._clientConfDialog != null)
+                    {
+                        this._clientConfDialog.Activate();
+                    }
                 }
                 else if (adminMenuMenuItem.Id == "AdminMenu_TXT_UpdateUserProfileDialog")
                 {
@@ -646,9 +649,12 @@ namespace QuariNex.Services.Navigator.Wpf
 
                     this._serverConfDialog.ApplySettingEvent += new ApplyEvent(this.ConfDialog_ApplySettingEvent);
                     this._serverConfDialog.IsEnabled = true;
-                    this._serverConfDialog.ShowDialog();
-                    this._serverConfDialog.Activate();
                     this._serverConfDialog.Closed += this.ServDialog_Closed;
+                    this._serverConfDialog.ShowDialog();
+                    if (this._serverConfDialog != null)
+                    {
+                        this._serverConfDialog.Activate();
+                    }
                 }
                 else
                 {
@@ -656,7 +662,7 @@ namespace QuariNex.Services.Navigator.Wpf
                 }
             }
 
-            if (this.OnAdminDialogClose != null)
+            if (adminMenuMenuItem != null && this.OnAdminDialogClose != null)
             {
                 this.OnAdminDialogClose(sender, e);
             }
@@ -796,8 +802,8 @@ namespace QuariNex.Services.Navigator.Wpf
             {
                 if (subFileInfo.FullName.CompareWildcards(filter, true, true) &&
                     !subFileInfo.FullName.CompareWildcards(exclude, true, false) &&
-                    (subFileInfo.Attributes != FileAttributes.Hidden) &&
-                    (subFileInfo.Attributes != FileAttributes.System) &&
+                    ((subFileInfo.Attributes & FileAttributes.Hidden) == 0) &&
+                    ((subFileInfo.Attributes & FileAttributes.System) == 0) &&
                     (subFileInfo.Extension != ".db"))
                 {
                     TreeViewItem subTreeItem = new TreeViewItem();
@@ -828,8 +834,10 @@ namespace QuariNex.Services.Navigator.Wpf
                     {
                         System.Diagnostics.Process.Start(file.FullName);
                     }
-                    catch (Exception)
+                    catch (Exception exception)
                     {
+                        var calbetoErrorDialog = new QuariNex.Controls.Wpf.CALBETOErrorDialog(exception);
+                        calbetoErrorDialog.Show();
                     }
                 }
             }
@@ -846,7 +854,11 @@ namespace QuariNex.Services.Navigator.Wpf
         /// <param name="e"></param>
         private void BdVersion2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Commands.Commands.ExecuteMenuItem(Repository.ServiceGateway, QuariNex.Services.Navigator.Wpf.Common.Constants.DEFAULT_URL, null, GetAdminItem("ID_LAUNCH_FVW2").ID, this.Handle);
+            var launchItem = GetAdminItem("ID_LAUNCH_FVW2");
+            if (launchItem != null)
+            {
+                Commands.Commands.ExecuteMenuItem(Repository.ServiceGateway, QuariNex.Services.Navigator.Wpf.Common.Constants.DEFAULT_URL, null, launchItem.ID, this.Handle);
+            }
         }
 
         /// <summary>
@@ -856,7 +868,11 @@ namespace QuariNex.Services.Navigator.Wpf
         /// <param name="e"></param>
         private void BdVersion3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Commands.Commands.ExecuteMenuItem(Repository.ServiceGateway, QuariNex.Services.Navigator.Wpf.Common.Constants.DEFAULT_URL, null, GetAdminItem("ID_LAUNCH_FVW3").ID, this.Handle);
+            var launchItem = GetAdminItem("ID_LAUNCH_FVW3");
+            if (launchItem != null)
+            {
+                Commands.Commands.ExecuteMenuItem(Repository.ServiceGateway, QuariNex.Services.Navigator.Wpf.Common.Constants.DEFAULT_URL, null, launchItem.ID, this.Handle);
+            }
         }
 
         private void Bd_MouseEnter(object sender, MouseEventArgs e)
