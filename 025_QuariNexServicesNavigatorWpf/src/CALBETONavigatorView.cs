@@ -124,6 +124,8 @@ namespace QuariNex.Services.Navigator.Wpf
                     this.AdminDialog.OnAdminDialogClose += AdminDialog_OnAdminDialogClose;
                     this.AdminDialog.Height = 537;
                     this.AdminDialog.Width = 700;
+                    if (this._parentWindow != null)
+                        this.AdminDialog.ParentWindow = this._parentWindow;
                 }
             }
 
@@ -214,7 +216,8 @@ namespace QuariNex.Services.Navigator.Wpf
             }
             set {
                 this._parentWindow = value;
-                AdminDialog.ParentWindow = value;
+                if (AdminDialog != null)
+                    AdminDialog.ParentWindow = value;
             }
         }
 
@@ -273,7 +276,7 @@ namespace QuariNex.Services.Navigator.Wpf
                 {
                         nav.breadCrumb.Context = newContext;
                 }
-                if (fmRemove != string.Empty)
+                if (fmRemove != string.Empty && nav.NavModel != null)
                     Commands.Commands.RegisterWindow(nav.NavModel.ColumnRepository.ServiceGateway, fmRemove,nav._handle, true, nav.HideDocument, nav.IconType, true);
 
                 var list = NavigatorViewModel.GetPathFromUrl(nav.Context).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
