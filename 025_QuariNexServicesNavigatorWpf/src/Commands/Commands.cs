@@ -355,7 +355,7 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
         {
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.NAVIGATOR_REGISTRY_KEY, true);
+                using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.NAVIGATOR_REGISTRY_KEY, true))
                 
                 if (rk != null)
                 {
@@ -404,7 +404,10 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
                     rk = Registry.CurrentUser.CreateSubKey(Constants.NAVIGATOR_REGISTRY_KEY);
                 }
 
-                rk.SetValue("Settings", xml.ToString(SaveOptions.DisableFormatting), RegistryValueKind.String);
+                using (rk)
+                {
+                    rk.SetValue("Settings", xml.ToString(SaveOptions.DisableFormatting), RegistryValueKind.String);
+                }
             }
             catch (Exception)
             {
@@ -423,7 +426,7 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
         {
             List<double> values = new List<double>();
 
-            RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.NAVIGATOR_REGISTRY_KEY, true);
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.NAVIGATOR_REGISTRY_KEY, true))
             if (rk != null)
             {
                 object columnWidths = rk.GetValue("Settings");
