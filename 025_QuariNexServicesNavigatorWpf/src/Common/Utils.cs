@@ -184,6 +184,7 @@ namespace QuariNex.Services.Navigator.Wpf.Common
         NativeMethods.Gdi32.DeleteObject(hBitmap);
         MemoryStream ms = new MemoryStream();
         image.Save(ms, ImageFormat.Gif);
+        image.Dispose();
         return ms.ToArray();
       }
       catch
