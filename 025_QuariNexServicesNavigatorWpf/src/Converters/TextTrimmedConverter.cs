@@ -28,6 +28,7 @@ namespace QuariNex.Services.Navigator.Wpf.Converters
                         Grid.SetColumnSpan(tb, 1);
                     }
                 }
+                tb.Loaded -= new RoutedEventHandler(txb_Loaded);
                 tb.Loaded += new RoutedEventHandler(txb_Loaded);
 
             }
