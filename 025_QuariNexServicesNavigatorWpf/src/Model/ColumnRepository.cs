@@ -293,7 +293,7 @@ namespace QuariNex.Services.Navigator.Wpf.Model
                 if (value != _serviceId)
                 {
                     _serviceId = value;
-                    if (_serviceId != null || _serviceId.Trim() == String.Empty)
+                    if (_serviceId == null || _serviceId.Trim() == String.Empty || _gateway != null)
                     {
                         if (null != _gateway)
                         {
