@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using QuariNex.Services.Navigator.Localization.Properties;
@@ -13,6 +14,10 @@ namespace QuariNex.Services.Navigator.Wpf
     public class ResourceExtension : MarkupExtension
     {
         private string _Resource;
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
         /// <summary>
         /// Resource Parameter
         /// </summary>
@@ -41,8 +46,16 @@ namespace QuariNex.Services.Navigator.Wpf
             if (retVal is System.Drawing.Bitmap)
             {
                 System.Drawing.Bitmap x = retVal as System.Drawing.Bitmap;
-                BitmapSource img = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(x.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-                return img;
+                IntPtr hBitmap = x.GetHbitmap();
+                try
+                {
+                    BitmapSource img = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    return img;
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                }
             }
             return retVal;
         }
