@@ -143,6 +143,8 @@ namespace QuariNex.Services.Navigator.Wpf.View
                         {
                             NavModel = _view.breadCrumb.NavModel;
                         }
+                        if (NavModel == null)
+                            return;
                         if (NavModel.ColumnsModel.AllColumns == null)
                             NavModel.ColumnsModel.CreateFirstColumn();
                         DataContext = NavModel.ColumnsModel;
@@ -285,7 +287,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
                     {
                         ViewModel.ColumnViewModel colVM = NavModel.ColumnsModel.AllColumns[i];
                         ObservableCollection<ColumnItemViewModel> alCols = colVM.ColumnItems;
-                        ViewModel.ColumnItemViewModel colItemVM = alCols.FirstOrDefault(col => col.Url == url);
+                        ViewModel.ColumnItemViewModel colItemVM = (alCols == null) ? null : alCols.FirstOrDefault(col => col.Url == url);
                         if (colItemVM != null)
                         {
                             colVM.HasCacheRemovedItems = true;
@@ -315,7 +317,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
                     {
                         ViewModel.ColumnViewModel colVM = NavModel.ColumnsModel.AllColumns[i];
                         ObservableCollection<ColumnItemViewModel> alCols = colVM.ColumnItems;
-                        ViewModel.ColumnItemViewModel colItemVM = alCols.FirstOrDefault(item => item.Url == url);
+                        ViewModel.ColumnItemViewModel colItemVM = (alCols == null) ? null : alCols.FirstOrDefault(item => item.Url == url);
                         if (colItemVM != null)
                         {
                             ChildData childData = null;
@@ -386,7 +388,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
                         {
                             ViewModel.ColumnViewModel colVM = NavModel.ColumnsModel.AllColumns[i];
                             ObservableCollection<ColumnItemViewModel> alCols = colVM.ColumnItems;
-                            ViewModel.ColumnItemViewModel colItemVM = alCols.FirstOrDefault(item => item.Url == url);
+                            ViewModel.ColumnItemViewModel colItemVM = (alCols == null) ? null : alCols.FirstOrDefault(item => item.Url == url);
                             if (colItemVM != null)
                             {
                                 ChildData childData = null;
@@ -415,7 +417,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
                                             if (colVM.ColumnIndex > 0)
                                             {
                                                 ViewModel.ColumnViewModel TmpColVM = NavModel.ColumnsModel.AllColumns[colVM.ColumnIndex - 1];
-                                                var rc = from r in TmpColVM.ColumnItems
+                                                var rc = from r in (TmpColVM.ColumnItems ?? new ObservableCollection<ColumnItemViewModel>())
                                                          select r;
                                                 foreach (ColumnItemViewModel r in rc)
                                                 {
