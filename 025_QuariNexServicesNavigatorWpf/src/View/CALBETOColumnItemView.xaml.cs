@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
@@ -50,7 +51,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
                     }
                     else
                     {
-                        colItemVM.Width = colItemVM.Width - 45;
+                        colItemVM.Width = Math.Max(colItemVM.Width - 45, _txbColumnItemName.ActualWidth);
                     }
                 }
                 Binding b = new Binding("Width");
