@@ -198,12 +198,17 @@ namespace QuariNex.Services.Navigator.Wpf.View
                 if (vsp != null)
                 {
                     BackgroundWorker backgroundWorker = new BackgroundWorker();
+                    var realizedItems = new List<ColumnItemViewModel>();
+                    // Load the items whose containers are currently realized, starting at the scroll position
+                    for (var i = (int)vsp.VerticalOffset; LbColumnItems.ItemContainerGenerator.ContainerFromIndex(i) != null; i++)
+                    {
+                        realizedItems.Add(colVM.ColumnItems[i]);
+                    }
                     backgroundWorker.DoWork += delegate
                     {
-                        // Load the items whose containers are currently realized, starting at the scroll position
-                        for (var i = (int)vsp.VerticalOffset; LbColumnItems.ItemContainerGenerator.ContainerFromIndex(i) != null; i++)
+                        foreach (var realizedItem in realizedItems)
                         {
-                            Commands.Commands.GetItem(colVM.ColumnRepository.ServiceGateway, colVM.ColumnItems[i].Url);
+                            Commands.Commands.GetItem(colVM.ColumnRepository.ServiceGateway, realizedItem.Url);
                         }
                     };
                     backgroundWorker.RunWorkerAsync();
@@ -568,6 +573,14 @@ namespace QuariNex.Services.Navigator.Wpf.View
                 {
                     cm_ContextMenuOpening(this, e);
                 }
+                else
+                {
+                    return;
+                }
+            }
+            else
+            {
+                return;
             }
 
             e.Handled = true;
