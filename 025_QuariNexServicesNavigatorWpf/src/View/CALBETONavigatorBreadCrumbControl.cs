@@ -28,6 +28,14 @@ namespace QuariNex.Services.Navigator.Wpf.View
 				int index = this.Items.IndexOf(item);
 				if (index == (this.Items.Count - 1))
 				{
+					foreach (object other in this.Items)
+					{
+						BreadCrumbItemViewModel otherVm = other as BreadCrumbItemViewModel;
+						if (otherVm != null && !object.ReferenceEquals(otherVm, vm))
+						{
+							otherVm.IsLast = false;
+						}
+					}
 					vm.IsLast = true;
 				}
 				vm.ColumnIndex = index;
