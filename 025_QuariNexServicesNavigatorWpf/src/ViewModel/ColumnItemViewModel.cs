@@ -177,7 +177,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
         {
             get
             {
-                return (ColumnItem.Tooltip.Trim() != string.Empty) ? ColumnItem.Tooltip : null;
+                return (ColumnItem.Tooltip != null && ColumnItem.Tooltip.Trim() != string.Empty) ? ColumnItem.Tooltip : null;
             }
         }
 
