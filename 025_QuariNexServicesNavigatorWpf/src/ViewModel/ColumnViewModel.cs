@@ -215,6 +215,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
             }
             catch
             {
+                _currentColumn = null;
             }
             finally
             {
