@@ -59,7 +59,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
 
                     Description = (cd.Description == null) ? string.Empty : cd.Description;
                     Key = cd.Key;
-                    if (Key != null && Key.Trim() != GroupType.Trim())
+                    if (Key != null && Key.Trim() != (GroupType ?? String.Empty).Trim())
                         KeyDescription = (Description != string.Empty) ? Key + " - " + Description : Key;
                     else if (GroupType != Name)
                         KeyDescription = Name;
@@ -140,7 +140,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
             {
                 if (Parent != null)
                 {
-                    if (Parent.Description != null)
+                    if (!string.IsNullOrEmpty(Parent.Description))
                     {
                         return Parent.Name.Replace(Parent.Description, String.Empty);
                     }
