@@ -50,7 +50,8 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
         /// <returns></returns>
 		public static string GetPathFromUrl(string url) {
 			if (!string.IsNullOrEmpty(url)) {
-				url = url.Substring(url.IndexOf('/', url.IndexOf("://") + 3));
+				int pathStart = url.IndexOf('/', url.IndexOf("://") + 3);
+				url = pathStart < 0 ? string.Empty : url.Substring(pathStart);
 			}
 			return url;
 		}
@@ -125,6 +126,8 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
 
               if (this.ThrowOnInvalidPropertyName)
                   throw new Exception(msg);
+              else
+                  Debug.Fail(msg);
             }
         }
         protected virtual bool ThrowOnInvalidPropertyName { get; private set; }
