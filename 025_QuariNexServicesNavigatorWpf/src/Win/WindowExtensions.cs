@@ -260,6 +260,10 @@ namespace QuariNex.Services.Navigator.Wpf.Win
                 // Remove tray
                 tray.Visible = false;
                 tray.Dispose();
+                if (winIcon != null)
+                {
+                    winIcon.Dispose();
+                }
 
                 // Removing the entry here makes both a tray click and a later call see the handle
                 // as no longer hidden.
@@ -315,10 +319,10 @@ namespace QuariNex.Services.Navigator.Wpf.Win
                 try
                 {
                     // Bon valeur en communstructur pour les position x et y
-                    x = lParam.ToInt32() & 0xFFFF;
-                    // The low 16 bits give x and the high 16 bits give y, both unsigned, so lParam
+                    x = (short)(lParam.ToInt32() & 0xFFFF);
+                    // The low 16 bits give x and the high 16 bits give y, both signed, so lParam
                     // 0x00C80064 gives x 100 and y 200.
-                    y = (lParam.ToInt32() >> 16) & 0xFFFF;
+                    y = (short)((lParam.ToInt32() >> 16) & 0xFFFF);
                 }
                 catch
                 {
