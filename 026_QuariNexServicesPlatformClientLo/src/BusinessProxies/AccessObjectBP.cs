@@ -139,7 +139,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         /// <value>The rights ids.</value>
         public ObservableCollection<AccessObjectRightBP> AccessObjectRightBPs
         {
-            get { return _accessObjectRightBPs; }
+            get { return accessObjectRightBPs; }
         }
 
         /// <summary>
