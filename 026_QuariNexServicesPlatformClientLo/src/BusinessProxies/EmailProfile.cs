@@ -343,7 +343,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies {
         private string ValidateSendEmailFrom() {
 
             // This is an optional value. It can be empty
-            const string regexEmail = "^[\\.a-zA-Z0-9_-]+@[a-zA-Z0-9_-]+\\.[a-zA-Z0-9]+$";
+            const string regexEmail = "^[\\.a-zA-Z0-9_-]+@[a-zA-Z0-9_-]+(\\.[a-zA-Z0-9_-]+)*\\.[a-zA-Z0-9]+$";
             if (string.IsNullOrEmpty(this.UiSendEmailFrom) ||
                 Regex.IsMatch(this.UiSendEmailFrom.Trim(), regexEmail))
                 return null;
