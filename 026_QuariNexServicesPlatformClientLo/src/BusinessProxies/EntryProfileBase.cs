@@ -147,13 +147,9 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
             Regex reg2 = new Regex(@"(\*+)");
             filterText = reg2.Replace(filterText, CapText);
 
-            filterText = filterText.Replace(@"\", @"\\");
-            filterText = filterText.Replace(@"(", @"\(");
-            filterText = filterText.Replace(@")", @"\)");
-            filterText = filterText.Replace(@"*", @"(.*)");
-            filterText = filterText.Replace(@"?", @"(.)");
-            filterText = filterText.Replace(@"[", @"\[");
-            filterText = filterText.Replace(@"]", @"\]");
+            filterText = Regex.Escape(filterText);
+            filterText = filterText.Replace(@"\*", @"(.*)");
+            filterText = filterText.Replace(@"\?", @"(.)");
             
             filterText = "^" + filterText + "$";
 
@@ -258,9 +254,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
         {
             get
             {
-                _isVisible = _isVisible && IsChildrenVisible && IsEditionVisible();
-
-                return _isVisible;
+                return _isVisible && IsChildrenVisible && IsEditionVisible();
             }
 
             set
