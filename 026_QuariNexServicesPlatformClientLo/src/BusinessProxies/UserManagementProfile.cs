@@ -315,7 +315,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
             get
             {
                 int sel;
-                if (int.TryParse(GetCurrPropertyValue(this.UiAssignedUserGroup, Constants.UMSettingAssignedUserGroup, "4"), out sel))
+                if (_listOfAllUserGroups != null && int.TryParse(GetCurrPropertyValue(this.UiAssignedUserGroup, Constants.UMSettingAssignedUserGroup, "4"), out sel))
                 {
                     for (int i = 0; i < _listOfAllUserGroups.Count; i++)
                     {
