@@ -43,7 +43,7 @@ namespace QuariNex.Services.Platform.Client.Logic
 
 
                 }
-                catch { }
+                catch (System.Exception ex) { System.Diagnostics.Trace.TraceError(ex.ToString()); }
             };
             BWorkerLogin.RunWorkerCompleted += (s, e) =>
             {
@@ -65,6 +65,7 @@ namespace QuariNex.Services.Platform.Client.Logic
                         var profileManager = ProfileFactory.CreateProfileManager();
                         var profileAdmin = profileManager as IProfileAdministration;
                         var rootNode = Model as ProfileTreeItemModel;
+                        var confNodes = new List<ProfileTreeItemModel>();
                         var data = profileAdmin.CreateProfileData();
                         data.ConfigurationName = "*";
                         foreach (var confNode in profileAdmin.Load(data))
@@ -104,11 +105,13 @@ namespace QuariNex.Services.Platform.Client.Logic
                                     confNodeModel.AddChild(userNodeModel);
                             }
                             if (confNodeModel.HasChildren) 
-                                rootNode.AddChild(confNodeModel);
+                                confNodes.Add(confNodeModel);
                         }
+                        foreach (var loadedConfNode in confNodes)
+                            rootNode.AddChild(loadedConfNode);
                         e.Result = true;
                     }
-                    catch { }
+                    catch (System.Exception ex) { System.Diagnostics.Trace.TraceError(ex.ToString()); }
                 };
             BWorkerLoad.RunWorkerCompleted += (s, e) =>
                 {
@@ -133,7 +136,7 @@ namespace QuariNex.Services.Platform.Client.Logic
                     
                     e.Result = true;
                 }
-                catch { }
+                catch (System.Exception ex) { System.Diagnostics.Trace.TraceError(ex.ToString()); }
             };
             BWorkerLoad.RunWorkerCompleted += (s, e) =>
             {
