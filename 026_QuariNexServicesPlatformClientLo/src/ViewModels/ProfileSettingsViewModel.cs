@@ -648,6 +648,7 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
             }
             catch (Exception)
             {
+                this.OnApplyError();
             }
             finally
             {
