@@ -28,6 +28,8 @@ namespace QuariNex.Services.Platform.Client.Wpf
             set { SetValue(ControntoValidateExProperty, value); }
         }
 
+        private RoutedEventHandler lostFocusHandlerEx;
+
         public static readonly DependencyProperty ControntoValidateExProperty = DependencyProperty.Register(
             "ControntoValidateEx",
             typeof(QuariNex.Controls.Wpf.Interfaces.IRIBControl),
@@ -37,15 +39,22 @@ namespace QuariNex.Services.Platform.Client.Wpf
         private static void OnControlToValidateChangedEx(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             var errorProvider = obj as AdsErrorProvider;
+            Controls.Wpf.Interfaces.IRIBControl oldControl = e.OldValue as Controls.Wpf.Interfaces.IRIBControl;
+            if (oldControl != null && errorProvider.lostFocusHandlerEx != null)
+            {
+                oldControl.CALBETOControl.LostFocus -= errorProvider.lostFocusHandlerEx;
+                errorProvider.lostFocusHandlerEx = null;
+            }
             if (e.NewValue != null)
             {
                 Controls.Wpf.Interfaces.IRIBControl control = e.NewValue as Controls.Wpf.Interfaces.IRIBControl;
                 if (control != null)
                 {
-                    control.CALBETOControl.LostFocus += delegate(object sender, RoutedEventArgs args)
+                    errorProvider.lostFocusHandlerEx = delegate(object sender, RoutedEventArgs args)
                     {
                         errorProvider.ValidateEx();
                     };
+                    control.CALBETOControl.LostFocus += errorProvider.lostFocusHandlerEx;
                 }
             }
         }
