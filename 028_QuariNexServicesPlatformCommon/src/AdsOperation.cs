@@ -222,18 +222,17 @@ namespace QuariNex.Services.Platform.Common
                         "memberOf",
                         "distinguishedName"});
 
-                    SearchResultCollection src = null;
-
-                    src = ds.FindAll();
-
-                    if (src.Count != 0)
+                    using (SearchResultCollection src = ds.FindAll())
                     {
-                        SearchResult[] temp = new SearchResult[src.Count];
-                        src.CopyTo(temp, 0);
+                        if (src.Count != 0)
+                        {
+                            SearchResult[] temp = new SearchResult[src.Count];
+                            src.CopyTo(temp, 0);
 
-                        AdsGroup[] adsGroups = Array.ConvertAll(temp, ConvertSearchResultToAdsGroup);
+                            AdsGroup[] adsGroups = Array.ConvertAll(temp, ConvertSearchResultToAdsGroup);
 
-                        ret.AddRange(adsGroups);
+                            ret.AddRange(adsGroups);
+                        }
                     }
                 }
             }
@@ -272,21 +271,20 @@ namespace QuariNex.Services.Platform.Common
                         "userPrincipalName",
                         "distinguishedName"});
 
-                    SearchResultCollection src = null;
-
-                    src = ds.FindAll();
-
-                    if (src.Count != 0)
+                    using (SearchResultCollection src = ds.FindAll())
                     {
-                        SearchResult[] temp = new SearchResult[src.Count];
-                        src.CopyTo(temp, 0);
+                        if (src.Count != 0)
+                        {
+                            SearchResult[] temp = new SearchResult[src.Count];
+                            src.CopyTo(temp, 0);
 
-                        AdsUser[] adsUsers = Array.ConvertAll(temp, ConvertSearchResultToAdsUser);
+                            AdsUser[] adsUsers = Array.ConvertAll(temp, ConvertSearchResultToAdsUser);
 
-                        ret.AddRange(adsUsers);
+                            ret.AddRange(adsUsers);
 
-                        // Must clear the user that has no logon name.
-                        ret.RemoveAll(tmp => { return string.IsNullOrEmpty(tmp.UserPrincipalName); });
+                            // Must clear the user that has no logon name.
+                            ret.RemoveAll(tmp => { return string.IsNullOrEmpty(tmp.UserPrincipalName); });
+                        }
                     }
                 }
             }
@@ -416,54 +414,55 @@ namespace QuariNex.Services.Platform.Common
         {
             AdsUser adsUser = new AdsUser();
 
-            DirectoryEntry subde = result.GetDirectoryEntry();
-
-            if (subde.Properties.Contains("name"))
+            using (DirectoryEntry subde = result.GetDirectoryEntry())
             {
-                adsUser.Name = subde.Properties["name"][0].ToString();
-            }
+                if (subde.Properties.Contains("name"))
+                {
+                    adsUser.Name = subde.Properties["name"][0].ToString();
+                }
 
-            if (subde.Properties.Contains("description"))
-            {
-                adsUser.Description = subde.Properties["description"][0].ToString();
-            }
+                if (subde.Properties.Contains("description"))
+                {
+                    adsUser.Description = subde.Properties["description"][0].ToString();
+                }
 
-            if (subde.Properties.Contains("mail"))
-            {
-                adsUser.Mail = subde.Properties["mail"][0].ToString();
-            }
+                if (subde.Properties.Contains("mail"))
+                {
+                    adsUser.Mail = subde.Properties["mail"][0].ToString();
+                }
 
-            if (subde.Properties.Contains("memberOf"))
-            {
-                adsUser.MemberOf = subde.Properties["memberOf"];
-            }
+                if (subde.Properties.Contains("memberOf"))
+                {
+                    adsUser.MemberOf = subde.Properties["memberOf"];
+                }
 
-            if (result.Properties.Contains("distinguishedName"))
-            {
-                adsUser.DistinguishedName = result.Properties["distinguishedName"][0].ToString();
-            }
+                if (result.Properties.Contains("distinguishedName"))
+                {
+                    adsUser.DistinguishedName = result.Properties["distinguishedName"][0].ToString();
+                }
 
-            if (subde.Properties.Contains("objectSid"))
-            {
-                System.Security.Principal.SecurityIdentifier sidTmp = new System.Security.Principal.SecurityIdentifier((byte[])subde.Properties["objectSid"][0], 0);
-                adsUser.ObjectSid = sidTmp.ToString();
-            }
+                if (subde.Properties.Contains("objectSid"))
+                {
+                    System.Security.Principal.SecurityIdentifier sidTmp = new System.Security.Principal.SecurityIdentifier((byte[])subde.Properties["objectSid"][0], 0);
+                    adsUser.ObjectSid = sidTmp.ToString();
+                }
 
-            if (result.Properties.Contains("modifyTimeStamp"))
-            {
-                adsUser.ModifyTimeStamp = (DateTime)result.Properties["modifyTimeStamp"][0];
-            }
+                if (result.Properties.Contains("modifyTimeStamp"))
+                {
+                    adsUser.ModifyTimeStamp = (DateTime)result.Properties["modifyTimeStamp"][0];
+                }
 
-            if (subde.Properties.Contains("userPrincipalName"))
-            {
-                adsUser.UserPrincipalName = subde.Properties["userPrincipalName"][0].ToString();
-            }
+                if (subde.Properties.Contains("userPrincipalName"))
+                {
+                    adsUser.UserPrincipalName = subde.Properties["userPrincipalName"][0].ToString();
+                }
 
-            if (subde.Properties.Contains("userAccountControl"))
-            {
-                int userAccountControl = (int)subde.Properties["userAccountControl"][0];
+                if (subde.Properties.Contains("userAccountControl"))
+                {
+                    int userAccountControl = (int)subde.Properties["userAccountControl"][0];
 
-                adsUser.IsDisable = ((userAccountControl & 2) > 1) ? true : false;
+                    adsUser.IsDisable = ((userAccountControl & 2) > 1) ? true : false;
+                }
             }
             return adsUser;
         }
