@@ -48,27 +48,29 @@ namespace QuariNex.Services.Platform.Common
                 message.Subject = subject;
                 message.From = new MailAddress(_fromAddr);
 
-                SmtpClient client = new SmtpClient();
-                if (_smtpTimeout != 0)
+                using (SmtpClient client = new SmtpClient())
                 {
-                    client.Timeout = _smtpTimeout;
-                }
-                if (!string.IsNullOrEmpty(_smtpHost))
-                {
-                    client.Host = _smtpHost;
-                }
-                if (_smtpPort != 0)
-                {
-                    client.Port = _smtpPort;
-                }
-                client.EnableSsl = _enableSSL;
-                if (!string.IsNullOrEmpty(_username))
-                {
-                    client.UseDefaultCredentials = false;
-                    client.Credentials = new NetworkCredential(_username, _password);
-                }
+                    if (_smtpTimeout != 0)
+                    {
+                        client.Timeout = _smtpTimeout;
+                    }
+                    if (!string.IsNullOrEmpty(_smtpHost))
+                    {
+                        client.Host = _smtpHost;
+                    }
+                    if (_smtpPort != 0)
+                    {
+                        client.Port = _smtpPort;
+                    }
+                    client.EnableSsl = _enableSSL;
+                    if (!string.IsNullOrEmpty(_username))
+                    {
+                        client.UseDefaultCredentials = false;
+                        client.Credentials = new NetworkCredential(_username, _password);
+                    }
 
-                client.Send(message);
+                    client.Send(message);
+                }
                 message.Dispose();
             }
             catch (Exception ex)
