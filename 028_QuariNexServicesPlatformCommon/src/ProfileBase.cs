@@ -1167,7 +1167,7 @@ namespace QuariNex.Services.Platform.Common
                         foreach (IProfileData pd in profileData)
                         {
                             string t = ProfileManager.MakeToken(pd);
-                            if (ProfileManager.AutoAddEntry)
+                            if (ProfileManager.AutoAddEntry && !ProfileManager.Profiles.ContainsKey(t))
                             {
                                 ProfileManager.Profiles.Add(t, pd);
                             }
@@ -1594,6 +1594,7 @@ namespace QuariNex.Services.Platform.Common
         /// <remarks>If <paramref name="values"/> is empty all existing data are cleared.</remarks>
         public void SetArray(int userId, string appId, string machine, string group, string key, string[] values)
         {
+            DeleteArrayFrom(userId, appId, machine, group, key, (short)values.Length);
             if (values.Length == 0)
             {
                 DeleteValue(userId, machine, appId, group, key);
@@ -1617,6 +1618,7 @@ namespace QuariNex.Services.Platform.Common
         /// <remarks>If <paramref name="values"/> is empty all existing data are cleared.</remarks>
         public void SetArray<T>(int userId, string appId, string machine, string group, string key, T[] values) where T : struct
         {
+            DeleteArrayFrom(userId, appId, machine, group, key, (short)values.Length);
             if (values.Length == 0)
             {
                 DeleteValue(userId, machine, appId, group, key);
@@ -1626,6 +1628,29 @@ namespace QuariNex.Services.Platform.Common
             {
                 string data = QuariNex.Platform.Common.Convert.ToString(values[i]);
                 SetValue(userId, appId, machine, group, key, i, data, 0);
+            }
+        }
+
+        private void DeleteArrayFrom(int userId, string appId, string machine, string group, string key, short start)
+        {
+            if (string.IsNullOrEmpty(key) || !SecurityCheck(userId, machine, appId))
+            {
+                return;
+            }
+
+            GetProfileData(userId, appId, machine, group, key, 0);
+            int groupId = ProfileManager.ResolveGroupId(group);
+            for (short i = start; i < short.MaxValue; i++)
+            {
+                string token = ProfileManager.MakeToken(ProfileManager.ResolveConfigurationId(ProfileManager.Configuration.Configuration),
+                    appId, machine, userId, key, groupId, i);
+                IProfileData profile;
+                if (!ProfileManager.Profiles.TryGetValue(token, out profile) || profile == null)
+                {
+                    break;
+                }
+                ProfileManager.Profiles.Remove(token);
+                ProfileManager.DeleteProfiles.Add(token, profile);
             }
         }
 
