@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media.Imaging;
@@ -53,6 +54,10 @@ namespace QuariNex.Services.Platform.Localization
 
         #endregion Constructors
 
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(System.IntPtr hObject);
+
         #region MarkupExtension Implementation
 
         /// <summary>
@@ -71,10 +76,18 @@ namespace QuariNex.Services.Platform.Localization
             if (newValue is System.Drawing.Bitmap)
             {
                 System.Drawing.Bitmap anImage = newValue as System.Drawing.Bitmap;
-                BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(anImage.GetHbitmap(), System.IntPtr.Zero, System.Windows.Int32Rect.Empty,
-                    System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                System.IntPtr hBitmap = anImage.GetHbitmap();
+                try
+                {
+                    BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, System.IntPtr.Zero, System.Windows.Int32Rect.Empty,
+                        System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
 
-                return bitmapSource;
+                    return bitmapSource;
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                }
             }
             return newValue;
         }
