@@ -110,6 +110,7 @@ namespace QuariNex.Services.Platform.ServiceDomain
 		    {
 				this.Culture = procStepData.Culture;
 				this.Description = procStepData.Description;
+				this.DescriptionTr = procStepData.DescriptionTr;
 				this.ID = procStepData.ID;
 				this.Language = procStepData.Language;
 				this.ModuleID = procStepData.ModuleID;
