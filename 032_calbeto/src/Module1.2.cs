@@ -373,7 +373,10 @@ public static unsafe partial class Module1
     {
         int Return;
         b->_pmdata.mpPCD = (int)key;
-        fqy((CWnd*)b, lpszClassName, lpszWindowName, dwStyle, rect, pParentWnd, nID, pContext);
+        Return = fqy((CWnd*)b, lpszClassName, lpszWindowName, dwStyle, rect, pParentWnd, nID, pContext);
+        if (Return == 0) {
+            return Return;
+        }
         fqx(dbs((CWnd*)b), 8388608, 0, 0);
         Return = 1;
         return Return;
