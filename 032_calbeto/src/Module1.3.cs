@@ -107,9 +107,11 @@ internal partial class Module1
                 point.LabelAngle = (double)nAngle;
                 if (pFont != null)
                 {
-                    System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr((void*)pFont));
-                    point.LabelFontFamily = new System.Windows.Media.FontFamily(font.FontFamily.GetName(0));
-                    point.LabelFontSize = (double)font.Size;
+                    using (System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr((void*)pFont)))
+                    {
+                        point.LabelFontFamily = new System.Windows.Media.FontFamily(font.FontFamily.GetName(0));
+                        point.LabelFontSize = (double)font.Size;
+                    }
                 }
                 switch (nStyle)
                 {
