@@ -84,6 +84,37 @@ namespace QuariNex.Tests.EstimateMacro
         }
 
         [Fact]
+        public void MacroWithOnlyAWarningCompiles()
+        {
+            var result = new MacroFactory().ParseMacro("int unused; L(_q*2)");
+            Assert.True(result.IsSuccess, result.Message);
+            Assert.NotNull(result.Macro);
+        }
+
+        static EstObject Other()
+        {
+            var other = new EstObject { ID = "QN2" };
+            other.AddDetail(new Detail { ID = "L1", IsLabor = true, Quantity = 1 });
+            other.AddDetail(new Detail { ID = "X1", Quantity = 5 });
+            return other;
+        }
+
+        [Fact]
+        public void SubtractingLeavesTheSubtractedObjectAsItWas()
+        {
+            var other = Other();
+            var qn = new EstimateObjectAdapter(Estimate()) - new EstimateObjectAdapter(other);
+            Assert.Equal(new[] { "L1:1", "M1:3", "P1:4", "X1:-5" }, qn.Details.Select(d => d.ID + ":" + d.Quantity));
+            Assert.Equal(1, other.Details[0].Quantity);
+
+            other = Other();
+            var qns = new EstimateObjetCollection(new IEstObject[] { Estimate() }) - new EstimateObjectAdapter(other);
+            Assert.Equal(new[] { "L1:1", "M1:3", "P1:4", "X1:-5" }, qns.EstObjects[0].Details.Select(d => d.ID + ":" + d.Quantity));
+            Assert.Equal(1, other.Details[0].Quantity);
+            Assert.All((qns * 0).EstObjects[0].Details, d => Assert.Equal(0, d.Quantity));
+        }
+
+        [Fact]
         public void ErrorsAreReported()
         {
             var compile = new MacroFactory().ParseMacro("L(_q*)");

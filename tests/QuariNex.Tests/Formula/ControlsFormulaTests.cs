@@ -30,6 +30,15 @@ namespace QuariNex.Tests.Formula
         }
 
         [Fact]
+        public void ParseStringTakesBareLineFeedsShorterOperandsAndNoOperands()
+        {
+            Assert.Equal(new[] { 1, 2 }, Grammar().ParseString("[Qty]\n-1").Select(t => t.Line).Distinct());
+            var tokens = new FormulaGrammarBase(new[] { "Costs per unit", "Cost" }).ParseString("[Cost] * 2");
+            Assert.Equal(new[] { "OPERAND", "WHITESPACE", "MULT", "WHITESPACE", "NUMBER" }, tokens.Select(t => t.TokenType.Name));
+            Assert.Equal(new[] { "NUMBER", "PLUS", "NUMBER" }, new FormulaGrammarBase().ParseString("1+2").Select(t => t.TokenType.Name));
+        }
+
+        [Fact]
         public void ParseStringMarksWhatIsBroken()
         {
             var tokens = Grammar().ParseString("2 * abc");

@@ -29,6 +29,16 @@ namespace QuariNex.Tests.Platform
         }
 
         [Fact]
+        public void SettingAShorterArrayDropsTheTrailingValues()
+        {
+            AppServerFixture.Login("planner", "planner", 1, 2);
+            IProfile profile = ProfileFactory.CreateProfileManager().Profile;
+            profile.SetArray(0, null, null, null, "Test/List", new[] { "a", "b", "c" });
+            profile.SetArray(0, null, null, null, "Test/List", new[] { "d" });
+            Assert.Equal(new[] { "d" }, profile.GetArray(new[] { ProfileLevel.System }, 0, null, null, null, "Test/List"));
+        }
+
+        [Fact]
         public void UserProfileTakesRegistryValuesUnlessTheParentLocksThem()
         {
             SettingsManager.ProductName = "QuariNexTests";
