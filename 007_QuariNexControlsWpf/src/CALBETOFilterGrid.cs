@@ -419,14 +419,9 @@ namespace QuariNex.Controls.Wpf
             inputText = capper.Replace(inputText, new MatchEvaluator(CapText));
 
             // Replace any regular-expression Characters
-            inputText = inputText.Replace("\\", @"\\");
-            // Backslash is escaped before the parentheses so that the backslashes added for them
-            // are not doubled. The wildcard replacements come afterwards, so their own parentheses
-            // remain groups.
-            inputText = inputText.Replace("(", @"\(");
-            inputText = inputText.Replace(")", @"\)");
-            inputText = inputText.Replace("*", "(.*)");
-            inputText = inputText.Replace("?", "(.)");
+            inputText = Regex.Escape(inputText);
+            inputText = inputText.Replace(@"\*", "(.*)");
+            inputText = inputText.Replace(@"\?", "(.)");
 
             inputText = "^" + inputText + "$";
 
@@ -434,8 +429,7 @@ namespace QuariNex.Controls.Wpf
             Regex expression = null;
             try
             {
-                // Other regex characters are kept as typed, so the pattern can still fail to
-                // parse. That case counts as no match.
+                // A pattern that fails to parse counts as no match.
                 expression = new Regex(inputText, RegexOptions.IgnoreCase);
             }
             catch (ArgumentException)
