@@ -2,7 +2,6 @@
  * Places an externally supplied Slider into the grid when the control loads, and binds the caption
  * text to the Caption property plus the slider's current value. Slider must be assigned before
  * Loaded fires and before either end text is read, since both paths use it without a null check.
- * The control is its own DataContext.
  */
 using System.Windows.Data;
 
@@ -59,8 +58,6 @@ namespace QuariNex.Controls.Wpf {
 
         public CALBETOSlider() {
             InitializeComponent();
-            // Lets source-less bindings in the XAML resolve against this control's own properties.
-            this.DataContext = this;
             this.Loaded += new System.Windows.RoutedEventHandler(CALBETOSlider_Loaded);
         }
 
