@@ -100,11 +100,29 @@ namespace QuariNex.Controls.Wpf
             // with PART_Watermark comes from.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(MaskedDateTimeTextBox),
                                                      new FrameworkPropertyMetadata(typeof(MaskedDateTimeTextBox)));
+
+            // Paste, Cut, Redo and Undo are bound to EmptyHandler, so these commands do nothing on
+            // this type.
+            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
+                new CommandBinding(ApplicationCommands.Paste,
+                    new ExecutedRoutedEventHandler(EmptyHandler)));
+
+            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
+                new CommandBinding(ApplicationCommands.Cut,
+                    new ExecutedRoutedEventHandler(EmptyHandler)));
+
+            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
+                new CommandBinding(ApplicationCommands.Redo,
+                    new ExecutedRoutedEventHandler(EmptyHandler)));
+
+            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
+                new CommandBinding(ApplicationCommands.Undo,
+                    new ExecutedRoutedEventHandler(EmptyHandler)));
         }
 
         public MaskedDateTimeTextBox()
         {
-            // Template application, input method and command bindings are deferred to OnLoaded.
+            // Template application and the input method setting are deferred to OnLoaded.
             Loaded += OnLoaded;
         }
 
@@ -173,7 +191,7 @@ namespace QuariNex.Controls.Wpf
             // Sets the hint's initial visibility for the current Text.
             SetWatermarkOpacity();
             // The menu holds only Copy and Select All; Cut and Paste are absent here, and their
-            // commands are bound to EmptyHandler in OnLoaded.
+            // commands are bound to EmptyHandler in the static constructor.
             _copyMI.Command = ApplicationCommands.Copy;
             _selectAllMI.Command = ApplicationCommands.SelectAll;
             dataTipMenu.Items.Add(_copyMI);
@@ -685,26 +703,8 @@ namespace QuariNex.Controls.Wpf
             // method editor for the box.
             ApplyTemplate();
             InputMethod.SetIsInputMethodEnabled(this, false);
-
-            // Paste, Cut, Redo and Undo are bound to EmptyHandler, so these commands do nothing on
-            // this type.
-            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
-                new CommandBinding(ApplicationCommands.Paste,
-                    new ExecutedRoutedEventHandler(EmptyHandler)));
-
-            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
-                new CommandBinding(ApplicationCommands.Cut,
-                    new ExecutedRoutedEventHandler(EmptyHandler)));
-
-            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
-                new CommandBinding(ApplicationCommands.Redo,
-                    new ExecutedRoutedEventHandler(EmptyHandler)));
-
-            CommandManager.RegisterClassCommandBinding(typeof(MaskedDateTimeTextBox),
-                new CommandBinding(ApplicationCommands.Undo,
-                    new ExecutedRoutedEventHandler(EmptyHandler)));
         }
-        private void EmptyHandler(object sender, ExecutedRoutedEventArgs e)
+        private static void EmptyHandler(object sender, ExecutedRoutedEventArgs e)
         {
         }
 
