@@ -28,7 +28,7 @@ namespace QuariNex.Controls.Wpf
 
         private static int GetChildCount(CALBETOTreeListViewModel info)
         {
-            if (info.childItems == null || info.childItems.Count == 0)
+            if (!info.isExpanded || info.childItems == null || info.childItems.Count == 0)
             {
                 return 0;
             }
