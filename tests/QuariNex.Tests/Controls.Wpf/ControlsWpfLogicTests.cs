@@ -1,12 +1,14 @@
 // Tests of the logic under QuariNex.Controls.Wpf that runs without WPF: the date/time mask
 // analyzers behind the date and time pickers, the property grid's items (filter, refused values),
-// the sorted list of the list controls and the link models of the spreadsheet link box.
+// the sorted list of the list controls, the observable list of the property grid and the link
+// models of the spreadsheet link box.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using QuariNex.Controls.Localization.Properties;
 using QuariNex.Controls.Wpf;
 using QuariNex.Controls.Wpf.Common;
+using QuariNex.Controls.Wpf.DataBinding;
 using QuariNex.Controls.Wpf.PropertyEditing.Filters;
 using Xunit;
 
@@ -112,6 +114,23 @@ namespace QuariNex.Tests.Controls.Wpf
             Assert.Equal(new[] { "Item 1", " Item 2", "Item 10" }, rows.Select(r => ((Row)r).Name).ToArray());
             rows.Sort(new ListItemComparer("Name", ERIBSortDirection.Descending));
             Assert.Equal("Item 10", ((Row)rows[0]).Name);
+        }
+
+        [Fact]
+        public void ObservableListClear_AnnouncesEachItemRemovedSingly()
+        {
+            var list = new ObservableList<string> { "a", "b" };
+            var removed = new List<string>();
+            list.CollectionChanged += (s, e) =>
+            {
+                if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove)
+                {
+                    Assert.Equal(1, e.OldItems.Count);
+                    removed.Add((string)e.OldItems[0]);
+                }
+            };
+            list.Clear();
+            Assert.Equal(new[] { "b", "a" }, removed);
         }
     }
 
