@@ -17,6 +17,12 @@ namespace QuariNex.Tests.Client
             public bool CanRedo() { return true; }
         }
 
+        private class EnvironmentCommand : AddCommand
+        {
+            public bool Fails;
+            public override bool Execute() { return Environment != null && !Fails && base.Execute(); }
+        }
+
         private class FailingCommand : CommandBase
         {
             public override bool Execute() { throw new InvalidOperationException("server down"); }
@@ -53,6 +59,18 @@ namespace QuariNex.Tests.Client
             processor.Undo(stack);
             processor.Execute(new AddCommand(), stack);
             Assert.False(processor.CanRedo(stack));
+        }
+
+        [Fact]
+        public void AnUndoableCommandGetsTheEnvironment_AndOnlyOneThatSucceededCanBeUndone()
+        {
+            var processor = new CommandProcessor(ClientEnvironment.Instance);
+            var stack = new UndoCommandStack();
+
+            Assert.False(processor.Execute(new EnvironmentCommand { Fails = true }, stack));
+            Assert.False(processor.CanUndo(stack));
+            Assert.True(processor.Execute(new EnvironmentCommand(), stack));
+            Assert.True(processor.CanUndo(stack));
         }
 
         [Fact]
