@@ -23,6 +23,9 @@ namespace QuariNex.Tests.Formula
             Assert.True(text.GetValue("Abc"));
             Assert.True(text.GetValue("bx"));
             Assert.False(text.GetValue("xb"));
+            var dotted = FormulaHelper.GetCondition("name == 'a.b*'", typeof(string));
+            Assert.True(dotted.GetValue("a.bc"));
+            Assert.False(dotted.GetValue("axbc"));
 
             var date = FormulaHelper.GetCondition("d >= 2016-10-08 and 2016-12-01 > d", typeof(DateTime));
             Assert.True(date.GetValue("2016-11-01"));
