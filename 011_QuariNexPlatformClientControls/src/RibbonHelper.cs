@@ -357,7 +357,7 @@ namespace QuariNex.Platform.Client.Controls
 			if (ribbon != null)
 				foreach (RibbonPageCategoryBase category in ribbon.ActualCategories)
 				{
-					RibbonTab tab = category.Pages.Cast<RibbonTab>().FirstOrDefault(aTab => aTab.Key == key);
+					RibbonTab tab = category.Pages.OfType<RibbonTab>().FirstOrDefault(aTab => aTab.Key == key);
 					if (tab != null)
 						return tab;
 				}
@@ -370,7 +370,7 @@ namespace QuariNex.Platform.Client.Controls
 			var ribbon = iribbon as RibbonControl;
 			if (ribbon != null)
 				foreach (RibbonPageCategoryBase category in ribbon.ActualCategories)
-					foreach (RibbonTab page in category.Pages)
+					foreach (RibbonTab page in category.Pages.OfType<RibbonTab>())
 						foreach (RibbonGroup group in page.Groups)
 							if (group.XMLItem.XKey == key)
 								return group;
