@@ -60,7 +60,9 @@ namespace QuariNex.Platform.Client.Controls
             set
             {
                 this._ICommand = value;
-                this.Init((this._ICommand as IRibbonCommand).CmdCommand);
+                IRibbonCommand ribbonCommand = this._ICommand as IRibbonCommand;
+                if (ribbonCommand != null)
+                    this.Init(ribbonCommand.CmdCommand);
             }
         }
 
