@@ -89,10 +89,9 @@ namespace QuariNex.Platform.Client.Controls
             set
             {
                 base.Command = value;
-                // The value must be a non-null IRibbonCommand: for null or any other type, the
-                // as-cast yields null and reading CmdCommand throws after base.Command has already
-                // been set.
-                this.Init((base.Command as IRibbonCommand).CmdCommand);
+                IRibbonCommand ribbonCommand = base.Command as IRibbonCommand;
+                if (ribbonCommand != null)
+                    this.Init(ribbonCommand.CmdCommand);
             }
         }
         /// <summary>
