@@ -14,7 +14,12 @@ namespace QuariNex.Platform.Client.Controls
 
 		public ICommand Command
 		{
-			set { base.Init((value as IRibbonCommand).CmdCommand); }
+			set
+			{
+				IRibbonCommand ribbonCommand = value as IRibbonCommand;
+				if (ribbonCommand != null)
+					base.Init(ribbonCommand.CmdCommand);
+			}
 		}
 	}
 }
