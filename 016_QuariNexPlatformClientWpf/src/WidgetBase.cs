@@ -452,7 +452,7 @@ namespace QuariNex.Platform.Client.Wpf
             var Parameter = this.Parameters.FirstOrDefault(p => p.Name == key);
             if (Parameter != null && Parameter.Value != null && DesktopPage != null)
             {
-                var dstPair = DesktopPage.ExposedParameters.FirstOrDefault(p => Parameter.Value.Contains(p.Key));
+                var dstPair = DesktopPage.ExposedParameters.FirstOrDefault(p => !string.IsNullOrEmpty(p.Key) && Parameter.Value.Contains(p.Key));
                 if (dstPair.Key != null && dstPair.Key != string.Empty)
                 {
                     return dstPair.Value;
