@@ -361,7 +361,7 @@ namespace QuariNex.Sdk.Client.Core
             {
                 if (DesktopPage != null)
                 {
-                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && parameter.Value.Contains(p.Key));
+                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && !string.IsNullOrEmpty(p.Key) && parameter.Value.Contains(p.Key));
                     if (keyvaluepair.Key != null && keyvaluepair.Key != string.Empty)
                     {
                         string value = parameter.Value.Replace(keyvaluepair.Key, keyvaluepair.Value);
@@ -390,7 +390,7 @@ namespace QuariNex.Sdk.Client.Core
             {
                 if (DesktopPage != null)
                 {
-                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && parameter.Value.Contains(p.Key));
+                    var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && !string.IsNullOrEmpty(p.Key) && parameter.Value.Contains(p.Key));
                     if (keyvaluepair.Key != null && keyvaluepair.Key != string.Empty)
                         return keyvaluepair.Value;
                     
