@@ -30,7 +30,7 @@ namespace QuariNex.Platform.Client.Views
         }
         else
         {
-         msg.DialogResult = DialogResult.Cancel;
+         msg.DialogResult = dialog.Result == System.Windows.MessageBoxResult.No ? DialogResult.No : DialogResult.Cancel;
         }
        }
        else
