@@ -46,15 +46,19 @@ namespace QuariNex.Platform.Client.ViewModels
             _isInsertBeforeAsync = false;
             _isInsertAtAsync = false;
 
-            ((ViewModelUpdateHandlerBase)_updateHandler).PropertyChangedAction = (sender, e) =>
-                {
-                    OnActionItemsSourceItemPropertyChanged(sender, e);
-                };
+            var handlerBase = _updateHandler as ViewModelUpdateHandlerBase;
+            if (handlerBase != null)
+            {
+                handlerBase.PropertyChangedAction = (sender, e) =>
+                    {
+                        OnActionItemsSourceItemPropertyChanged(sender, e);
+                    };
 
-            ((ViewModelUpdateHandlerBase)_updateHandler).PropertyChangingAction = (sender, e) =>
-                {
-                    OnActionItemsSourceItemPropertyChanging(sender, e);
-                };
+                handlerBase.PropertyChangingAction = (sender, e) =>
+                    {
+                        OnActionItemsSourceItemPropertyChanging(sender, e);
+                    };
+            }
         }
 
         #endregion
