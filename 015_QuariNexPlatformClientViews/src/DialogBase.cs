@@ -69,6 +69,7 @@ namespace QuariNex.Platform.Client.Views
 
    if (e.OldValue != null)
    {
+    ((IMessenger)e.OldValue).Unregister(self);
     self.UnRegisterMessages();
    }
 
