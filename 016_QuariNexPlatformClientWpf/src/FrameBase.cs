@@ -557,7 +557,7 @@ namespace QuariNex.Platform.Client.Wpf
             Title = title;
         }
 
-        private static void RemoveChildFromParent(FrameworkElement parent, FrameworkElement child)
+        internal static void RemoveChildFromParent(FrameworkElement parent, FrameworkElement child)
         {
             if (parent is ContentControl)
             {

@@ -621,6 +621,11 @@ namespace QuariNex.Platform.Client.Wpf
                     var pane = layout.FindName(placeholder) as Pane;
                     if (pane != null)
                     {
+                        if (viewControl.Parent != null)
+                        {
+                            FrameBase.RemoveChildFromParent(viewControl.Parent as FrameworkElement, viewControl);
+                        }
+
                         pane.Items.Add(viewControl);
 
                         if (_views.ContainsKey(placeholder))
@@ -734,6 +739,11 @@ namespace QuariNex.Platform.Client.Wpf
                     var border = layout.FindName(placeholder) as Border;
                     if (border != null)
                     {
+                        if (viewControl.Parent != null)
+                        {
+                            FrameBase.RemoveChildFromParent(viewControl.Parent as FrameworkElement, viewControl);
+                        }
+
                         border.Child = viewControl;
 
                         if (_views.ContainsKey(placeholder))
