@@ -173,6 +173,19 @@ namespace QuariNex.Platform.Client.Wpf
 
         public virtual void ShutDown()
         {
+            RibbonFrameBase ribbonFrame = this.Frame as RibbonFrameBase;
+            if (ribbonFrame != null)
+            {
+                ribbonFrame.RibbonLoader.OnBeforRibbonLoad -= OnBeforRibbonLoad;
+                ribbonFrame.OnAfterRibbonLoad -= OnAfterRibbonLoad;
+                ribbonFrame.RibbonLoader.OnCanExecute -= RibbonFrame_FrameCommandCanExecute;
+                ribbonFrame.RibbonLoader.OnExecute -= RibbonFrame_FrameCommandExecute;
+                ribbonFrame.RibbonLoader.OnBeforPopupOpen -= OnBeforeRibbonPopupOpen;
+                ribbonFrame.RibbonLoader.OnCalendarDateChanged -= OnRibbonCalendarDateChanged;
+                ribbonFrame.RibbonLoader.OnComboBoxSelectionChanged -= OnRibbonComboBoxSelectionChanged;
+                ribbonFrame.RibbonLoader.OnComboBoxTextChanged -= OnRibbonComboBoxTextChanged;
+            }
+
             if (Presenter != null)
             {
                 Presenter.OnUnload();
