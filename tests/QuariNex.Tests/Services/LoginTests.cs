@@ -79,5 +79,15 @@ namespace QuariNex.Tests.Services
             Assert.Equal(0, Environment.Context.UserId);
             Assert.Throws<FaultException<ServiceLayerException>>(() => Environment.CommandProcessor.Execute(new QueryApplicationServerUserCommand()));
         }
+
+        [Fact]
+        public void LogoutClearsTheRoleOfTheUser()
+        {
+            AppServerFixture.Login("planner", "planner", 1, 2);
+
+            Assert.True(new LogoutCommand().DoExecute());
+
+            Assert.Equal((short?)0, Environment.Context.RoleId);
+        }
     }
 }
