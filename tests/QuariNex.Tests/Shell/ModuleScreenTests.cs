@@ -110,6 +110,29 @@ namespace QuariNex.Tests.Shell
             Assert.DoesNotContain("Wide left", Take(loaded).LayoutItems.Select(l => l.Text));
         }
 
+        [Fact]
+        public void AFailedAddIsShownAndAddingStaysPossible()
+        {
+            var moduleMessenger = new Messenger();
+            var shown = new ManualResetEvent(false);
+            moduleMessenger.Register<ExceptionDialogMessage>(this, m => shown.Set());
+            var grid = new NoNewItemGrid { ModuleMessengerInstance = moduleMessenger };
+
+            grid.AddAsync(true);
+
+            Assert.True(shown.WaitOne(10000));
+            Assert.False(grid.IsAddAsync);
+        }
+
+        /// <summary>A grid whose new item cannot be created.</summary>
+        private class NoNewItemGrid : UpdateGridViewModelBase
+        {
+            public override ISourceItem CreateNewViewModelItem()
+            {
+                throw new System.InvalidOperationException("no item");
+            }
+        }
+
         /// <summary>Chooses the first area of the save dialog (for a planner: the user's layouts) and waits for its layouts.</summary>
         private static void ShowArea(ScreenLayoutViewModel layouts, AutoResetEvent refreshed)
         {
