@@ -60,7 +60,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
             {
                 // A tooltip of only whitespace becomes null; any other tooltip is returned
                 // untrimmed.
-                return string.IsNullOrEmpty(_menuItem.Tooltip.Trim())? null: _menuItem.Tooltip;
+                return (_menuItem.Tooltip == null || string.IsNullOrEmpty(_menuItem.Tooltip.Trim()))? null: _menuItem.Tooltip;
             }
         }
         private System.Windows.Controls.Image icon;        
