@@ -57,5 +57,11 @@ namespace QuariNex.Tests.Navigator
             Assert.Equal(new[] { "Projects", "P100" }, ViewModelBase.GetSplittedPathFromUrl(Project));
             Assert.Empty(ViewModelBase.GetSplittedPathFromUrl(Constants.DEFAULT_URL));
         }
+
+        [Fact]
+        public void AUrlWithoutAPathHasNoBreadcrumbSteps()
+        {
+            Assert.Empty(ViewModelBase.GetSplittedPathFromUrl("http://localhost:8080"));
+        }
     }
 }
