@@ -78,6 +78,19 @@ namespace QuariNex.Tests.Services
         }
 
         [Fact]
+        public void PrefetchedBlocksOfTwoClientsDoNotOverlap()
+        {
+            AppServerFixture.Login("admin", "admin", 1, 1);
+            var sequences = SequenceFactory.CreateSequenceManager(ConfigurationType.Client);
+            var other = new SequenceManager(((SequenceManager)sequences).SeqService);
+            Assert.True(sequences.RebuildSequence("Project"));
+
+            Assert.Equal(121, sequences.GetNext("Project", 3));
+            Assert.Equal(124, other.GetNext("Project", 3));
+            Assert.DoesNotContain(sequences.GetNextList("Project", 3), n => n >= 124 && n <= 126);
+        }
+
+        [Fact]
         public void LoadAndSaveProcessStepsThroughTheProvider()
         {
             AppServerFixture.Login("admin", "admin", 1, 1);
