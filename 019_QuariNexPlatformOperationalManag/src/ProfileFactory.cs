@@ -122,9 +122,10 @@ namespace QuariNex.Platform.OperationalManagement
         {
             if (_container == null)
             {
-                _container = new UnityContainer();
+                var container = new UnityContainer();
                 var configuration = (UnityConfigurationSection)ConfigurationManager.GetSection("unity");
-                configuration.Configure(_container, "ProfileManager");
+                configuration.Configure(container, "ProfileManager");
+                _container = container;
             }
             return _container;
         }
