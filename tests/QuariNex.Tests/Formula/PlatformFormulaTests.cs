@@ -27,6 +27,8 @@ namespace QuariNex.Tests.Formula
             var error = Assert.Single(grammar.ParseString("1 + abc"), t => t.TokenType.Name == "SYNTAXERROR");
             Assert.Equal("abc", error.Text);
             Assert.Equal(new[] { "[Unit Cost]" }, grammar.GetTokensByPrefixString("2*[U").Select(t => t.Text));
+            Assert.Equal(new[] { "NUMBER", "NEWLINE", "NUMBER" }, grammar.ParseString("1\n2").Select(t => t.TokenType.Name));
+            Assert.Equal("[Unit]", new FormulaGrammarBase(new[] { "Units per box", "Unit" }).ParseString("[Unit] * 2").First().Text);
         }
     }
 }
