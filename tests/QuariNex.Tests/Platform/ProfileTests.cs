@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using QuariNex.Platform.Common;
 using QuariNex.Platform.Core;
 using QuariNex.Platform.OperationalManagement;
@@ -62,6 +63,31 @@ namespace QuariNex.Tests.Platform
             finally
             {
                 user.Delete("Display", null);
+            }
+        }
+
+        [Fact]
+        public void FunctionProfilesComeFromTheCountedListOfFiles()
+        {
+            SettingsManager.ProductName = "QuariNexTests";
+            SettingsManager.ProductVersion = "1.0";
+            var user = new SettingsUserProfile(null);
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "<CALBETOFunctionProfile><Name>Estimate</Name><Desc>Cost estimate</Desc></CALBETOFunctionProfile>");
+            user.SetValue("FunctionProfiles\\List", new SettingsValue { ValueName = "FP0", Value = file, Type = "String" });
+            try
+            {
+                // a list without a count holds none
+                Assert.Empty(user.GetFunctionProfiles());
+                user.SetValue("FunctionProfiles\\List", new SettingsValue { ValueName = "Count", Value = "1", Type = "String" });
+                var profile = user.GetFunctionProfiles().Single();
+                Assert.Equal("Estimate", profile.ProfileName);
+                Assert.Equal("Cost estimate", profile.Desc);
+            }
+            finally
+            {
+                user.Delete("FunctionProfiles\\List", null);
+                System.IO.File.Delete(file);
             }
         }
     }
