@@ -26,6 +26,8 @@ namespace QuariNex.Tests.Profiles
             var email = Page<EmailProfile>(viewModel);
             var sync = Page<ITwoSynchronizationProfile>(viewModel);
             var users = Page<UserManagementProfile>(viewModel);
+            // the client has no user-group lookup
+            Assert.Null(users.AssignedUserGroup);
             email.IsSelected = true;
             Assert.Same(email, viewModel.ActiveViewModel);
 
@@ -82,6 +84,9 @@ namespace QuariNex.Tests.Profiles
                 Assert.False(scheduler.IsVisible);
                 email.FilterMasks = new[] { email.Header }.ToList();
                 Assert.True(email.IsVisible);
+                Assert.True(email.FilterText("C++ tools", "c++*"));
+                email.SendEmailFrom = "planner@mail.example.com";
+                Assert.Null(email["SendEmailFrom"]);
             }
             finally
             {
