@@ -18,6 +18,18 @@ namespace QuariNex.Tests.Platform
         }
 
         [Fact]
+        public void ExceptionIsLoggedUnderItsCategoryAndSeverity()
+        {
+            var output = new System.IO.StringWriter();
+            var listener = new System.Diagnostics.TextWriterTraceListener(output);
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            Logger.Write(new System.Exception("disk full"), Logger.Category.PresentationLayer, Logger.Severity.Warning);
+            System.Diagnostics.Trace.Listeners.Remove(listener);
+
+            Assert.Contains("Warning [Presentation Layer] disk full", output.ToString());
+        }
+
+        [Fact]
         public void EncryptedStringDecryptsWithTheSameEntropyOnly()
         {
             byte[] entropy = { 1, 2, 3 };
