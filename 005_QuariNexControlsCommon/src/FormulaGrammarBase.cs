@@ -710,6 +710,7 @@ namespace QuariNex.Controls.Common
                     if (item.CharPositionLine == tokenList[i].CharPositionLine && item.Line == tokenList[i].Line)
                     {
                         tokenList.RemoveAt(i);
+                        break;
                     }
                 }
             }
