@@ -46,15 +46,19 @@ namespace QuariNex.Platform.Client.ViewModels
             _isInsertBeforeAsync = false;
             _isInsertAtAsync = false;
 
-            ((ViewModelUpdateHandlerBase)_updateHandler).PropertyChangedAction = (sender, e) =>
-                {
-                    OnActionItemsSourceItemPropertyChanged(sender, e);
-                };
+            var handlerBase = _updateHandler as ViewModelUpdateHandlerBase;
+            if (handlerBase != null)
+            {
+                handlerBase.PropertyChangedAction = (sender, e) =>
+                    {
+                        OnActionItemsSourceItemPropertyChanged(sender, e);
+                    };
 
-            ((ViewModelUpdateHandlerBase)_updateHandler).PropertyChangingAction = (sender, e) =>
-                {
-                    OnActionItemsSourceItemPropertyChanging(sender, e);
-                };
+                handlerBase.PropertyChangingAction = (sender, e) =>
+                    {
+                        OnActionItemsSourceItemPropertyChanging(sender, e);
+                    };
+            }
         }
 
         #endregion
@@ -440,7 +444,7 @@ namespace QuariNex.Platform.Client.ViewModels
                     },
                 t =>
                     {
-                        if (t.Result != null)
+                        if (t.Exception == null && t.Result != null)
                         {
                             t.Result.IsNew = true;
                             t.Result.IsDirty = false;
@@ -653,7 +657,12 @@ namespace QuariNex.Platform.Client.ViewModels
                         if (newObject != null)
                         {
                             newObject.IsNew = true;
-                            ItemsSource.Insert(index, newObject);
+                            DispatcherHelper.CheckInvokeOnUI(
+                                () =>
+                                    {
+                                        ItemsSource.Insert(index, newObject);
+                                    }
+                                );
                             SetCurrentCell(index, 0, true);
                         }
                         else

@@ -131,6 +131,12 @@ namespace QuariNex.Platform.Client.Wpf
             ThemeHelper.ThemeChanged += OnThemeChanged;
         }
 
+        protected override void OnClosed(EventArgs e)
+        {
+            ThemeHelper.ThemeChanged -= OnThemeChanged;
+            base.OnClosed(e);
+        }
+
         private static void OnRibbonManagerChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             var manager = e.NewValue;
@@ -615,6 +621,11 @@ namespace QuariNex.Platform.Client.Wpf
                     var pane = layout.FindName(placeholder) as Pane;
                     if (pane != null)
                     {
+                        if (viewControl.Parent != null)
+                        {
+                            FrameBase.RemoveChildFromParent(viewControl.Parent as FrameworkElement, viewControl);
+                        }
+
                         pane.Items.Add(viewControl);
 
                         if (_views.ContainsKey(placeholder))
@@ -728,6 +739,11 @@ namespace QuariNex.Platform.Client.Wpf
                     var border = layout.FindName(placeholder) as Border;
                     if (border != null)
                     {
+                        if (viewControl.Parent != null)
+                        {
+                            FrameBase.RemoveChildFromParent(viewControl.Parent as FrameworkElement, viewControl);
+                        }
+
                         border.Child = viewControl;
 
                         if (_views.ContainsKey(placeholder))
