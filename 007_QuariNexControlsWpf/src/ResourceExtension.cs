@@ -7,7 +7,6 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Interop;
-using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Media.Imaging;
 
@@ -18,10 +17,6 @@ namespace QuariNex.Controls.Wpf
     /// </summary>
     public class ResourceExtension : MarkupExtension
     {
-        [DllImport("gdi32.dll")]
-        [return: MarshalAs(UnmanagedType.Bool)]
-        private static extern bool DeleteObject(IntPtr hObject);
-
         private string _Resource;
         public string Resource
         {
@@ -57,20 +52,9 @@ namespace QuariNex.Controls.Wpf
             {
                 Bitmap bmp = obj as Bitmap;
                 // WPF cannot display a System.Drawing Bitmap directly, so the bitmap is copied
-                // through a GDI handle into a BitmapSource of the same size.
-                IntPtr hBitmap = bmp.GetHbitmap();
-                try
-                {
-                    BitmapSource bitmap = Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
-                  IntPtr.Zero,
-                  Int32Rect.Empty,
-                  BitmapSizeOptions.FromEmptyOptions());
-                    return bitmap;
-                }
-                finally
-                {
-                    DeleteObject(hBitmap);
-                }
+                // through a GDI handle into a BitmapSource of the same size; BitmapUtil frees the
+                // handle.
+                return Utils.BitmapUtil.loadBitmap(bmp);
             }
             return obj;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Interop;
-using System.Runtime.InteropServices;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using QuariNex.Services.Navigator.Localization.Properties;
@@ -14,10 +13,6 @@ namespace QuariNex.Services.Navigator.Wpf
     public class ResourceExtension : MarkupExtension
     {
         private string _Resource;
-
-        [DllImport("gdi32.dll")]
-        [return: MarshalAs(UnmanagedType.Bool)]
-        private static extern bool DeleteObject(IntPtr hObject);
         /// <summary>
         /// Resource Parameter
         /// </summary>
@@ -46,16 +41,8 @@ namespace QuariNex.Services.Navigator.Wpf
             if (retVal is System.Drawing.Bitmap)
             {
                 System.Drawing.Bitmap x = retVal as System.Drawing.Bitmap;
-                IntPtr hBitmap = x.GetHbitmap();
-                try
-                {
-                    BitmapSource img = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-                    return img;
-                }
-                finally
-                {
-                    DeleteObject(hBitmap);
-                }
+                BitmapSource img = Commands.Commands.loadBitmap(x);
+                return img;
             }
             return retVal;
         }
