@@ -301,21 +301,16 @@ namespace QuariNex.Platform.Client.Views
         /// </summary>
         protected virtual void UnRegisterMessages()
         {
-            UnRegisterMessagesFrom(MessengerInstance);
-        }
-
-        private void UnRegisterMessagesFrom(IMessenger messenger)
-        {
-            if (messenger != null)
+            if (MessengerInstance != null)
             {
-                messenger.Unregister<ModuleCloseMessage>(this, OnModuleCloseMessage);
-                messenger.Unregister<MessageDialogMessage>(this, OnMessageDialogMessage);
-                messenger.Unregister<ExceptionDialogMessage>(this, OnExceptionDialogMessage);
-                messenger.Unregister<ShowProcessStepDialogMessage>(this, OnShowProcessStepConfig);
-                messenger.Unregister<ShowScreenSettingsSaveDialogMessage>(this, OnShowScreenSettingsSaveDialog);
-                messenger.Unregister<DockContainerMessage>(this, OnDockContainer);
-                messenger.Unregister<CreateLayoutPanelMessages>(this, OnCreateLayoutPanel);
-                messenger.Unregister<RemoveLayoutPanelMessages>(this, OnRemoveLayoutPanel);
+                MessengerInstance.Unregister<ModuleCloseMessage>(this, OnModuleCloseMessage);
+                MessengerInstance.Unregister<MessageDialogMessage>(this, OnMessageDialogMessage);
+                MessengerInstance.Unregister<ExceptionDialogMessage>(this, OnExceptionDialogMessage);
+                MessengerInstance.Unregister<ShowProcessStepDialogMessage>(this, OnShowProcessStepConfig);
+                MessengerInstance.Unregister<ShowScreenSettingsSaveDialogMessage>(this, OnShowScreenSettingsSaveDialog);
+                MessengerInstance.Unregister<DockContainerMessage>(this, OnDockContainer);
+                MessengerInstance.Unregister<CreateLayoutPanelMessages>(this, OnCreateLayoutPanel);
+                MessengerInstance.Unregister<RemoveLayoutPanelMessages>(this, OnRemoveLayoutPanel);
             }
         }
 
@@ -511,7 +506,8 @@ namespace QuariNex.Platform.Client.Views
 
             if (e.OldValue != null)
             {
-                view.UnRegisterMessagesFrom((IMessenger)e.OldValue);
+                ((IMessenger)e.OldValue).Unregister(view);
+                view.UnRegisterMessages();
             }
             if (e.NewValue != null)
             {

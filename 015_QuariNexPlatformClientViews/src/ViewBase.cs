@@ -17,7 +17,6 @@ namespace QuariNex.Platform.Client.Views
 
         private bool _InitializedMessageIsSend;
         private bool _IsOnInitialized;
-        private IMessenger _PreviousMessenger;
 
         #endregion
 
@@ -63,7 +62,7 @@ namespace QuariNex.Platform.Client.Views
         /// <value>The messenger instance.</value>
         public IMessenger MessengerInstance
         {
-            get { return _PreviousMessenger ?? (IMessenger)GetValue(MessengerInstanceProperty); }
+            get { return (IMessenger)GetValue(MessengerInstanceProperty); }
             set { SetValue(MessengerInstanceProperty, value); }
         }
 
@@ -132,15 +131,8 @@ namespace QuariNex.Platform.Client.Views
 
             if (null != e.OldValue)
             {
-                view._PreviousMessenger = (IMessenger)e.OldValue;
-                try
-                {
-                    view.UnRegisterMessages();
-                }
-                finally
-                {
-                    view._PreviousMessenger = null;
-                }
+                ((IMessenger)e.OldValue).Unregister(view);
+                view.UnRegisterMessages();
             }
 
             if (null != e.NewValue)
