@@ -33,13 +33,9 @@ namespace QuariNex.Controls.Wpf
 
         public CALBETONavigator() : base()
         {
-            // The relay handlers move with the view, so a view assigned later through
-            // HistoryListView also raises CurrentItemChanged and CurrentItemChanging.
+            // OnHistoryListViewChanged attaches the relay handlers to this view and moves them to
+            // any view assigned later, which then also raises CurrentItemChanged and CurrentItemChanging.
             this.HistoryListView = new HistoryListViewCollection();
-            HistoryListView.CurrentChanged -= new EventHandler(HistoryListView_CurrentChanged);
-            HistoryListView.CurrentChanged += new EventHandler(HistoryListView_CurrentChanged);
-            HistoryListView.CurrentChanging -= new System.ComponentModel.CurrentChangingEventHandler(HistoryListView_CurrentChanging);
-            HistoryListView.CurrentChanging += new System.ComponentModel.CurrentChangingEventHandler(HistoryListView_CurrentChanging);
         }
         #region events and delegates
 
@@ -172,9 +168,7 @@ namespace QuariNex.Controls.Wpf
                 HistoryListViewCollection newview = e.NewValue as HistoryListViewCollection;
                 if (newview != null)
                 {
-                    newview.CurrentChanged -= new EventHandler(target.HistoryListView_CurrentChanged);
                     newview.CurrentChanged += new EventHandler(target.HistoryListView_CurrentChanged);
-                    newview.CurrentChanging -= new CurrentChangingEventHandler(target.HistoryListView_CurrentChanging);
                     newview.CurrentChanging += new CurrentChangingEventHandler(target.HistoryListView_CurrentChanging);
                 }
                 target.HistoryListView = (HistoryListViewCollection)e.NewValue;

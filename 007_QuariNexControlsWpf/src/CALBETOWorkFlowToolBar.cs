@@ -47,10 +47,8 @@ namespace QuariNex.Controls.Wpf
 		#region Methods
 		public CALBETOWorkFlowToolBar()
 		{
+			// OnButtonItemsChanged shows the new collection and follows its changes.
 			ButtonItems = new ObservableCollection<CALBETOArrowButton>();
-			ItemsSource = ButtonItems;
-			ButtonItems.CollectionChanged -= DataItems_CollectionChanged;
-			ButtonItems.CollectionChanged += DataItems_CollectionChanged;
 		}
 
 		private static void OnButtonItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
