@@ -371,7 +371,7 @@ internal partial class Module1
         dbl((CWnd*)b, nType, cx, cy);
         uint instanceKey = (uint)dbs((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
-        if (calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
+        if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
             HDC__* dC = GetDC(0);
             double height = cy * 96.0 / (double)GetDeviceCaps(dC, 90);
