@@ -126,6 +126,7 @@ internal partial class Module1 {
             stream.Write(bytes, 0, bytes.Length);
             calbeto.CellsWorkbookRegistry.GetInstance(*(int*)self).Load((System.IO.Stream)stream);
         } catch (System.Exception) {
+            throw;
         }
     }
     internal static unsafe void CellsWorkbookImplClearSheet(calbeto.CellsWorkbookImpl* self, int nIndex) {
