@@ -221,7 +221,7 @@ namespace calbeto
             }
             catch (System.Exception)
             {
-                
+                throw;
             }
         }
         
@@ -256,7 +256,7 @@ namespace calbeto
             }
             catch (System.Exception)
             {
-
+                throw;
             }
         }
 
