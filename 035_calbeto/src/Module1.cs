@@ -728,11 +728,11 @@ internal unsafe partial class Module1
     }
     internal static void che(calbeto.CGauge* b, int Wert)
     {
-        // The position is Wert * 100 / (bis - von), and Wert is not reduced by von. For example,
-        // von 0, bis 200 and Wert 50 give 25, while von 100, bis 300 and Wert 150 give 75. A zero
+        // The position is (Wert - von) * 100 / (bis - von). For example,
+        // von 0, bis 200 and Wert 50 give 25, while von 100, bis 300 and Wert 150 give 25. A zero
         // range shows 100.
         int range = *((int*)b + 38) - *((int*)b + 37);
-        chl((CProgressCtrl*)((int*)b + 42), range != 0 ? Wert * 100 / range : 100);
+        chl((CProgressCtrl*)((int*)b + 42), range != 0 ? (Wert - *((int*)b + 37)) * 100 / range : 100);
     }
     internal static void chf(calbeto.CGauge* b, ATL.ao* pStatus)
     {
