@@ -84,7 +84,7 @@ internal partial class Module1
         dbl((CWnd*)b, nType, cx, cy);
         uint m_uiWrapperID = (uint)dbs((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
-        if (calbeToNavigatorToolbarWrapper._wpfnavigator != null)
+        if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
             HDC__* dC = GetDC(0);
             double num = (double)cy * 96.0 / (double)GetDeviceCaps(dC, 90);
@@ -273,7 +273,7 @@ internal partial class Module1
         dbl((CWnd*)b, nType, cx, cy);
         uint m_uiWrapperID = (uint)dbs((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
-        if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
+        if (calbeToSearchTextBoxWrapper != null && calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
             HDC__* dC = GetDC(0);
             double num = (double)cy * 96.0 / (double)GetDeviceCaps(dC, 90);
@@ -661,7 +661,7 @@ internal partial class Module1
         dbl((CWnd*)b, nType, cx, cy);
         uint m_uiWrapperID = (uint)dbs((CWnd*)b);
         calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
-        if (calbeToTableNavigatorToolbarWrapper._wpftablenavigator != null)
+        if (calbeToTableNavigatorToolbarWrapper != null && calbeToTableNavigatorToolbarWrapper._wpftablenavigator != null)
         {
             HDC__* dC = GetDC(0);
             double num = (double)cy * 96.0 / (double)GetDeviceCaps(dC, 90);
