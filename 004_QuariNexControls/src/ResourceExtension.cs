@@ -33,16 +33,19 @@ namespace QuariNex.Controls {
     public override object ProvideValue(IServiceProvider serviceProvider) {
       object resource = Resources.ResourceManager.GetObject(Resource, Resources.Culture);
       if(resource is Bitmap) {
-        Bitmap bitmap = resource as Bitmap;
-        IntPtr hBitmap = bitmap.GetHbitmap();
-        try {
-          BitmapSource source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-          return source;
-        } finally {
-          DeleteObject(hBitmap);
-        }
+        return ToBitmapSource(resource as Bitmap);
       }
       return resource;
+    }
+
+    public static BitmapSource ToBitmapSource(Bitmap bitmap) {
+      IntPtr hBitmap = bitmap.GetHbitmap();
+      try {
+        BitmapSource source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+        return source;
+      } finally {
+        DeleteObject(hBitmap);
+      }
     }
   }
 }

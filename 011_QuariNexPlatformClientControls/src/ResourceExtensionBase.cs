@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Resources;
-using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media.Imaging;
@@ -21,10 +20,6 @@ namespace QuariNex.Platform.Client.Controls
         /// created once per process; it is a plain Dictionary with no locking.
         /// </summary>
         private static readonly Dictionary<string, ResourceManager> _resourceManagers = new Dictionary<string, ResourceManager>();
-
-        [DllImport("gdi32.dll")]
-        [return: MarshalAs(UnmanagedType.Bool)]
-        private static extern bool DeleteObject(IntPtr hObject);
 
         protected ResourceExtensionBase()
         {
@@ -78,19 +73,7 @@ namespace QuariNex.Platform.Client.Controls
                     {
                         // A System.Drawing.Bitmap cannot be used directly as a WPF image source,
                         // so it is converted through a GDI bitmap handle.
-                        var hBitmap = (result as Bitmap).GetHbitmap();
-                        try
-                        {
-                            return Imaging.CreateBitmapSourceFromHBitmap(
-                                hBitmap,
-                                IntPtr.Zero,
-                                System.Windows.Int32Rect.Empty,
-                                BitmapSizeOptions.FromEmptyOptions());
-                        }
-                        finally
-                        {
-                            DeleteObject(hBitmap);
-                        }
+                        return QuariNex.Controls.ResourceExtension.ToBitmapSource(result as Bitmap);
                     }
                 }
             }

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Resources;
-using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Interop;
@@ -39,9 +38,6 @@ namespace QuariNex.Platform.Client.Views
         static readonly Dictionary<string, ResourceManager> _resourceManagers = new Dictionary<string, ResourceManager>();
 
         protected ResourceExtensionBase() { }
-
-        [DllImport("gdi32.dll")]
-        private static extern bool DeleteObject(IntPtr hObject);
 
         public string ModuleName { get; set; }
         public string Id { get; set; }
@@ -110,19 +106,7 @@ namespace QuariNex.Platform.Client.Views
                     // through a GDI bitmap handle, using the whole image and no palette. Any other
                     // object, such as a string, is returned unchanged.
                     if (obj is System.Drawing.Bitmap){
-                        IntPtr hBitmap = (obj as System.Drawing.Bitmap).GetHbitmap();
-                        try
-                        {
-                            return  System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                                hBitmap,
-                                IntPtr.Zero,
-                                Int32Rect.Empty,
-                                BitmapSizeOptions.FromEmptyOptions());
-                        }
-                        finally
-                        {
-                            DeleteObject(hBitmap);
-                        }
+                        return QuariNex.Controls.ResourceExtension.ToBitmapSource(obj as System.Drawing.Bitmap);
                     }
                 }
             }
