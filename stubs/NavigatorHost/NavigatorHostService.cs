@@ -1,6 +1,6 @@
 /*
  * STAND-IN for the desktop shell's navigator service (the real host is a native program that is
- * not part of this repository). It implements the 024 INavigator contract over a duplex NetTcp
+ * not part of this repository). It implements the INavigator contract over a duplex NetTcp
  * endpoint on this machine, keeps its item tree, menus, admin icons, open-window list and flags in
  * memory (seeded from NavigatorData.xml) and pushes INavigatorCallback events to every registered
  * gateway when its state changes.

@@ -1,5 +1,5 @@
 // Stand-in for AvalonDock 1.x (not served): docking manager, panes, dockable contents and the
-// theme colour helpers 016 calls; panes hold and show their contents, nothing floats or docks
+// theme colour helpers QuariNex.Platform.Client.Wpf calls; panes hold and show their contents, nothing floats or docks
 // by mouse.
 using System;
 using System.Collections.Generic;

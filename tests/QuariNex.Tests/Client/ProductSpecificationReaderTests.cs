@@ -9,18 +9,18 @@ namespace QuariNex.Tests.Client
 {
     public class ProductSpecificationReaderTests
     {
-        // the product specification that ships with the program (038 WpfApp)
+        // the product specification that ships with the program (QuariNex.Platform.Client.WpfApp)
         private static string ShippedSpecification()
         {
             for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string file = Path.Combine(dir.FullName, "038_QuariNexPlatformClientWpfApp", "src", "ProductSpecification.xml");
+                string file = Path.Combine(dir.FullName, "QuariNex.Platform.Client.WpfApp", "src", "ProductSpecification.xml");
                 if (File.Exists(file))
                 {
                     return file;
                 }
             }
-            throw new FileNotFoundException("ProductSpecification.xml of 038");
+            throw new FileNotFoundException("ProductSpecification.xml of QuariNex.Platform.Client.WpfApp");
         }
 
         // reads the shipped specification as the program does at its start (once per process: the modules are added)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace QuariNex.Tests.Formula
 {
-    // 005 FormulaGrammarBase: the formula engine of the controls (lexer and parser made by ANTLR 3).
+    // QuariNex.Controls.Common FormulaGrammarBase: the formula engine of the controls (lexer and parser made by ANTLR 3).
     public class ControlsFormulaTests
     {
         private static FormulaGrammarBase Grammar()

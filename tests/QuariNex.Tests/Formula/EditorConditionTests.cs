@@ -5,7 +5,7 @@ using Xunit;
 
 namespace QuariNex.Tests.Formula
 {
-    // 008 FormulaHelper.GetCondition: the formula of CALBETOFormulaEditor, parsed by FeatureParser into conditions.
+    // QuariNex.Controls.WpfEditors FormulaHelper.GetCondition: the formula of CALBETOFormulaEditor, parsed by FeatureParser into conditions.
     public class EditorConditionTests
     {
         [Fact]

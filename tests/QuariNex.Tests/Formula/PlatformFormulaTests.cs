@@ -4,7 +4,7 @@ using Xunit;
 
 namespace QuariNex.Tests.Formula
 {
-    // 017 FormulaGrammarBase: the platform's twin of the controls' formula engine, with its own lexer and parser.
+    // QuariNex.Platform.Common FormulaGrammarBase: the platform's twin of the controls' formula engine, with its own lexer and parser.
     public class PlatformFormulaTests
     {
         private static FormulaGrammarBase Grammar()

@@ -12,7 +12,7 @@ using Xunit;
 namespace QuariNex.Tests.Shell
 {
     /// <summary>
-    /// The module screen (038 ModuleView): the module content it announces gives the process bar its
+    /// The module screen (ModuleView of QuariNex.Platform.Client.WpfApp): the module content it announces gives the process bar its
     /// steps, and the active step its screen layouts, read, saved and deleted through the
     /// screen-settings provider on the application server.
     /// </summary>
