@@ -59,7 +59,7 @@ namespace QuariNex.Platform.Client.ViewModels {
 
         public ReadOnlyGridViewModelBase(IMessenger messenger)
             : base(messenger) {
-            this._delayTimer = new Timer(new TimerCallback(cb));
+            this._delayTimer = new Timer(new TimerCallback(OnDelayTimerElapsed));
 
             _selectCurrentItem = true;
             _currentItemHandle = int.MinValue;
@@ -198,7 +198,7 @@ namespace QuariNex.Platform.Client.ViewModels {
             obj.Settings = msg.Settings;
         }
 
-        private void cb(object state) {
+        private void OnDelayTimerElapsed(object state) {
             if (_currentItem != null)
                 Debug.Message("In method" + _currentItem.GetType().Name);
 
