@@ -58,7 +58,7 @@ namespace QuariNex.Platform.Client.Controls
 
 				var childItem = GetChildObject<T>(child, name);
 				if(childItem != null && (childItem.GetType().FullName == typeof(T).FullName))
-					return (T)childItem;
+					return childItem;
 			}
 			return null;
 		}

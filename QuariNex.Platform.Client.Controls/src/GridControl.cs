@@ -181,8 +181,7 @@ namespace QuariNex.Platform.Client.Controls
         {
             if (View is TableView)
             {
-                TableViewHitInfo qq= ((TableView)View).CalcHitInfo((e.OriginalSource as DependencyObject));
-                var hitInfo = qq as TableViewHitInfo;
+                TableViewHitInfo hitInfo= ((TableView)View).CalcHitInfo((e.OriginalSource as DependencyObject));
                 if (hitInfo != null && hitInfo.HitTest == TableViewHitTest.Row)
                 {
                     if (BarManager.GetDXContextMenu(this) == null)

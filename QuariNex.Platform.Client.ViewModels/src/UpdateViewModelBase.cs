@@ -110,7 +110,7 @@ namespace QuariNex.Platform.Client.ViewModels {
 					t.Result.IsNew = true;
 					t.Result.IsDirty = false;
 					DispatcherHelper.CheckInvokeOnUI(delegate() {
-						ItemsSource.Add((ISourceItem)t.Result);
+						ItemsSource.Add(t.Result);
 					});
 				} else if (t.Exception == null)
 					Debug.Message(String.Format("ERROR: Type {0} - AddAsync()\n\nMessage: Null Reference!", GetType()));

@@ -79,9 +79,9 @@ namespace QuariNex.Platform.Client.ViewModels
                     {
                         UpdateSource.Add(item);
                     }
-                    else if (((ISourceItem)item).IsDelete)
+                    else if (item.IsDelete)
                     {
-                        ((ISourceItem)item).IsDelete = false;
+                        item.IsDelete = false;
                     }
 
                     item.PropertyChanging -= OnItemPropertyChanging;

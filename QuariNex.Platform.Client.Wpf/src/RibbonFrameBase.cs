@@ -581,8 +581,8 @@ namespace QuariNex.Platform.Client.Wpf
 
         private void ChangeAvalonDockTheme(ResourceDictionary theme)
         {
-            Brush baseColor = (GetColorByThemeResourceKey("RibbonBackgroundBrushKey", theme)) as Brush;
-            Brush baseFontGroupColor = (GetColorByThemeResourceKey("RibbonGroupLabelFontColorBrushKey", theme)) as Brush;
+            Brush baseColor = GetColorByThemeResourceKey("RibbonBackgroundBrushKey", theme);
+            Brush baseFontGroupColor = GetColorByThemeResourceKey("RibbonGroupLabelFontColorBrushKey", theme);
 
             ThemeFactory.ChangeColors((Color)ColorConverter.ConvertFromString(baseColor.ToString()));
             ThemeFactory.ChangeBrush(AvalonDockBrushes.DockablePaneTitleForeground, baseFontGroupColor);
