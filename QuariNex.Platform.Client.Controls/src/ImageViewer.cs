@@ -782,8 +782,7 @@ namespace QuariNex.Platform.Client.Controls
             {
                 // Wraps the whole array without copying it, so the stream reads the item's own
                 // bytes.
-                MemoryStream src = new MemoryStream(byteArray, 0, byteArray.Length);
-                return src;
+                return new MemoryStream(byteArray, 0, byteArray.Length);
             }
 
             return null;

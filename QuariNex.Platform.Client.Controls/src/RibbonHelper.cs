@@ -383,8 +383,7 @@ namespace QuariNex.Platform.Client.Controls
 			var barManager = GetBarManager(frame);
 			if (barManager == null)
 				return null;
-			var item = barManager.Items.FirstOrDefault(t => t.Name == commandId);
-			return item;
+			return barManager.Items.FirstOrDefault(t => t.Name == commandId);
 		}
 
 		public static List<FrameworkContentElement> GetRibbonFrameworkElementsByKey(RibbonControl ribbon, string commandId)

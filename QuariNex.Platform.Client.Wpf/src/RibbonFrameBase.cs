@@ -574,9 +574,7 @@ namespace QuariNex.Platform.Client.Wpf
             this.Resources.MergedDictionaries.Clear();
             this.Resources.MergedDictionaries.Add(Theme);
 
-            var res = this.FindResource((propertyInfos.FirstOrDefault(temp => temp.Name == key).GetValue(typeof(RibbonSkinResources), null)) as ResourceKey) as Brush;
-
-            return res;
+            return this.FindResource((propertyInfos.FirstOrDefault(temp => temp.Name == key).GetValue(typeof(RibbonSkinResources), null)) as ResourceKey) as Brush;
         }
 
         private void ChangeAvalonDockTheme(ResourceDictionary theme)

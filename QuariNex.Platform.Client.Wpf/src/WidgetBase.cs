@@ -393,8 +393,7 @@ namespace QuariNex.Platform.Client.Wpf
                     // A default pair has a null key, which signals that no exposed key matched.
                     if (dstPair.Key != null && dstPair.Key != string.Empty)
                     {
-                        var tbstring = Parameter.Value.Replace(dstPair.Key, dstPair.Value);
-                        return tbstring;
+                        return Parameter.Value.Replace(dstPair.Key, dstPair.Value);
                     }
                     return Parameter.Value;
                 }
