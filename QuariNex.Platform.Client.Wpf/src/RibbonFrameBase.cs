@@ -574,15 +574,13 @@ namespace QuariNex.Platform.Client.Wpf
             this.Resources.MergedDictionaries.Clear();
             this.Resources.MergedDictionaries.Add(Theme);
 
-            var res = this.FindResource((propertyInfos.FirstOrDefault(temp => temp.Name == key).GetValue(typeof(RibbonSkinResources), null)) as ResourceKey) as Brush;
-
-            return res;
+            return this.FindResource((propertyInfos.FirstOrDefault(temp => temp.Name == key).GetValue(typeof(RibbonSkinResources), null)) as ResourceKey) as Brush;
         }
 
         private void ChangeAvalonDockTheme(ResourceDictionary theme)
         {
-            Brush baseColor = (GetColorByThemeResourceKey("RibbonBackgroundBrushKey", theme)) as Brush;
-            Brush baseFontGroupColor = (GetColorByThemeResourceKey("RibbonGroupLabelFontColorBrushKey", theme)) as Brush;
+            Brush baseColor = GetColorByThemeResourceKey("RibbonBackgroundBrushKey", theme);
+            Brush baseFontGroupColor = GetColorByThemeResourceKey("RibbonGroupLabelFontColorBrushKey", theme);
 
             ThemeFactory.ChangeColors((Color)ColorConverter.ConvertFromString(baseColor.ToString()));
             ThemeFactory.ChangeBrush(AvalonDockBrushes.DockablePaneTitleForeground, baseFontGroupColor);
