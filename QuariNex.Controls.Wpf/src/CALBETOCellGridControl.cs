@@ -478,8 +478,7 @@ namespace QuariNex.Controls.Wpf
 			// The workbook is always written as Excel 2007 xlsx, and the stream's whole contents
 			// become the returned bytes.
 			gridDesktop.ExportExcelFile(outputStream, FileFormatType.Excel2007Xlsx);
-			byte[] result = outputStream.ToArray();
-			return result;
+			return outputStream.ToArray();
 		}
 		
 		/// <summary>

@@ -94,8 +94,7 @@ namespace QuariNex.Controls.Wpf
             isSelectedBinding.Path = new PropertyPath(ListBox.IsSelectedProperty);
             factory.SetValue(CheckBox.IsCheckedProperty, isSelectedBinding);
 
-            DataTemplate dataTemplate = new DataTemplate() { VisualTree = factory };
-            return dataTemplate;
+            return new DataTemplate() { VisualTree = factory };
         }
 
         private void ResetCheckListBox()

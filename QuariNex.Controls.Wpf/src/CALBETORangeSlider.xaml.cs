@@ -424,9 +424,7 @@ namespace QuariNex.Controls.Wpf
         {
             double range = Math.Max(0, this.Maximum - this.Minimum);
             double unitLenght = (this.line_Main.X2 - this.line_Main.X1) / range;
-            double val = Math.Round(horizontalOffset / unitLenght, _decimals);
-
-            return val;
+            return Math.Round(horizontalOffset / unitLenght, _decimals);
         }
 
         /// <summary>

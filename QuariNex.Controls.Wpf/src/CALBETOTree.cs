@@ -405,8 +405,7 @@ namespace QuariNex.Controls.Wpf
 
     protected override DependencyObject GetContainerForItemOverride()
     {
-      CALBETOTreeItem t = new CALBETOTreeItem(this);
-      return t;
+      return new CALBETOTreeItem(this);
     }
 
     protected override bool IsItemItsOwnContainerOverride(object item)
