@@ -99,11 +99,11 @@ namespace QuariNex.Controls.Wpf
                 // and an unticked one removes its first occurrence.
                 if (cBox.IsChecked == true)
                 {
-                    this.SelectedItems.Add((Object)cBox.Content);
+                    this.SelectedItems.Add(cBox.Content);
                 }
                 else
                 {
-                    this.SelectedItems.Remove((Object)cBox.Content);
+                    this.SelectedItems.Remove(cBox.Content);
                 }
             }
         }

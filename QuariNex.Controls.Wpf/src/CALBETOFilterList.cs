@@ -192,8 +192,8 @@ namespace QuariNex.Controls.Wpf
                 {
                     if (lcv.CanFilter)
                     {
-                        Predicate<object> _filter = new Predicate<object>(ListFilter);
-                        lcv.Filter = _filter as Predicate<object>;
+                        Predicate<object> filter = new Predicate<object>(ListFilter);
+                        lcv.Filter = filter;
                     }
                     if (this.Filtered != null)
                     {

@@ -21,7 +21,7 @@ namespace QuariNex.Controls.Wpf
         /// </summary>
         public static readonly DependencyProperty PromptProperty =
             DependencyProperty.Register("Prompt", typeof(string), typeof(CALBETOPromptButton),
-            new FrameworkPropertyMetadata((string)string.Empty));
+            new FrameworkPropertyMetadata(string.Empty));
 
         /// <summary>
         /// Message shown in the box; it defaults to the empty string, which still opens the box,
@@ -38,7 +38,7 @@ namespace QuariNex.Controls.Wpf
         /// </summary>
         public static readonly DependencyProperty PromptTitleProperty =
             DependencyProperty.Register("PromptTitle", typeof(string), typeof(CALBETOPromptButton),
-            new FrameworkPropertyMetadata((string)string.Empty));
+            new FrameworkPropertyMetadata(string.Empty));
 
         public string PromptTitle
         {
