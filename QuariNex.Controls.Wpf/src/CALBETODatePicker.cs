@@ -1309,22 +1309,22 @@ namespace QuariNex.Controls.Wpf
             {
                 if (!string.IsNullOrEmpty(this._textBox.Text))
                 {
-                    string s = this._textBox.GetFullText();
-                    string s2 = this._textBox.Text;
+                    string fullText = this._textBox.GetFullText();
+                    string text = this._textBox.Text;
 
                     string result;
 
                     if (this.SelectedDate != null)
                     {
                         result = this.DateTimeToString(this.SelectedDate.Value);
-                        if (result == s2)
+                        if (result == text)
                         {
                             return;
                         }
                     }
 
                     //ParseText——当datefield中的值为本地化之后的日期格式
-                    DateTime? d = this.SetTextBoxValue(s);
+                    DateTime? d = this.SetTextBoxValue(fullText);
                     if (!this.SelectedDate.Equals(d))
                     {
                         SelectedDate = d;

@@ -210,12 +210,12 @@ namespace QuariNex.Controls.Wpf
             {
                 // Each control assigned here gets its own LostFocus handler, which calls Validate
                 // on this provider.
-                IRIBControl retControl = e.NewValue as IRIBControl;
-                if (retControl != null)
+                IRIBControl newControl = e.NewValue as IRIBControl;
+                if (newControl != null)
                 {
                     // CALBETOControl supplies the WPF control whose focus is watched; for the
                     // controls shown here, that is the control itself.
-                    Control control = retControl.CALBETOControl;
+                    Control control = newControl.CALBETOControl;
                     if (errorProvider._lostFocusHandler == null)
                     {
                         errorProvider._lostFocusHandler = (sender, args) => { errorProvider.Validate(); };

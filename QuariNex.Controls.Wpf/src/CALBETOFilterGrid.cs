@@ -396,9 +396,9 @@ namespace QuariNex.Controls.Wpf
         // Cap the wildcards to single *
         private static string CapText(Match match)
         {
-            var xx = match.ToString();
-            xx = xx.Replace(xx, "*");
-            return xx;
+            var text = match.ToString();
+            text = text.Replace(text, "*");
+            return text;
         }
 
         /// <summary>

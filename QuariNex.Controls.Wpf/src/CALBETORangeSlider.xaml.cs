@@ -450,11 +450,11 @@ namespace QuariNex.Controls.Wpf
             else
             {
                 double range = Math.Max(0, this.Maximum - this.Minimum);
-                double thumbWidth = this.line_Main.X2 - this.line_Main.X1;
+                double lineLength = this.line_Main.X2 - this.line_Main.X1;
 
                 // Proportional placement: with line length 200, range 0..10 and LeftValue 5 this
                 // gives 200 * 5 / 10 - 10 = 90.
-                _leftThumbActualPosition = thumbWidth * (this.LeftValue - this.Minimum) / range - ThumbOffset;
+                _leftThumbActualPosition = lineLength * (this.LeftValue - this.Minimum) / range - ThumbOffset;
             }
             // The same value goes into the cache, the private mirror property and the thumb's
             // Canvas.Left.
@@ -473,11 +473,11 @@ namespace QuariNex.Controls.Wpf
             else
             {
                 double range = Math.Max(0, this.Maximum - this.Minimum);
-                double thumbWidth = this.line_Main.X2 - this.line_Main.X1;
+                double lineLength = this.line_Main.X2 - this.line_Main.X1;
 
                 // Same mapping as for the left thumb but without the offset: RightValue 5 on a
                 // 200-pixel line over 0..10 gives 100.
-                _rightThumbActualPosition = thumbWidth * (this.RightValue - this.Minimum) / range;
+                _rightThumbActualPosition = lineLength * (this.RightValue - this.Minimum) / range;
             }
             RightThumbVisualPosition = _rightThumbActualPosition;
 

@@ -215,8 +215,7 @@ namespace QuariNex.Controls.Wpf
                 // ItemFromContainer gives DependencyProperty.UnsetValue for elements that are not
                 // item containers, such as text inside an item, so the walk moves on to the
                 // parent.
-                bool isNotUnset = !ReferenceEquals(item, DependencyProperty.UnsetValue);
-                if (isNotUnset) return item;
+                if (!ReferenceEquals(item, DependencyProperty.UnsetValue)) return item;
             }
 
             return null;

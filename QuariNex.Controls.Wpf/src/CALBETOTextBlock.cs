@@ -242,8 +242,8 @@ namespace QuariNex.Controls.Wpf
             double height = 18;
             CustomPopupPlacement[] ttplaceholder = new CustomPopupPlacement[1];
             ttplaceholder[0] = new CustomPopupPlacement();
-            double screenWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-            if (pt.Y + height + popupSize.Height > screenWidth)
+            double screenHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
+            if (pt.Y + height + popupSize.Height > screenHeight)
             {
                 y = mousePoint.Y - popupSize.Height;
             }

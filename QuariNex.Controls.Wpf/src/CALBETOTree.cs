@@ -223,11 +223,11 @@ namespace QuariNex.Controls.Wpf
 
     public void UnhideElements(IEnumerable elementsToShow)
     {
-      var enum2 = elementsToShow.GetEnumerator();
+      var enumerator = elementsToShow.GetEnumerator();
 
-      while (enum2.MoveNext())
+      while (enumerator.MoveNext())
       {
-        var oldItem = enum2.Current;
+        var oldItem = enumerator.Current;
         // Objects never passed to HideElements are skipped. Each shown object's entry is removed,
         // so a later HideElements starts it with a new list.
         if (hiddenElements.ContainsKey(oldItem))
