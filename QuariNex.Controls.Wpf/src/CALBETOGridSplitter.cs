@@ -275,19 +275,19 @@ namespace QuariNex.Controls.Wpf
 		/// </summary>
 		private void ExpandView()
 		{
-			ColumnDefinition curr = NeighbourDefinition as ColumnDefinition;
-			if ((curr) != null)
+			ColumnDefinition neighbour = NeighbourDefinition as ColumnDefinition;
+			if ((neighbour) != null)
 			{
 				if (!IsExpanded() && !IsCollapsed())
 				{
 
-					PreviousSize = curr.ActualWidth;
-					double newSize = curr.MinWidth;
+					PreviousSize = neighbour.ActualWidth;
+					double newSize = neighbour.MinWidth;
 					if (NeighbourContainsSplitter())
 					{
 						newSize = Math.Max(newSize, ActualWidth);
 					}
-					SetDefinitionExpandSize(curr, newSize);
+					SetDefinitionExpandSize(neighbour, newSize);
 					if (OnViewExpanded != null)
 						OnViewExpanded(this, new EventArgs());
 				}
@@ -295,11 +295,11 @@ namespace QuariNex.Controls.Wpf
 				{
 					if (IsCollapsed() && PreviousSize >= GetActualLength(NeighbourDefinition))
 					{
-						SetDefinitionExpandSize(curr, CenterSize());
+						SetDefinitionExpandSize(neighbour, CenterSize());
 					}
 					else
 					{
-						SetDefinitionExpandSize(curr, PreviousSize);
+						SetDefinitionExpandSize(neighbour, PreviousSize);
 					}
 					if (OnViewRestored != null)
 						OnViewRestored(this, new EventArgs());
@@ -307,16 +307,16 @@ namespace QuariNex.Controls.Wpf
 			}
 			else
 			{
-				RowDefinition curr2 = NeighbourDefinition as RowDefinition;
+				RowDefinition neighbour2 = NeighbourDefinition as RowDefinition;
 				if (!IsExpanded() && !IsCollapsed())
 				{
-					PreviousSize = curr2.ActualHeight;
-					double newSize = curr2.MinHeight;
+					PreviousSize = neighbour2.ActualHeight;
+					double newSize = neighbour2.MinHeight;
 					if (NeighbourContainsSplitter())
 					{
 						newSize = Math.Max(newSize, ActualHeight);
 					}
-					SetDefinitionExpandSize(curr2, newSize);
+					SetDefinitionExpandSize(neighbour2, newSize);
 					if (OnViewExpanded != null)
 						OnViewExpanded(this, new EventArgs());
 				}
@@ -324,11 +324,11 @@ namespace QuariNex.Controls.Wpf
 				{
 					if (IsCollapsed() && PreviousSize >= GetActualLength(NeighbourDefinition))
 					{
-						SetDefinitionExpandSize(curr2, CenterSize());
+						SetDefinitionExpandSize(neighbour2, CenterSize());
 					}
 					else
 					{
-						SetDefinitionExpandSize(curr2, PreviousSize);
+						SetDefinitionExpandSize(neighbour2, PreviousSize);
 					}
 					if (OnViewRestored != null)
 						OnViewRestored(this, new EventArgs());
