@@ -61,11 +61,11 @@ namespace QuariNex.Platform.Common
                     }
                 }
                 string key = list[list.Count - 1];
-                string text = key.Remove(0, 1);
-                double num = System.Convert.ToDouble(text, CultureInfo.InvariantCulture);
+                string versionText = key.Remove(0, 1);
+                double version = System.Convert.ToDouble(versionText, CultureInfo.InvariantCulture);
 
 
-                if (num >= 4.0)
+                if (version >= 4.0)
                 {
                     RegistryKey rk = Registry.LocalMachine.OpenSubKey(string.Format("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\{0}\\Full", key), false);
                     if (rk != null && System.Convert.ToBoolean(rk.GetValue("Install", false)))
@@ -89,10 +89,10 @@ namespace QuariNex.Platform.Common
             }
             catch (Exception ex)
             {
-                string text3 = "Error occured:" + ex.Message;
+                string errorMessage = "Error occured:" + ex.Message;
                 if (ex is SecurityException)
                 {
-                    text3 += "\n Unable to find .NET Framework version. \n The user does not have the permissions required to access the registry key:\nHKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\NET Framework Setup\\NDP";
+                    errorMessage += "\n Unable to find .NET Framework version. \n The user does not have the permissions required to access the registry key:\nHKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\NET Framework Setup\\NDP";
                 }
             }
             return result;
@@ -106,14 +106,14 @@ namespace QuariNex.Platform.Common
             {
                 try
                 {
-                    string text = key.GetValue("Version", "0").ToString();
-                    string text2 = text;
-                    if (text2.Length >= 3)
+                    string version = key.GetValue("Version", "0").ToString();
+                    string frameworkVersionText = version;
+                    if (frameworkVersionText.Length >= 3)
                     {
-                        text2 = text2.Substring(0, 3);
+                        frameworkVersionText = frameworkVersionText.Substring(0, 3);
                     }
-                    info.FrameworkVersion = System.Convert.ToDouble(text2, CultureInfo.InvariantCulture);
-                    info.Version = text;
+                    info.FrameworkVersion = System.Convert.ToDouble(frameworkVersionText, CultureInfo.InvariantCulture);
+                    info.Version = version;
                     info.InstallPath = key.GetValue("InstallPath", "").ToString();
                     info.IsInstalled = System.Convert.ToBoolean(key.GetValue("Install", false));
                     info.ServicePack = System.Convert.ToInt32(key.GetValue("SP", 0));
@@ -345,13 +345,13 @@ namespace QuariNex.Platform.Common
                             DirectoryInfo pDir = Directory.GetParent(profile.ProfilePath);
 
                             String[] searchdirs = Directory.GetDirectories(pDir.FullName, "Users");
-                            SettingsProfile profile1;
-                            GetProfile(searchdirs[0] + "\\" + userName + ".xml", profile, out profile1);
+                            SettingsProfile userProfile;
+                            GetProfile(searchdirs[0] + "\\" + userName + ".xml", profile, out userProfile);
 
-                            profile1.ProfileName = userName;
+                            userProfile.ProfileName = userName;
                             if (!SettingsManager.Profiles.ContainsKey(SettingsConstants.UserProfile))
                             {
-                                SettingsManager.Profiles.Add(SettingsConstants.UserProfile, profile1);
+                                SettingsManager.Profiles.Add(SettingsConstants.UserProfile, userProfile);
                             }
                         }
                         catch (FileNotFoundException)
@@ -366,13 +366,13 @@ namespace QuariNex.Platform.Common
 
                         try
                         {
-                            SettingsProfile profile1;
+                            SettingsProfile userProfile;
 
-                            GetProfile(path + "\\" + userName + ".xml", profile, out profile1);
-                            profile1.ProfileName = userName;
+                            GetProfile(path + "\\" + userName + ".xml", profile, out userProfile);
+                            userProfile.ProfileName = userName;
                             if (!SettingsManager.Profiles.ContainsKey(SettingsConstants.UserProfile))
                             {
-                                SettingsManager.Profiles.Add(SettingsConstants.UserProfile, profile1);
+                                SettingsManager.Profiles.Add(SettingsConstants.UserProfile, userProfile);
                             }
                         }
                         catch (FileNotFoundException)

@@ -410,15 +410,15 @@ namespace QuariNex.Platform.Common
 			bool fromParent;
 
 
-			ISettingsValue list = GetValue("FunctionProfiles\\List", "Count", out isLocked, out fromParent);
+			ISettingsValue countValue = GetValue("FunctionProfiles\\List", "Count", out isLocked, out fromParent);
 
 			// The list is used only when this profile itself supplies Count. If the parent
 			// returned a value or locked it, the result is empty.
-			if ((!string.IsNullOrEmpty(list.Value)) && (!isLocked) && (!fromParent))
+			if ((!string.IsNullOrEmpty(countValue.Value)) && (!isLocked) && (!fromParent))
 			{
 				// Count "3" reads FP0, FP1 and FP2; each path is environment-expanded, and locked
 				// or empty entries are skipped.
-				for (int i = 0; i < Int32.Parse(list.Value); i++)
+				for (int i = 0; i < Int32.Parse(countValue.Value); i++)
 				{
 					string filePath = GetExpandString("FunctionProfiles\\List", "FP" + i, out isLocked, out fromParent);
 					
@@ -476,8 +476,7 @@ namespace QuariNex.Platform.Common
 			// Called for every node. The element name matches at any depth, so a later Name or
 			// Desc overwrites an earlier one; end-element nodes fail IsStartElement and are
 			// ignored.
-			string elementContent = xmlReader.Name;
-			switch (elementContent)
+			switch (xmlReader.Name)
 			{
 				case "CALBETOFunctionProfile":
 					break;
