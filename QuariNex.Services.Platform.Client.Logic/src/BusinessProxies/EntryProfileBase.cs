@@ -144,8 +144,8 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
                 return true;
             }
 
-            Regex reg2 = new Regex(@"(\*+)");
-            filterText = reg2.Replace(filterText, CapText);
+            Regex asterisksRegex = new Regex(@"(\*+)");
+            filterText = asterisksRegex.Replace(filterText, CapText);
 
             filterText = Regex.Escape(filterText);
             filterText = filterText.Replace(@"\*", @"(.*)");

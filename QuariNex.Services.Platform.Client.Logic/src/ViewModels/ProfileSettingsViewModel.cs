@@ -263,7 +263,7 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
 
 		private bool FilterProjectItemEx(ObservableCollection<EntryProfileBase> source)
 		{
-			var flag = false;
+			var hasVisibleSubEntries = false;
 
 			var viewSource = CollectionViewSource.GetDefaultView(source);
 			viewSource.Filter = data =>
@@ -276,7 +276,7 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
 
 					                    if (this.FilterProjectItemEx(viewModel.SubEntries))
 					                    {
-						                    flag = true;
+						                    hasVisibleSubEntries = true;
 						                    return true;
 					                    }
 				                    }
@@ -284,7 +284,7 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
 				                    return viewModel.IsVisible;
 			                    };
 
-			return flag;
+			return hasVisibleSubEntries;
 		}
 
 		private void ResetCollectionViewEx(System.Collections.IEnumerable source)
@@ -581,9 +581,8 @@ namespace QuariNex.Services.Platform.Client.Logic.ViewModels
         private bool IsValid()
         {
             var errorCount = _entryViewModels.Count(tmp => tmp.HasError());
-            var flag = errorCount == 0;
 
-            return flag && this.IsAdsPathValid;
+            return errorCount == 0 && this.IsAdsPathValid;
         }
 
         /// <summary>
