@@ -306,8 +306,7 @@ namespace EstimateMacro
         /// <returns></returns>
         private static string ReplaceKeyWord(string rulestr)
         {
-            string result = Regex.Replace(rulestr, DEPART_MACRO_FORMAT, KeyWordRep, RegexOptions.Multiline);
-            return result;
+            return Regex.Replace(rulestr, DEPART_MACRO_FORMAT, KeyWordRep, RegexOptions.Multiline);
 
         }
  

@@ -90,8 +90,7 @@ namespace EstimateMacro
 
         private QNAdjMacroHandler CreateResourceInstance()
         {
-            QNAdjMacroHandler  handler = this._complieRes.CompiledAssembly.CreateInstance(NEW_CLASS_HANDLER) as QNAdjMacroHandler;
-            return handler;
+            return this._complieRes.CompiledAssembly.CreateInstance(NEW_CLASS_HANDLER) as QNAdjMacroHandler;
         }
 
         /// <summary>

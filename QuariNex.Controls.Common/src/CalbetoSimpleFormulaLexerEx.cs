@@ -64,8 +64,7 @@ namespace QuariNex.Controls.Common
                     }
                     else
                     {
-                        KeyValuePair<char[], string> matched1 = matchedOperands[i];
-                        if (matched1.Key.Length == la1)
+                        if (matched.Key.Length == la1)
                         {
                             // Match an operand with the min length in candidates because this loop must start from the min length of operand.
                             int la2 = input.LA(la1 + 1);
@@ -75,8 +74,7 @@ namespace QuariNex.Controls.Common
                                 KeyValuePair<char[], string> matched2 = matchedOperands[j];
                                 if (matched2.Key.Length > la1)
                                 {
-                                    KeyValuePair<char[], string> matched3 = matchedOperands[j];
-                                    if (matched3.Key[la1 - 1] == cur && matched3.Key[la1] == la2)
+                                    if (matched2.Key[la1 - 1] == cur && matched2.Key[la1] == la2)
                                     {
                                         // Remove the operand of minum length and prepare to match the longer operand.
                                         matchedOperands.RemoveAt(i);

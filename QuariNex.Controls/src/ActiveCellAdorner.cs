@@ -575,8 +575,7 @@ namespace QuariNex.Controls
             var xform = _tableView.ScrollContentPresenter.TransformToVisual(this);
             var topTransform = xform.Transform(new Point(_tableView.IndicatorWidth - 1, 0));
             var size=new Size(Math.Max(0, _tableView.ScrollContentPresenter.ActualWidth - _tableView.IndicatorWidth+1), Math.Max(0, _tableView.ScrollContentPresenter.ActualHeight+1));
-            var rect = new Rect(new Point(topTransform.X - 0.5, topTransform.Y - 0.5),size);
-            return rect;
+            return new Rect(new Point(topTransform.X - 0.5, topTransform.Y - 0.5),size);
         }
 
         /// <summary>

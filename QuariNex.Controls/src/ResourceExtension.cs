@@ -41,8 +41,7 @@ namespace QuariNex.Controls {
     public static BitmapSource ToBitmapSource(Bitmap bitmap) {
       IntPtr hBitmap = bitmap.GetHbitmap();
       try {
-        BitmapSource source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-        return source;
+        return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
       } finally {
         DeleteObject(hBitmap);
       }

@@ -134,8 +134,7 @@ namespace QuariNex.Platform.Common
                 }
                 else
                 {
-                    result = DateTime.SpecifyKind(result, DateTimeKind.Local);
-                    return result;
+                    return DateTime.SpecifyKind(result, DateTimeKind.Local);
                 }
 
             }

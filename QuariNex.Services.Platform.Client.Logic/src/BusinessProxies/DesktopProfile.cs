@@ -252,8 +252,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 		{
 			get
 			{
-				string result = GetProfileValue(monitorKey);
-				return result;
+				return GetProfileValue(monitorKey);
 			}
 			set
 			{

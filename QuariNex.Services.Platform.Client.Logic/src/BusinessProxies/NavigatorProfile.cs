@@ -209,9 +209,7 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
                 return null;
             }
 
-            string ret = null;
-
-            return ret;
+            return null;
         }
         #endregion
 
