@@ -38,18 +38,18 @@ namespace QuariNex.Platform.Common
                 OperandNames.Add(FormatOperandName(name));
             Lexer = new SimpleFormulaLexerEx(OperandNames);
             Parser = new SimpleFormulaParser(null);
-            TokenTypes.Add(new GrammarTokenType { Key = 7, Name = "MINUS" });
-            TokenTypes.Add(new GrammarTokenType { Key = 12, Name = "NUMBER" });
-            TokenTypes.Add(new GrammarTokenType { Key = 5, Name = "RPAREN" });
-            TokenTypes.Add(new GrammarTokenType { Key = 4, Name = "LPAREN" });
-            TokenTypes.Add(new GrammarTokenType { Key = 9, Name = "DIV" });
-            TokenTypes.Add(new GrammarTokenType { Key = 6, Name = "PLUS" });
-            TokenTypes.Add(new GrammarTokenType { Key = 13, Name = "OPERAND" });
-            TokenTypes.Add(new GrammarTokenType { Key = 8, Name = "MULT" });
-            TokenTypes.Add(new GrammarTokenType { Key = 10, Name = "WHITESPACE" });
-            TokenTypes.Add(new GrammarTokenType { Key = 11, Name = "NEWLINE" });
-            TokenTypes.Add(new GrammarTokenType { Key = -1, Name = "EOF" });
-            TokenTypes.Add(new GrammarTokenType { Key = 14, Name = "SEPERATOR" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.MINUS, Name = "MINUS" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.NUMBER, Name = "NUMBER" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.RPAREN, Name = "RPAREN" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.LPAREN, Name = "LPAREN" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.DIV, Name = "DIV" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.PLUS, Name = "PLUS" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.OPERAND, Name = "OPERAND" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.MULT, Name = "MULT" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.WHITESPACE, Name = "WHITESPACE" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.NEWLINE, Name = "NEWLINE" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.EOF, Name = "EOF" });
+            TokenTypes.Add(new GrammarTokenType { Key = SimpleFormulaParser.SEPERATOR, Name = "SEPERATOR" });
             TokenTypes.Add(new GrammarTokenType {Key = SYNTAXERRORKEY, Name = SYNTAXERRORNAME});
         }
 
@@ -81,7 +81,7 @@ namespace QuariNex.Platform.Common
                 return null;
             foreach (GrammarToken gt in tokens)
             {
-                if (gt.TokenType.Key == 13)
+                if (gt.TokenType.Key == SimpleFormulaParser.OPERAND)
                 {
                     conversion = null;
                     if ((operandValue = getOperandValue.Invoke(RemaskOperandName(gt.Text))) != null)
@@ -462,7 +462,7 @@ namespace QuariNex.Platform.Common
                     if (tokenList.Count > 0)
                     {
                         var seplastToken = GetLastToken(tokenList);
-                        if (seplastToken.TokenType.Key == 12)
+                        if (seplastToken.TokenType.Key == SimpleFormulaParser.NUMBER)
                             return list;
                     }
 
@@ -476,7 +476,7 @@ namespace QuariNex.Platform.Common
                                 {
                                     Key = _currentTokenId++,
                                     Text = tmp,
-                                    TokenType = new GrammarTokenType { Key = 13, Name = "OPERAND" }
+                                    TokenType = new GrammarTokenType { Key = SimpleFormulaParser.OPERAND, Name = "OPERAND" }
                                 });
                         }
                     }

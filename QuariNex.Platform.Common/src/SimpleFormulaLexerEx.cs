@@ -38,7 +38,7 @@ namespace QuariNex.Platform.Common
 
         private void MatchOperand()
         {
-            int _type = 13;
+            int _type = OPERAND;
             int _channel = DefaultTokenChannel;
             int level = 1;
             
@@ -114,7 +114,7 @@ namespace QuariNex.Platform.Common
 
         public override void mSEPERATOR()
         {
-            int _type = 14;
+            int _type = SEPERATOR;
             int _channel = DefaultTokenChannel;
             if (IgnoreCulture )
             {
