@@ -392,15 +392,15 @@ namespace QuariNex.Controls.Common
                     if (tokens.Count > 0)
                     {
                         IToken lastToken = GetLastToken(tokens);
-                        if (lastToken.TokenType.Key == (int)CalbetoSimpleFormulaParser.NUMBER
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.SEPERATOR
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.MINUS
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.PLUS
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.MULT
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.DIV
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.RPAREN
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.LPAREN
-                            && lastToken.TokenType.Key != (int)CalbetoSimpleFormulaParser.WHITESPACE)
+                        if (lastToken.TokenType.Key == CalbetoSimpleFormulaParser.NUMBER
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.SEPERATOR
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.MINUS
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.PLUS
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.MULT
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.DIV
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.RPAREN
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.LPAREN
+                            && lastToken.TokenType.Key != CalbetoSimpleFormulaParser.WHITESPACE)
                         {
                             return result;
                         }
@@ -422,7 +422,7 @@ namespace QuariNex.Controls.Common
                                         {
                                             Key = _currentTokenId++,
                                             Text = item,
-                                            TokenType = new TokenType() { Key = (int)CalbetoSimpleFormulaParser.OPERAND, Name = "OPERAND" }
+                                            TokenType = new TokenType() { Key = CalbetoSimpleFormulaParser.OPERAND, Name = "OPERAND" }
                                         });
                                 }
                             }
