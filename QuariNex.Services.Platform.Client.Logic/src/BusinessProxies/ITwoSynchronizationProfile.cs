@@ -277,9 +277,9 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
 			
 			Int32.TryParse(ExportProgramTimeout, out exportTimeout);
 
-		    var equals = ExportProgramTimeout.Equals("0");
+		    var isZero = ExportProgramTimeout.Equals("0");
 		    var isNullOrEmpty = String.IsNullOrEmpty(UiExportProgramTimeout);
-		    if (!equals && !isNullOrEmpty && exportTimeout == 0)
+		    if (!isZero && !isNullOrEmpty && exportTimeout == 0)
 			{
 				return Resources.ClientLogic_ITwoSynchronizationProfile_ERR_InvalidNumberOfExportTimeout;
 			}
