@@ -44,10 +44,10 @@ namespace QuariNex.Controls.Common
             {
                 try
                 {
-                    var uri = this.GetType().Assembly.GetManifestResourceStream("QuariNex.Controls.Common.Resources.token.png");
-                    using (var stream = new BinaryReader(uri))
+                    var resourceStream = this.GetType().Assembly.GetManifestResourceStream("QuariNex.Controls.Common.Resources.token.png");
+                    using (var reader = new BinaryReader(resourceStream))
                     {
-                        _defaultIcon = stream.ReadBytes((int)uri.Length);
+                        _defaultIcon = reader.ReadBytes((int)resourceStream.Length);
                     }
                 }
                 catch (Exception) { }
