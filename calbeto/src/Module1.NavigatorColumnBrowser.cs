@@ -12,15 +12,15 @@ using a;
 
 internal partial class Module1
 {
-    internal static unsafe void ebr(CALBETOCellGridCtrl* b, int nSheetIndex, int nColIndex, int nNumber)
+    internal static unsafe void CALBETOCellGridCtrl_InsertEmptyCols(CALBETOCellGridCtrl* b, int nSheetIndex, int nColIndex, int nNumber)
     {
-        ecl((yh*)b).InsertEmptyCols(nSheetIndex, nColIndex, nNumber);
+        WinFormsControl_GetControl((yh*)b).InsertEmptyCols(nSheetIndex, nColIndex, nNumber);
     }
 
-    internal static unsafe int ebs(CALBETOCellGridCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
+    internal static unsafe int CALBETOCellGridCtrl_OnCreate(CALBETOCellGridCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
     {
         int num;
-        if (dbm((CWnd*)b, lpCreateStruct) == -1)
+        if (CWnd_OnCreate((CWnd*)b, lpCreateStruct) == -1)
         {
             num = -1;
         }
@@ -33,9 +33,9 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe void ebt(CALBETOCellGridCtrl* b, uint nType, int cx, int cy)
+    internal static unsafe void CALBETOCellGridCtrl_OnSize(CALBETOCellGridCtrl* b, uint nType, int cx, int cy)
     {
-        dbl((CWnd*)b, nType, cx, cy);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
     }
 
     internal static unsafe void ebu(CALBETOCellGridCtrl* b)
@@ -44,36 +44,36 @@ internal partial class Module1
         fqj((CWnd*)b);
     }
 
-    internal static unsafe void eby(CALBETOCellGridCtrl* b)
+    internal static unsafe void CALBETOCellGridCtrl_Cut(CALBETOCellGridCtrl* b)
     {
-        ecl((yh*)b).Cut();
+        WinFormsControl_GetControl((yh*)b).Cut();
     }
 
-    internal static unsafe void ebz(CALBETOCellGridCtrl* b)
+    internal static unsafe void CALBETOCellGridCtrl_Copy(CALBETOCellGridCtrl* b)
     {
-        ecl((yh*)b).Copy();
+        WinFormsControl_GetControl((yh*)b).Copy();
     }
 
-    internal static unsafe void eca(CALBETOCellGridCtrl* b)
+    internal static unsafe void CALBETOCellGridCtrl_Paste(CALBETOCellGridCtrl* b)
     {
-        ecl((yh*)b).Paste();
+        WinFormsControl_GetControl((yh*)b).Paste();
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CWinFormsEventsHelper ecb(ye* b)
+    internal static unsafe CWinFormsEventsHelper EventsHelperHandleGet(ye* b)
     {
         return (CWinFormsEventsHelper)GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CWinFormsEventsHelper ecc(ye* b)
+    internal static unsafe CWinFormsEventsHelper EventsHelperHandleTarget(ye* b)
     {
         return (CWinFormsEventsHelper)GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Target;
     }
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe zf* ecg(zf* b)
+    internal static unsafe zf* CellGridProxyHandleConstruct(zf* b)
     {
         *(int*)b = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return b;
@@ -81,25 +81,25 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void ech(zf* b)
+    internal static unsafe void CellGridProxyHandleDestruct(zf* b)
     {
         GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Free();
         *(int*)b = 0;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CALBETOCellGridCtrlImpl.delegate_proxy_type eci(zf* b)
+    internal static unsafe CALBETOCellGridCtrlImpl.delegate_proxy_type CellGridProxyHandleGet(zf* b)
     {
         return (CALBETOCellGridCtrlImpl.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CALBETOCellGridCtrlImpl.delegate_proxy_type ecj(zf* b)
+    internal static unsafe CALBETOCellGridCtrlImpl.delegate_proxy_type CellGridProxyHandleTarget(zf* b)
     {
         return (CALBETOCellGridCtrlImpl.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Target;
     }
 
-    internal static unsafe CalbetoCellGridFormsControl ecl(yh* b)
+    internal static unsafe CalbetoCellGridFormsControl WinFormsControl_GetControl(yh* b)
     {
         CalbetoCellGridFormsControl result = null;
         CWinFormsControlSite* ptr = *(CWinFormsControlSite**)((byte*)b + 108);
@@ -117,18 +117,18 @@ internal partial class Module1
         ecv(b, 50, 0u);
     }
 
-    internal static unsafe void* ecr(CALBETOGlassCtrl* b, uint A_0)
+    internal static unsafe void* CALBETOGlassCtrl_DeletingDestructor(CALBETOGlassCtrl* b, uint A_0)
     {
         ecw(b);
         if ((A_0 & 1u) != 0)
         {
-            dbu(b);
+            CObject_OperatorDelete(b);
         }
 
         return b;
     }
 
-    internal static unsafe AFX_MSGMAP* ecx(CALBETOGlassCtrl* b)
+    internal static unsafe AFX_MSGMAP* CALBETOGlassCtrl_GetMessageMap(CALBETOGlassCtrl* b)
     {
         AFX_MSGMAP* result = ecy();
         return result;
@@ -138,7 +138,7 @@ internal partial class Module1
     {
         SetWindowLongW(*(int*)((byte*)b + 32), -20, GetWindowLongW(*(int*)((byte*)b + 32), -20) | 0x80000);
         int num;
-        if (edt((CWnd*)b, 0u, (byte)(*(int*)((byte*)b + 128) * 255 / 100), 2u) == 0)
+        if (CWnd_SetLayeredWindowAttributes((CWnd*)b, 0u, (byte)(*(int*)((byte*)b + 128) * 255 / 100), 2u) == 0)
         {
             SetWindowLongW(*(int*)((byte*)b + 32), -20, GetWindowLongW(*(int*)((byte*)b + 32), -20) & -524289);
             num = 0;
@@ -167,37 +167,37 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int edi(CWnd* b, CDC* pDC)
+    internal static unsafe int CWnd_ReleaseDC(CWnd* b, CDC* pDC)
     {
         int result = ReleaseDC(*(int*)((byte*)b + 32), *(int*)((byte*)pDC + 4));
         return result;
     }
 
-    internal static unsafe int edj(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
+    internal static unsafe int CDC_BitBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
     {
-        int result = BitBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, edo(pSrcDC), xSrc, ySrc, dwRop);
+        int result = BitBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, CDC_GetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
         return result;
     }
 
-    internal static unsafe CBitmap* edk(CDC* b, CBitmap* pBitmap)
+    internal static unsafe CBitmap* CDC_SelectObject(CDC* b, CBitmap* pBitmap)
     {
         CBitmap* result = (CBitmap*)fsl(*(int*)((byte*)b + 4), dtd((CGdiObject*)pBitmap));
         return result;
     }
 
-    internal static unsafe int edl(CDC* b, CDC* pDC)
+    internal static unsafe int CDC_CreateCompatibleDC(CDC* b, CDC* pDC)
     {
-        int result = fsm(b, CreateCompatibleDC(edo(pDC)));
+        int result = fsm(b, CreateCompatibleDC(CDC_GetSafeHdc(pDC)));
         return result;
     }
 
-    internal static unsafe CDC* edm(CWnd* b)
+    internal static unsafe CDC* CWnd_GetDC(CWnd* b)
     {
         CDC* result = fsn(GetDC(*(int*)((byte*)b + 32)));
         return result;
     }
 
-    internal static unsafe HDC__* edo(CDC* b)
+    internal static unsafe HDC__* CDC_GetSafeHdc(CDC* b)
     {
         int num;
         if (b == null)
@@ -213,9 +213,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int edp(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight, uint dwRop)
+    internal static unsafe int CDC_StretchBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight, uint dwRop)
     {
-        int result = StretchBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, edo(pSrcDC), xSrc, ySrc, nSrcWidth, nSrcHeight, dwRop);
+        int result = StretchBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, CDC_GetSafeHdc(pSrcDC), xSrc, ySrc, nSrcWidth, nSrcHeight, dwRop);
         return result;
     }
 
@@ -224,24 +224,24 @@ internal partial class Module1
         fqk(b);
     }
 
-    internal static unsafe int edr(CWnd* b, CDC* pDC)
+    internal static unsafe int CWnd_OnEraseBkgnd(CWnd* b, CDC* pDC)
     {
         int result = fqk(b);
         return result;
     }
 
-    internal static unsafe void eds(CDC* b, tagRECT* lpRect, CBrush* pBrush)
+    internal static unsafe void CDC_FillRect(CDC* b, tagRECT* lpRect, CBrush* pBrush)
     {
         FillRect(*(int*)((byte*)b + 4), lpRect, (HBRUSH__*)dtd((CGdiObject*)pBrush));
     }
 
-    internal static unsafe int edt(CWnd* b, uint crKey, byte bAlpha, uint dwFlags)
+    internal static unsafe int CWnd_SetLayeredWindowAttributes(CWnd* b, uint crKey, byte bAlpha, uint dwFlags)
     {
         int result = SetLayeredWindowAttributes(*(int*)((byte*)b + 32), crKey, bAlpha, dwFlags);
         return result;
     }
 
-    internal static unsafe int edw(CBrush* b, uint crColor)
+    internal static unsafe int CBrush_CreateSolidBrush(CBrush* b, uint crColor)
     {
         int result = fst((CGdiObject*)b, (void*)CreateSolidBrush(crColor));
         return result;
@@ -256,12 +256,12 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void* eeh(CALBETONavigatorColumnBrowser* b, uint A_0)
+    internal static unsafe void* CALBETONavigatorColumnBrowser_DeletingDestructor(CALBETONavigatorColumnBrowser* b, uint A_0)
     {
         eel(b);
         if ((A_0 & 1u) != 0)
         {
-            dbu(b);
+            CObject_OperatorDelete(b);
         }
 
         return b;
@@ -272,13 +272,13 @@ internal partial class Module1
         efk(b, false);
     }
 
-    internal static unsafe AFX_MSGMAP* eem(CALBETONavigatorColumnBrowser* b)
+    internal static unsafe AFX_MSGMAP* CALBETONavigatorColumnBrowser_GetMessageMap(CALBETONavigatorColumnBrowser* b)
     {
         AFX_MSGMAP* result = een();
         return result;
     }
 
-    internal static unsafe int eep(CALBETONavigatorColumnBrowser* b, tagCREATESTRUCTW* lpCreateStruct)
+    internal static unsafe int CALBETONavigatorColumnBrowser_OnCreate(CALBETONavigatorColumnBrowser* b, tagCREATESTRUCTW* lpCreateStruct)
     {
         int num;
         if (eda((CALBETOGlassCtrl*)b, lpCreateStruct) == -1)
@@ -332,23 +332,23 @@ internal partial class Module1
         fqk(b);
     }
 
-    internal static unsafe void eff(CWnd* b, int bShow, uint nStatus)
+    internal static unsafe void CWnd_OnShowWindow(CWnd* b, int bShow, uint nStatus)
     {
         fqk(b);
     }
 
-    internal static unsafe void* efg(CALBETONavigatorColumnBrowseUCCtrl* b, uint A_0)
+    internal static unsafe void* CALBETONavigatorColumnBrowseUCCtrl_DeletingDestructor(CALBETONavigatorColumnBrowseUCCtrl* b, uint A_0)
     {
         efl(b);
         if ((A_0 & 1u) != 0)
         {
-            dbu(b);
+            CObject_OperatorDelete(b);
         }
 
         return b;
     }
 
-    internal static unsafe void* efm(CALBETONavigatorColumnBrowseUCCtrlEvents* b, uint A_0)
+    internal static unsafe void* CALBETONavigatorColumnBrowseUCCtrlEvents_DeletingDestructor(CALBETONavigatorColumnBrowseUCCtrlEvents* b, uint A_0)
     {
         efn(b);
         if ((A_0 & 1u) != 0)
@@ -359,17 +359,17 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe AFX_MSGMAP* efo(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe AFX_MSGMAP* CALBETONavigatorColumnBrowseUCCtrl_GetMessageMap(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         AFX_MSGMAP* result = efp();
         return result;
     }
 
-    internal static unsafe void efs(CALBETONavigatorColumnBrowseUCCtrl* b, uint nType, int cx, int cy)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_OnSize(CALBETONavigatorColumnBrowseUCCtrl* b, uint nType, int cx, int cy)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        dbl((CWnd*)b, nType, cx, cy);
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -383,7 +383,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void eft(CALBETONavigatorColumnBrowseUCCtrl* b, CALBETONavigatorToolbarCtrl* CALBETONavigator)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_SetNavigator(CALBETONavigatorColumnBrowseUCCtrl* b, CALBETONavigatorToolbarCtrl* CALBETONavigator)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
@@ -393,9 +393,9 @@ internal partial class Module1
             return;
         }
 
-        uint instanceKey = (uint)dbs((CWnd*)CALBETONavigator);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)CALBETONavigator);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(instanceKey);
-        uint instanceKey2 = (uint)dbs((CWnd*)b);
+        uint instanceKey2 = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey2);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null && calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -403,11 +403,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe double efu(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe double CALBETONavigatorColumnBrowseUCCtrl_GetNavigatorHeight(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
         int num = 250;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView != null)
         {
@@ -420,10 +420,10 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe void efv(CALBETONavigatorColumnBrowseUCCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bVisibility)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_SetNavigatorVisibility(CALBETONavigatorColumnBrowseUCCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bVisibility)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -433,15 +433,15 @@ internal partial class Module1
 
     internal static unsafe void efy(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
-        SendMessage(dbs((CWnd*)ckk((CWnd*)b)), 512u, 0u, 0);
+        SendMessage(CWnd_GetSafeHwnd((CWnd*)ckk((CWnd*)b)), 512u, 0u, 0);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool efz(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe bool CALBETONavigatorColumnBrowseUCCtrl_IsOpenedElementsShown(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
         bool flag = false;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView != null)
         {
@@ -451,10 +451,10 @@ internal partial class Module1
         return flag;
     }
 
-    internal static unsafe void ega(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_SelectNext(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -462,10 +462,10 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void egb(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_SelectPrevious(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -473,10 +473,10 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void egc(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_Copy(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -484,10 +484,10 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void egd(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_Paste(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -495,10 +495,10 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ege(CALBETONavigatorColumnBrowseUCCtrl* b)
+    internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_OpenSelected(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        uint instanceKey = (uint)dbs((CWnd*)b);
+        uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null)
         {
@@ -516,71 +516,71 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void egj(aaf* b)
+    internal static unsafe void ColumnBrowserEventsProxyHandleDestruct(aaf* b)
     {
         GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Free();
         *(int*)b = 0;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CALBETONavigatorColumnBrowseUCCtrlEvents.delegate_proxy_type egk(aaf* b)
+    internal static unsafe CALBETONavigatorColumnBrowseUCCtrlEvents.delegate_proxy_type ColumnBrowserEventsProxyHandleGet(aaf* b)
     {
         return (CALBETONavigatorColumnBrowseUCCtrlEvents.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CALBETONavigatorColumnBrowseUCCtrlEvents.delegate_proxy_type egl(aaf* b)
+    internal static unsafe CALBETONavigatorColumnBrowseUCCtrlEvents.delegate_proxy_type ColumnBrowserEventsProxyHandleTarget(aaf* b)
     {
         return (CALBETONavigatorColumnBrowseUCCtrlEvents.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)b)).Target;
     }
 
-    internal static unsafe aag* egm(aag* b, CALBETONavigatorColumnBrowseUCCtrl* pObject, aac pmfn)
+    internal static unsafe aag* ColumnBrowserCallConstruct(aag* b, CALBETONavigatorColumnBrowseUCCtrl* pObject, aac pmfn)
     {
-        egr(b, pObject, pmfn);
+        ColumnBrowserCallInit(b, pObject, pmfn);
         return b;
     }
 
-    internal static unsafe void egp(aah* b)
+    internal static unsafe void CallStubPtrDestruct(aah* b)
     {
-        egq((aai*)b);
+        CallStubPtrBaseDestruct((aai*)b);
     }
 
-    internal static unsafe void egq(aai* b)
+    internal static unsafe void CallStubPtrBaseDestruct(aai* b)
     {
-        egu((aal*)b);
+        SmartPtrDestruct((aal*)b);
     }
 
-    internal static unsafe aag* egr(aag* b, CALBETONavigatorColumnBrowseUCCtrl* pObject, aac pmfn)
+    internal static unsafe aag* ColumnBrowserCallInit(aag* b, CALBETONavigatorColumnBrowseUCCtrl* pObject, aac pmfn)
     {
         egv((aaj*)b, pObject, pmfn);
         return b;
     }
 
-    internal static unsafe CallID* egs(aaj* b, CallID* c)
+    internal static unsafe CallID* MemberCallGetId(aaj* b, CallID* c)
     {
         fqh(c, *(int*)b, *(int*)((byte*)b + 4));
         CallID* result = c;
         return result;
     }
 
-    internal static unsafe void egu(aal* b)
+    internal static unsafe void SmartPtrDestruct(aal* b)
     {
-        egy(b);
+        SmartPtrRelease(b);
     }
 
-    internal static unsafe aak* egw(aag* rCall, aak* CallStubInterface)
+    internal static unsafe aak* CreateCallStub(aag* rCall, aak* CallStubInterface)
     {
-        aak* result = (aak*)eha(rCall, CallStubInterface, egz(rCall));
+        aak* result = (aak*)eha(rCall, CallStubInterface, GetDefaultCallStub(rCall));
         return result;
     }
 
-    internal static unsafe aah* egx(aah* b, aak* pCallStub)
+    internal static unsafe aah* CallStubPtrConstruct(aah* b, aak* pCallStub)
     {
-        ehd((aai*)b, pCallStub);
+        CallStubPtrBaseConstruct((aai*)b, pCallStub);
         return b;
     }
 
-    internal static unsafe void egy(aal* b)
+    internal static unsafe void SmartPtrRelease(aal* b)
     {
         if (*(int*)b != 0)
         {
@@ -590,15 +590,15 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe aak* egz(aag* A_0)
+    internal static unsafe aak* GetDefaultCallStub(aag* A_0)
     {
         aak* result = null;
         return result;
     }
 
-    internal static unsafe CallID* ehb(aan* b, CallID* c)
+    internal static unsafe CallID* CallStubGetId(aan* b, CallID* c)
     {
-        egs((aaj*)((byte*)b + 8), c);
+        MemberCallGetId((aaj*)((byte*)b + 8), c);
         CallID* result = c;
         return result;
     }
@@ -610,35 +610,35 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe aai* ehd(aai* b, aak* pCallStub)
+    internal static unsafe aai* CallStubPtrBaseConstruct(aai* b, aak* pCallStub)
     {
-        ehg((aal*)b, pCallStub);
+        SmartPtrConstruct((aal*)b, pCallStub);
         return b;
     }
 
-    internal static unsafe aal* ehg(aal* b, aak* pRefCounted)
+    internal static unsafe aal* SmartPtrConstruct(aal* b, aak* pRefCounted)
     {
         *(int*)b = 0;
-        ehm(b, pRefCounted);
+        SmartPtrReset(b, pRefCounted);
         return b;
     }
 
-    internal static unsafe void ehi(aan* b)
+    internal static unsafe void CallStubRelease(aan* b)
     {
-        ehk((aak*)b);
+        CallStubInterfaceRelease((aak*)b);
     }
 
-    internal static unsafe void ehj(aam* b)
+    internal static unsafe void CallStubImplRelease(aam* b)
     {
-        ehi((aan*)b);
+        CallStubRelease((aan*)b);
     }
 
-    internal static unsafe void ehk(aak* b)
+    internal static unsafe void CallStubInterfaceRelease(aak* b)
     {
         frx((ICallStubImp*)b);
     }
 
-    internal static unsafe void ehm(aal* b, aak* pRefCounted)
+    internal static unsafe void SmartPtrReset(aal* b, aak* pRefCounted)
     {
         if (*(int*)b != (int)pRefCounted)
         {
@@ -647,7 +647,7 @@ internal partial class Module1
                 fsd((ICallStubImp*)pRefCounted);
             }
 
-            egy(b);
+            SmartPtrRelease(b);
             *(int*)b = (int)pRefCounted;
         }
     }
@@ -658,13 +658,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int eht(CALBETONavigatorToolbar* b)
+    internal static unsafe int CALBETONavigatorToolbar_CanFloat(CALBETONavigatorToolbar* b)
     {
         int result = *(int*)((byte*)b + 3324);
         return result;
     }
 
-    internal static unsafe void ehu(CALBETONavigatorToolbar* b, int bCanFloat)
+    internal static unsafe void CALBETONavigatorToolbar_SetCanFloat(CALBETONavigatorToolbar* b, int bCanFloat)
     {
         *(int*)((byte*)b + 3324) = bCanFloat;
     }
@@ -674,12 +674,12 @@ internal partial class Module1
         eib(b, true);
     }
 
-    internal static unsafe void* ehw(CALBETONavigatorToolbar* b, uint A_0)
+    internal static unsafe void* CALBETONavigatorToolbar_DeletingDestructor(CALBETONavigatorToolbar* b, uint A_0)
     {
         eie(b);
         if ((A_0 & 1u) != 0)
         {
-            dbu(b);
+            CObject_OperatorDelete(b);
         }
 
         return b;
@@ -702,13 +702,13 @@ internal partial class Module1
         ejb((aav*)b);
     }
 
-    internal static unsafe AFX_MSGMAP* eif(CALBETONavigatorToolbar* b)
+    internal static unsafe AFX_MSGMAP* CALBETONavigatorToolbar_GetMessageMap(CALBETONavigatorToolbar* b)
     {
         AFX_MSGMAP* result = eig();
         return result;
     }
 
-    internal static unsafe void eik(CALBETONavigatorToolbar* b, uint nType, int cx, int cy)
+    internal static unsafe void CALBETONavigatorToolbar_OnSize(CALBETONavigatorToolbar* b, uint nType, int cx, int cy)
     {
         fth((CMFCToolBar*)b, nType, cx, cy);
         if (*(int*)((byte*)b + 3316) != 0)
@@ -718,7 +718,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe CALBETONavigatorToolbarCtrl* ein(CALBETONavigatorToolbar* b)
+    internal static unsafe CALBETONavigatorToolbarCtrl* CALBETONavigatorToolbar_GetNavigatorToolbarCtrl(CALBETONavigatorToolbar* b)
     {
         CALBETONavigatorToolbarCtrl* result = *(CALBETONavigatorToolbarCtrl**)((byte*)b + 3316);
         return result;
@@ -756,36 +756,36 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe aaw* ejd(aaw* b, CALBETONavigatorToolbar* pObject, aat pmfn)
+    internal static unsafe aaw* NavigatorToolbarCallConstruct(aaw* b, CALBETONavigatorToolbar* pObject, aat pmfn)
     {
-        ejq(b, pObject, pmfn);
+        NavigatorToolbarCallInit(b, pObject, pmfn);
         return b;
     }
 
     [SpecialName]
-    internal static unsafe aay* ejg(aay* b, aay* A_0)
+    internal static unsafe aay* CallIdConstruct(aay* b, aay* A_0)
     {
         fqh((CallID*)b, (CallID*)A_0);
         return b;
     }
 
-    internal static unsafe void ejh(aax* b)
+    internal static unsafe void CallStubPtrDestruct(aax* b)
     {
-        eji((aaz*)b);
+        CallStubPtrBaseDestruct((aaz*)b);
     }
 
-    internal static unsafe void eji(aaz* b)
+    internal static unsafe void CallStubPtrBaseDestruct(aaz* b)
     {
-        ejt((abc*)b);
+        SmartPtrDestruct((abc*)b);
     }
 
-    internal static unsafe aay* ejg(aay* b, CallID* nID)
+    internal static unsafe aay* CallIdConstruct(aay* b, CallID* nID)
     {
         fqh((CallID*)b, nID);
         return b;
     }
 
-    internal static unsafe void ejj(aay* b)
+    internal static unsafe void CallIdDestruct(aay* b)
     {
     }
 
@@ -797,41 +797,41 @@ internal partial class Module1
             aax* iFactoryCopy = *(aax**)cwn((fu*)b, (uint)num2);
             if (iFactoryCopy != null)
             {
-                ejv(iFactoryCopy, 1u);
+                CallStubPtrDeletingDestructor(iFactoryCopy, 1u);
             }
         }
 
         cwo((fu*)b);
     }
 
-    internal static unsafe aaw* ejq(aaw* b, CALBETONavigatorToolbar* pObject, aat pmfn)
+    internal static unsafe aaw* NavigatorToolbarCallInit(aaw* b, CALBETONavigatorToolbar* pObject, aat pmfn)
     {
         ekd((abb*)b, pObject, pmfn);
         return b;
     }
 
-    internal static unsafe CallID* ejs(abb* b, CallID* c)
+    internal static unsafe CallID* MemberCallGetId(abb* b, CallID* c)
     {
         fqh(c, *(int*)b, *(int*)((byte*)b + 4));
         CallID* result = c;
         return result;
     }
 
-    internal static unsafe void ejt(abc* b)
+    internal static unsafe void SmartPtrDestruct(abc* b)
     {
-        ekc(b);
+        SmartPtrRelease(b);
     }
 
     [SpecialName]
-    internal static unsafe aax* eju(aax* b, aax* A_0)
+    internal static unsafe aax* CallStubPtrConstruct(aax* b, aax* A_0)
     {
-        ejw((aaz*)b, (aaz*)A_0);
+        CallStubPtrBaseConstruct((aaz*)b, (aaz*)A_0);
         return b;
     }
 
-    internal static unsafe void* ejv(aax* b, uint A_0)
+    internal static unsafe void* CallStubPtrDeletingDestructor(aax* b, uint A_0)
     {
-        ejh(b);
+        CallStubPtrDestruct(b);
         if ((A_0 & 1u) != 0)
         {
             fqg(b);
@@ -841,33 +841,33 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe aaz* ejw(aaz* b, aaz* A_0)
+    internal static unsafe aaz* CallStubPtrBaseConstruct(aaz* b, aaz* A_0)
     {
-        eka((abc*)b, (abc*)A_0);
+        SmartPtrConstruct((abc*)b, (abc*)A_0);
         return b;
     }
 
-    internal static unsafe aax* eju(aax* b, aba* pCallStub)
+    internal static unsafe aax* CallStubPtrConstruct(aax* b, aba* pCallStub)
     {
-        ejw((aaz*)b, pCallStub);
+        CallStubPtrBaseConstruct((aaz*)b, pCallStub);
         return b;
     }
 
     [SpecialName]
-    internal static unsafe abc* eka(abc* b, abc* rSmartPtr)
+    internal static unsafe abc* SmartPtrConstruct(abc* b, abc* rSmartPtr)
     {
         *(int*)b = 0;
-        eki(b, *(aba**)rSmartPtr);
+        SmartPtrReset(b, *(aba**)rSmartPtr);
         return b;
     }
 
-    internal static unsafe aba* ekb(abc* b)
+    internal static unsafe aba* SmartPtrGet(abc* b)
     {
         aba* result = *(aba**)b;
         return result;
     }
 
-    internal static unsafe void ekc(abc* b)
+    internal static unsafe void SmartPtrRelease(abc* b)
     {
         if (*(int*)b != 0)
         {
@@ -877,25 +877,25 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe aba* eke(aaw* rCall, aba* CallStubInterface)
+    internal static unsafe aba* CreateCallStub(aaw* rCall, aba* CallStubInterface)
     {
-        aba* result = (aba*)ekk(rCall, CallStubInterface, ekj(rCall));
+        aba* result = (aba*)ekk(rCall, CallStubInterface, GetDefaultCallStub(rCall));
         return result;
     }
 
-    internal static unsafe aaz* ejw(aaz* b, aba* pCallStub)
+    internal static unsafe aaz* CallStubPtrBaseConstruct(aaz* b, aba* pCallStub)
     {
-        eka((abc*)b, pCallStub);
+        SmartPtrConstruct((abc*)b, pCallStub);
         return b;
     }
 
-    internal static unsafe aba* ekh(abc* b)
+    internal static unsafe aba* SmartPtrGetPointer(abc* b)
     {
         aba* result = *(aba**)b;
         return result;
     }
 
-    internal static unsafe void eki(abc* b, aba* pRefCounted)
+    internal static unsafe void SmartPtrReset(abc* b, aba* pRefCounted)
     {
         if (*(int*)b != (int)pRefCounted)
         {
@@ -904,20 +904,20 @@ internal partial class Module1
                 fsd((ICallStubImp*)pRefCounted);
             }
 
-            ekc(b);
+            SmartPtrRelease(b);
             *(int*)b = (int)pRefCounted;
         }
     }
 
-    internal static unsafe aba* ekj(aaw* A_0)
+    internal static unsafe aba* GetDefaultCallStub(aaw* A_0)
     {
         aba* result = null;
         return result;
     }
 
-    internal static unsafe CallID* ekl(abe* b, CallID* c)
+    internal static unsafe CallID* CallStubGetId(abe* b, CallID* c)
     {
-        ejs((abb*)((byte*)b + 8), c);
+        MemberCallGetId((abb*)((byte*)b + 8), c);
         CallID* result = c;
         return result;
     }
@@ -929,29 +929,29 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe abc* eka(abc* b, aba* pRefCounted)
+    internal static unsafe abc* SmartPtrConstruct(abc* b, aba* pRefCounted)
     {
         *(int*)b = 0;
-        eki(b, pRefCounted);
+        SmartPtrReset(b, pRefCounted);
         return b;
     }
 
-    internal static unsafe void ekq(abe* b)
+    internal static unsafe void CallStubRelease(abe* b)
     {
-        eks((aba*)b);
+        CallStubInterfaceRelease((aba*)b);
     }
 
-    internal static unsafe void ekr(abd* b)
+    internal static unsafe void CallStubImplRelease(abd* b)
     {
-        ekq((abe*)b);
+        CallStubRelease((abe*)b);
     }
 
-    internal static unsafe void eks(aba* b)
+    internal static unsafe void CallStubInterfaceRelease(aba* b)
     {
         frx((ICallStubImp*)b);
     }
 
-    internal static unsafe HBRUSH__* ekx(CBrush* b)
+    internal static unsafe HBRUSH__* CBrush_ToHBRUSH(CBrush* b)
     {
         int num;
         if (b == null)
@@ -972,7 +972,7 @@ internal partial class Module1
         *cev = bEnable;
     }
 
-    internal static unsafe AFX_MSGMAP* ele(CALBETONavigatorToolbarCtrl* b)
+    internal static unsafe AFX_MSGMAP* CALBETONavigatorToolbarCtrl_GetMessageMap(CALBETONavigatorToolbarCtrl* b)
     {
         AFX_MSGMAP* result = elf();
         return result;

@@ -21,15 +21,15 @@ internal partial class Module1
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
         HwndSource hwndSource = null;
-        if (dbm((CWnd*)b, lpCreateStruct) == -1)
+        if (CWnd_OnCreate((CWnd*)b, lpCreateStruct) == -1)
         {
             return -1;
         }
-        HWND__* hWND = CALBETONavigatorToolbarWrapper.GetHwnd(dbs((CWnd*)b), 0, 0, *(int*)((byte*)lpCreateStruct + 20L), *(int*)((byte*)lpCreateStruct + 16L));
+        HWND__* hWND = CALBETONavigatorToolbarWrapper.GetHwnd(CWnd_GetSafeHwnd((CWnd*)b), 0, 0, *(int*)((byte*)lpCreateStruct + 20L), *(int*)((byte*)lpCreateStruct + 16L));
         IntPtr hwnd = new IntPtr(hWND);
         hwndSource = HwndSource.FromHwnd(hwnd);
         hwndSource.SizeToContent = SizeToContent.WidthAndHeight;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         calbeToNavigatorToolbarWrapper._hws = hwndSource;
         calbeToNavigatorToolbarWrapper._wpfnavigator = (CALBETONavigatorView)(object)hwndSource.RootVisual;
@@ -46,7 +46,7 @@ internal partial class Module1
         int num = 0;
         HDC__* dC = GetDC(0);
         num = 0;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -62,7 +62,7 @@ internal partial class Module1
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
         int num = 250;
         HDC__* dC = GetDC(0);
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -81,8 +81,8 @@ internal partial class Module1
     internal static unsafe void NavigatorToolbarOnSize(CALBETONavigatorToolbarCtrl* b, uint nType, int cx, int cy)
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
-        dbl((CWnd*)b, nType, cx, cy);
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -98,7 +98,7 @@ internal partial class Module1
     internal static unsafe void NavigatorToolbarShowDesktop(CALBETONavigatorToolbarCtrl* b)
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -109,7 +109,7 @@ internal partial class Module1
     internal static unsafe void NavigatorToolbarSetOpenedElementsShown(CALBETONavigatorToolbarCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShown)
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -122,7 +122,7 @@ internal partial class Module1
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
         bool isOpenedElementsShown = false;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -134,7 +134,7 @@ internal partial class Module1
     internal static unsafe void NavigatorToolbarSetHideDocument(CALBETONavigatorToolbarCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bHide)
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -147,7 +147,7 @@ internal partial class Module1
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
         bool hideDocument = false;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -161,7 +161,7 @@ internal partial class Module1
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
         IEnumerable<WindowData> enumerable = null;
         uint num = 0u;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
@@ -237,7 +237,7 @@ internal partial class Module1
         emj(b);
         if ((A_0 & 1u) != 0)
         {
-            dbu(b);
+            CObject_OperatorDelete(b);
         }
 
         return b;
@@ -270,8 +270,8 @@ internal partial class Module1
     internal static unsafe void SearchTextBoxOnSize(CALBETOSearchTextBoxCtrl* b, uint nType, int cx, int cy)
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
-        dbl((CWnd*)b, nType, cx, cy);
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper != null && calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -288,7 +288,7 @@ internal partial class Module1
 
     internal static unsafe void SearchTextBoxOnDestroy(CALBETOSearchTextBoxCtrl* b)
     {
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         CALBETOSearchTextBoxWrapper.RemoveInstance(m_uiWrapperID);
         fqj((CWnd*)b);
     }
@@ -298,7 +298,7 @@ internal partial class Module1
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
         bool backgroundThreadSearch = false;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -310,7 +310,7 @@ internal partial class Module1
     internal static unsafe void SearchTextBoxSetBackgroundThreadSearch(CALBETOSearchTextBoxCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bIsBackground)
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -323,7 +323,7 @@ internal partial class Module1
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
         bool isDeferSearch = false;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -335,7 +335,7 @@ internal partial class Module1
     internal static unsafe void SearchTextBoxSetDeferSearch(CALBETOSearchTextBoxCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bIsDeferSearch)
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -348,7 +348,7 @@ internal partial class Module1
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
         bool isFocused = false;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -361,7 +361,7 @@ internal partial class Module1
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
         ESearchMode result = ESearchMode.SM_Contains;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -373,7 +373,7 @@ internal partial class Module1
     internal static unsafe void SearchTextBoxSetSearchMode(CALBETOSearchTextBoxCtrl* b, ESearchMode Mode)
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -385,7 +385,7 @@ internal partial class Module1
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
         ESearchTrigger result = ESearchTrigger.ST_STRIKE;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -397,7 +397,7 @@ internal partial class Module1
     internal static unsafe void SearchTextBoxSetSearchTrigger(CALBETOSearchTextBoxCtrl* b, ESearchTrigger SearchTrigger)
     {
         CALBETOSearchTextBoxWrapper calbeToSearchTextBoxWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToSearchTextBoxWrapper = CALBETOSearchTextBoxWrapper.GetInstance(m_uiWrapperID);
         if (calbeToSearchTextBoxWrapper._wpfSearchTextBox != null)
         {
@@ -599,7 +599,7 @@ internal partial class Module1
         epo(b);
         if ((A_0 & 1u) != 0)
         {
-            dbu(b);
+            CObject_OperatorDelete(b);
         }
 
         return b;
@@ -640,9 +640,9 @@ internal partial class Module1
     internal static unsafe int TableNavigatorToolbarPreTranslateMessage(CALBETOTableNavigatorToolbarCtrl* b, tagMSG* pMsg)
     {
         CALBETOTableNavigatorToolbarWrapper calbeToTableNavigatorToolbarWrapper = null;
-        if (pMsg != null && *(int*)((byte*)pMsg + 4L) == 256 && dbs((CWnd*)b) != 0)
+        if (pMsg != null && *(int*)((byte*)pMsg + 4L) == 256 && CWnd_GetSafeHwnd((CWnd*)b) != 0)
         {
-            uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+            uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
             calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
             if (calbeToTableNavigatorToolbarWrapper._wpftablenavigator != null && calbeToTableNavigatorToolbarWrapper._wpftablenavigator.IsSearchBoxFocused)
             {
@@ -658,8 +658,8 @@ internal partial class Module1
     internal static unsafe void TableNavigatorToolbarOnSize(CALBETOTableNavigatorToolbarCtrl* b, uint nType, int cx, int cy)
     {
         CALBETOTableNavigatorToolbarWrapper calbeToTableNavigatorToolbarWrapper = null;
-        dbl((CWnd*)b, nType, cx, cy);
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToTableNavigatorToolbarWrapper != null && calbeToTableNavigatorToolbarWrapper._wpftablenavigator != null)
         {
@@ -685,7 +685,7 @@ internal partial class Module1
         CALBETOTableNavigatorToolbarWrapper calbeToTableNavigatorToolbarWrapper = null;
         System.Windows.Media.Brush brush = null;
         BrushConverter brushConverter = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToTableNavigatorToolbarWrapper != null)
         {
@@ -746,7 +746,7 @@ internal partial class Module1
     internal static unsafe void TableNavigatorToolbarShowSearchBox(CALBETOTableNavigatorToolbarCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         CALBETOTableNavigatorToolbarWrapper calbeToTableNavigatorToolbarWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToTableNavigatorToolbarWrapper != null)
         {
@@ -757,7 +757,7 @@ internal partial class Module1
     internal static unsafe void TableNavigatorToolbarShowContextButton(CALBETOTableNavigatorToolbarCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         CALBETOTableNavigatorToolbarWrapper calbeToTableNavigatorToolbarWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToTableNavigatorToolbarWrapper != null)
         {
@@ -768,7 +768,7 @@ internal partial class Module1
     internal static unsafe void TableNavigatorToolbarSetSearchMode(CALBETOTableNavigatorToolbarCtrl* b, ESearchMode mode)
     {
         CALBETOTableNavigatorToolbarWrapper calbeToTableNavigatorToolbarWrapper = null;
-        uint m_uiWrapperID = (uint)dbs((CWnd*)b);
+        uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToTableNavigatorToolbarWrapper = CALBETOTableNavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToTableNavigatorToolbarWrapper != null)
         {

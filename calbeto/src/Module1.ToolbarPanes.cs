@@ -309,7 +309,7 @@ internal partial class Module1
         doq(ctrl);
         if ((flags & 1u) != 0u)
         {
-            dbu((void*)ctrl);
+            CObject_OperatorDelete((void*)ctrl);
         }
         return ctrl;
     }
@@ -327,7 +327,7 @@ internal partial class Module1
     internal static unsafe void EditControlCtrlOnDestroy(calbeto.CALBETOAdvancedEditControlCtrl* ctrl)
     {
         fqj((CWnd*)ctrl);
-        calbeto.CALBETOAdvancedEditControlWrapper.RemoveInstance(dbs((CWnd*)ctrl));
+        calbeto.CALBETOAdvancedEditControlWrapper.RemoveInstance(CWnd_GetSafeHwnd((CWnd*)ctrl));
     }
 
     internal static unsafe xc* ParserHandleCopy(xc* target, xc* source)
@@ -417,7 +417,7 @@ internal partial class Module1
 
     internal static unsafe int WndIsChild(CWnd* wnd, CWnd* child)
     {
-        return IsChild(*(int*)((byte*)wnd + 32), dbs(child));
+        return IsChild(*(int*)((byte*)wnd + 32), CWnd_GetSafeHwnd(child));
     }
 
     internal static unsafe void* ToolbarDeletingDestructor(calbeto.CALBETOBaseToolbar* toolbar, uint flags)
@@ -425,7 +425,7 @@ internal partial class Module1
         dpy(toolbar);
         if ((flags & 1u) != 0u)
         {
-            dbu((void*)toolbar);
+            CObject_OperatorDelete((void*)toolbar);
         }
         return toolbar;
     }
@@ -824,7 +824,7 @@ internal partial class Module1
         dua(grid);
         if ((flags & 1u) != 0u)
         {
-            dbu((void*)grid);
+            CObject_OperatorDelete((void*)grid);
         }
         return grid;
     }

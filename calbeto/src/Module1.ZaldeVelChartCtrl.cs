@@ -6,49 +6,49 @@ using System.Windows.Media;
 
 public static unsafe partial class Module1
 {
-    internal static void dbk(CObject* b, CArchive* ar)
+    internal static void CObject_Serialize(CObject* b, CArchive* ar)
     {
     }
     
-    internal static void dbl(CWnd* b, uint nType, int cx, int cy)
+    internal static void CWnd_OnSize(CWnd* b, uint nType, int cx, int cy)
     {
         fqk(b);
     }
     
-    internal static int dbm(CWnd* b, tagCREATESTRUCTW* lpCreateStruct)
+    internal static int CWnd_OnCreate(CWnd* b, tagCREATESTRUCTW* lpCreateStruct)
     {
         int Return;
         Return = fqk(b);
         return Return;
     }
     
-    internal static int dbn(CRect* b)
+    internal static int CRect_Width(CRect* b)
     {
         int Return;
         Return = b->right - b->left;
         return Return;
     }
     
-    internal static int dbo(CRect* b)
+    internal static int CRect_Height(CRect* b)
     {
         int Return;
         Return = b->bottom - b->top;
         return Return;
     }
     
-    internal static tagRECT* dbp(CRect* b)
+    internal static tagRECT* CRect_ToLPRECT(CRect* b)
     {
         tagRECT* Return;
         Return = (tagRECT*)b;
         return Return;
     }
     
-    internal static void dbq(CWnd* b, tagRECT* lpRect)
+    internal static void CWnd_GetClientRect(CWnd* b, tagRECT* lpRect)
     {
         GetClientRect(b->m_hWnd, lpRect);
     }
     
-    internal static CRect* dbr(CRect* b)
+    internal static CRect* CRect_Construct(CRect* b)
     {
         b->left = 0;
         b->top = 0;
@@ -57,7 +57,7 @@ public static unsafe partial class Module1
         return b;
     }
     
-    internal static HWND__* dbs(CWnd* b)
+    internal static HWND__* CWnd_GetSafeHwnd(CWnd* b)
     {
         HWND__* Return;
         if (b == null) {
@@ -75,7 +75,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static HICON__* dbt(CWinApp* b, char* lpszCursorName)
+    internal static HICON__* CWinApp_LoadStandardCursor(CWinApp* b, char* lpszCursorName)
     {
         HICON__* Return;
         Return = LoadCursorW(null, lpszCursorName);
@@ -89,12 +89,12 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static void dbu(void* p)
+    internal static void CObject_OperatorDelete(void* p)
     {
         delete(p);
     }
     
-    internal static uint dbv(sbyte* _First)
+    internal static uint CharTraits_Length(sbyte* _First)
     {
         uint Return;
         if (*_First == 0) {
@@ -105,7 +105,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static sbyte* dbw(sbyte* _First1, sbyte* _First2, uint _Count)
+    internal static sbyte* CharTraits_Copy(sbyte* _First1, sbyte* _First2, uint _Count)
     {
         sbyte* Return;
         if (_Count == 0) {
@@ -116,7 +116,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static sbyte* dbx(sbyte* _First1, sbyte* _First2, uint _Count)
+    internal static sbyte* CharTraits_Move(sbyte* _First1, sbyte* _First2, uint _Count)
     {
         sbyte* Return;
         if (_Count == 0) {
@@ -127,18 +127,18 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static void dby(sbyte* _Left, sbyte* _Right)
+    internal static void CharTraits_Assign(sbyte* _Left, sbyte* _Right)
     {
         *_Left = *_Right;
     }
     
-    internal static void dcc(std.runtime_error* b)
+    internal static void RuntimeError_Destruct(std.runtime_error* b)
     {
         frf((std.exception*)b);
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dch(std.error_category* b, std.error_category* _Right)
+    internal static bool ErrorCategory_Equals(std.error_category* b, std.error_category* _Right)
     {
         bool Return;
         if (b == _Right) {
@@ -149,35 +149,35 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static int dcj(std.error_code* b)
+    internal static int ErrorCode_Value(std.error_code* b)
     {
         int Return;
         Return = (int)b->_Myval;
         return Return;
     }
     
-    internal static std.error_category* dck(std.error_code* b)
+    internal static std.error_category* ErrorCode_Category(std.error_code* b)
     {
         std.error_category* Return;
         Return = b->_Mycat;
         return Return;
     }
     
-    internal static std.error_condition* dcl(std.error_condition* b, int _Val, std.error_category* _Cat)
+    internal static std.error_condition* ErrorCondition_Construct(std.error_condition* b, int _Val, std.error_category* _Cat)
     {
         b->_Myval = (int)_Val;
         b->_Mycat = _Cat;
         return b;
     }
     
-    internal static int dcm(std.error_condition* b)
+    internal static int ErrorCondition_Value(std.error_condition* b)
     {
         int Return;
         Return = (int)b->_Myval;
         return Return;
     }
     
-    internal static std.error_category* dcn(std.error_condition* b)
+    internal static std.error_category* ErrorCondition_Category(std.error_condition* b)
     {
         std.error_category* Return;
         Return = b->_Mycat;
@@ -185,10 +185,10 @@ public static unsafe partial class Module1
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dco(std.error_condition* b, std.error_condition* _Right)
+    internal static bool ErrorCondition_Equals(std.error_condition* b, std.error_condition* _Right)
     {
         bool Return;
-        if (dch(dcn(b), dcn(_Right)) && dcm(b) == dcm(_Right)) {
+        if (ErrorCategory_Equals(ErrorCondition_Category(b), ErrorCondition_Category(_Right)) && ErrorCondition_Value(b) == ErrorCondition_Value(_Right)) {
             Return = true;
             return Return;
         }
@@ -196,17 +196,17 @@ public static unsafe partial class Module1
         return Return;
     }
 
-    internal static std.error_condition* dcp(std.error_category* b, std.error_condition* c, int _Errval)
+    internal static std.error_condition* ErrorCategory_DefaultErrorCondition(std.error_category* b, std.error_condition* c, int _Errval)
     {
-        dcl(c, _Errval, b);
+        ErrorCondition_Construct(c, _Errval, b);
         return c;
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dcq(std.error_category* b, std.error_code* _Code, int _Errval)
+    internal static bool ErrorCategory_Equivalent(std.error_category* b, std.error_code* _Code, int _Errval)
     {
         bool Return;
-        if (dch(b, dck(_Code)) && dcj(_Code) == _Errval) {
+        if (ErrorCategory_Equals(b, ErrorCode_Category(_Code)) && ErrorCode_Value(_Code) == _Errval) {
             Return = true;
             return Return;
         }
@@ -214,42 +214,42 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static void dcs(std.system_error* b)
+    internal static void SystemError_Destruct(std.system_error* b)
     {
-        dcc((std.runtime_error*)b);
+        RuntimeError_Destruct((std.runtime_error*)b);
     }
     
-    internal static void dcx(std._Generic_error_category* b)
+    internal static void GenericErrorCategory_Destruct(std._Generic_error_category* b)
     {
         dcg((std.error_category*)b);
     }
     
-    internal static void ddc(std._Iostream_error_category* b)
+    internal static void IostreamErrorCategory_Destruct(std._Iostream_error_category* b)
     {
-        dcx((std._Generic_error_category*)b);
+        GenericErrorCategory_Destruct((std._Generic_error_category*)b);
     }
     
-    internal static std.error_condition* ddg(std._System_error_category* b, std.error_condition* c, int _Errval)
+    internal static std.error_condition* SystemErrorCategory_DefaultErrorCondition(std._System_error_category* b, std.error_condition* c, int _Errval)
     {
         if (frd(_Errval) != null) {
-            dcl(c, _Errval, ddj());
+            ErrorCondition_Construct(c, _Errval, ddj());
             return c;
         }
-        dcl(c, _Errval, ddk());
+        ErrorCondition_Construct(c, _Errval, ddk());
         return c;
     }
     
-    internal static void ddi(std._System_error_category* b)
+    internal static void SystemErrorCategory_Destruct(std._System_error_category* b)
     {
-        dcx((std._Generic_error_category*)b);
+        GenericErrorCategory_Destruct((std._Generic_error_category*)b);
     }
     
-    internal static void ddm(std.ios_base.failure* b)
+    internal static void IosBaseFailure_Destruct(std.ios_base.failure* b)
     {
-        dcs((std.system_error*)b);
+        SystemError_Destruct((std.system_error*)b);
     }
     
-    internal static DataPoint* ddr(DataPoint* b, DataPoint* A_0)
+    internal static DataPoint* DataPoint_Copy(DataPoint* b, DataPoint* A_0)
     {
         DataPoint* Return;
         byte* target = (byte*)b;
@@ -267,7 +267,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static void* ddt(DataPoint* b, uint A_0)
+    internal static void* DataPoint_DeletingDestructor(DataPoint* b, uint A_0)
     {
         void* Return;
         ddp(b);
@@ -278,7 +278,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static DataSeries* ddx(DataSeries* b, DataSeries* A_0)
+    internal static DataSeries* DataSeries_Copy(DataSeries* b, DataSeries* A_0)
     {
         DataSeries* Return;
         byte* target = (byte*)b;
@@ -309,7 +309,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static void* ddz(DataSeries* b, uint A_0)
+    internal static void* DataSeries_DeletingDestructor(DataSeries* b, uint A_0)
     {
         void* Return;
         ddv(b);
@@ -321,12 +321,12 @@ public static unsafe partial class Module1
     }
     
 
-    internal static void* deb(ZaldeVelChartCtrl* b, uint A_0)
+    internal static void* ZaldeVelChartCtrl_DeletingDestructor(ZaldeVelChartCtrl* b, uint A_0)
     {
         void* Return;
         dep(b);
         if ((A_0 & 1) != 0) {
-            dbu((void*)b);
+            CObject_OperatorDelete((void*)b);
         }
         Return = (void*)b;
         return Return;
@@ -343,7 +343,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static AFX_MSGMAP* dek(ZaldeVelChartCtrl* b)
+    internal static AFX_MSGMAP* ZaldeVelChartCtrl_GetMessageMap(ZaldeVelChartCtrl* b)
     {
         AFX_MSGMAP* Return;
         Return = del();
@@ -361,7 +361,7 @@ public static unsafe partial class Module1
         diy((la*)b);
     }
     
-    internal static int deq(ZaldeVelChartCtrl* b, tagRECT* rect, CWnd* pParentWnd, uint nID)
+    internal static int ZaldeVelChartCtrl_Create(ZaldeVelChartCtrl* b, tagRECT* rect, CWnd* pParentWnd, uint nID)
     {
         int Return;
         uint dwStyle_2 = 1375731712;
@@ -369,7 +369,7 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static int der(ZaldeVelChartCtrl* b, char* lpszClassName, char* lpszWindowName, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID, uint key, CCreateContext* pContext)
+    internal static int ZaldeVelChartCtrl_Create(ZaldeVelChartCtrl* b, char* lpszClassName, char* lpszWindowName, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID, uint key, CCreateContext* pContext)
     {
         int Return;
         b->_pmdata.mpPCD = (int)key;
@@ -377,7 +377,7 @@ public static unsafe partial class Module1
         if (Return == 0) {
             return Return;
         }
-        fqx(dbs((CWnd*)b), 8388608, 0, 0);
+        fqx(CWnd_GetSafeHwnd((CWnd*)b), 8388608, 0, 0);
         Return = 1;
         return Return;
     }
@@ -387,22 +387,22 @@ public static unsafe partial class Module1
         fqw((CWnd*)b);
     }
     
-    internal static int det(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
+    internal static int ZaldeVelChartCtrl_OnCreate(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
     {
         int Return;
         int size2;
         int size3;
         HDC__* ScreenDc;
         System.Windows.Interop.HwndSource wpfSource = ((System.Windows.Interop.HwndSource)(default));
-        int result = dbm((CWnd*)b, lpCreateStruct);
+        int result = CWnd_OnCreate((CWnd*)b, lpCreateStruct);
         ScreenDc = GetDC(null);
         size2 = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
         size3 = (int)(((double)lpCreateStruct->cy * 96) / GetDeviceCaps(ScreenDc, 90));
         ReleaseDC(null, ScreenDc);
-        b->mObjectKey2 = dbs((CWnd*)b);
+        b->mObjectKey2 = CWnd_GetSafeHwnd((CWnd*)b);
         HWND__* value = ZaldeVelChartWrapper.GetHwnd((int)b->mObjectKey2, 0, 0, size2, size3);
         if (b->_pmdata.mpPCD != 0) {
-            dfa(b, (uint)b->_pmdata.mpPCD, (uint)b->mObjectKey2);
+            ZaldeVelChartCtrl_CopyChart(b, (uint)b->_pmdata.mpPCD, (uint)b->mObjectKey2);
         }
         
         System.IntPtr ptr = new System.IntPtr((void*)value);
@@ -418,10 +418,10 @@ public static unsafe partial class Module1
         return Return;
     }
     
-    internal static void deu(ZaldeVelChartCtrl* b, uint nType, int cx, int cy)
+    internal static void ZaldeVelChartCtrl_OnSize(ZaldeVelChartCtrl* b, uint nType, int cx, int cy)
     {
-        dbl((CWnd*)b, nType, cx, cy);
-        dfh(b, (uint)cy, (uint)cx);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
+        ZaldeVelChartCtrl_SetSize(b, (uint)cy, (uint)cx);
     }
     
     internal static void dev(ZaldeVelChartCtrl* b, uint nChar, uint nRepCnt, uint nFlags)
@@ -450,7 +450,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dey(ZaldeVelChartCtrl* b, int render)
+    internal static void ZaldeVelChartCtrl_SetRenderAs(ZaldeVelChartCtrl* b, int render)
     {
         int i;
         Visifire.Charts.Chart Chart;
@@ -475,14 +475,14 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static int dez(ZaldeVelChartCtrl* b, tagMSG* pMsg)
+    internal static int ZaldeVelChartCtrl_PreTranslateMessage(ZaldeVelChartCtrl* b, tagMSG* pMsg)
     {
         int Return;
         Return = fqn((CWnd*)b, pMsg);
         return Return;
     }
     
-    internal static void dfa(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)
+    internal static void ZaldeVelChartCtrl_CopyChart(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)
     {
         ZaldeVelChartWrapper chartCopy = ((ZaldeVelChartWrapper)(default));
         ZaldeVelChartWrapper chartBase = ((ZaldeVelChartWrapper)(default));
@@ -526,7 +526,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfh(ZaldeVelChartCtrl* b, uint nHeight, uint nWidth)
+    internal static void ZaldeVelChartCtrl_SetSize(ZaldeVelChartCtrl* b, uint nHeight, uint nWidth)
     {
         Visifire.Charts.Chart chart;
         HDC__* digi;
@@ -549,7 +549,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfl(ZaldeVelChartCtrl* b, int bShow)
+    internal static void ZaldeVelChartCtrl_ShowLegend(ZaldeVelChartCtrl* b, int bShow)
     {
         System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
         Visifire.Charts.Chart Chart;
@@ -582,7 +582,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfm(ZaldeVelChartCtrl* b, ZalraRo_LegendPlacement placement)
+    internal static void ZaldeVelChartCtrl_SetLegendPlacement(ZaldeVelChartCtrl* b, ZalraRo_LegendPlacement placement)
     {
         Visifire.Charts.Legend wpfLegendPtr;
         System.Collections.Generic.IEnumerator<Visifire.Charts.Legend> enum_1;
@@ -634,7 +634,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfn(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable, [MarshalAs(UnmanagedType.U1)] bool bVertical)
+    internal static void ZaldeVelChartCtrl_EnableXAxisLabels(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable, [MarshalAs(UnmanagedType.U1)] bool bVertical)
     {
         Visifire.Charts.AxisLabels wpfAxisLabel;
         System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
@@ -668,7 +668,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfo(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable)
+    internal static void ZaldeVelChartCtrl_EnableYAxisLabels(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable)
     {
         Visifire.Charts.AxisLabels wpfAxisLabel;
         System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
@@ -716,7 +716,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfq(ZaldeVelChartCtrl* b, int nRenderAsY1, int nRenderAsY2)
+    internal static void ZaldeVelChartCtrl_SetAxisRenderAs(ZaldeVelChartCtrl* b, int nRenderAsY1, int nRenderAsY2)
     {
         int i;
         Visifire.Charts.Chart Chart;
@@ -771,7 +771,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfs(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    internal static void ZaldeVelChartCtrl_EnableAnimation(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
         ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
@@ -789,7 +789,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dft(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    internal static void ZaldeVelChartCtrl_SetUniqueColors(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
         ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
@@ -825,7 +825,7 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dga(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static void ZaldeVelChartCtrl_ShowLegend(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
         Visifire.Charts.Chart Chart;
