@@ -130,8 +130,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* CALBETOGlassCtrl_GetMessageMap(CALBETOGlassCtrl* b)
     {
-        AFX_MSGMAP* result = ecy();
-        return result;
+        return ecy();
     }
 
     internal static unsafe int ecz(CALBETOGlassCtrl* b)
@@ -159,8 +158,7 @@ internal partial class Module1
 
     internal static unsafe int edf(CALBETOGlassCtrl* b)
     {
-        int result = *(int*)((byte*)b + 164);
-        return result;
+        return *(int*)((byte*)b + 164);
     }
 
     internal static unsafe void edg(CALBETOGlassCtrl* b, int bEnable)
@@ -169,32 +167,27 @@ internal partial class Module1
 
     internal static unsafe int CWnd_ReleaseDC(CWnd* b, CDC* pDC)
     {
-        int result = ReleaseDC(*(int*)((byte*)b + 32), *(int*)((byte*)pDC + 4));
-        return result;
+        return ReleaseDC(*(int*)((byte*)b + 32), *(int*)((byte*)pDC + 4));
     }
 
     internal static unsafe int CDC_BitBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
     {
-        int result = BitBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, CDC_GetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
-        return result;
+        return BitBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, CDC_GetSafeHdc(pSrcDC), xSrc, ySrc, dwRop);
     }
 
     internal static unsafe CBitmap* CDC_SelectObject(CDC* b, CBitmap* pBitmap)
     {
-        CBitmap* result = (CBitmap*)fsl(*(int*)((byte*)b + 4), dtd((CGdiObject*)pBitmap));
-        return result;
+        return (CBitmap*)fsl(*(int*)((byte*)b + 4), dtd((CGdiObject*)pBitmap));
     }
 
     internal static unsafe int CDC_CreateCompatibleDC(CDC* b, CDC* pDC)
     {
-        int result = fsm(b, CreateCompatibleDC(CDC_GetSafeHdc(pDC)));
-        return result;
+        return fsm(b, CreateCompatibleDC(CDC_GetSafeHdc(pDC)));
     }
 
     internal static unsafe CDC* CWnd_GetDC(CWnd* b)
     {
-        CDC* result = fsn(GetDC(*(int*)((byte*)b + 32)));
-        return result;
+        return fsn(GetDC(*(int*)((byte*)b + 32)));
     }
 
     internal static unsafe HDC__* CDC_GetSafeHdc(CDC* b)
@@ -209,14 +202,12 @@ internal partial class Module1
             num = *(int*)((byte*)b + 4);
         }
 
-        HDC__* result = (HDC__*)num;
-        return result;
+        return (HDC__*)num;
     }
 
     internal static unsafe int CDC_StretchBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight, uint dwRop)
     {
-        int result = StretchBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, CDC_GetSafeHdc(pSrcDC), xSrc, ySrc, nSrcWidth, nSrcHeight, dwRop);
-        return result;
+        return StretchBlt(*(int*)((byte*)b + 4), x, y, nWidth, nHeight, CDC_GetSafeHdc(pSrcDC), xSrc, ySrc, nSrcWidth, nSrcHeight, dwRop);
     }
 
     internal static unsafe void edq(CWnd* b, uint nFlags, CPoint point)
@@ -226,8 +217,7 @@ internal partial class Module1
 
     internal static unsafe int CWnd_OnEraseBkgnd(CWnd* b, CDC* pDC)
     {
-        int result = fqk(b);
-        return result;
+        return fqk(b);
     }
 
     internal static unsafe void CDC_FillRect(CDC* b, tagRECT* lpRect, CBrush* pBrush)
@@ -237,14 +227,12 @@ internal partial class Module1
 
     internal static unsafe int CWnd_SetLayeredWindowAttributes(CWnd* b, uint crKey, byte bAlpha, uint dwFlags)
     {
-        int result = SetLayeredWindowAttributes(*(int*)((byte*)b + 32), crKey, bAlpha, dwFlags);
-        return result;
+        return SetLayeredWindowAttributes(*(int*)((byte*)b + 32), crKey, bAlpha, dwFlags);
     }
 
     internal static unsafe int CBrush_CreateSolidBrush(CBrush* b, uint crColor)
     {
-        int result = fst((CGdiObject*)b, (void*)CreateSolidBrush(crColor));
-        return result;
+        return fst((CGdiObject*)b, (void*)CreateSolidBrush(crColor));
     }
 
     internal static unsafe CObject* edx(CObject* b)
@@ -274,8 +262,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* CALBETONavigatorColumnBrowser_GetMessageMap(CALBETONavigatorColumnBrowser* b)
     {
-        AFX_MSGMAP* result = een();
-        return result;
+        return een();
     }
 
     internal static unsafe int CALBETONavigatorColumnBrowser_OnCreate(CALBETONavigatorColumnBrowser* b, tagCREATESTRUCTW* lpCreateStruct)
@@ -361,8 +348,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* CALBETONavigatorColumnBrowseUCCtrl_GetMessageMap(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
-        AFX_MSGMAP* result = efp();
-        return result;
+        return efp();
     }
 
     internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_OnSize(CALBETONavigatorColumnBrowseUCCtrl* b, uint nType, int cx, int cy)
@@ -559,8 +545,7 @@ internal partial class Module1
     internal static unsafe CallID* MemberCallGetId(aaj* b, CallID* c)
     {
         fqh(c, *(int*)b, *(int*)((byte*)b + 4));
-        CallID* result = c;
-        return result;
+        return c;
     }
 
     internal static unsafe void SmartPtrDestruct(aal* b)
@@ -570,8 +555,7 @@ internal partial class Module1
 
     internal static unsafe aak* CreateCallStub(aag* rCall, aak* CallStubInterface)
     {
-        aak* result = (aak*)eha(rCall, CallStubInterface, GetDefaultCallStub(rCall));
-        return result;
+        return (aak*)eha(rCall, CallStubInterface, GetDefaultCallStub(rCall));
     }
 
     internal static unsafe aah* CallStubPtrConstruct(aah* b, aak* pCallStub)
@@ -592,22 +576,19 @@ internal partial class Module1
 
     internal static unsafe aak* GetDefaultCallStub(aag* A_0)
     {
-        aak* result = null;
-        return result;
+        return null;
     }
 
     internal static unsafe CallID* CallStubGetId(aan* b, CallID* c)
     {
         MemberCallGetId((aaj*)((byte*)b + 8), c);
-        CallID* result = c;
-        return result;
+        return c;
     }
 
     internal static unsafe DummyVoid* ehc(aam* b, DummyVoid* c)
     {
         ehf((aag*)((byte*)b + 8), c);
-        DummyVoid* result = c;
-        return result;
+        return c;
     }
 
     internal static unsafe aai* CallStubPtrBaseConstruct(aai* b, aak* pCallStub)
@@ -654,14 +635,12 @@ internal partial class Module1
 
     internal static unsafe uint ehs(CALBETONavigatorToolbar* b)
     {
-        uint result = (uint)(*(int*)((byte*)b + 3332));
-        return result;
+        return (uint)(*(int*)((byte*)b + 3332));
     }
 
     internal static unsafe int CALBETONavigatorToolbar_CanFloat(CALBETONavigatorToolbar* b)
     {
-        int result = *(int*)((byte*)b + 3324);
-        return result;
+        return *(int*)((byte*)b + 3324);
     }
 
     internal static unsafe void CALBETONavigatorToolbar_SetCanFloat(CALBETONavigatorToolbar* b, int bCanFloat)
@@ -687,8 +666,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* ehy()
     {
-        CRuntimeClass* result = dpv();
-        return result;
+        return dpv();
     }
 
     internal static unsafe aau* eic(aau* b)
@@ -704,8 +682,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* CALBETONavigatorToolbar_GetMessageMap(CALBETONavigatorToolbar* b)
     {
-        AFX_MSGMAP* result = eig();
-        return result;
+        return eig();
     }
 
     internal static unsafe void CALBETONavigatorToolbar_OnSize(CALBETONavigatorToolbar* b, uint nType, int cx, int cy)
@@ -720,8 +697,7 @@ internal partial class Module1
 
     internal static unsafe CALBETONavigatorToolbarCtrl* CALBETONavigatorToolbar_GetNavigatorToolbarCtrl(CALBETONavigatorToolbar* b)
     {
-        CALBETONavigatorToolbarCtrl* result = *(CALBETONavigatorToolbarCtrl**)((byte*)b + 3316);
-        return result;
+        return *(CALBETONavigatorToolbarCtrl**)((byte*)b + 3316);
     }
 
     internal static unsafe void eiq(CALBETONavigatorToolbar* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
@@ -746,8 +722,7 @@ internal partial class Module1
             num = elt(*(int*)((byte*)b + 3316));
         }
 
-        uint result = num;
-        return result;
+        return num;
     }
 
     internal static unsafe aav* eja(aav* b)
@@ -813,8 +788,7 @@ internal partial class Module1
     internal static unsafe CallID* MemberCallGetId(abb* b, CallID* c)
     {
         fqh(c, *(int*)b, *(int*)((byte*)b + 4));
-        CallID* result = c;
-        return result;
+        return c;
     }
 
     internal static unsafe void SmartPtrDestruct(abc* b)
@@ -863,8 +837,7 @@ internal partial class Module1
 
     internal static unsafe aba* SmartPtrGet(abc* b)
     {
-        aba* result = *(aba**)b;
-        return result;
+        return *(aba**)b;
     }
 
     internal static unsafe void SmartPtrRelease(abc* b)
@@ -879,8 +852,7 @@ internal partial class Module1
 
     internal static unsafe aba* CreateCallStub(aaw* rCall, aba* CallStubInterface)
     {
-        aba* result = (aba*)ekk(rCall, CallStubInterface, GetDefaultCallStub(rCall));
-        return result;
+        return (aba*)ekk(rCall, CallStubInterface, GetDefaultCallStub(rCall));
     }
 
     internal static unsafe aaz* CallStubPtrBaseConstruct(aaz* b, aba* pCallStub)
@@ -891,8 +863,7 @@ internal partial class Module1
 
     internal static unsafe aba* SmartPtrGetPointer(abc* b)
     {
-        aba* result = *(aba**)b;
-        return result;
+        return *(aba**)b;
     }
 
     internal static unsafe void SmartPtrReset(abc* b, aba* pRefCounted)
@@ -911,22 +882,19 @@ internal partial class Module1
 
     internal static unsafe aba* GetDefaultCallStub(aaw* A_0)
     {
-        aba* result = null;
-        return result;
+        return null;
     }
 
     internal static unsafe CallID* CallStubGetId(abe* b, CallID* c)
     {
         MemberCallGetId((abb*)((byte*)b + 8), c);
-        CallID* result = c;
-        return result;
+        return c;
     }
 
     internal static unsafe DummyVoid* ekm(abd* b, DummyVoid* c, [MarshalAs(UnmanagedType.U1)] bool arg1)
     {
         eko((aaw*)((byte*)b + 8), c, arg1);
-        DummyVoid* result = c;
-        return result;
+        return c;
     }
 
     internal static unsafe abc* SmartPtrConstruct(abc* b, aba* pRefCounted)
@@ -963,8 +931,7 @@ internal partial class Module1
             num = *(int*)((byte*)b + 4);
         }
 
-        HBRUSH__* result = (HBRUSH__*)num;
-        return result;
+        return (HBRUSH__*)num;
     }
 
     internal static unsafe void eky(int bEnable)
@@ -974,7 +941,6 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* CALBETONavigatorToolbarCtrl_GetMessageMap(CALBETONavigatorToolbarCtrl* b)
     {
-        AFX_MSGMAP* result = elf();
-        return result;
+        return elf();
     }
 }

@@ -80,15 +80,13 @@ internal partial class Module1 {
 	internal static unsafe calbeto.CallID* MemberCallGetId(calbeto.agl* self, calbeto.CallID* callId) {
 		*(int*)((nint)callId + 0) = *(int*)((nint)self + 0);
 		*(int*)((nint)callId + 4) = *(int*)((nint)self + 4);
-		calbeto.CallID* result = callId;
-		return result;
+		return callId;
 	}
 
 	internal static unsafe calbeto.CallID* MemberCallGetId(calbeto.agm* self, calbeto.CallID* callId) {
 		*(int*)((nint)callId + 0) = *(int*)((nint)self + 0);
 		*(int*)((nint)callId + 4) = *(int*)((nint)self + 4);
-		calbeto.CallID* result = callId;
-		return result;
+		return callId;
 	}
 
 	internal static unsafe void SmartPtrDestruct(calbeto.agn* self) {
@@ -147,8 +145,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.agj* SmartPtrGet(calbeto.agn* self) {
-		calbeto.agj* result = (calbeto.agj*)*(int*)((nint)self + 0);
-		return result;
+		return (calbeto.agj*)*(int*)((nint)self + 0);
 	}
 
 	internal static unsafe void SmartPtrRelease(calbeto.agn* self) {
@@ -171,8 +168,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.agk* SmartPtrGet(calbeto.ago* self) {
-		calbeto.agk* result = (calbeto.agk*)*(int*)((nint)self + 0);
-		return result;
+		return (calbeto.agk*)*(int*)((nint)self + 0);
 	}
 
 	internal static unsafe void SmartPtrRelease(calbeto.ago* self) {
@@ -197,8 +193,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.agj* SmartPtrGetPointer(calbeto.agn* self) {
-		calbeto.agj* result = (calbeto.agj*)*(int*)((nint)self + 0);
-		return result;
+		return (calbeto.agj*)*(int*)((nint)self + 0);
 	}
 
 	internal static unsafe void SmartPtrReset(calbeto.agn* self, calbeto.agj* pRefCounted) {
@@ -216,8 +211,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.agk* SmartPtrGetPointer(calbeto.ago* self) {
-		calbeto.agk* result = (calbeto.agk*)*(int*)((nint)self + 0);
-		return result;
+		return (calbeto.agk*)*(int*)((nint)self + 0);
 	}
 
 	internal static unsafe void SmartPtrReset(calbeto.ago* self, calbeto.agk* pRefCounted) {
@@ -230,37 +224,31 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.agj* GetDefaultCallStub(calbeto.agb* call) {
-		calbeto.agj* result = null;
-		return result;
+		return null;
 	}
 
 	internal static unsafe calbeto.CallID* CallStubGetId(calbeto.agq* self, calbeto.CallID* callId) {
 		MemberCallGetId((calbeto.agl*)((nint)self + 8), callId);
-		calbeto.CallID* result = callId;
-		return result;
+		return callId;
 	}
 
 	internal static unsafe calbeto.DummyVoid* fdf(calbeto.agp* self, calbeto.DummyVoid* returnValue, uint arg1) {
 		fdl((calbeto.agb*)((nint)self + 8), returnValue, arg1);
-		calbeto.DummyVoid* result = returnValue;
-		return result;
+		return returnValue;
 	}
 
 	internal static unsafe calbeto.agk* GetDefaultCallStub(calbeto.agd* call) {
-		calbeto.agk* result = null;
-		return result;
+		return null;
 	}
 
 	internal static unsafe calbeto.CallID* CallStubGetId(calbeto.ags* self, calbeto.CallID* callId) {
 		MemberCallGetId((calbeto.agm*)((nint)self + 8), callId);
-		calbeto.CallID* result = callId;
-		return result;
+		return callId;
 	}
 
 	internal static unsafe calbeto.DummyVoid* fdj(calbeto.agr* self, calbeto.DummyVoid* returnValue, int arg1, CRect arg2) {
 		fdn((calbeto.agd*)((nint)self + 8), returnValue, arg1, arg2);
-		calbeto.DummyVoid* result = returnValue;
-		return result;
+		return returnValue;
 	}
 
 	internal static unsafe calbeto.agn* SmartPtrConstruct(calbeto.agn* self, calbeto.agj* pRefCounted) {
@@ -300,8 +288,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe AFX_MSGMAP* CALBETOWorkflowToolbarCtrl_GetMessageMap(calbeto.CALBETOWorkflowToolbarCtrl* self) {
-		AFX_MSGMAP* result = fek();
-		return result;
+		return fek();
 	}
 
 	internal static unsafe void fem(calbeto.CALBETOWorkflowToolbarCtrl* self) {
@@ -344,13 +331,11 @@ internal partial class Module1 {
 	internal static unsafe int CALBETOWorkflowToolbarCtrl_GetButtonCount(calbeto.CALBETOWorkflowToolbarCtrl* self) {
 		calbeto.CALBETOWorkflowToolbarWrapper pToolbarWrapper = null;
 		int nCount = 0;
-		int result;
 		int hWnd = CWnd_GetSafeHwnd((CWnd*)self);
 		pToolbarWrapper = calbeto.CALBETOWorkflowToolbarWrapper.GetInstance((uint)hWnd);
 		if ( pToolbarWrapper != null )
 			nCount = pToolbarWrapper.@_wpftoolbar.ButtonItems.Count;
-		result = nCount;
-		return result;
+		return nCount;
 	}
 
 	internal static unsafe void CALBETOWorkflowToolbarCtrl_RemoveButton(calbeto.CALBETOWorkflowToolbarCtrl* self, int ButtonID) {
@@ -396,13 +381,11 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.afv* fez(calbeto.CALBETOWorkflowToolbarCtrl* self) {
-		calbeto.afv* result = (calbeto.afv*)((nint)self + 136);
-		return result;
+		return (calbeto.afv*)((nint)self + 136);
 	}
 
 	internal static unsafe calbeto.afw* ffa(calbeto.CALBETOWorkflowToolbarCtrl* self) {
-		calbeto.afw* result = (calbeto.afw*)((nint)self + 148);
-		return result;
+		return (calbeto.afw*)((nint)self + 148);
 	}
 
 	internal static unsafe void CALBETOWorkflowToolbarCtrl_SetBackColor(calbeto.CALBETOWorkflowToolbarCtrl* self, uint cr) {
@@ -428,8 +411,7 @@ internal partial class Module1 {
 	internal static unsafe calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type WorkflowToolbarGetDelegateProxy(msclr.delegate_map.@internal.afx* self, calbeto.CALBETOWorkflowToolbarCtrl* pNativeTarget) {
 		if ( WorkflowProxyHandleGet((afy*)((nint)self + 4)) == null )
 			WorkflowProxyHandleSet((afy*)((nint)self + 4), new calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type(pNativeTarget));
-		calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type result = WorkflowProxyHandleGet((afy*)((nint)self + 4));
-		return result;
+		return WorkflowProxyHandleGet((afy*)((nint)self + 4));
 	}
 
 	[DebuggerStepThrough]
@@ -450,27 +432,21 @@ internal partial class Module1 {
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static unsafe ahf* IdListHandleSet(ahf* self, System.Collections.Generic.List<uint> t) {
-		ahf* result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
 		handle.Target = (object)t;
-		result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe System.Collections.Generic.List<uint> IdListHandleGet(ahf* self) {
-		System.Collections.Generic.List<uint> result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (System.Collections.Generic.List<uint>)handle.Target;
-		return result;
+		return (System.Collections.Generic.List<uint>)handle.Target;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe System.Collections.Generic.List<uint> IdListHandleTarget(ahf* self) {
-		System.Collections.Generic.List<uint> result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (System.Collections.Generic.List<uint>)handle.Target;
-		return result;
+		return (System.Collections.Generic.List<uint>)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -491,27 +467,21 @@ internal partial class Module1 {
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static unsafe afy* WorkflowProxyHandleSet(afy* self, calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type t) {
-		afy* result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
 		handle.Target = (object)t;
-		result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type WorkflowProxyHandleGet(afy* self) {
-		calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type)handle.Target;
-		return result;
+		return (calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type)handle.Target;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type WorkflowProxyHandleTarget(afy* self) {
-		calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type)handle.Target;
-		return result;
+		return (calbeto.CALBETOWorkflowToolbarCtrl.delegate_proxy_type)handle.Target;
 	}
 
 	internal static unsafe void* CALBETOTableNavigatorItemNativeEvents_DeletingDestructor(calbeto.CALBETOTableNavigatorItemNativeEvents* self, uint flags) {
@@ -546,18 +516,14 @@ internal partial class Module1 {
 
 	[SecuritySafeCritical]
 	internal static unsafe calbeto.CALBETOTableNavigatorItem TableNavigatorItemHandleGet(ahl* self) {
-		calbeto.CALBETOTableNavigatorItem result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (calbeto.CALBETOTableNavigatorItem)handle.Target;
-		return result;
+		return (calbeto.CALBETOTableNavigatorItem)handle.Target;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe calbeto.CALBETOTableNavigatorItem TableNavigatorItemHandleTarget(ahl* self) {
-		calbeto.CALBETOTableNavigatorItem result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (calbeto.CALBETOTableNavigatorItem)handle.Target;
-		return result;
+		return (calbeto.CALBETOTableNavigatorItem)handle.Target;
 	}
 
 	internal static unsafe ahk* ValueHandleConstruct(ahk* self, System.ValueType t) {
@@ -591,15 +557,12 @@ internal partial class Module1 {
 
 	[SecuritySafeCritical]
 	internal static unsafe System.Windows.Media.Imaging.BitmapSource BitmapSourceHandleGet(ahm* self) {
-		System.Windows.Media.Imaging.BitmapSource result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (System.Windows.Media.Imaging.BitmapSource)handle.Target;
-		return result;
+		return (System.Windows.Media.Imaging.BitmapSource)handle.Target;
 	}
 
 	internal static unsafe calbeto.ITableNavAdapter* TableNavAdapterPtrGet(calbeto.acw* self) {
-		calbeto.ITableNavAdapter* result = (calbeto.ITableNavAdapter*)*(int*)self;
-		return result;
+		return (calbeto.ITableNavAdapter*)*(int*)self;
 	}
 
 	internal static unsafe void* DataIcon_DeletingDestructor(calbeto.DataIcon* self, uint flags) {
@@ -625,10 +588,8 @@ internal partial class Module1 {
 
 	[SecuritySafeCritical]
 	internal static unsafe System.Drawing.Bitmap BitmapHandleGet(ahn* self) {
-		System.Drawing.Bitmap result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (System.Drawing.Bitmap)handle.Target;
-		return result;
+		return (System.Drawing.Bitmap)handle.Target;
 	}
 
 	internal static unsafe ahm* BitmapSourceHandleConstruct(ahm* self, System.Windows.Media.Imaging.BitmapSource t) {
@@ -647,27 +608,21 @@ internal partial class Module1 {
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static unsafe ahm* BitmapSourceHandleSet(ahm* self, System.Windows.Media.Imaging.BitmapSource t) {
-		ahm* result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
 		handle.Target = (object)t;
-		result = self;
-		return result;
+		return self;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe System.Windows.Media.Imaging.BitmapSource BitmapSourceHandleTarget(ahm* self) {
-		System.Windows.Media.Imaging.BitmapSource result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (System.Windows.Media.Imaging.BitmapSource)handle.Target;
-		return result;
+		return (System.Windows.Media.Imaging.BitmapSource)handle.Target;
 	}
 
 	[SecuritySafeCritical]
 	internal static unsafe System.ValueType ValueHandleGet(ahk* self) {
-		System.ValueType result;
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)self);
-		result = (System.ValueType)handle.Target;
-		return result;
+		return (System.ValueType)handle.Target;
 	}
 
 	internal static unsafe void* CALBETOAdminDlg_DeletingDestructor(calbeto.CALBETOAdminDlg* self, uint flags) {
@@ -679,8 +634,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe AFX_MSGMAP* CALBETOAdminDlg_GetMessageMap(calbeto.CALBETOAdminDlg* self) {
-		AFX_MSGMAP* result = fhu();
-		return result;
+		return fhu();
 	}
 
 	internal static unsafe void CALBETOAdminDlg_SetDialogMode(calbeto.CALBETOAdminDlg* self, calbeto.CALBETOAdminDlg.DialogMode Mode) {
@@ -689,8 +643,7 @@ internal partial class Module1 {
 
 	internal static unsafe calbeto.ahr* AdminDlgCallConstruct(calbeto.ahr* self, calbeto.CALBETOAdminDlg* pObject, a.aho pmfn) {
 		AdminDlgCallInit(self, pObject, pmfn);
-		calbeto.ahr* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe calbeto.ahr* AdminDlgCallInit(calbeto.ahr* self, calbeto.CALBETOAdminDlg* pObject, a.aho pmfn) {
@@ -701,8 +654,7 @@ internal partial class Module1 {
 	internal static unsafe calbeto.CallID* MemberCallGetId(calbeto.ahs* self, calbeto.CallID* callId) {
 		*(int*)((nint)callId + 0) = *(int*)((nint)self + 0);
 		*(int*)((nint)callId + 4) = *(int*)((nint)self + 4);
-		calbeto.CallID* result = callId;
-		return result;
+		return callId;
 	}
 
 	internal static unsafe calbeto.aak* CreateCallStub(calbeto.ahr* rCall, calbeto.aak* CallStubInterface) {
@@ -710,20 +662,17 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe calbeto.aak* GetDefaultCallStub(calbeto.ahr* call) {
-		calbeto.aak* result = null;
-		return result;
+		return null;
 	}
 
 	internal static unsafe calbeto.CallID* CallStubGetId(calbeto.ahu* self, calbeto.CallID* callId) {
 		MemberCallGetId((calbeto.ahs*)((nint)self + 8), callId);
-		calbeto.CallID* result = callId;
-		return result;
+		return callId;
 	}
 
 	internal static unsafe calbeto.DummyVoid* fim(calbeto.aht* self, calbeto.DummyVoid* returnValue) {
 		fio((calbeto.ahr*)((nint)self + 8), returnValue);
-		calbeto.DummyVoid* result = returnValue;
-		return result;
+		return returnValue;
 	}
 
 	internal static unsafe void CallStubRelease(calbeto.ahu* self) {
@@ -746,8 +695,7 @@ internal partial class Module1 {
 		fpw((ATL.bi*)self, (ATL.bi*)other);
 		*(int*)((nint)self + 4) = *(int*)((nint)other + 4);
 		*(int*)((nint)self + 8) = *(int*)((nint)other + 8);
-		calbeto.CALBETOProgressDlg* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe void fjg(calbeto.CALBETOProgressDlg* self, uint dwTimerAction) {
@@ -760,7 +708,6 @@ internal partial class Module1 {
 	internal static unsafe calbeto.CALBETOAdminDialogEvents.delegate_proxy_type AdminDialogEventsGetDelegateProxy(msclr.delegate_map.@internal.ahp* self, calbeto.CALBETOAdminDialogEvents* pNativeTarget) {
 		if ( fjz((ahq*)((nint)self + 4)) == null )
 			fjy((ahq*)((nint)self + 4), new calbeto.CALBETOAdminDialogEvents.delegate_proxy_type(pNativeTarget));
-		calbeto.CALBETOAdminDialogEvents.delegate_proxy_type result = fjz((ahq*)((nint)self + 4));
-		return result;
+		return fjz((ahq*)((nint)self + 4));
 	}
 }

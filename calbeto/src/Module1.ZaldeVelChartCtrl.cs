@@ -17,30 +17,22 @@ public static unsafe partial class Module1
     
     internal static int CWnd_OnCreate(CWnd* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int Return;
-        Return = fqk(b);
-        return Return;
+        return fqk(b);
     }
     
     internal static int CRect_Width(CRect* b)
     {
-        int Return;
-        Return = b->right - b->left;
-        return Return;
+        return b->right - b->left;
     }
     
     internal static int CRect_Height(CRect* b)
     {
-        int Return;
-        Return = b->bottom - b->top;
-        return Return;
+        return b->bottom - b->top;
     }
     
     internal static tagRECT* CRect_ToLPRECT(CRect* b)
     {
-        tagRECT* Return;
-        Return = (tagRECT*)b;
-        return Return;
+        return (tagRECT*)b;
     }
     
     internal static void CWnd_GetClientRect(CWnd* b, tagRECT* lpRect)
@@ -59,34 +51,25 @@ public static unsafe partial class Module1
     
     internal static HWND__* CWnd_GetSafeHwnd(CWnd* b)
     {
-        HWND__* Return;
         if (b == null) {
-            Return = null;
-            return Return;
+            return null;
         }
-        Return = b->m_hWnd;
-        return Return;
+        return b->m_hWnd;
     }
     
     internal static CWinApp* AfxGetApp()
     {
-        CWinApp* Return;
-        Return = AfxGetModuleState()->m_pCurrentWinApp;
-        return Return;
+        return AfxGetModuleState()->m_pCurrentWinApp;
     }
     
     internal static HICON__* CWinApp_LoadStandardCursor(CWinApp* b, char* lpszCursorName)
     {
-        HICON__* Return;
-        Return = LoadCursorW(null, lpszCursorName);
-        return Return;
+        return LoadCursorW(null, lpszCursorName);
     }
     
     internal static HINSTANCE__* AfxGetInstanceHandle()
     {
-        HINSTANCE__* Return;
-        Return = AfxGetModuleState()->m_hCurrentInstanceHandle;
-        return Return;
+        return AfxGetModuleState()->m_hCurrentInstanceHandle;
     }
     
     internal static void CObject_OperatorDelete(void* p)
@@ -96,35 +79,26 @@ public static unsafe partial class Module1
     
     internal static uint CharTraits_Length(sbyte* _First)
     {
-        uint Return;
         if (*_First == 0) {
-            Return = 0;
-            return Return;
+            return 0;
         }
-        Return = (uint)strlen(_First);
-        return Return;
+        return (uint)strlen(_First);
     }
     
     internal static sbyte* CharTraits_Copy(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* Return;
         if (_Count == 0) {
-            Return = _First1;
-            return Return;
+            return _First1;
         }
-        Return = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
-        return Return;
+        return (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
     }
     
     internal static sbyte* CharTraits_Move(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* Return;
         if (_Count == 0) {
-            Return = _First1;
-            return Return;
+            return _First1;
         }
-        Return = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
-        return Return;
+        return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
     }
     
     internal static void CharTraits_Assign(sbyte* _Left, sbyte* _Right)
@@ -140,27 +114,20 @@ public static unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ErrorCategory_Equals(std.error_category* b, std.error_category* _Right)
     {
-        bool Return;
         if (b == _Right) {
-            Return = true;
-            return Return;
+            return true;
         }
-        Return = false;
-        return Return;
+        return false;
     }
     
     internal static int ErrorCode_Value(std.error_code* b)
     {
-        int Return;
-        Return = (int)b->_Myval;
-        return Return;
+        return (int)b->_Myval;
     }
     
     internal static std.error_category* ErrorCode_Category(std.error_code* b)
     {
-        std.error_category* Return;
-        Return = b->_Mycat;
-        return Return;
+        return b->_Mycat;
     }
     
     internal static std.error_condition* ErrorCondition_Construct(std.error_condition* b, int _Val, std.error_category* _Cat)
@@ -172,28 +139,21 @@ public static unsafe partial class Module1
     
     internal static int ErrorCondition_Value(std.error_condition* b)
     {
-        int Return;
-        Return = (int)b->_Myval;
-        return Return;
+        return (int)b->_Myval;
     }
     
     internal static std.error_category* ErrorCondition_Category(std.error_condition* b)
     {
-        std.error_category* Return;
-        Return = b->_Mycat;
-        return Return;
+        return b->_Mycat;
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ErrorCondition_Equals(std.error_condition* b, std.error_condition* _Right)
     {
-        bool Return;
         if (ErrorCategory_Equals(ErrorCondition_Category(b), ErrorCondition_Category(_Right)) && ErrorCondition_Value(b) == ErrorCondition_Value(_Right)) {
-            Return = true;
-            return Return;
+            return true;
         }
-        Return = false;
-        return Return;
+        return false;
     }
 
     internal static std.error_condition* ErrorCategory_DefaultErrorCondition(std.error_category* b, std.error_condition* c, int _Errval)
@@ -205,13 +165,10 @@ public static unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ErrorCategory_Equivalent(std.error_category* b, std.error_code* _Code, int _Errval)
     {
-        bool Return;
         if (ErrorCategory_Equals(b, ErrorCode_Category(_Code)) && ErrorCode_Value(_Code) == _Errval) {
-            Return = true;
-            return Return;
+            return true;
         }
-        Return = false;
-        return Return;
+        return false;
     }
     
     internal static void SystemError_Destruct(std.system_error* b)
@@ -251,7 +208,6 @@ public static unsafe partial class Module1
     
     internal static DataPoint* DataPoint_Copy(DataPoint* b, DataPoint* A_0)
     {
-        DataPoint* Return;
         byte* target = (byte*)b;
         byte* source = (byte*)A_0;
         fra((RefCounted*)b, (RefCounted*)A_0);
@@ -263,24 +219,20 @@ public static unsafe partial class Module1
         fpw((ATL.bi*)(target + 36), (ATL.bi*)(source + 36));
         target[40] = source[40];
         target[41] = source[41];
-        Return = b;
-        return Return;
+        return b;
     }
     
     internal static void* DataPoint_DeletingDestructor(DataPoint* b, uint A_0)
     {
-        void* Return;
         ddp(b);
         if ((A_0 & 1) != 0) {
             delete((void*)b);
         }
-        Return = (void*)b;
-        return Return;
+        return (void*)b;
     }
     
     internal static DataSeries* DataSeries_Copy(DataSeries* b, DataSeries* A_0)
     {
-        DataSeries* Return;
         byte* target = (byte*)b;
         byte* source = (byte*)A_0;
         fra((RefCounted*)b, (RefCounted*)A_0);
@@ -305,31 +257,26 @@ public static unsafe partial class Module1
         *(int*)(target + 72) = *(int*)(source + 72);
         *(int*)(target + 76) = *(int*)(source + 76);
         dgr((std.ju*)(target + 80), (std.ju*)(source + 80));
-        Return = b;
-        return Return;
+        return b;
     }
     
     internal static void* DataSeries_DeletingDestructor(DataSeries* b, uint A_0)
     {
-        void* Return;
         ddv(b);
         if ((A_0 & 1) != 0) {
             delete((void*)b);
         }
-        Return = (void*)b;
-        return Return;
+        return (void*)b;
     }
     
 
     internal static void* ZaldeVelChartCtrl_DeletingDestructor(ZaldeVelChartCtrl* b, uint A_0)
     {
-        void* Return;
         dep(b);
         if ((A_0 & 1) != 0) {
             CObject_OperatorDelete((void*)b);
         }
-        Return = (void*)b;
-        return Return;
+        return (void*)b;
     }
     
     internal static void ded(CaldaRoWndClass* b)
@@ -338,16 +285,12 @@ public static unsafe partial class Module1
     
     internal static CRuntimeClass* deh()
     {
-        CRuntimeClass* Return;
-        Return = fqs();
-        return Return;
+        return fqs();
     }
     
     internal static AFX_MSGMAP* ZaldeVelChartCtrl_GetMessageMap(ZaldeVelChartCtrl* b)
     {
-        AFX_MSGMAP* Return;
-        Return = del();
-        return Return;
+        return del();
     }
 
     internal static iv* den(iv* b)
@@ -363,10 +306,8 @@ public static unsafe partial class Module1
     
     internal static int ZaldeVelChartCtrl_Create(ZaldeVelChartCtrl* b, tagRECT* rect, CWnd* pParentWnd, uint nID)
     {
-        int Return;
         uint dwStyle_2 = 1375731712;
-        Return = fqy((CWnd*)b, null, null, dwStyle_2, rect, pParentWnd, nID, null);
-        return Return;
+        return fqy((CWnd*)b, null, null, dwStyle_2, rect, pParentWnd, nID, null);
     }
     
     internal static int ZaldeVelChartCtrl_Create(ZaldeVelChartCtrl* b, char* lpszClassName, char* lpszWindowName, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID, uint key, CCreateContext* pContext)
@@ -389,7 +330,6 @@ public static unsafe partial class Module1
     
     internal static int ZaldeVelChartCtrl_OnCreate(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int Return;
         int size2;
         int size3;
         HDC__* ScreenDc;
@@ -414,8 +354,7 @@ public static unsafe partial class Module1
             wpfSource.SizeToContent = SizeToContent.WidthAndHeight;
         }
 
-        Return = result;
-        return Return;
+        return result;
     }
     
     internal static void ZaldeVelChartCtrl_OnSize(ZaldeVelChartCtrl* b, uint nType, int cx, int cy)
@@ -477,9 +416,7 @@ public static unsafe partial class Module1
     
     internal static int ZaldeVelChartCtrl_PreTranslateMessage(ZaldeVelChartCtrl* b, tagMSG* pMsg)
     {
-        int Return;
-        Return = fqn((CWnd*)b, pMsg);
-        return Return;
+        return fqn((CWnd*)b, pMsg);
     }
     
     internal static void ZaldeVelChartCtrl_CopyChart(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)

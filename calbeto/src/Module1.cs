@@ -32,15 +32,13 @@ internal partial class Module1 {
         if ((flags & 1u) != 0u) {
             delete((void*)self);
         }
-        void* result = (void*)self;
-        return result;
+        return (void*)self;
     }
     internal static unsafe void CellsWorkbookCalculateFormula(calbeto.CellsWorkbook* self) {
         CellsWorkbookImplCalculateFormula(*(calbeto.CellsWorkbookImpl**)self);
     }
     internal static unsafe byte* CellsWorkbookGetFileBytes(calbeto.CellsWorkbook* self, int* nLength) {
-        byte* bytes = CellsWorkbookImplGetFileBytes(*(calbeto.CellsWorkbookImpl**)self, nLength);
-        return bytes;
+        return CellsWorkbookImplGetFileBytes(*(calbeto.CellsWorkbookImpl**)self, nLength);
     }
     internal static unsafe void CellsWorkbookLoad(calbeto.CellsWorkbook* self, byte* pFileBytes, int nLength) {
         CellsWorkbookImplLoad(*(calbeto.CellsWorkbookImpl**)self, pFileBytes, nLength);
@@ -85,17 +83,14 @@ internal partial class Module1 {
         CellsWorkbookImplSetCellReadOnly(*(calbeto.CellsWorkbookImpl**)self, bReadOnly, nSheetIndex, nRowIndex, nColumnIndex);
     }
     internal static unsafe double CellsWorkbookGetCellDouble(calbeto.CellsWorkbook* self, int nSheetIndex, int nRowIndex, int nColumnIndex) {
-        double value = CellsWorkbookImplGetCellDouble(*(calbeto.CellsWorkbookImpl**)self, nSheetIndex, nRowIndex, nColumnIndex);
-        return value;
+        return CellsWorkbookImplGetCellDouble(*(calbeto.CellsWorkbookImpl**)self, nSheetIndex, nRowIndex, nColumnIndex);
     }
     internal static unsafe int CellsWorkbookGetCellInt(calbeto.CellsWorkbook* self, int nSheetIndex, int nRowIndex, int nColumnIndex) {
-        int value = CellsWorkbookImplGetCellInt(*(calbeto.CellsWorkbookImpl**)self, nSheetIndex, nRowIndex, nColumnIndex);
-        return value;
+        return CellsWorkbookImplGetCellInt(*(calbeto.CellsWorkbookImpl**)self, nSheetIndex, nRowIndex, nColumnIndex);
     }
     internal static unsafe ATL.COleDateTime* CellsWorkbookGetCellDate(calbeto.CellsWorkbook* self, ATL.COleDateTime* result, int nSheetIndex, int nRowIndex, int nColumnIndex) {
         CellsWorkbookImplGetCellDate(*(calbeto.CellsWorkbookImpl**)self, result, nSheetIndex, nRowIndex, nColumnIndex);
-        ATL.COleDateTime* date = result;
-        return date;
+        return result;
     }
     internal static unsafe void CellsWorkbookRemoveCellNames(calbeto.CellsWorkbook* self, int sheetIndex) {
         CellsWorkbookImplRemoveCellNames(*(calbeto.CellsWorkbookImpl**)self, sheetIndex);
@@ -230,16 +225,13 @@ internal partial class Module1 {
     }
     internal static unsafe std.CellNameAllocator* CellNameVectorGetAllocator(std.CellNameVectorAlloc* self, std.CellNameAllocator* result) {
         CellNameAllocatorConstruct(result);
-        std.CellNameAllocator* allocator = result;
-        return allocator;
+        return result;
     }
     internal static unsafe uint CellNameVectorUnusedCapacity(std.CellNameVector* self) {
-        uint unused = (uint)(*(int*)((nint)self + 8) - *(int*)((nint)self + 4) >> 3);
-        return unused;
+        return (uint)(*(int*)((nint)self + 8) - *(int*)((nint)self + 4) >> 3);
     }
     internal static unsafe uint CellNameVectorSize(std.CellNameVector* self) {
-        uint size = (uint)(*(int*)((nint)self + 4) - *(int*)self >> 3);
-        return size;
+        return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 3);
     }
     internal static unsafe uint CellNameVectorGrowTo(std.CellNameVector* self, uint _Count) {
         uint capacity = CellNameVectorCapacity(self);
@@ -253,53 +245,44 @@ internal partial class Module1 {
         if (capacity < _Count) {
             capacity = _Count;
         }
-        uint result = capacity;
-        return result;
+        return capacity;
     }
     internal static unsafe std.CellNameAllocator* CellNameAllocatorConstruct(std.CellNameAllocator* self) {
         CellNameAllocatorBaseConstruct((std.CellNameAllocatorBase*)self);
         return self;
     }
     internal static unsafe uint CellNameVectorCapacity(std.CellNameVector* self) {
-        uint capacity = (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3);
-        return capacity;
+        return (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3);
     }
     internal static unsafe std.CellNameAllocatorBase* CellNameAllocatorBaseConstruct(std.CellNameAllocatorBase* self) {
         return self;
     }
     internal static unsafe std.CellNameItem* CellNameAllocatorAllocate(std.CellNameAllocator* self, uint _Count) {
-        std.CellNameItem* items = CellNameAllocatorBaseAllocate((std.CellNameAllocatorBase*)self, _Count);
-        return items;
+        return CellNameAllocatorBaseAllocate((std.CellNameAllocatorBase*)self, _Count);
     }
     internal static unsafe void CellNameAllocatorDeallocate(std.CellNameAllocator* self, std.CellNameItem* _Ptr, uint _Count) {
         CellNameAllocatorBaseDeallocate((std.CellNameAllocatorBase*)self, _Ptr, _Count);
     }
     internal static unsafe uint CellNameAllocatorMaxSize(std.CellNameAllocator* self) {
-        uint maxSize = CellNameAllocatorTraitsMaxSize((std.CellNameAllocatorBase*)self);
-        return maxSize;
+        return CellNameAllocatorTraitsMaxSize((std.CellNameAllocatorBase*)self);
     }
     internal static unsafe void CellNameAllocatorBaseDeallocate(std.CellNameAllocatorBase* self, std.CellNameItem* _Ptr, uint count) {
         delete((void*)_Ptr);
     }
     internal static unsafe std.CellNameItem* CellNameAllocatorBaseAllocate(std.CellNameAllocatorBase* self, uint _Count) {
-        std.CellNameItem* items = AllocateCellNames(_Count, null);
-        return items;
+        return AllocateCellNames(_Count, null);
     }
     internal static unsafe uint CellNameAllocatorTraitsMaxSize(std.CellNameAllocatorBase* _Al) {
-        uint maxSize = CellNameAllocatorBaseMaxSize(_Al);
-        return maxSize;
+        return CellNameAllocatorBaseMaxSize(_Al);
     }
     internal static unsafe uint CellNameAllocatorBaseMaxSize(std.CellNameAllocatorBase* self) {
-        uint maxSize = 536870911u;
-        return maxSize;
+        return 536870911u;
     }
     internal static unsafe std.CellNameItem* MoveCellName(std.CellNameItem* _Val) {
-        std.CellNameItem* item = _Val;
-        return item;
+        return _Val;
     }
     internal static unsafe std.CellNameItem* ForwardCellName(std.CellNameItem* _Arg) {
-        std.CellNameItem* item = _Arg;
-        return item;
+        return _Arg;
     }
     internal static unsafe void CellNameAllocatorConstructElement(std.CellNameAllocator* self, std.CellNameItem* _Ptr, std.CellNameItem* _V0) {
         CellNameAllocatorTraitsConstruct((std.CellNameAllocatorBase*)self, _Ptr, ForwardCellName(_V0));
@@ -309,8 +292,7 @@ internal partial class Module1 {
         DestroyCellNameRange(_First, _Last, _Al, category);
     }
     internal static unsafe ATL.CString* ForwardCString(ATL.CString* _Arg) {
-        ATL.CString* value = _Arg;
-        return value;
+        return _Arg;
     }
     internal static unsafe void CellNameAllocatorTraitsConstruct(std.CellNameAllocatorBase* _Al, std.CellNameItem* _Ptr, std.CellNameItem* _V0) {
         CellNameAllocatorBaseConstructElement(_Al, _Ptr, ForwardCellName(_V0));
@@ -321,21 +303,17 @@ internal partial class Module1 {
         return category;
     }
     internal static unsafe std.CellNameItem* UninitializedMoveCellNames(std.CellNameItem* _First, std.CellNameItem* _Last, std.CellNameItem* _Dest, std.CellNameAllocator* _Al) {
-        std.CellNameItem* result;
         std._Nonscalar_ptr_iterator_tag category = GetPointerCategory(_First, _Dest);
-        result = UninitializedMoveCellNamesImpl(_First, _Last, _Dest, _Al, GetValueTypePointer(_First), category);
-        return result;
+        return UninitializedMoveCellNamesImpl(_First, _Last, _Dest, _Al, GetValueTypePointer(_First), category);
     }
     internal static unsafe ATL.CString* MoveCString(ATL.CString* _Arg) {
-        ATL.CString* value = _Arg;
-        return value;
+        return _Arg;
     }
     internal static unsafe void CellNameAllocatorDestroy(std.CellNameAllocator* self, std.CellNameItem* _Ptr) {
         CellNameAllocatorTraitsDestroy((std.CellNameAllocatorBase*)self, _Ptr);
     }
     internal static unsafe std.CellNameItem* GetValueTypePointer(std.CellNameItem* iterator) {
-        std.CellNameItem* item = null;
-        return item;
+        return null;
     }
     internal static unsafe void CellNameAllocatorTraitsDestroy(std.CellNameAllocatorBase* _Al, std.CellNameItem* _Ptr) {
         CellNameAllocatorBaseDestroy(_Al, _Ptr);
@@ -348,20 +326,17 @@ internal partial class Module1 {
         if ((flags & 1u) != 0u) {
             delete((void*)self);
         }
-        void* result = (void*)self;
-        return result;
+        return (void*)self;
     }
     internal static unsafe void delete(void* pointer, void* place) {
     }
     internal static unsafe void* @new(uint size, void* _Where) {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
     internal static unsafe ATL.COleDateTime* OleDateTimeConstruct(ATL.COleDateTime* self, double dtSrc) {
         *(double*)self = dtSrc;
         *(int*)((nint)self + 8) = 0;
-        ATL.COleDateTime* result = self;
-        return result;
+        return self;
     }
     internal static unsafe void OleDateTimeSetStatus(ATL.COleDateTime* self, ATL.COleDateTime.DateTimeStatus status) {
         *(int*)((nint)self + 8) = (int)status;
@@ -372,20 +347,17 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe ATL.IAtlStringMgr* GetAtlStringManager() {
-        ATL.IAtlStringMgr* manager = AfxGetStringManager();
-        return manager;
+        return AfxGetStringManager();
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool OleDateTimeGetAsSystemTime(ATL.COleDateTime* self, _SYSTEMTIME* sysTime) {
         return (int)OleDateTimeGetStatus(self) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0;
     }
     internal static unsafe ATL.COleDateTime.DateTimeStatus OleDateTimeGetStatus(ATL.COleDateTime* self) {
-        ATL.COleDateTime.DateTimeStatus status = (ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)self + 8));
-        return status;
+        return (ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)self + 8));
     }
     internal static unsafe calbeto.ClipboardHelper* ClipboardHelperAssign(calbeto.ClipboardHelper* self, calbeto.ClipboardHelper* other) {
-        calbeto.ClipboardHelper* result = self;
-        return result;
+        return self;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CanEditWindow(CWnd* pWnd) {
@@ -446,28 +418,22 @@ internal partial class Module1 {
         }
     }
     internal static unsafe CWnd* WndGetParent(CWnd* self) {
-        CWnd* parent = WndFromHandle(GetParent(*(HWND__**)((nint)self + 32)));
-        return parent;
+        return WndFromHandle(GetParent(*(HWND__**)((nint)self + 32)));
     }
     internal static unsafe CWnd* WndGetFocus() {
-        CWnd* focusWnd = WndFromHandle(GetFocus());
-        return focusWnd;
+        return WndFromHandle(GetFocus());
     }
     internal static unsafe int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam) {
-        int result = SendMessageW(hWnd, Msg, wParam, lParam);
-        return result;
+        return SendMessageW(hWnd, Msg, wParam, lParam);
     }
     internal static unsafe int WndSendMessage(CWnd* self, uint message, uint wParam, int lParam) {
-        int result = SendMessage(*(HWND__**)((nint)self + 32), message, wParam, lParam);
-        return result;
+        return SendMessage(*(HWND__**)((nint)self + 32), message, wParam, lParam);
     }
     internal static unsafe int SendMessageToWnd(CWnd* self, uint message, uint wParam, int lParam) {
-        int result = WndSendMessage(self, message, wParam, lParam);
-        return result;
+        return WndSendMessage(self, message, wParam, lParam);
     }
     internal static unsafe int GetClassName(HWND__* hWnd, char* lpClassName, int nMaxCount) {
-        int length = GetClassNameW(hWnd, lpClassName, nMaxCount);
-        return length;
+        return GetClassNameW(hWnd, lpClassName, nMaxCount);
     }
     internal static unsafe HWND__* FindNextTabStop(HWND__* wnd, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool forward) {
         HWND__* current = wnd;
@@ -494,8 +460,7 @@ internal partial class Module1 {
         if ((flags & 1u) != 0u) {
             MfcFreeObject((void*)self);
         }
-        void* result = (void*)self;
-        return result;
+        return (void*)self;
     }
     internal static unsafe void EventHelperAttach(MultiLangEditCtrlEventHelper* self, QuariNex.Controls.LangString langString) {
         langString.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(GetDelegateProxy((msclr.delegate_map.@internal.DelegateProxyFactory*)self, self).OnLangStringChanged);
@@ -504,8 +469,7 @@ internal partial class Module1 {
         langString.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(GetDelegateProxy((msclr.delegate_map.@internal.DelegateProxyFactory*)self, self).OnLangStringChanged);
     }
     internal static unsafe CRuntimeClass* MultiLangEditCtrlGetBaseClass() {
-        CRuntimeClass* runtimeClass = CWndGetThisClass();
-        return runtimeClass;
+        return CWndGetThisClass();
     }
     internal static unsafe void DdxMultiLangEditCtrl(CDataExchange* pDX, int nIDC, calbeto.MultiLangEditCtrl* ctrl) {
         if (*(int*)((nint)ctrl + 32) == 0) {
@@ -528,8 +492,7 @@ internal partial class Module1 {
     }
     internal static unsafe int MultiLangEditCtrlPreCreateWindow(calbeto.MultiLangEditCtrl* self, tagCREATESTRUCTW* cs) {
         *(int*)((nint)cs + 40) = multiLangEditClassName;
-        int result = WndPreCreateWindow((CWnd*)self, cs);
-        return result;
+        return WndPreCreateWindow((CWnd*)self, cs);
     }
     internal static unsafe void MultiLangEditCtrlSetLanguageIndicatorMode(calbeto.MultiLangEditCtrl* self, calbeto.MultiLangEditCtrl.LanguageIndicatorShowMode mode) {
         calbeto.MultiLangEditWrapper wrapper = calbeto.MultiLangEditWrapper.GetInstance(WndGetSafeHwnd((CWnd*)self));
