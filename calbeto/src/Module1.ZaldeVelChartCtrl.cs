@@ -333,7 +333,7 @@ public static unsafe partial class Module1
         int size2;
         int size3;
         HDC__* ScreenDc;
-        System.Windows.Interop.HwndSource wpfSource = ((System.Windows.Interop.HwndSource)(default));
+        System.Windows.Interop.HwndSource wpfSource = default;
         int result = CWnd_OnCreate((CWnd*)b, lpCreateStruct);
         ScreenDc = GetDC(null);
         size2 = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
@@ -371,11 +371,11 @@ public static unsafe partial class Module1
     internal static void dew(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool isTrue)
     {
         Visifire.Charts.Chart chart_1;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        Visifire.Charts.Chart chart = ((Visifire.Charts.Chart)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart_1 = ((Visifire.Charts.Chart)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        Visifire.Charts.Chart chart = default;
+        wrapper = null;
+        chart_1 = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -393,18 +393,18 @@ public static unsafe partial class Module1
     {
         int i;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Visifire.Charts.Chart TempVariable_1 = ((Visifire.Charts.Chart)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
-        TempVariable_1 = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper Wrapper = default;
+        Visifire.Charts.Chart wrapperChart = default;
+        Wrapper = null;
+        Chart = null;
+        wrapperChart = null;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
-            TempVariable_1 = Wrapper._wpfControl;
+            wrapperChart = Wrapper._wpfControl;
         }
         
-        Chart = TempVariable_1;
+        Chart = wrapperChart;
         if (Chart != null)
         {
             for (i = 0; i < Chart.Series.Count; i++)
@@ -421,9 +421,9 @@ public static unsafe partial class Module1
     
     internal static void ZaldeVelChartCtrl_CopyChart(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)
     {
-        ZaldeVelChartWrapper chartCopy = ((ZaldeVelChartWrapper)(default));
-        ZaldeVelChartWrapper chartBase = ((ZaldeVelChartWrapper)(default));
-        chartCopy = ((ZaldeVelChartWrapper)(null));
+        ZaldeVelChartWrapper chartCopy = default;
+        ZaldeVelChartWrapper chartBase = default;
+        chartCopy = null;
         chartBase = ZaldeVelChartWrapper.GetInstance(baseKey);
         chartCopy = ZaldeVelChartWrapper.GetInstance(copyKey);
         chartCopy._wpfControl = chartBase._wpfControl;
@@ -432,9 +432,9 @@ public static unsafe partial class Module1
     internal static void dfe(ZaldeVelChartCtrl* b)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -449,9 +449,9 @@ public static unsafe partial class Module1
     internal static void dfg(ZaldeVelChartCtrl* b)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -467,9 +467,9 @@ public static unsafe partial class Module1
     {
         Visifire.Charts.Chart chart;
         HDC__* digi;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -490,11 +490,11 @@ public static unsafe partial class Module1
     {
         System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
-        e = ((System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries>)(default));
-        Visifire.Charts.DataSeries wpfDataSeriesPtr = ((Visifire.Charts.DataSeries)(default));
+        ZaldeVelChartWrapper Wrapper = default;
+        Wrapper = null;
+        Chart = null;
+        e = default;
+        Visifire.Charts.DataSeries wpfDataSeriesPtr = default;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
@@ -522,23 +522,23 @@ public static unsafe partial class Module1
     internal static void ZaldeVelChartCtrl_SetLegendPlacement(ZaldeVelChartCtrl* b, ZalraRo_LegendPlacement placement)
     {
         Visifire.Charts.Legend wpfLegendPtr;
-        System.Collections.Generic.IEnumerator<Visifire.Charts.Legend> enum_1;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Legend> enumerator;
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
-        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Legend>)(default));
-        wpfLegendPtr = ((Visifire.Charts.Legend)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
+        enumerator = default;
+        wpfLegendPtr = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                enum_1 = chart.Legends.GetEnumerator();
-                while (enum_1.MoveNext())
+                enumerator = chart.Legends.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    wpfLegendPtr = enum_1.Current;
+                    wpfLegendPtr = enumerator.Current;
                     switch ((int)placement)
                     {
                         case 1:
@@ -574,24 +574,24 @@ public static unsafe partial class Module1
     internal static void ZaldeVelChartCtrl_EnableXAxisLabels(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable, [MarshalAs(UnmanagedType.U1)] bool bVertical)
     {
         Visifire.Charts.AxisLabels wpfAxisLabel;
-        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enumerator;
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
-        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Axis>)(default));
-        Visifire.Charts.Axis Axis = ((Visifire.Charts.Axis)(default));
-        wpfAxisLabel = ((Visifire.Charts.AxisLabels)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
+        enumerator = default;
+        Visifire.Charts.Axis Axis = default;
+        wpfAxisLabel = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                enum_1 = chart.AxesX.GetEnumerator();
-                while (enum_1.MoveNext())
+                enumerator = chart.AxesX.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    Axis = enum_1.Current;
+                    Axis = enumerator.Current;
                     wpfAxisLabel = new Visifire.Charts.AxisLabels();
                     if (bVertical)
                     {
@@ -608,24 +608,24 @@ public static unsafe partial class Module1
     internal static void ZaldeVelChartCtrl_EnableYAxisLabels(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable)
     {
         Visifire.Charts.AxisLabels wpfAxisLabel;
-        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enumerator;
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
-        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Axis>)(default));
-        Visifire.Charts.Axis Axis = ((Visifire.Charts.Axis)(default));
-        wpfAxisLabel = ((Visifire.Charts.AxisLabels)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
+        enumerator = default;
+        Visifire.Charts.Axis Axis = default;
+        wpfAxisLabel = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                enum_1 = chart.AxesY.GetEnumerator();
-                while (enum_1.MoveNext())
+                enumerator = chart.AxesY.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    Axis = enum_1.Current;
+                    Axis = enumerator.Current;
                     wpfAxisLabel = new Visifire.Charts.AxisLabels();
                     wpfAxisLabel.Enabled = bEnable;
                     Axis.AxisLabels = wpfAxisLabel;
@@ -637,9 +637,9 @@ public static unsafe partial class Module1
     internal static void dfp(ZaldeVelChartCtrl* b, uint bkColor)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -657,9 +657,9 @@ public static unsafe partial class Module1
     {
         int i;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper Wrapper = default;
+        Wrapper = null;
+        Chart = null;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
@@ -694,9 +694,9 @@ public static unsafe partial class Module1
     internal static void dfr(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -711,9 +711,9 @@ public static unsafe partial class Module1
     internal static void ZaldeVelChartCtrl_EnableAnimation(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -729,9 +729,9 @@ public static unsafe partial class Module1
     internal static void ZaldeVelChartCtrl_SetUniqueColors(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -746,9 +746,9 @@ public static unsafe partial class Module1
     internal static void dfw(ZaldeVelChartCtrl* b, uint A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -766,11 +766,11 @@ public static unsafe partial class Module1
     {
         System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
-        e = ((System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries>)(default));
-        Visifire.Charts.DataSeries wpfDataSeriesPtr = ((Visifire.Charts.DataSeries)(default));
+        ZaldeVelChartWrapper Wrapper = default;
+        Wrapper = null;
+        Chart = null;
+        e = default;
+        Visifire.Charts.DataSeries wpfDataSeriesPtr = default;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
