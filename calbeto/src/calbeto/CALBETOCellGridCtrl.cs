@@ -91,8 +91,7 @@ namespace calbeto
 
         public int GetActiveSheetIndex()
         {
-            int nIndex = CalbetoCellGridFormsControl.GetActiveSheetIndex();
-            return nIndex;
+            return CalbetoCellGridFormsControl.GetActiveSheetIndex();
         }
 
         public void SetActiveSheet(int nIndex)
@@ -107,8 +106,7 @@ namespace calbeto
 
         public bool GetActiveSheetProtected()
         {
-            bool bSheetProtected = CalbetoCellGridFormsControl.GetActiveSheetProtected();
-            return bSheetProtected;
+            return CalbetoCellGridFormsControl.GetActiveSheetProtected();
         }
 
         public void SetCellValue(int nCellValue, int nSheetIndex, int nRowIndex, int nColumnIndex)
@@ -148,22 +146,20 @@ namespace calbeto
         {
             object oResult = null;
 
-            CalbetoCellGridFormsControl theThis = null;
+            CalbetoCellGridFormsControl formsControl = null;
 
             oResult = null;
             double dReturn = 0.0;
 
             try
             {
-                theThis = CalbetoCellGridFormsControl;
-                if (theThis != null)
+                formsControl = CalbetoCellGridFormsControl;
+                if (formsControl != null)
                 {
-                    oResult = theThis.GetCellValue(nSheet, nRow, nCol);
+                    oResult = formsControl.GetCellValue(nSheet, nRow, nCol);
                     if (oResult != null)
                     {
-                        double dResult = (System.Double)oResult;
-
-                        dReturn = dResult;
+                        dReturn = (System.Double)oResult;
                     }
                 }
             }
@@ -180,21 +176,20 @@ namespace calbeto
         {
             object oResult = null;
 
-            CalbetoCellGridFormsControl theThis = null;
+            CalbetoCellGridFormsControl formsControl = null;
 
             oResult = null;
-            int dReturn = 0;
+            int nReturn = 0;
 
             try
             {
-                theThis = CalbetoCellGridFormsControl;
-                if (theThis != null)
+                formsControl = CalbetoCellGridFormsControl;
+                if (formsControl != null)
                 {
-                    oResult = theThis.GetCellValue(nSheet, nRow, nCol);
+                    oResult = formsControl.GetCellValue(nSheet, nRow, nCol);
                     if (oResult != null)
                     {
-                        int dResult = (System.Int32)oResult;
-                        dReturn = dResult;
+                        nReturn = (System.Int32)oResult;
                     }
                 }
             }
@@ -203,7 +198,7 @@ namespace calbeto
 
             }
 
-            return dReturn;
+            return nReturn;
         }
 
         public void ImportExcelFile(Byte* pFileBytes, int nLength)
@@ -273,8 +268,7 @@ namespace calbeto
 
         public bool GetRecalculateFormulas()
         {
-            bool bReturn = CalbetoCellGridFormsControl.GetRecalculateFormulas();
-            return bReturn;
+            return CalbetoCellGridFormsControl.GetRecalculateFormulas();
         }
 
         public void SetRecalculateFormulas(bool bRecalculateFormulas)
@@ -289,8 +283,7 @@ namespace calbeto
 
         public bool GetSheetProtected(int nSheetIndex)
         {
-            bool bReturn = CalbetoCellGridFormsControl.GetSheetProtected(nSheetIndex);
-            return bReturn;
+            return CalbetoCellGridFormsControl.GetSheetProtected(nSheetIndex);
         }
 
         public void SetSheetProtected(int nSheetIndex, bool bIsProtected)

@@ -126,8 +126,7 @@ namespace calbeto
 
         public static CallStub CreateCallStub(MemberCall rCall, CallStub CallStubInterface)
         {
-            CallStub pCallStub = (CallStub)CreateCallStub(rCall, CallStubInterface, GetDefaultCallStub(rCall));
-            return pCallStub;
+            return CreateCallStub(rCall, CallStubInterface, GetDefaultCallStub(rCall));
         }
     }
 
