@@ -38,7 +38,7 @@ internal partial class Module1
         CWnd_OnSize((CWnd*)b, nType, cx, cy);
     }
 
-    internal static unsafe void ebu(CALBETOCellGridCtrl* b)
+    internal static unsafe void CALBETOCellGridCtrl_OnDestroy(CALBETOCellGridCtrl* b)
     {
         dzm(*(int*)((byte*)b + 128));
         fqj((CWnd*)b);
@@ -392,18 +392,18 @@ internal partial class Module1
     internal static unsafe double CALBETONavigatorColumnBrowseUCCtrl_GetNavigatorHeight(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        int num = 250;
+        int height = 250;
         uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView != null)
         {
-            num = (int)calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView.NavigatorHeight;
+            height = (int)calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView.NavigatorHeight;
             HDC__* dC = GetDC(0);
-            num = (int)((double)num / 96.0 * (double)GetDeviceCaps(dC, 90));
+            height = (int)((double)height / 96.0 * (double)GetDeviceCaps(dC, 90));
             ReleaseDC(0, dC);
         }
 
-        return num;
+        return height;
     }
 
     internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_SetNavigatorVisibility(CALBETONavigatorColumnBrowseUCCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bVisibility)
@@ -426,15 +426,15 @@ internal partial class Module1
     internal static unsafe bool CALBETONavigatorColumnBrowseUCCtrl_IsOpenedElementsShown(CALBETONavigatorColumnBrowseUCCtrl* b)
     {
         CALBETONavigatorColumnBrowseUCWrapper calbeToNavigatorColumnBrowseUCWrapper = null;
-        bool flag = false;
+        bool isShown = false;
         uint instanceKey = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorColumnBrowseUCWrapper = CALBETONavigatorColumnBrowseUCWrapper.GetInstance(instanceKey);
         if (calbeToNavigatorColumnBrowseUCWrapper != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser != null && calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView != null)
         {
-            flag = calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView.IsOpenedElementsShown;
+            isShown = calbeToNavigatorColumnBrowseUCWrapper._wpfcolumnbrowser.NavigatorView.IsOpenedElementsShown;
         }
 
-        return flag;
+        return isShown;
     }
 
     internal static unsafe void CALBETONavigatorColumnBrowseUCCtrl_SelectNext(CALBETONavigatorColumnBrowseUCCtrl* b)
@@ -585,7 +585,7 @@ internal partial class Module1
         return c;
     }
 
-    internal static unsafe DummyVoid* ehc(aam* b, DummyVoid* c)
+    internal static unsafe DummyVoid* InvokingCallStubInvoke(aam* b, DummyVoid* c)
     {
         ehf((aag*)((byte*)b + 8), c);
         return c;
@@ -671,7 +671,7 @@ internal partial class Module1
 
     internal static unsafe aau* eic(aau* b)
     {
-        eja((aav*)b);
+        CallbackListConstruct((aav*)b);
         return b;
     }
 
@@ -725,7 +725,7 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe aav* eja(aav* b)
+    internal static unsafe aav* CallbackListConstruct(aav* b)
     {
         ctx((fu*)b);
         return b;
@@ -764,7 +764,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ejm(aav* b)
+    internal static unsafe void CallbackListRemoveAll(aav* b)
     {
         uint num = cwm((fu*)b);
         for (int num2 = 0; num2 < num; num2++)
@@ -891,7 +891,7 @@ internal partial class Module1
         return c;
     }
 
-    internal static unsafe DummyVoid* ekm(abd* b, DummyVoid* c, [MarshalAs(UnmanagedType.U1)] bool arg1)
+    internal static unsafe DummyVoid* InvokingCallStubInvoke(abd* b, DummyVoid* c, [MarshalAs(UnmanagedType.U1)] bool arg1)
     {
         eko((aaw*)((byte*)b + 8), c, arg1);
         return c;

@@ -43,7 +43,7 @@ internal partial class Module1 {
 	internal static unsafe void CallIdDestruct(calbeto.agg* self) {
 	}
 
-	internal static unsafe void fbg(calbeto.afz* self) {
+	internal static unsafe void CallbackListRemoveAll(calbeto.afz* self) {
 		int i = 0;
 		int nsize = (int)cwm((std.fu*)((nint)self + 0));
 		while ( Convert.ToBoolean(i < nsize) ) {
@@ -55,7 +55,7 @@ internal partial class Module1 {
 		cwo((std.fu*)((nint)self + 0));
 	}
 
-	internal static unsafe void fbm(calbeto.aga* self) {
+	internal static unsafe void CallbackListRemoveAll(calbeto.aga* self) {
 		int i = 0;
 		int nsize = (int)cwm((std.fu*)((nint)self + 0));
 		while ( Convert.ToBoolean(i < nsize) ) {
@@ -232,7 +232,7 @@ internal partial class Module1 {
 		return callId;
 	}
 
-	internal static unsafe calbeto.DummyVoid* fdf(calbeto.agp* self, calbeto.DummyVoid* returnValue, uint arg1) {
+	internal static unsafe calbeto.DummyVoid* InvokingCallStubInvoke(calbeto.agp* self, calbeto.DummyVoid* returnValue, uint arg1) {
 		fdl((calbeto.agb*)((nint)self + 8), returnValue, arg1);
 		return returnValue;
 	}
@@ -246,7 +246,7 @@ internal partial class Module1 {
 		return callId;
 	}
 
-	internal static unsafe calbeto.DummyVoid* fdj(calbeto.agr* self, calbeto.DummyVoid* returnValue, int arg1, CRect arg2) {
+	internal static unsafe calbeto.DummyVoid* InvokingCallStubInvoke(calbeto.agr* self, calbeto.DummyVoid* returnValue, int arg1, CRect arg2) {
 		fdn((calbeto.agd*)((nint)self + 8), returnValue, arg1, arg2);
 		return returnValue;
 	}
@@ -291,7 +291,7 @@ internal partial class Module1 {
 		return fek();
 	}
 
-	internal static unsafe void fem(calbeto.CALBETOWorkflowToolbarCtrl* self) {
+	internal static unsafe void CALBETOWorkflowToolbarCtrl_OnDestroy(calbeto.CALBETOWorkflowToolbarCtrl* self) {
 		fqj((CWnd*)self);
 	}
 
@@ -670,7 +670,7 @@ internal partial class Module1 {
 		return callId;
 	}
 
-	internal static unsafe calbeto.DummyVoid* fim(calbeto.aht* self, calbeto.DummyVoid* returnValue) {
+	internal static unsafe calbeto.DummyVoid* InvokingCallStubInvoke(calbeto.aht* self, calbeto.DummyVoid* returnValue) {
 		fio((calbeto.ahr*)((nint)self + 8), returnValue);
 		return returnValue;
 	}
