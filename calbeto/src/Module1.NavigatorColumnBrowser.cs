@@ -19,18 +19,18 @@ internal partial class Module1
 
     internal static unsafe int CALBETOCellGridCtrl_OnCreate(CALBETOCellGridCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int num;
+        int result;
         if (CWnd_OnCreate((CWnd*)b, lpCreateStruct) == -1)
         {
-            num = -1;
+            result = -1;
         }
         else
         {
             dzl(*(int*)((byte*)b + 128));
-            num = 0;
+            result = 0;
         }
 
-        return num;
+        return result;
     }
 
     internal static unsafe void CALBETOCellGridCtrl_OnSize(CALBETOCellGridCtrl* b, uint nType, int cx, int cy)
@@ -136,18 +136,18 @@ internal partial class Module1
     internal static unsafe int ecz(CALBETOGlassCtrl* b)
     {
         SetWindowLongW(*(int*)((byte*)b + 32), -20, GetWindowLongW(*(int*)((byte*)b + 32), -20) | 0x80000);
-        int num;
+        int result;
         if (CWnd_SetLayeredWindowAttributes((CWnd*)b, 0u, (byte)(*(int*)((byte*)b + 128) * 255 / 100), 2u) == 0)
         {
             SetWindowLongW(*(int*)((byte*)b + 32), -20, GetWindowLongW(*(int*)((byte*)b + 32), -20) & -524289);
-            num = 0;
+            result = 0;
         }
         else
         {
-            num = 1;
+            result = 1;
         }
 
-        return num;
+        return result;
     }
 
     internal static unsafe void edc(CALBETOGlassCtrl* b, uint nFlags, CPoint point)
@@ -192,17 +192,17 @@ internal partial class Module1
 
     internal static unsafe HDC__* CDC_GetSafeHdc(CDC* b)
     {
-        int num;
+        int hdc;
         if (b == null)
         {
-            num = 0;
+            hdc = 0;
         }
         else
         {
-            num = *(int*)((byte*)b + 4);
+            hdc = *(int*)((byte*)b + 4);
         }
 
-        return (HDC__*)num;
+        return (HDC__*)hdc;
     }
 
     internal static unsafe int CDC_StretchBlt(CDC* b, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight, uint dwRop)
@@ -267,18 +267,18 @@ internal partial class Module1
 
     internal static unsafe int CALBETONavigatorColumnBrowser_OnCreate(CALBETONavigatorColumnBrowser* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int num;
+        int result;
         if (eda((CALBETOGlassCtrl*)b, lpCreateStruct) == -1)
         {
-            num = -1;
+            result = -1;
         }
         else
         {
             *(int*)((byte*)b + 168) = efq((CWnd*)b, 0u, true);
-            num = 0;
+            result = 0;
         }
 
-        return num;
+        return result;
     }
 
     internal static unsafe void eev(CALBETONavigatorColumnBrowser* b, int bShow, int bAll)
@@ -766,10 +766,10 @@ internal partial class Module1
 
     internal static unsafe void CallbackListRemoveAll(aav* b)
     {
-        uint num = cwm((fu*)b);
-        for (int num2 = 0; num2 < num; num2++)
+        uint count = cwm((fu*)b);
+        for (int i = 0; i < count; i++)
         {
-            aax* iFactoryCopy = *(aax**)cwn((fu*)b, (uint)num2);
+            aax* iFactoryCopy = *(aax**)cwn((fu*)b, (uint)i);
             if (iFactoryCopy != null)
             {
                 CallStubPtrDeletingDestructor(iFactoryCopy, 1u);
@@ -921,17 +921,17 @@ internal partial class Module1
 
     internal static unsafe HBRUSH__* CBrush_ToHBRUSH(CBrush* b)
     {
-        int num;
+        int handle;
         if (b == null)
         {
-            num = 0;
+            handle = 0;
         }
         else
         {
-            num = *(int*)((byte*)b + 4);
+            handle = *(int*)((byte*)b + 4);
         }
 
-        return (HBRUSH__*)num;
+        return (HBRUSH__*)handle;
     }
 
     internal static unsafe void eky(int bEnable)

@@ -43,16 +43,16 @@ internal partial class Module1
     internal static unsafe double NavigatorToolbarGetActualHeight(CALBETONavigatorToolbarCtrl* b)
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
-        int num = 0;
+        int height = 0;
         HDC__* dC = GetDC(0);
-        num = 0;
+        height = 0;
         uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
-            num = (int)((FrameworkElement)calbeToNavigatorToolbarWrapper._wpfnavigator).ActualHeight;
+            height = (int)((FrameworkElement)calbeToNavigatorToolbarWrapper._wpfnavigator).ActualHeight;
         }
-        double result = (double)num / 96.0 * (double)GetDeviceCaps(dC, 90);
+        double result = (double)height / 96.0 * (double)GetDeviceCaps(dC, 90);
         ReleaseDC(0, dC);
         return result;
     }
@@ -60,15 +60,15 @@ internal partial class Module1
     internal static unsafe double NavigatorToolbarGetNavigatorHeight(CALBETONavigatorToolbarCtrl* b)
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
-        int num = 250;
+        int height = 250;
         HDC__* dC = GetDC(0);
         uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
-            num = (int)calbeToNavigatorToolbarWrapper._wpfnavigator.NavigatorHeight;
+            height = (int)calbeToNavigatorToolbarWrapper._wpfnavigator.NavigatorHeight;
         }
-        double result = (double)num / 96.0 * (double)GetDeviceCaps(dC, 90);
+        double result = (double)height / 96.0 * (double)GetDeviceCaps(dC, 90);
         ReleaseDC(0, dC);
         return result;
     }
@@ -87,11 +87,11 @@ internal partial class Module1
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
         {
             HDC__* dC = GetDC(0);
-            double num = (double)cy * 96.0 / (double)GetDeviceCaps(dC, 90);
-            double num2 = (double)cx * 96.0 / (double)GetDeviceCaps(dC, 88);
+            double height = (double)cy * 96.0 / (double)GetDeviceCaps(dC, 90);
+            double width = (double)cx * 96.0 / (double)GetDeviceCaps(dC, 88);
             ReleaseDC(0, dC);
-            ((FrameworkElement)calbeToNavigatorToolbarWrapper._wpfnavigator).Width = num2;
-            ((FrameworkElement)calbeToNavigatorToolbarWrapper._wpfnavigator).Height = num;
+            ((FrameworkElement)calbeToNavigatorToolbarWrapper._wpfnavigator).Width = width;
+            ((FrameworkElement)calbeToNavigatorToolbarWrapper._wpfnavigator).Height = height;
         }
     }
 
@@ -160,7 +160,7 @@ internal partial class Module1
     {
         CALBETONavigatorToolbarWrapper calbeToNavigatorToolbarWrapper = null;
         IEnumerable<WindowData> enumerable = null;
-        uint num = 0u;
+        uint count = 0u;
         uint m_uiWrapperID = (uint)CWnd_GetSafeHwnd((CWnd*)b);
         calbeToNavigatorToolbarWrapper = CALBETONavigatorToolbarWrapper.GetInstance(m_uiWrapperID);
         if (calbeToNavigatorToolbarWrapper != null && calbeToNavigatorToolbarWrapper._wpfnavigator != null)
@@ -171,11 +171,11 @@ internal partial class Module1
             {
                 foreach (WindowData item in enumerable)
                 {
-                    num++;
+                    count++;
                 }
             }
         }
-        return num;
+        return count;
     }
 
     internal static unsafe CALBETONavigatorToolbarCtrl.delegate_proxy_type NavigatorToolbarGetDelegateProxy(zt* b, CALBETONavigatorToolbarCtrl* pNativeTarget)

@@ -330,17 +330,17 @@ public static unsafe partial class Module1
     
     internal static int ZaldeVelChartCtrl_OnCreate(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int size2;
-        int size3;
+        int width;
+        int height;
         HDC__* ScreenDc;
         System.Windows.Interop.HwndSource wpfSource = default;
         int result = CWnd_OnCreate((CWnd*)b, lpCreateStruct);
         ScreenDc = GetDC(null);
-        size2 = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
-        size3 = (int)(((double)lpCreateStruct->cy * 96) / GetDeviceCaps(ScreenDc, 90));
+        width = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
+        height = (int)(((double)lpCreateStruct->cy * 96) / GetDeviceCaps(ScreenDc, 90));
         ReleaseDC(null, ScreenDc);
         b->mObjectKey2 = CWnd_GetSafeHwnd((CWnd*)b);
-        HWND__* value = ZaldeVelChartWrapper.GetHwnd((int)b->mObjectKey2, 0, 0, size2, size3);
+        HWND__* value = ZaldeVelChartWrapper.GetHwnd((int)b->mObjectKey2, 0, 0, width, height);
         if (b->_pmdata.mpPCD != 0) {
             ZaldeVelChartCtrl_CopyChart(b, (uint)b->_pmdata.mpPCD, (uint)b->mObjectKey2);
         }
@@ -466,7 +466,7 @@ public static unsafe partial class Module1
     internal static void ZaldeVelChartCtrl_SetSize(ZaldeVelChartCtrl* b, uint nHeight, uint nWidth)
     {
         Visifire.Charts.Chart chart;
-        HDC__* digi;
+        HDC__* hdc;
         ZaldeVelChartWrapper wrapper = default;
         wrapper = null;
         chart = null;
@@ -476,10 +476,10 @@ public static unsafe partial class Module1
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                digi = GetDC(null);
-                double fW = ((double)nWidth * 96) / GetDeviceCaps(digi, 88);
-                double fH = ((double)nHeight * 96) / GetDeviceCaps(digi, 90);
-                ReleaseDC(null, digi);
+                hdc = GetDC(null);
+                double fW = ((double)nWidth * 96) / GetDeviceCaps(hdc, 88);
+                double fH = ((double)nHeight * 96) / GetDeviceCaps(hdc, 90);
+                ReleaseDC(null, hdc);
                 chart.Width = fW;
                 chart.Height = fH;
             }
