@@ -46,7 +46,7 @@ internal partial class Module1 {
 	internal static unsafe void CallbackListRemoveAll(calbeto.afz* self) {
 		int i = 0;
 		int nsize = (int)cwm((std.fu*)((nint)self + 0));
-		while ( Convert.ToBoolean(i < nsize) ) {
+		while ( i < nsize ) {
 			calbeto.agc* pCallStub = (calbeto.agc*)*(int*)cwn((std.fu*)((nint)self + 0), (uint)i);
 			if ( pCallStub != null )
 				CallStubPtrDeletingDestructor(pCallStub, 1u);
@@ -58,7 +58,7 @@ internal partial class Module1 {
 	internal static unsafe void CallbackListRemoveAll(calbeto.aga* self) {
 		int i = 0;
 		int nsize = (int)cwm((std.fu*)((nint)self + 0));
-		while ( Convert.ToBoolean(i < nsize) ) {
+		while ( i < nsize ) {
 			calbeto.age* pCallStub = (calbeto.age*)*(int*)cwn((std.fu*)((nint)self + 0), (uint)i);
 			if ( pCallStub != null )
 				CallStubPtrDeletingDestructor(pCallStub, 1u);
@@ -104,7 +104,7 @@ internal partial class Module1 {
 
 	internal static unsafe void* CallStubPtrDeletingDestructor(calbeto.agc* self, uint flags) {
 		CallStubPtrDestruct(self);
-		if ( unchecked((nint)(ulong)(flags & unchecked((uint)1))) != 0 ) {
+		if ( (flags & 1u) != 0 ) {
 			fqg((void*)self);
 		}
 		return self;
@@ -117,7 +117,7 @@ internal partial class Module1 {
 
 	internal static unsafe void* CallStubPtrDeletingDestructor(calbeto.age* self, uint flags) {
 		CallStubPtrDestruct(self);
-		if ( unchecked((nint)(ulong)(flags & unchecked((uint)1))) != 0 ) {
+		if ( (flags & 1u) != 0 ) {
 			fqg((void*)self);
 		}
 		return self;
@@ -486,7 +486,7 @@ internal partial class Module1 {
 
 	internal static unsafe void* CALBETOTableNavigatorItemNativeEvents_DeletingDestructor(calbeto.CALBETOTableNavigatorItemNativeEvents* self, uint flags) {
 		CALBETOTableNavigatorItemNativeEvents_Destruct(self);
-		if ( unchecked((nint)(ulong)(flags & unchecked((uint)1))) != 0 ) {
+		if ( (flags & 1u) != 0 ) {
 			delete((void*)self);
 		}
 		return self;
@@ -567,7 +567,7 @@ internal partial class Module1 {
 
 	internal static unsafe void* DataIcon_DeletingDestructor(calbeto.DataIcon* self, uint flags) {
 		ftp(self);
-		if ( unchecked((nint)(ulong)(flags & unchecked((uint)1))) != 0 ) {
+		if ( (flags & 1u) != 0 ) {
 			delete((void*)self);
 		}
 		return self;
@@ -627,7 +627,7 @@ internal partial class Module1 {
 
 	internal static unsafe void* CALBETOAdminDlg_DeletingDestructor(calbeto.CALBETOAdminDlg* self, uint flags) {
 		fhs(self);
-		if ( unchecked((nint)(ulong)(flags & unchecked((uint)1))) != 0 ) {
+		if ( (flags & 1u) != 0 ) {
 			CObject_OperatorDelete((void*)self);
 		}
 		return self;
