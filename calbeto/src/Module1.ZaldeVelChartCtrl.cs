@@ -6,49 +6,41 @@ using System.Windows.Media;
 
 public static unsafe partial class Module1
 {
-    internal static void dbk(CObject* b, CArchive* ar)
+    internal static void CObject_Serialize(CObject* b, CArchive* ar)
     {
     }
     
-    internal static void dbl(CWnd* b, uint nType, int cx, int cy)
+    internal static void CWnd_OnSize(CWnd* b, uint nType, int cx, int cy)
     {
         fqk(b);
     }
     
-    internal static int dbm(CWnd* b, tagCREATESTRUCTW* lpCreateStruct)
+    internal static int CWnd_OnCreate(CWnd* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int Return;
-        Return = fqk(b);
-        return Return;
+        return fqk(b);
     }
     
-    internal static int dbn(CRect* b)
+    internal static int CRect_Width(CRect* b)
     {
-        int Return;
-        Return = b->right - b->left;
-        return Return;
+        return b->right - b->left;
     }
     
-    internal static int dbo(CRect* b)
+    internal static int CRect_Height(CRect* b)
     {
-        int Return;
-        Return = b->bottom - b->top;
-        return Return;
+        return b->bottom - b->top;
     }
     
-    internal static tagRECT* dbp(CRect* b)
+    internal static tagRECT* CRect_ToLPRECT(CRect* b)
     {
-        tagRECT* Return;
-        Return = (tagRECT*)b;
-        return Return;
+        return (tagRECT*)b;
     }
     
-    internal static void dbq(CWnd* b, tagRECT* lpRect)
+    internal static void CWnd_GetClientRect(CWnd* b, tagRECT* lpRect)
     {
         GetClientRect(b->m_hWnd, lpRect);
     }
     
-    internal static CRect* dbr(CRect* b)
+    internal static CRect* CRect_Construct(CRect* b)
     {
         b->left = 0;
         b->top = 0;
@@ -57,201 +49,165 @@ public static unsafe partial class Module1
         return b;
     }
     
-    internal static HWND__* dbs(CWnd* b)
+    internal static HWND__* CWnd_GetSafeHwnd(CWnd* b)
     {
-        HWND__* Return;
         if (b == null) {
-            Return = null;
-            return Return;
+            return null;
         }
-        Return = b->m_hWnd;
-        return Return;
+        return b->m_hWnd;
     }
     
     internal static CWinApp* AfxGetApp()
     {
-        CWinApp* Return;
-        Return = AfxGetModuleState()->m_pCurrentWinApp;
-        return Return;
+        return AfxGetModuleState()->m_pCurrentWinApp;
     }
     
-    internal static HICON__* dbt(CWinApp* b, char* lpszCursorName)
+    internal static HICON__* CWinApp_LoadStandardCursor(CWinApp* b, char* lpszCursorName)
     {
-        HICON__* Return;
-        Return = LoadCursorW(null, lpszCursorName);
-        return Return;
+        return LoadCursorW(null, lpszCursorName);
     }
     
     internal static HINSTANCE__* AfxGetInstanceHandle()
     {
-        HINSTANCE__* Return;
-        Return = AfxGetModuleState()->m_hCurrentInstanceHandle;
-        return Return;
+        return AfxGetModuleState()->m_hCurrentInstanceHandle;
     }
     
-    internal static void dbu(void* p)
+    internal static void CObject_OperatorDelete(void* p)
     {
         delete(p);
     }
     
-    internal static uint dbv(sbyte* _First)
+    internal static uint CharTraits_Length(sbyte* _First)
     {
-        uint Return;
         if (*_First == 0) {
-            Return = 0;
-            return Return;
+            return 0;
         }
-        Return = (uint)strlen(_First);
-        return Return;
+        return (uint)strlen(_First);
     }
     
-    internal static sbyte* dbw(sbyte* _First1, sbyte* _First2, uint _Count)
+    internal static sbyte* CharTraits_Copy(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* Return;
         if (_Count == 0) {
-            Return = _First1;
-            return Return;
+            return _First1;
         }
-        Return = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
-        return Return;
+        return (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
     }
     
-    internal static sbyte* dbx(sbyte* _First1, sbyte* _First2, uint _Count)
+    internal static sbyte* CharTraits_Move(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* Return;
         if (_Count == 0) {
-            Return = _First1;
-            return Return;
+            return _First1;
         }
-        Return = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
-        return Return;
+        return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
     }
     
-    internal static void dby(sbyte* _Left, sbyte* _Right)
+    internal static void CharTraits_Assign(sbyte* _Left, sbyte* _Right)
     {
         *_Left = *_Right;
     }
     
-    internal static void dcc(std.runtime_error* b)
+    internal static void RuntimeError_Destruct(std.runtime_error* b)
     {
         frf((std.exception*)b);
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dch(std.error_category* b, std.error_category* _Right)
+    internal static bool ErrorCategory_Equals(std.error_category* b, std.error_category* _Right)
     {
-        bool Return;
         if (b == _Right) {
-            Return = true;
-            return Return;
+            return true;
         }
-        Return = false;
-        return Return;
+        return false;
     }
     
-    internal static int dcj(std.error_code* b)
+    internal static int ErrorCode_Value(std.error_code* b)
     {
-        int Return;
-        Return = (int)b->_Myval;
-        return Return;
+        return (int)b->_Myval;
     }
     
-    internal static std.error_category* dck(std.error_code* b)
+    internal static std.error_category* ErrorCode_Category(std.error_code* b)
     {
-        std.error_category* Return;
-        Return = b->_Mycat;
-        return Return;
+        return b->_Mycat;
     }
     
-    internal static std.error_condition* dcl(std.error_condition* b, int _Val, std.error_category* _Cat)
+    internal static std.error_condition* ErrorCondition_Construct(std.error_condition* b, int _Val, std.error_category* _Cat)
     {
         b->_Myval = (int)_Val;
         b->_Mycat = _Cat;
         return b;
     }
     
-    internal static int dcm(std.error_condition* b)
+    internal static int ErrorCondition_Value(std.error_condition* b)
     {
-        int Return;
-        Return = (int)b->_Myval;
-        return Return;
+        return (int)b->_Myval;
     }
     
-    internal static std.error_category* dcn(std.error_condition* b)
+    internal static std.error_category* ErrorCondition_Category(std.error_condition* b)
     {
-        std.error_category* Return;
-        Return = b->_Mycat;
-        return Return;
+        return b->_Mycat;
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dco(std.error_condition* b, std.error_condition* _Right)
+    internal static bool ErrorCondition_Equals(std.error_condition* b, std.error_condition* _Right)
     {
-        bool Return;
-        if (dch(dcn(b), dcn(_Right)) && dcm(b) == dcm(_Right)) {
-            Return = true;
-            return Return;
+        if (ErrorCategory_Equals(ErrorCondition_Category(b), ErrorCondition_Category(_Right)) && ErrorCondition_Value(b) == ErrorCondition_Value(_Right)) {
+            return true;
         }
-        Return = false;
-        return Return;
+        return false;
     }
 
-    internal static std.error_condition* dcp(std.error_category* b, std.error_condition* c, int _Errval)
+    internal static std.error_condition* ErrorCategory_DefaultErrorCondition(std.error_category* b, std.error_condition* c, int _Errval)
     {
-        dcl(c, _Errval, b);
+        ErrorCondition_Construct(c, _Errval, b);
         return c;
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dcq(std.error_category* b, std.error_code* _Code, int _Errval)
+    internal static bool ErrorCategory_Equivalent(std.error_category* b, std.error_code* _Code, int _Errval)
     {
-        bool Return;
-        if (dch(b, dck(_Code)) && dcj(_Code) == _Errval) {
-            Return = true;
-            return Return;
+        if (ErrorCategory_Equals(b, ErrorCode_Category(_Code)) && ErrorCode_Value(_Code) == _Errval) {
+            return true;
         }
-        Return = false;
-        return Return;
+        return false;
     }
     
-    internal static void dcs(std.system_error* b)
+    internal static void SystemError_Destruct(std.system_error* b)
     {
-        dcc((std.runtime_error*)b);
+        RuntimeError_Destruct((std.runtime_error*)b);
     }
     
-    internal static void dcx(std._Generic_error_category* b)
+    internal static void GenericErrorCategory_Destruct(std._Generic_error_category* b)
     {
         dcg((std.error_category*)b);
     }
     
-    internal static void ddc(std._Iostream_error_category* b)
+    internal static void IostreamErrorCategory_Destruct(std._Iostream_error_category* b)
     {
-        dcx((std._Generic_error_category*)b);
+        GenericErrorCategory_Destruct((std._Generic_error_category*)b);
     }
     
-    internal static std.error_condition* ddg(std._System_error_category* b, std.error_condition* c, int _Errval)
+    internal static std.error_condition* SystemErrorCategory_DefaultErrorCondition(std._System_error_category* b, std.error_condition* c, int _Errval)
     {
         if (frd(_Errval) != null) {
-            dcl(c, _Errval, ddj());
+            ErrorCondition_Construct(c, _Errval, ddj());
             return c;
         }
-        dcl(c, _Errval, ddk());
+        ErrorCondition_Construct(c, _Errval, ddk());
         return c;
     }
     
-    internal static void ddi(std._System_error_category* b)
+    internal static void SystemErrorCategory_Destruct(std._System_error_category* b)
     {
-        dcx((std._Generic_error_category*)b);
+        GenericErrorCategory_Destruct((std._Generic_error_category*)b);
     }
     
-    internal static void ddm(std.ios_base.failure* b)
+    internal static void IosBaseFailure_Destruct(std.ios_base.failure* b)
     {
-        dcs((std.system_error*)b);
+        SystemError_Destruct((std.system_error*)b);
     }
     
-    internal static DataPoint* ddr(DataPoint* b, DataPoint* A_0)
+    internal static DataPoint* DataPoint_Copy(DataPoint* b, DataPoint* A_0)
     {
-        DataPoint* Return;
         byte* target = (byte*)b;
         byte* source = (byte*)A_0;
         fra((RefCounted*)b, (RefCounted*)A_0);
@@ -263,24 +219,20 @@ public static unsafe partial class Module1
         fpw((ATL.bi*)(target + 36), (ATL.bi*)(source + 36));
         target[40] = source[40];
         target[41] = source[41];
-        Return = b;
-        return Return;
+        return b;
     }
     
-    internal static void* ddt(DataPoint* b, uint A_0)
+    internal static void* DataPoint_DeletingDestructor(DataPoint* b, uint A_0)
     {
-        void* Return;
         ddp(b);
         if ((A_0 & 1) != 0) {
             delete((void*)b);
         }
-        Return = (void*)b;
-        return Return;
+        return (void*)b;
     }
     
-    internal static DataSeries* ddx(DataSeries* b, DataSeries* A_0)
+    internal static DataSeries* DataSeries_Copy(DataSeries* b, DataSeries* A_0)
     {
-        DataSeries* Return;
         byte* target = (byte*)b;
         byte* source = (byte*)A_0;
         fra((RefCounted*)b, (RefCounted*)A_0);
@@ -305,31 +257,26 @@ public static unsafe partial class Module1
         *(int*)(target + 72) = *(int*)(source + 72);
         *(int*)(target + 76) = *(int*)(source + 76);
         dgr((std.ju*)(target + 80), (std.ju*)(source + 80));
-        Return = b;
-        return Return;
+        return b;
     }
     
-    internal static void* ddz(DataSeries* b, uint A_0)
+    internal static void* DataSeries_DeletingDestructor(DataSeries* b, uint A_0)
     {
-        void* Return;
         ddv(b);
         if ((A_0 & 1) != 0) {
             delete((void*)b);
         }
-        Return = (void*)b;
-        return Return;
+        return (void*)b;
     }
     
 
-    internal static void* deb(ZaldeVelChartCtrl* b, uint A_0)
+    internal static void* ZaldeVelChartCtrl_DeletingDestructor(ZaldeVelChartCtrl* b, uint A_0)
     {
-        void* Return;
         dep(b);
         if ((A_0 & 1) != 0) {
-            dbu((void*)b);
+            CObject_OperatorDelete((void*)b);
         }
-        Return = (void*)b;
-        return Return;
+        return (void*)b;
     }
     
     internal static void ded(CaldaRoWndClass* b)
@@ -338,16 +285,12 @@ public static unsafe partial class Module1
     
     internal static CRuntimeClass* deh()
     {
-        CRuntimeClass* Return;
-        Return = fqs();
-        return Return;
+        return fqs();
     }
     
-    internal static AFX_MSGMAP* dek(ZaldeVelChartCtrl* b)
+    internal static AFX_MSGMAP* ZaldeVelChartCtrl_GetMessageMap(ZaldeVelChartCtrl* b)
     {
-        AFX_MSGMAP* Return;
-        Return = del();
-        return Return;
+        return del();
     }
 
     internal static iv* den(iv* b)
@@ -361,15 +304,13 @@ public static unsafe partial class Module1
         diy((la*)b);
     }
     
-    internal static int deq(ZaldeVelChartCtrl* b, tagRECT* rect, CWnd* pParentWnd, uint nID)
+    internal static int ZaldeVelChartCtrl_Create(ZaldeVelChartCtrl* b, tagRECT* rect, CWnd* pParentWnd, uint nID)
     {
-        int Return;
         uint dwStyle_2 = 1375731712;
-        Return = fqy((CWnd*)b, null, null, dwStyle_2, rect, pParentWnd, nID, null);
-        return Return;
+        return fqy((CWnd*)b, null, null, dwStyle_2, rect, pParentWnd, nID, null);
     }
     
-    internal static int der(ZaldeVelChartCtrl* b, char* lpszClassName, char* lpszWindowName, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID, uint key, CCreateContext* pContext)
+    internal static int ZaldeVelChartCtrl_Create(ZaldeVelChartCtrl* b, char* lpszClassName, char* lpszWindowName, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID, uint key, CCreateContext* pContext)
     {
         int Return;
         b->_pmdata.mpPCD = (int)key;
@@ -377,7 +318,7 @@ public static unsafe partial class Module1
         if (Return == 0) {
             return Return;
         }
-        fqx(dbs((CWnd*)b), 8388608, 0, 0);
+        fqx(CWnd_GetSafeHwnd((CWnd*)b), 8388608, 0, 0);
         Return = 1;
         return Return;
     }
@@ -387,22 +328,21 @@ public static unsafe partial class Module1
         fqw((CWnd*)b);
     }
     
-    internal static int det(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
+    internal static int ZaldeVelChartCtrl_OnCreate(ZaldeVelChartCtrl* b, tagCREATESTRUCTW* lpCreateStruct)
     {
-        int Return;
-        int size2;
-        int size3;
+        int width;
+        int height;
         HDC__* ScreenDc;
-        System.Windows.Interop.HwndSource wpfSource = ((System.Windows.Interop.HwndSource)(default));
-        int result = dbm((CWnd*)b, lpCreateStruct);
+        System.Windows.Interop.HwndSource wpfSource = default;
+        int result = CWnd_OnCreate((CWnd*)b, lpCreateStruct);
         ScreenDc = GetDC(null);
-        size2 = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
-        size3 = (int)(((double)lpCreateStruct->cy * 96) / GetDeviceCaps(ScreenDc, 90));
+        width = (int)(((double)lpCreateStruct->cx * 96) / GetDeviceCaps(ScreenDc, 88));
+        height = (int)(((double)lpCreateStruct->cy * 96) / GetDeviceCaps(ScreenDc, 90));
         ReleaseDC(null, ScreenDc);
-        b->mObjectKey2 = dbs((CWnd*)b);
-        HWND__* value = ZaldeVelChartWrapper.GetHwnd((int)b->mObjectKey2, 0, 0, size2, size3);
+        b->mObjectKey2 = CWnd_GetSafeHwnd((CWnd*)b);
+        HWND__* value = ZaldeVelChartWrapper.GetHwnd((int)b->mObjectKey2, 0, 0, width, height);
         if (b->_pmdata.mpPCD != 0) {
-            dfa(b, (uint)b->_pmdata.mpPCD, (uint)b->mObjectKey2);
+            ZaldeVelChartCtrl_CopyChart(b, (uint)b->_pmdata.mpPCD, (uint)b->mObjectKey2);
         }
         
         System.IntPtr ptr = new System.IntPtr((void*)value);
@@ -414,14 +354,13 @@ public static unsafe partial class Module1
             wpfSource.SizeToContent = SizeToContent.WidthAndHeight;
         }
 
-        Return = result;
-        return Return;
+        return result;
     }
     
-    internal static void deu(ZaldeVelChartCtrl* b, uint nType, int cx, int cy)
+    internal static void ZaldeVelChartCtrl_OnSize(ZaldeVelChartCtrl* b, uint nType, int cx, int cy)
     {
-        dbl((CWnd*)b, nType, cx, cy);
-        dfh(b, (uint)cy, (uint)cx);
+        CWnd_OnSize((CWnd*)b, nType, cx, cy);
+        ZaldeVelChartCtrl_SetSize(b, (uint)cy, (uint)cx);
     }
     
     internal static void dev(ZaldeVelChartCtrl* b, uint nChar, uint nRepCnt, uint nFlags)
@@ -432,11 +371,11 @@ public static unsafe partial class Module1
     internal static void dew(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool isTrue)
     {
         Visifire.Charts.Chart chart_1;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        Visifire.Charts.Chart chart = ((Visifire.Charts.Chart)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart_1 = ((Visifire.Charts.Chart)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        Visifire.Charts.Chart chart = default;
+        wrapper = null;
+        chart_1 = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -450,22 +389,22 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dey(ZaldeVelChartCtrl* b, int render)
+    internal static void ZaldeVelChartCtrl_SetRenderAs(ZaldeVelChartCtrl* b, int render)
     {
         int i;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Visifire.Charts.Chart TempVariable_1 = ((Visifire.Charts.Chart)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
-        TempVariable_1 = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper Wrapper = default;
+        Visifire.Charts.Chart wrapperChart = default;
+        Wrapper = null;
+        Chart = null;
+        wrapperChart = null;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
-            TempVariable_1 = Wrapper._wpfControl;
+            wrapperChart = Wrapper._wpfControl;
         }
         
-        Chart = TempVariable_1;
+        Chart = wrapperChart;
         if (Chart != null)
         {
             for (i = 0; i < Chart.Series.Count; i++)
@@ -475,18 +414,16 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static int dez(ZaldeVelChartCtrl* b, tagMSG* pMsg)
+    internal static int ZaldeVelChartCtrl_PreTranslateMessage(ZaldeVelChartCtrl* b, tagMSG* pMsg)
     {
-        int Return;
-        Return = fqn((CWnd*)b, pMsg);
-        return Return;
+        return fqn((CWnd*)b, pMsg);
     }
     
-    internal static void dfa(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)
+    internal static void ZaldeVelChartCtrl_CopyChart(ZaldeVelChartCtrl* b, uint baseKey, uint copyKey)
     {
-        ZaldeVelChartWrapper chartCopy = ((ZaldeVelChartWrapper)(default));
-        ZaldeVelChartWrapper chartBase = ((ZaldeVelChartWrapper)(default));
-        chartCopy = ((ZaldeVelChartWrapper)(null));
+        ZaldeVelChartWrapper chartCopy = default;
+        ZaldeVelChartWrapper chartBase = default;
+        chartCopy = null;
         chartBase = ZaldeVelChartWrapper.GetInstance(baseKey);
         chartCopy = ZaldeVelChartWrapper.GetInstance(copyKey);
         chartCopy._wpfControl = chartBase._wpfControl;
@@ -495,9 +432,9 @@ public static unsafe partial class Module1
     internal static void dfe(ZaldeVelChartCtrl* b)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -512,9 +449,9 @@ public static unsafe partial class Module1
     internal static void dfg(ZaldeVelChartCtrl* b)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -526,38 +463,38 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfh(ZaldeVelChartCtrl* b, uint nHeight, uint nWidth)
+    internal static void ZaldeVelChartCtrl_SetSize(ZaldeVelChartCtrl* b, uint nHeight, uint nWidth)
     {
         Visifire.Charts.Chart chart;
-        HDC__* digi;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        HDC__* hdc;
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                digi = GetDC(null);
-                double fW = ((double)nWidth * 96) / GetDeviceCaps(digi, 88);
-                double fH = ((double)nHeight * 96) / GetDeviceCaps(digi, 90);
-                ReleaseDC(null, digi);
+                hdc = GetDC(null);
+                double fW = ((double)nWidth * 96) / GetDeviceCaps(hdc, 88);
+                double fH = ((double)nHeight * 96) / GetDeviceCaps(hdc, 90);
+                ReleaseDC(null, hdc);
                 chart.Width = fW;
                 chart.Height = fH;
             }
         }
     }
     
-    internal static void dfl(ZaldeVelChartCtrl* b, int bShow)
+    internal static void ZaldeVelChartCtrl_ShowLegend(ZaldeVelChartCtrl* b, int bShow)
     {
         System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
-        e = ((System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries>)(default));
-        Visifire.Charts.DataSeries wpfDataSeriesPtr = ((Visifire.Charts.DataSeries)(default));
+        ZaldeVelChartWrapper Wrapper = default;
+        Wrapper = null;
+        Chart = null;
+        e = default;
+        Visifire.Charts.DataSeries wpfDataSeriesPtr = default;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
@@ -582,26 +519,26 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfm(ZaldeVelChartCtrl* b, ZalraRo_LegendPlacement placement)
+    internal static void ZaldeVelChartCtrl_SetLegendPlacement(ZaldeVelChartCtrl* b, ZalraRo_LegendPlacement placement)
     {
         Visifire.Charts.Legend wpfLegendPtr;
-        System.Collections.Generic.IEnumerator<Visifire.Charts.Legend> enum_1;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Legend> enumerator;
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
-        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Legend>)(default));
-        wpfLegendPtr = ((Visifire.Charts.Legend)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
+        enumerator = default;
+        wpfLegendPtr = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                enum_1 = chart.Legends.GetEnumerator();
-                while (enum_1.MoveNext())
+                enumerator = chart.Legends.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    wpfLegendPtr = enum_1.Current;
+                    wpfLegendPtr = enumerator.Current;
                     switch ((int)placement)
                     {
                         case 1:
@@ -634,27 +571,27 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfn(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable, [MarshalAs(UnmanagedType.U1)] bool bVertical)
+    internal static void ZaldeVelChartCtrl_EnableXAxisLabels(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable, [MarshalAs(UnmanagedType.U1)] bool bVertical)
     {
         Visifire.Charts.AxisLabels wpfAxisLabel;
-        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enumerator;
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
-        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Axis>)(default));
-        Visifire.Charts.Axis Axis = ((Visifire.Charts.Axis)(default));
-        wpfAxisLabel = ((Visifire.Charts.AxisLabels)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
+        enumerator = default;
+        Visifire.Charts.Axis Axis = default;
+        wpfAxisLabel = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                enum_1 = chart.AxesX.GetEnumerator();
-                while (enum_1.MoveNext())
+                enumerator = chart.AxesX.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    Axis = enum_1.Current;
+                    Axis = enumerator.Current;
                     wpfAxisLabel = new Visifire.Charts.AxisLabels();
                     if (bVertical)
                     {
@@ -668,27 +605,27 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfo(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable)
+    internal static void ZaldeVelChartCtrl_EnableYAxisLabels(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bEnable)
     {
         Visifire.Charts.AxisLabels wpfAxisLabel;
-        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enum_1;
+        System.Collections.Generic.IEnumerator<Visifire.Charts.Axis> enumerator;
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
-        enum_1 = ((System.Collections.Generic.IEnumerator<Visifire.Charts.Axis>)(default));
-        Visifire.Charts.Axis Axis = ((Visifire.Charts.Axis)(default));
-        wpfAxisLabel = ((Visifire.Charts.AxisLabels)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
+        enumerator = default;
+        Visifire.Charts.Axis Axis = default;
+        wpfAxisLabel = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
             chart = wrapper._wpfControl;
             if (chart != null)
             {
-                enum_1 = chart.AxesY.GetEnumerator();
-                while (enum_1.MoveNext())
+                enumerator = chart.AxesY.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    Axis = enum_1.Current;
+                    Axis = enumerator.Current;
                     wpfAxisLabel = new Visifire.Charts.AxisLabels();
                     wpfAxisLabel.Enabled = bEnable;
                     Axis.AxisLabels = wpfAxisLabel;
@@ -700,9 +637,9 @@ public static unsafe partial class Module1
     internal static void dfp(ZaldeVelChartCtrl* b, uint bkColor)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -716,13 +653,13 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfq(ZaldeVelChartCtrl* b, int nRenderAsY1, int nRenderAsY2)
+    internal static void ZaldeVelChartCtrl_SetAxisRenderAs(ZaldeVelChartCtrl* b, int nRenderAsY1, int nRenderAsY2)
     {
         int i;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper Wrapper = default;
+        Wrapper = null;
+        Chart = null;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
@@ -757,9 +694,9 @@ public static unsafe partial class Module1
     internal static void dfr(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -771,12 +708,12 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dfs(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    internal static void ZaldeVelChartCtrl_EnableAnimation(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -789,12 +726,12 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dft(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
+    internal static void ZaldeVelChartCtrl_SetUniqueColors(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -809,9 +746,9 @@ public static unsafe partial class Module1
     internal static void dfw(ZaldeVelChartCtrl* b, uint A_0)
     {
         Visifire.Charts.Chart chart;
-        ZaldeVelChartWrapper wrapper = ((ZaldeVelChartWrapper)(default));
-        wrapper = ((ZaldeVelChartWrapper)(null));
-        chart = ((Visifire.Charts.Chart)(null));
+        ZaldeVelChartWrapper wrapper = default;
+        wrapper = null;
+        chart = null;
         wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (wrapper != null)
         {
@@ -825,15 +762,15 @@ public static unsafe partial class Module1
         }
     }
     
-    internal static void dga(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static void ZaldeVelChartCtrl_ShowLegend(ZaldeVelChartCtrl* b, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries> e;
         Visifire.Charts.Chart Chart;
-        ZaldeVelChartWrapper Wrapper = ((ZaldeVelChartWrapper)(default));
-        Wrapper = ((ZaldeVelChartWrapper)(null));
-        Chart = ((Visifire.Charts.Chart)(null));
-        e = ((System.Collections.Generic.IEnumerator<Visifire.Charts.DataSeries>)(default));
-        Visifire.Charts.DataSeries wpfDataSeriesPtr = ((Visifire.Charts.DataSeries)(default));
+        ZaldeVelChartWrapper Wrapper = default;
+        Wrapper = null;
+        Chart = null;
+        e = default;
+        Visifire.Charts.DataSeries wpfDataSeriesPtr = default;
         Wrapper = ZaldeVelChartWrapper.GetInstance((uint)b->mObjectKey2);
         if (Wrapper != null)
         {
