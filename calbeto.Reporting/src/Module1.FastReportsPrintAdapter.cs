@@ -202,11 +202,11 @@ internal unsafe partial class Module1
         }
         return self;
     }
-    internal static void djq(void* _S1, uint _S1max, void* _S2, uint _N)
+    internal static void Checked_memmove_s(void* _S1, uint _S1max, void* _S2, uint _N)
     {
         AfxCrtErrorCheck(memmove_s(_S1, _S1max, _S2, _N));
     }
-    internal static int dkx(CStringArray* self)
+    internal static int CStringArray_GetSize(CStringArray* self)
     {
         return *(int*)((nint)self + 8);
     }
@@ -230,16 +230,16 @@ internal unsafe partial class Module1
     {
         return (HINSTANCE__*)(*(int*)((nint)AfxGetModuleState() + 12));
     }
-    internal static CWaitCursor* dlc(CWaitCursor* self)
+    internal static CWaitCursor* CWaitCursor_Construct(CWaitCursor* self)
     {
         eoi((CCmdTarget*)AfxGetApp());
         return self;
     }
-    internal static calbeto.FastReportsDesigner* dlf(calbeto.FastReportsDesigner* self, calbeto.FastReportsDesigner* other)
+    internal static calbeto.FastReportsDesigner* FastReportsDesigner_Assign(calbeto.FastReportsDesigner* self, calbeto.FastReportsDesigner* other)
     {
         return self;
     }
-    internal static void* dlg(calbeto.FastReportsDesigner* self, uint flags)
+    internal static void* FastReportsDesigner_DeletingDestruct(calbeto.FastReportsDesigner* self, uint flags)
     {
         dlu(self);
         if ((flags & 1u) != 0u)
@@ -261,7 +261,7 @@ internal unsafe partial class Module1
     {
         return emo();
     }
-    internal static int dmc(jv* self)
+    internal static int VorlagenManagerItemArray_GetSize(jv* self)
     {
         return *(int*)((nint)self + 8);
     }
@@ -269,7 +269,7 @@ internal unsafe partial class Module1
     {
         return dmf(self, nIndex);
     }
-    internal static void dme(jv* self, int nIndex, int nCount)
+    internal static void VorlagenManagerItemArray_RemoveAt(jv* self, int nIndex, int nCount)
     {
         int end = nIndex + nCount;
         if (nIndex < 0 || nCount < 0 || end > *(int*)((nint)self + 8) || end < nIndex || end < nCount)
@@ -285,7 +285,7 @@ internal unsafe partial class Module1
         }
         if (remaining != 0)
         {
-            djq((void*)(*(int*)((nint)self + 4) + nIndex * 12), (uint)(remaining * 12), (void*)(*(int*)((nint)self + 4) + end * 12), (uint)(remaining * 12));
+            Checked_memmove_s((void*)(*(int*)((nint)self + 4) + nIndex * 12), (uint)(remaining * 12), (void*)(*(int*)((nint)self + 4) + end * 12), (uint)(remaining * 12));
         }
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) - nCount;
     }
@@ -313,21 +313,21 @@ internal unsafe partial class Module1
     {
         return lp;
     }
-    internal static ATL.COleDateTime* dnq(ATL.COleDateTime* self)
+    internal static ATL.COleDateTime* COleDateTime_Construct(ATL.COleDateTime* self)
     {
         *(double*)self = 0.0;
         *(int*)((nint)self + 8) = 0;
         return self;
     }
-    internal static ATL.COleDateTime.DateTimeStatus dnr(ATL.COleDateTime* self)
+    internal static ATL.COleDateTime.DateTimeStatus COleDateTime_GetStatus(ATL.COleDateTime* self)
     {
         return (ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)self + 8));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dns(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
+    internal static bool COleDateTime_GetAsSystemTime(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
     {
         int converted;
-        if (dnr(self) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0)
+        if (COleDateTime_GetStatus(self) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0)
         {
             converted = 1;
         }
@@ -338,7 +338,7 @@ internal unsafe partial class Module1
         bool result = converted != 0;
         return result;
     }
-    internal static void* dnz(calbeto.FastReportsPrintAdapter* self, uint flags)
+    internal static void* FastReportsPrintAdapter_DeletingDestruct(calbeto.FastReportsPrintAdapter* self, uint flags)
     {
         doc(self);
         if ((flags & 1u) != 0u)
@@ -371,7 +371,7 @@ internal unsafe partial class Module1
     {
         if (*(byte*)((nint)self + 101) != 0)
         {
-            dtu((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
+            FastReportsPrintAdapterImpl_StartNewPage((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
         }
         *(sbyte*)((nint)self + 101) = 0;
     }
@@ -379,7 +379,7 @@ internal unsafe partial class Module1
     {
         if (*(byte*)((nint)self + 101) != 0)
         {
-            dtu((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
+            FastReportsPrintAdapterImpl_StartNewPage((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
         }
         *(sbyte*)((nint)self + 101) = 0;
     }
@@ -408,11 +408,11 @@ internal unsafe partial class Module1
     }
     internal static void dou(calbeto.FastReportsPrintAdapter* self, char* pszHeaderID, calbeto.ue* pPrintBlock)
     {
-        csi(pPrintBlock);
+        CPrintBlockPtr_Destruct(pPrintBlock);
     }
     internal static void dov(calbeto.FastReportsPrintAdapter* self, char* pszHeaderID, calbeto.ue* pPrintBlock)
     {
-        csi(pPrintBlock);
+        CPrintBlockPtr_Destruct(pPrintBlock);
     }
     internal static void dow(calbeto.FastReportsPrintAdapter* self, char* pszZoneID, char* pszChapterID, char* pszTextID, char* pszPageNrID)
     {
@@ -437,9 +437,9 @@ internal unsafe partial class Module1
     internal static void dpe(calbeto.FastReportsPrintAdapter* self, calbeto.CPrintDocument* pDruckDokument, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bDruckVorschau, int nAnzDocs)
     {
     }
-    internal static void dpf(calbeto.FastReportsPrintAdapter* self, char* pszName, char* pszValue, calbeto.CPrintDocument* pPrintDocument)
+    internal static void FastReportsPrintAdapter_SetParameter(calbeto.FastReportsPrintAdapter* self, char* pszName, char* pszValue, calbeto.CPrintDocument* pPrintDocument)
     {
-        dty((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)), new string(pszName), new string(pszValue));
+        FastReportsPrintAdapterImpl_SetParameter((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)), new string(pszName), new string(pszValue));
     }
     internal static ATL._ATL_SAFE_ALLOCA_IMPL.fg* dpg(ATL._ATL_SAFE_ALLOCA_IMPL.fg* self)
     {
@@ -447,7 +447,7 @@ internal unsafe partial class Module1
         return self;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dpi(ATL.cl* str1, ATL.cl* str2)
+    internal static bool CString_NotEquals(ATL.cl* str1, ATL.cl* str2)
     {
         int differs;
         if (eko(str1, eio((ATL.fo*)str2)) != 0)
@@ -466,7 +466,7 @@ internal unsafe partial class Module1
         dpo(self);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dpm(std.xa* self, calbeto.ue* _Ptr)
+    internal static bool CPrintBlockPtrVector_Inside(std.xa* self, calbeto.ue* _Ptr)
     {
         int inside;
         if (!((nuint)_Ptr >= (uint)(*(int*)((nint)self + 4))) && !((uint)(*(int*)self) > (nuint)_Ptr))
@@ -484,11 +484,11 @@ internal unsafe partial class Module1
     {
         if (dpt(self) < _Count)
         {
-            if (dpv(self) - dpu(self) < _Count)
+            if (dpv(self) - CPrintBlockPtrVector_Size(self) < _Count)
             {
                 dpz(self);
             }
-            dpy(self, dpx(self, dpu(self) + _Count));
+            dpy(self, dpx(self, CPrintBlockPtrVector_Size(self) + _Count));
         }
     }
     internal static void dpp(std.xa* self, calbeto.ue* first, calbeto.ue* last)
@@ -512,13 +512,13 @@ internal unsafe partial class Module1
     {
         return (uint)(*(int*)((nint)self + 8) - *(int*)((nint)self + 4) >> 2);
     }
-    internal static uint dpu(std.xa* self)
+    internal static uint CPrintBlockPtrVector_Size(std.xa* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
     internal static uint dpx(std.xa* self, uint _Count)
     {
-        uint capacity = dqd(self);
+        uint capacity = CPrintBlockPtrVector_Capacity(self);
         capacity = (uint)((dpv(self) - capacity / 2u < capacity) ? 0 : (int)(capacity + capacity / 2u));
         if (capacity < _Count)
         {
@@ -542,7 +542,7 @@ internal unsafe partial class Module1
         *(int*)((nint)self + 8) = 0;
         return self;
     }
-    internal static uint dqd(std.xa* self)
+    internal static uint CPrintBlockPtrVector_Capacity(std.xa* self)
     {
         return (uint)(*(int*)((nint)self + 8) - *(int*)self >> 2);
     }
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
     {
         return 1073741823u;
     }
-    internal static calbeto.ue* csh(calbeto.ue* self, calbeto.CPrintBlock* pRefCounted)
+    internal static calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* self, calbeto.CPrintBlock* pRefCounted)
     {
         *(int*)self = 0;
         cty(self, pRefCounted);
@@ -589,7 +589,7 @@ internal unsafe partial class Module1
     {
         drp(self);
     }
-    internal static calbeto.CPrintModule* dqq(calbeto.vl* self)
+    internal static calbeto.CPrintModule* CPrintModulePtr_Get(calbeto.vl* self)
     {
         return (calbeto.CPrintModule*)(*(int*)self);
     }
@@ -601,12 +601,12 @@ internal unsafe partial class Module1
     {
         return (calbeto.CPrintDocItem*)(*(int*)self);
     }
-    internal static calbeto.uf* crx(calbeto.uf* self, int nullValue)
+    internal static calbeto.uf* DruckDialogOptionenPtr_Construct(calbeto.uf* self, int nullValue)
     {
         *(int*)self = 0;
         return self;
     }
-    internal static calbeto.uf* dqt(calbeto.uf* self, calbeto.uf* rSmartPtr)
+    internal static calbeto.uf* DruckDialogOptionenPtr_Assign(calbeto.uf* self, calbeto.uf* rSmartPtr)
     {
         if (self != rSmartPtr)
         {
@@ -614,20 +614,20 @@ internal unsafe partial class Module1
         }
         return self;
     }
-    internal static calbeto.DruckDialogOptionen* dqu(calbeto.uf* self)
+    internal static calbeto.DruckDialogOptionen* DruckDialogOptionenPtr_Get(calbeto.uf* self)
     {
         return (calbeto.DruckDialogOptionen*)(*(int*)self);
     }
-    internal static calbeto.ug* csr(calbeto.ug* self, int nullValue)
+    internal static calbeto.ug* TeddyModulOptionenPtr_Construct(calbeto.ug* self, int nullValue)
     {
         *(int*)self = 0;
         return self;
     }
-    internal static calbeto.TeddyModulOptionen* dqv(calbeto.ug* self)
+    internal static calbeto.TeddyModulOptionen* TeddyModulOptionenPtr_Get(calbeto.ug* self)
     {
         return (calbeto.TeddyModulOptionen*)(*(int*)self);
     }
-    internal static calbeto.uh* cst(calbeto.uh* self, int nullValue)
+    internal static calbeto.uh* CPrintInterfacePtr_Construct(calbeto.uh* self, int nullValue)
     {
         *(int*)self = 0;
         return self;
@@ -637,11 +637,11 @@ internal unsafe partial class Module1
         cuo(self, pRefCounted);
         return self;
     }
-    internal static calbeto.CPrintInterface* dqy(calbeto.uh* self)
+    internal static calbeto.CPrintInterface* CPrintInterfacePtr_Get(calbeto.uh* self)
     {
         return (calbeto.CPrintInterface*)(*(int*)self);
     }
-    internal static calbeto.HeaderBlock* dqz(calbeto.vm* self)
+    internal static calbeto.HeaderBlock* HeaderBlockPtr_Get(calbeto.vm* self)
     {
         return (calbeto.HeaderBlock*)(*(int*)self);
     }
@@ -690,9 +690,9 @@ internal unsafe partial class Module1
         }
         return (calbeto.ue*)memory;
     }
-    internal static void* drm(calbeto.ue* self, uint flags)
+    internal static void* CPrintBlockPtr_DeletingDestruct(calbeto.ue* self, uint flags)
     {
-        csi(self);
+        CPrintBlockPtr_Destruct(self);
         if ((flags & 1u) != 0u)
         {
             delete(self);
@@ -752,16 +752,16 @@ internal unsafe partial class Module1
     }
     internal static void dse(std.adg* self, calbeto.ue* _Ptr)
     {
-        drm(_Ptr, 0u);
+        CPrintBlockPtr_DeletingDestruct(_Ptr, 0u);
     }
-    internal static int dtl(CStringArray* self)
+    internal static int CStringArray_GetCount(CStringArray* self)
     {
         return *(int*)((nint)self + 8);
     }
     internal static void dtt(calbeto.FastReportsPrintAdapterImpl* self)
     {
     }
-    internal static void dtu(calbeto.FastReportsPrintAdapterImpl* self)
+    internal static void FastReportsPrintAdapterImpl_StartNewPage(calbeto.FastReportsPrintAdapterImpl* self)
     {
         FastReport.BandBase pageHeader = null;
         pageHeader = daj((fe*)((nint)self + 8)).Engine.ReportPage.PageHeader;
@@ -807,13 +807,13 @@ internal unsafe partial class Module1
         }
         return allAncestors;
     }
-    internal static void dty(calbeto.FastReportsPrintAdapterImpl* self, string key, string value)
+    internal static void FastReportsPrintAdapterImpl_SetParameter(calbeto.FastReportsPrintAdapterImpl* self, string key, string value)
     {
         Dictionary<string, string> parameters = null;
         parameters = dut((aev*)((nint)self + 16));
         parameters[key] = value;
     }
-    internal static void dtz(calbeto.FastReportsPrintAdapterImpl* self, int firstPage)
+    internal static void FastReportsPrintAdapterImpl_SetInitialPageNumber(calbeto.FastReportsPrintAdapterImpl* self, int firstPage)
     {
         daj((fe*)((nint)self + 8)).InitialPageNumber = firstPage;
     }

@@ -1,5 +1,5 @@
 internal partial class Module1{
-internal static unsafe void cjn(CArchive* ar, calbeto.VorlagenManagerItem* pElements, int nCount)
+internal static unsafe void SerializeElements(CArchive* ar, calbeto.VorlagenManagerItem* pElements, int nCount)
 {
 uint e;
 uint h;
@@ -65,7 +65,7 @@ internal static unsafe void cla(CException* e)
 cbw((CObject*)e);
 }
 
-internal static unsafe void clg(std._Iterator_base0* @this, void* A_0)
+internal static unsafe void IteratorBase0_Adopt(std._Iterator_base0* @this, void* A_0)
 {
 }
 
@@ -175,7 +175,7 @@ if (btmp != 0) x = 1; else x = 0;
 }
 }
 
-internal static unsafe calbeto.CObjectTransporter* clw(calbeto.CObjectTransporter* @this, calbeto.CObjectTransporter* A_0)
+internal static unsafe calbeto.CObjectTransporter* CObjectTransporter_Assign(calbeto.CObjectTransporter* @this, calbeto.CObjectTransporter* A_0)
 {
 calbeto.CObjectTransporter* @return;
 {
@@ -185,7 +185,7 @@ ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 return @return;
 }
 
-internal static unsafe void* clx(calbeto.CObjectTransporter* @this, uint A_0)
+internal static unsafe void* CObjectTransporter_DeletingDestruct(calbeto.CObjectTransporter* @this, uint A_0)
 {
 void* @return;
 {
@@ -199,7 +199,7 @@ delete((void*)@this);
 return @return;
 }
 
-internal static unsafe calbeto.CPrintOptions* cma(calbeto.CPrintOptions* @this, calbeto.CPrintOptions* A_0)
+internal static unsafe calbeto.CPrintOptions* CPrintOptions_Assign(calbeto.CPrintOptions* @this, calbeto.CPrintOptions* A_0)
 {
 calbeto.CPrintOptions* @return;
 {
@@ -211,7 +211,7 @@ ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 return @return;
 }
 
-internal static unsafe void* cmb(calbeto.CPrintOptions* @this, uint A_0)
+internal static unsafe void* CPrintOptions_DeletingDestruct(calbeto.CPrintOptions* @this, uint A_0)
 {
 void* @return;
 {
@@ -225,7 +225,7 @@ delete((void*)@this);
 return @return;
 }
 
-internal static unsafe calbeto.CPrintIdentifier* cmf(calbeto.CPrintIdentifier* @this, calbeto.CPrintIdentifier* A_0)
+internal static unsafe calbeto.CPrintIdentifier* CPrintIdentifier_Assign(calbeto.CPrintIdentifier* @this, calbeto.CPrintIdentifier* A_0)
 {
 calbeto.CPrintIdentifier* @return;
 {
@@ -238,7 +238,7 @@ eiv((ATL.cl*)((nint)@this + 16), (ATL.cl*)((nint)A_0 + 16));
 return @return;
 }
 
-internal static unsafe void* cmg(calbeto.CPrintIdentifier* @this, uint A_0)
+internal static unsafe void* CPrintIdentifier_DeletingDestruct(calbeto.CPrintIdentifier* @this, uint A_0)
 {
 void* @return;
 {
@@ -252,7 +252,7 @@ delete((void*)@this);
 return @return;
 }
 
-internal static unsafe calbeto.PrintInterfaceCreateOption* cmm(calbeto.PrintInterfaceCreateOption* @this, calbeto.PrintInterfaceCreateOption* A_0)
+internal static unsafe calbeto.PrintInterfaceCreateOption* PrintInterfaceCreateOption_Assign(calbeto.PrintInterfaceCreateOption* @this, calbeto.PrintInterfaceCreateOption* A_0)
 {
 calbeto.PrintInterfaceCreateOption* @return;
 {
@@ -263,7 +263,7 @@ calbeto.PrintInterfaceCreateOption* @return;
 return @return;
 }
 
-internal static unsafe void* cmn(calbeto.PrintInterfaceCreateOption* @this, uint A_0)
+internal static unsafe void* PrintInterfaceCreateOption_DeletingDestruct(calbeto.PrintInterfaceCreateOption* @this, uint A_0)
 {
 void* @return;
 {
@@ -277,7 +277,7 @@ delete((void*)@this);
 return @return;
 }
 
-internal static unsafe calbeto.PrintStartPara* cmq(calbeto.PrintStartPara* @this, calbeto.PrintStartPara* A_0)
+internal static unsafe calbeto.PrintStartPara* PrintStartPara_Assign(calbeto.PrintStartPara* @this, calbeto.PrintStartPara* A_0)
 {
 calbeto.PrintStartPara* @return;
 {
@@ -293,7 +293,7 @@ eiv((ATL.cl*)((nint)@this + 20), (ATL.cl*)((nint)A_0 + 20));
 return @return;
 }
 
-internal static unsafe void* cmr(calbeto.PrintStartPara* @this, uint A_0)
+internal static unsafe void* PrintStartPara_DeletingDestruct(calbeto.PrintStartPara* @this, uint A_0)
 {
 void* @return;
 {
@@ -307,7 +307,7 @@ delete((void*)@this);
 return @return;
 }
 
-internal static unsafe calbeto.PrintResult* cmu(calbeto.PrintResult* @this, calbeto.PrintResult* A_0)
+internal static unsafe calbeto.PrintResult* PrintResult_Assign(calbeto.PrintResult* @this, calbeto.PrintResult* A_0)
 {
 calbeto.PrintResult* @return;
 {
@@ -318,7 +318,7 @@ ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 return @return;
 }
 
-internal static unsafe void* cmv(calbeto.PrintResult* @this, uint A_0)
+internal static unsafe void* PrintResult_DeletingDestruct(calbeto.PrintResult* @this, uint A_0)
 {
 void* @return;
 {
@@ -363,14 +363,14 @@ uint @return;
 return @return;
 }
 
-internal static unsafe calbeto.CFMBOptions* cne(calbeto.TeddyAdapter* @this)
+internal static unsafe calbeto.CFMBOptions* TeddyAdapter_GetFMBOptions(calbeto.TeddyAdapter* @this)
 {
 calbeto.CFMBOptions* @return;
 @return = (calbeto.CFMBOptions*)((nint)@this + 208);
 return @return;
 }
 
-internal static unsafe calbeto.CCalcOptions* cnf(calbeto.TeddyAdapter* @this)
+internal static unsafe calbeto.CCalcOptions* TeddyAdapter_GetCalcOptions(calbeto.TeddyAdapter* @this)
 {
 calbeto.CCalcOptions* @return;
 @return = (calbeto.CCalcOptions*)((nint)@this + 256);
@@ -387,14 +387,14 @@ return @return;
 internal static unsafe void cnh(calbeto.TeddyAdapter* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
 internal static unsafe void cni(calbeto.TeddyAdapter* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
@@ -416,14 +416,14 @@ internal static unsafe void cnl(calbeto.TeddyAdapter* @this)
 internal static unsafe void cnm(calbeto.XMLExportAdapter* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
 internal static unsafe void cnn(calbeto.XMLExportAdapter* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
@@ -438,14 +438,14 @@ internal static unsafe void cnp(calbeto.XMLExportAdapter* @this, int A_0)
 internal static unsafe void cnq(calbeto.XMLExportAdapter2* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
 internal static unsafe void cnr(calbeto.XMLExportAdapter2* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
@@ -457,7 +457,7 @@ internal static unsafe void cnt(calbeto.XMLExportAdapter2* @this, int A_0)
 {
 }
 
-internal static unsafe calbeto.CTextCollector* cnv(calbeto.CTextCollector* @this, calbeto.CTextCollector* A_0)
+internal static unsafe calbeto.CTextCollector* CTextCollector_Assign(calbeto.CTextCollector* @this, calbeto.CTextCollector* A_0)
 {
 calbeto.CTextCollector* @return;
 {
@@ -468,7 +468,7 @@ eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
 return @return;
 }
 
-internal static unsafe void* cnw(calbeto.CTextCollector* @this, uint A_0)
+internal static unsafe void* CTextCollector_DeletingDestruct(calbeto.CTextCollector* @this, uint A_0)
 {
 void* @return;
 {
@@ -485,14 +485,14 @@ return @return;
 internal static unsafe void cny(calbeto.Druck2TableAdapter* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
 internal static unsafe void cnz(calbeto.Druck2TableAdapter* @this, char* A_0, calbeto.ue* A_1)
 {
 {
-csi(A_1);
+CPrintBlockPtr_Destruct(A_1);
 }
 }
 
@@ -504,7 +504,7 @@ internal static unsafe void cob(calbeto.Druck2TableAdapter* @this, int A_0)
 {
 }
 
-internal static unsafe calbeto.CPrintTreeEntry* coe(calbeto.CPrintTreeEntry* @this, calbeto.CPrintTreeEntry* A_0)
+internal static unsafe calbeto.CPrintTreeEntry* CPrintTreeEntry_Assign(calbeto.CPrintTreeEntry* @this, calbeto.CPrintTreeEntry* A_0)
 {
 calbeto.CPrintTreeEntry* @return;
 {
@@ -516,7 +516,7 @@ eiv((ATL.cl*)((nint)@this + 8), (ATL.cl*)((nint)A_0 + 8));
 return @return;
 }
 
-internal static unsafe calbeto.CPrintDocOptions* cog(calbeto.CPrintDocOptions* @this, calbeto.CPrintDocOptions* A_0)
+internal static unsafe calbeto.CPrintDocOptions* CPrintDocOptions_Assign(calbeto.CPrintDocOptions* @this, calbeto.CPrintDocOptions* A_0)
 {
 calbeto.CPrintDocOptions* @return;
 {
@@ -526,7 +526,7 @@ eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
 return @return;
 }
 
-internal static unsafe void* coh(calbeto.CPrintDocOptions* @this, uint A_0)
+internal static unsafe void* CPrintDocOptions_DeletingDestruct(calbeto.CPrintDocOptions* @this, uint A_0)
 {
 void* @return;
 {
@@ -548,14 +548,14 @@ internal static unsafe void cok(calbeto.DruckOptionen* @this)
 {
 }
 
-internal static unsafe void col(calbeto.DruckOptionen* @this)
+internal static unsafe void DruckOptionen_Destruct(calbeto.DruckOptionen* @this)
 {
 {
 ekv((calbeto.RefCounted*)@this);
 }
 }
 
-internal static unsafe calbeto.DruckOptionen* con(calbeto.DruckOptionen* @this, calbeto.DruckOptionen* A_0)
+internal static unsafe calbeto.DruckOptionen* DruckOptionen_Assign(calbeto.DruckOptionen* @this, calbeto.DruckOptionen* A_0)
 {
 calbeto.DruckOptionen* @return;
 {
@@ -566,11 +566,11 @@ ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 return @return;
 }
 
-internal static unsafe void* coo(calbeto.DruckOptionen* @this, uint A_0)
+internal static unsafe void* DruckOptionen_DeletingDestruct(calbeto.DruckOptionen* @this, uint A_0)
 {
 void* @return;
 {
-col(@this);
+DruckOptionen_Destruct(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
@@ -580,7 +580,7 @@ delete((void*)@this);
 return @return;
 }
 
-internal static unsafe void* cot(calbeto.DruckDialogOptionen* @this, uint A_0)
+internal static unsafe void* DruckDialogOptionen_DeletingDestruct(calbeto.DruckDialogOptionen* @this, uint A_0)
 {
 void* @return;
 {
@@ -612,12 +612,12 @@ internal static unsafe void coz(calbeto.DruckException* e)
 clc((CFileException*)e);
 }
 
-internal static unsafe void cpd(calbeto.BaseDruckModul* e)
+internal static unsafe void BaseDruckModul_Destruct(calbeto.BaseDruckModul* e)
 {
 ekv((calbeto.RefCounted*)e);
 }
 
-internal static unsafe calbeto.BaseDruckModul* cpe(calbeto.BaseDruckModul* @this, calbeto.BaseDruckModul* A_0)
+internal static unsafe calbeto.BaseDruckModul* BaseDruckModul_Assign(calbeto.BaseDruckModul* @this, calbeto.BaseDruckModul* A_0)
 {
 calbeto.BaseDruckModul* @return;
 {
@@ -627,11 +627,11 @@ ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 return @return;
 }
 
-internal static unsafe void* cpf(calbeto.BaseDruckModul* @this, uint A_0)
+internal static unsafe void* BaseDruckModul_DeletingDestruct(calbeto.BaseDruckModul* @this, uint A_0)
 {
 void* @return;
 {
-cpd(@this);
+BaseDruckModul_Destruct(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
@@ -664,14 +664,14 @@ bool @return;
 return @return;
 }
 
-internal static unsafe calbeto.FmbInfo* cpl(calbeto.CPrintModule* @this)
+internal static unsafe calbeto.FmbInfo* CPrintModule_GetFmbInfo(calbeto.CPrintModule* @this)
 {
 calbeto.FmbInfo* @return;
 @return = *(calbeto.FmbInfo**)((nint)@this + 16);
 return @return;
 }
 
-internal static unsafe calbeto.CFmbEditDoc* cpm(calbeto.CPrintModule* @this)
+internal static unsafe calbeto.CFmbEditDoc* CPrintModule_GetFmbEditDoc(calbeto.CPrintModule* @this)
 {
 calbeto.CFmbEditDoc* @return;
 @return = *(calbeto.CFmbEditDoc**)((nint)@this + 12);
@@ -702,7 +702,7 @@ internal static unsafe void cpr(calbeto.CPrintModule* @this)
 {
 }
 
-internal static unsafe calbeto.LayoutModificationData* cpu(calbeto.LayoutModificationData* @this, calbeto.LayoutModificationData* A_0)
+internal static unsafe calbeto.LayoutModificationData* LayoutModificationData_Assign(calbeto.LayoutModificationData* @this, calbeto.LayoutModificationData* A_0)
 {
 calbeto.LayoutModificationData* @return;
 {
@@ -713,7 +713,7 @@ eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
 return @return;
 }
 
-internal static unsafe calbeto.LayoutModificationParam* cpx(calbeto.LayoutModificationParam* @this, calbeto.LayoutModificationParam* A_0)
+internal static unsafe calbeto.LayoutModificationParam* LayoutModificationParam_Assign(calbeto.LayoutModificationParam* @this, calbeto.LayoutModificationParam* A_0)
 {
 calbeto.LayoutModificationParam* @return;
 {
@@ -733,10 +733,10 @@ dtt(*(int*)((nint)@this + 4));
 }
 }
 
-internal static unsafe void cqc(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this)
+internal static unsafe void FastReportsPrintAdapterImpl_Unmanaged_StartNewPage(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this)
 {
 {
-dtu(*(int*)((nint)@this + 4));
+FastReportsPrintAdapterImpl_StartNewPage(*(int*)((nint)@this + 4));
 }
 }
 
@@ -755,10 +755,10 @@ dtx(*(int*)((nint)@this + 4));
 }
 }
 
-internal static unsafe void cqh(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this, int firstPage)
+internal static unsafe void FastReportsPrintAdapterImpl_Unmanaged_SetInitialPageNumber(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this, int firstPage)
 {
 {
-dtz(*(int*)((nint)@this + 4), firstPage);
+FastReportsPrintAdapterImpl_SetInitialPageNumber(*(int*)((nint)@this + 4), firstPage);
 }
 }
 
@@ -784,7 +784,7 @@ dug(*(int*)((nint)@this + 4));
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-internal static unsafe bool cqo(ATL.cl* str1, char* psz2)
+internal static unsafe bool CString_Equals(ATL.cl* str1, char* psz2)
 {
 int x;
 bool @return;
@@ -800,14 +800,14 @@ internal static unsafe void cqq(std.ui* @this)
 cra(@this);
 }
 
-internal static unsafe uint cqs(std.ui* @this)
+internal static unsafe uint LayoutModificationDataVector_Capacity(std.ui* @this)
 {
 uint @return;
 @return = (uint)(*(int*)((nint)@this + 8) - *(int*)@this >> 3);
 return @return;
 }
 
-internal static unsafe std.ty* cqt(std.ui* @this, std.ty* h)
+internal static unsafe std.ty* LayoutModificationDataVector_Begin(std.ui* @this, std.ty* h)
 {
 std.ty* @return;
 {
@@ -817,7 +817,7 @@ crn(h, *(calbeto.LayoutModificationData**)@this, (std._Container_base0*)@this);
 return @return;
 }
 
-internal static unsafe std.ty* cqu(std.ui* @this, std.ty* h)
+internal static unsafe std.ty* LayoutModificationDataVector_End(std.ui* @this, std.ty* h)
 {
 std.ty* @return;
 {
@@ -827,7 +827,7 @@ crn(h, *(calbeto.LayoutModificationData**)((nint)@this + 4), (std._Container_bas
 return @return;
 }
 
-internal static unsafe uint cqv(std.ui* @this)
+internal static unsafe uint LayoutModificationDataVector_Size(std.ui* @this)
 {
 uint @return;
 @return = (uint)(*(int*)((nint)@this + 4) - *(int*)@this >> 3);
@@ -835,7 +835,7 @@ return @return;
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-internal static unsafe bool cqw(std.ui* @this)
+internal static unsafe bool LayoutModificationDataVector_Empty(std.ui* @this)
 {
 int x;
 bool @return;
@@ -846,7 +846,7 @@ if (*(int*)@this == *(int*)((nint)@this + 4)) x = 1; else x = 0;
 return @return;
 }
 
-internal static unsafe void cqx(std.ui* @this)
+internal static unsafe void LayoutModificationDataVector_Clear(std.ui* @this)
 {
 ekl((std._Container_base0*)@this);
 cqz(@this, *(calbeto.LayoutModificationData**)@this, *(calbeto.LayoutModificationData**)((nint)@this + 4));
@@ -926,7 +926,7 @@ internal static unsafe std.ty* crn(std.ty* @this, calbeto.LayoutModificationData
 {
 {
 *(int*)@this = (int)_Parg;
-clg((std._Iterator_base0*)@this, (void*)_Pvector);
+IteratorBase0_Adopt((std._Iterator_base0*)@this, (void*)_Pvector);
 }
 return @this;
 }
@@ -990,27 +990,27 @@ internal static unsafe void cru(ut* @this, int key, int newValue)
 }
 
 [System.Runtime.CompilerServices.SpecialName]
-internal static unsafe calbeto.ud* crv(calbeto.ud* @this, calbeto.ud* rSmartPtr)
+internal static unsafe calbeto.ud* CPrintDocItemPtr_Construct(calbeto.ud* @this, calbeto.ud* rSmartPtr)
 {
 *(int*)@this = (int)0;
 ctn(@this, *(int*)rSmartPtr);
 return @this;
 }
 
-internal static unsafe void crw(calbeto.ud* @this)
+internal static unsafe void CPrintDocItemPtr_Destruct(calbeto.ud* @this)
 {
 cto(@this);
 }
 
 [System.Runtime.CompilerServices.SpecialName]
-internal static unsafe calbeto.uf* crx(calbeto.uf* @this, calbeto.uf* rSmartPtr)
+internal static unsafe calbeto.uf* DruckDialogOptionenPtr_Construct(calbeto.uf* @this, calbeto.uf* rSmartPtr)
 {
 *(int*)@this = (int)0;
 ctp(@this, *(int*)rSmartPtr);
 return @this;
 }
 
-internal static unsafe void cry(calbeto.uf* @this)
+internal static unsafe void DruckDialogOptionenPtr_Destruct(calbeto.uf* @this)
 {
 ctq(@this);
 }
@@ -1039,14 +1039,14 @@ return @return;
 }
 
 [System.Runtime.CompilerServices.SpecialName]
-internal static unsafe calbeto.ue* csh(calbeto.ue* @this, calbeto.ue* rSmartPtr)
+internal static unsafe calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* @this, calbeto.ue* rSmartPtr)
 {
 *(int*)@this = (int)0;
 cty(@this, *(int*)rSmartPtr);
 return @this;
 }
 
-internal static unsafe void csi(calbeto.ue* e)
+internal static unsafe void CPrintBlockPtr_Destruct(calbeto.ue* e)
 {
 ctz(e);
 }
@@ -1067,27 +1067,27 @@ ekq(A_0, *(int*)((nint)e + 4), *(int*)((nint)e + 8));
 }
 
 [System.Runtime.CompilerServices.SpecialName]
-internal static unsafe calbeto.ug* csr(calbeto.ug* @this, calbeto.ug* rSmartPtr)
+internal static unsafe calbeto.ug* TeddyModulOptionenPtr_Construct(calbeto.ug* @this, calbeto.ug* rSmartPtr)
 {
 *(int*)@this = (int)0;
 cum(@this, *(int*)rSmartPtr);
 return @this;
 }
 
-internal static unsafe void css(calbeto.ug* @this)
+internal static unsafe void TeddyModulOptionenPtr_Destruct(calbeto.ug* @this)
 {
 cun(@this);
 }
 
 [System.Runtime.CompilerServices.SpecialName]
-internal static unsafe calbeto.uh* cst(calbeto.uh* @this, calbeto.uh* rSmartPtr)
+internal static unsafe calbeto.uh* CPrintInterfacePtr_Construct(calbeto.uh* @this, calbeto.uh* rSmartPtr)
 {
 *(int*)@this = (int)0;
 cuo(@this, *(int*)rSmartPtr);
 return @this;
 }
 
-internal static unsafe void csu(calbeto.uh* @this)
+internal static unsafe void CPrintInterfacePtr_Destruct(calbeto.uh* @this)
 {
 cup(@this);
 }
@@ -1136,7 +1136,7 @@ if (@var == null) eki();
 return @return;
 }
 
-internal static unsafe void* ctg(ATL.cl* @this, uint A_0)
+internal static unsafe void* CString_DeletingDestruct(ATL.cl* @this, uint A_0)
 {
 void* @return;
 {
@@ -1157,7 +1157,7 @@ cuh(e, (int)0);
 
 internal static unsafe void ctl(calbeto.ue* e)
 {
-csh(e, (int)0);
+CPrintBlockPtr_Construct(e, (int)0);
 }
 
 internal static unsafe void ctv(uw* @this, calbeto.CPrintBlock* key, ATL.cl* newValue)
@@ -1165,7 +1165,7 @@ internal static unsafe void ctv(uw* @this, calbeto.CPrintBlock* key, ATL.cl* new
 eiv(cvf(@this, key), newValue);
 }
 
-internal static unsafe void ctx(CArchive* ar, calbeto.CPrintBlock** pElements, int nCount)
+internal static unsafe void SerializeElements(CArchive* ar, calbeto.CPrintBlock** pElements, int nCount)
 {
 uint e;
 uint h;
@@ -1206,7 +1206,7 @@ r = (calbeto.CPrintBlock**)((nint)r + (int)(p * 4u));
 }
 }
 
-internal static unsafe calbeto.ue* csh(calbeto.ue* @this, int A_0)
+internal static unsafe calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* @this, int A_0)
 {
 calbeto.ue* @return;
 {
