@@ -30,10 +30,10 @@ internal partial class Module1
 
     /// <summary>
     /// The U1 marshalling returns the bool as a single byte. Any nonzero result from dug counts as
-    /// equal, and zero counts as not equal.
+    /// not equal, and zero counts as equal.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs (System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool StringEquals (ATL.ao *str1, char *psz2)
+    internal static unsafe bool CString_NotEquals (ATL.ao *str1, char *psz2)
     {
         int h;
         if (dug(str1, psz2) != 0) {
@@ -482,8 +482,8 @@ internal partial class Module1
         int h;
         if (*(int*) ((nint)pMsg + 4) == 256 && IsCtrlDown() != 0 && IsShiftDown() == 0) {
             if (*(int*) ((nint)pMsg + 8) == 65) {
-                // Ctrl+A is handed to cvx with this view.
-                cvx(b);
+                // Ctrl+A is handed to ViewOnCommand91 with this view.
+                ViewOnCommand91(b);
                 h = 1;
                 return h;
             }
@@ -507,14 +507,14 @@ internal partial class Module1
 
     /// <summary>
     /// Returns 0 without asking the editor unless both the editor field at offset 204 and the int
-    /// at offset 216 are nonzero. Only then is the editor's change flag for the window from cgq
+    /// at offset 216 are nonzero. Only then is the editor's change flag for the window from CWnd_GetSafeHwnd
     /// returned, so with offset 204 at 0 the result is always 0.
     /// </summary>
     internal static unsafe int ViewIsModified (calbeto.TeddyView* b)
     {
         int h = 0;
         if (*(int*) ((nint)b + 204) != 0 && *(int*) ((nint)b + 216) != 0) {
-            h = TeddyDll_GetChangeFlag(cgq((CWnd*) b));
+            h = TeddyDll_GetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b));
         }
         int l = h;
         return l;
@@ -528,9 +528,9 @@ internal partial class Module1
     {
         if (*(int*) ((nint)b + 204) != 0 && *(int*) ((nint)b + 216) != 0) {
             if (bDirty != 0) {
-                TeddyDll_SetChangeFlag(cgq((CWnd*) b), 1);
+                TeddyDll_SetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b), 1);
             } else {
-                TeddyDll_SetChangeFlag(cgq((CWnd*) b), 0);
+                TeddyDll_SetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b), 0);
             }
         }
         return;
@@ -552,7 +552,7 @@ internal partial class Module1
 
     internal static unsafe void ViewDoDataExchange (calbeto.TeddyView* b, CDataExchange* pDX)
     {
-        cav((CWnd*) b, pDX);
+        CWnd_DoDataExchange((CWnd*) b, pDX);
         return;
     }
 
@@ -564,8 +564,8 @@ internal partial class Module1
     internal static unsafe void ViewOnSetFocus (calbeto.TeddyView* b, CWnd* pOldWnd)
     {
         ebr((CWnd*) b, pOldWnd);
-        TeddyDll_SetUndoMode(cgq((CWnd*) b), 1);
-        TeddyDll_ClearUndoBuffer(cgq((CWnd*) b));
+        TeddyDll_SetUndoMode(CWnd_GetSafeHwnd((CWnd*) b), 1);
+        TeddyDll_ClearUndoBuffer(CWnd_GetSafeHwnd((CWnd*) b));
         ViewUpdateCommandStates(b);
         return;
     }
@@ -593,12 +593,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Queries the editor with its field at offset 204 and the window from cgq. Only the state
+    /// Queries the editor with its field at offset 204 and the window from CWnd_GetSafeHwnd. Only the state
     /// value 2 counts as checked; every other value reads as false.
     /// </summary>
     private static unsafe bool IsCommandChecked (calbeto.TeddyView* b, int command)
     {
-        return TeddyDll_GetCommandCheckState(*(int*) ((nint)b + 204), cgq((CWnd*) b), command) == 2;
+        return TeddyDll_GetCommandCheckState(*(int*) ((nint)b + 204), CWnd_GetSafeHwnd((CWnd*) b), command) == 2;
     }
 
     /// <summary>

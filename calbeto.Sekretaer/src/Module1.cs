@@ -1,12 +1,12 @@
 internal unsafe partial class Module1
 {
     /* Module aboutbox */
-    internal static void cam(calbeto.CAboutBox* b, CDataExchange* pDX)
+    internal static void CAboutBox_DoDataExchange(calbeto.CAboutBox* b, CDataExchange* pDX)
     {
         // Binds four fields of the dialog, counted in 4-byte ints from the object start: controls
-        // at offsets 40 and 69, and strings at 99 and 100. The base exchange through cav has an
+        // at offsets 40 and 69, and strings at 99 and 100. The base exchange through CWnd_DoDataExchange has an
         // empty body, so it contributes nothing.
-        cav((CWnd*)b, pDX);
+        CWnd_DoDataExchange((CWnd*)b, pDX);
         var h0 = pDX;
         var l0 = 57149;
         var t0 = (CWnd*)((int*)b + 40);
@@ -24,19 +24,19 @@ internal unsafe partial class Module1
         var t3 = (ATL.ao*)((int*)b + 100);
         DDX_Text(h3, l3, t3);
     }
-    internal static AFX_MSGMAP* can(calbeto.CAboutBox* b)
+    internal static AFX_MSGMAP* CAboutBox_GetMessageMap(calbeto.CAboutBox* b)
     {
         return cao();
     }
 
     /* Module class CDialog */
-    internal static int caq(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
+    internal static int CDialog_Create(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return caq(b, (ushort)nIDTemplate, pParentWnd);
+        return CDialog_Create(b, (ushort)nIDTemplate, pParentWnd);
     }
 
     /* Module class CBitmap */
-    internal static HBITMAP__* car(CBitmap* b)
+    internal static HBITMAP__* CBitmap_GetSafeHandle(CBitmap* b)
     {
         // A null object gives a null handle. Otherwise the handle is the int stored just after the
         // object's first int.
@@ -48,13 +48,13 @@ internal unsafe partial class Module1
     {
         return SendMessageW(hWnd, Msg, wParam, lParam);
     }
-    internal static HBITMAP__* cas(CStatic* b, HBITMAP__* hBitmap)
+    internal static HBITMAP__* CStatic_SetBitmap(CStatic* b, HBITMAP__* hBitmap)
     {
         // The window handle of every CWnd wrapper here is read from int offset 8. The bitmap goes
         // in lParam, and the returned value is cast back to a bitmap handle.
         return (HBITMAP__*)SendMessage((HWND__*)*((int*)b + 8), 370u, 0u, (int)hBitmap);
     }
-    internal static int cat(CBitmap* b, uint nIDResource)
+    internal static int CBitmap_LoadBitmap(CBitmap* b, uint nIDResource)
     {
         // nIDResource is cut to 16 bits for both the resource lookup (type 2) and the load, so IDs
         // above 65535 lose their high bits. The loaded handle is passed to dri together with the
@@ -63,7 +63,7 @@ internal unsafe partial class Module1
     }
 
     /* Module class CWnd */
-    internal static void cav(CWnd* b, CDataExchange* pDX)
+    internal static void CWnd_DoDataExchange(CWnd* b, CDataExchange* pDX)
     {
     }
 
@@ -90,16 +90,16 @@ internal unsafe partial class Module1
     {
         delete(p);
     }
-    internal static void cbh(CObject* b, CArchive* ar)
+    internal static void CObject_Serialize(CObject* b, CArchive* ar)
     {
     }
     internal static void cbi(CObject* b)
     {
     }
-    internal static void cbj(CObject* b, CDumpContext* dc)
+    internal static void CObject_Dump(CObject* b, CDumpContext* dc)
     {
     }
-    internal static bool cbl(calbeto.CSekretaerDoc* b)
+    internal static bool CSekretaerDoc_GetOpenedFlag(calbeto.CSekretaerDoc* b)
     {
         // Reads one byte at byte offset 216 of the document object. Any nonzero value counts as
         // true.
@@ -109,21 +109,21 @@ internal unsafe partial class Module1
     {
         return dst();
     }
-    internal static AFX_MSGMAP* cbq(calbeto.CChildFrame* b)
+    internal static AFX_MSGMAP* CChildFrame_GetMessageMap(calbeto.CChildFrame* b)
     {
         return cbr();
     }
-    internal static int cbv(calbeto.CChildFrame* b, tagCREATESTRUCTW* cs)
+    internal static int CChildFrame_PreCreateWindow(calbeto.CChildFrame* b, tagCREATESTRUCTW* cs)
     {
         return dsr((CMDIChildWndEx*)b, cs);
     }
 
     /// <summary>
-    /// bShow and nStatus are dropped here and again in cch, which only calls dsk.
+    /// bShow and nStatus are dropped here and again in CWnd_OnShowWindow, which only calls dsk.
     /// </summary>
-    internal static void cbx(calbeto.CChildFrame* b, int bShow, uint nStatus)
+    internal static void CChildFrame_OnShowWindow(calbeto.CChildFrame* b, int bShow, uint nStatus)
     {
-        cch((CWnd*)b, bShow, nStatus);
+        CWnd_OnShowWindow((CWnd*)b, bShow, nStatus);
     }
     internal static void cby(calbeto.CChildFrame* b)
     {
@@ -162,7 +162,7 @@ internal unsafe partial class Module1
     {
         return 0;
     }
-    internal static void cch(CWnd* b, int bShow, uint nStatus)
+    internal static void CWnd_OnShowWindow(CWnd* b, int bShow, uint nStatus)
     {
         dsk(b);
     }
@@ -171,7 +171,7 @@ internal unsafe partial class Module1
         // The application pointer is the second int of the module state structure.
         return (CWinApp*)*((int*)AfxGetModuleState() + 1);
     }
-    internal static CDocument* cci(CView* b)
+    internal static CDocument* CView_GetDocument(CView* b)
     {
         // The view's document pointer is stored at int offset 29 of the view object.
         return (CDocument*)*((int*)b + 29);
@@ -181,11 +181,11 @@ internal unsafe partial class Module1
     {
         return @new(nSize);
     }
-    internal static void ccn(calbeto.CFormatDlg* b, CDataExchange* pDX)
+    internal static void CFormatDlg_DoDataExchange(calbeto.CFormatDlg* b, CDataExchange* pDX)
     {
         // Binds the strings at offsets 37 and 38 to controls 55007 and 55008. The int at offset
         // 39, set by ccr and ccs, is not exchanged here.
-        cav((CWnd*)b, pDX);
+        CWnd_DoDataExchange((CWnd*)b, pDX);
         var h0 = pDX;
         var l0 = 55007;
         var t0 = (ATL.ao*)((int*)b + 37);
@@ -195,7 +195,7 @@ internal unsafe partial class Module1
         var t1 = (ATL.ao*)((int*)b + 38);
         DDX_Text(h1, l1, t1);
     }
-    internal static AFX_MSGMAP* cco(calbeto.CFormatDlg* b)
+    internal static AFX_MSGMAP* CFormatDlg_GetMessageMap(calbeto.CFormatDlg* b)
     {
         return ccp();
     }
@@ -216,10 +216,10 @@ internal unsafe partial class Module1
         *((int*)b + 39) = 0;
         dsu((CDialog*)b);
     }
-    internal static void ccw(calbeto.CManagerDlg* b, CDataExchange* pDX)
+    internal static void CManagerDlg_DoDataExchange(calbeto.CManagerDlg* b, CDataExchange* pDX)
     {
         // Offset 95 receives a check state through DDX_Check rather than a control binding.
-        cav((CWnd*)b, pDX);
+        CWnd_DoDataExchange((CWnd*)b, pDX);
         var h0 = pDX;
         var l0 = 55024;
         var t0 = (CWnd*)((int*)b + 37);
@@ -233,14 +233,14 @@ internal unsafe partial class Module1
         var t2 = (int*)((int*)b + 95);
         DDX_Check(h2, l2, t2);
     }
-    internal static AFX_MSGMAP* ccx(calbeto.CManagerDlg* b)
+    internal static AFX_MSGMAP* CManagerDlg_GetMessageMap(calbeto.CManagerDlg* b)
     {
         return ccy();
     }
-    internal static void cdc(calbeto.CManagerDlg* b, uint nState, CWnd* pWndOther, int bMinimized)
+    internal static void CManagerDlg_OnActivate(calbeto.CManagerDlg* b, uint nState, CWnd* pWndOther, int bMinimized)
     {
-        // dsk runs first through cdh; the pending-work check follows it.
-        cdh((CWnd*)b, nState, pWndOther, bMinimized);
+        // dsk runs first through CWnd_OnActivate; the pending-work check follows it.
+        CWnd_OnActivate((CWnd*)b, nState, pWndOther, bMinimized);
         if (nState == 1u || nState == 2u)
         {
             // The flag at offset 107 is cleared before the work is started, so it runs once per
@@ -253,7 +253,7 @@ internal unsafe partial class Module1
                 if (bPost == 0)
                     cde(b, 0, 0);
                 else
-                    cdg((CWnd*)b, 1034, 0, 0);
+                    CWnd_PostMessage((CWnd*)b, 1034, 0, 0);
             }
         }
     }
@@ -264,7 +264,7 @@ internal unsafe partial class Module1
         // twice.
         dsv((CWnd*)b);
         if (*((int*)b + 105) != 0)
-            cdf((CWnd*)b, 11);
+            CWnd_KillTimer((CWnd*)b, 11);
         if (*((int*)b + 106) != 0)
             delete((void*)*((int*)b + 106));
         *((int*)b + 106) = 0;
@@ -273,21 +273,21 @@ internal unsafe partial class Module1
     {
         return 0;
     }
-    internal static int cdf(CWnd* b, uint nIDEvent)
+    internal static int CWnd_KillTimer(CWnd* b, uint nIDEvent)
     {
         return KillTimer((HWND__*)*((int*)b + 8), nIDEvent);
     }
-    internal static int cdg(CWnd* b, uint message, uint wParam, int lParam)
+    internal static int CWnd_PostMessage(CWnd* b, uint message, uint wParam, int lParam)
     {
         return PostMessageW((HWND__*)*((int*)b + 8), message, wParam, lParam);
     }
-    internal static void cdh(CWnd* b, uint nState, CWnd* pWndOther, int bMinimized)
+    internal static void CWnd_OnActivate(CWnd* b, uint nState, CWnd* pWndOther, int bMinimized)
     {
         dsk(b);
     }
-    internal static void cdo(calbeto.CNamenDlg* b, CDataExchange* pDX)
+    internal static void CNamenDlg_DoDataExchange(calbeto.CNamenDlg* b, CDataExchange* pDX)
     {
-        cav((CWnd*)b, pDX);
+        CWnd_DoDataExchange((CWnd*)b, pDX);
         var h0 = pDX;
         var l0 = 55015;
         var t0 = (CWnd*)((int*)b + 43);
@@ -302,16 +302,16 @@ internal unsafe partial class Module1
         if (*(int*)pDX != 0)
         {
             // The array is resized to the list's item count, so each slot i can be passed to dtm
-            // together with list index i. A zero or negative count clears the array through ceh,
+            // together with list index i. A zero or negative count clears the array through CStringArray_RemoveAll,
             // and the loop then does not run.
-            var items = cei((CListBox*)((int*)b + 43));
+            var items = CListBox_GetCount((CListBox*)((int*)b + 43));
             if (items > 0)
             {
                 dtn((CStringArray*)((int*)b + 38), items, -1);
             }
             else
             {
-                ceh((CStringArray*)((int*)b + 38));
+                CStringArray_RemoveAll((CStringArray*)((int*)b + 38));
             }
             for (int i = 0; i < items; ++i)
             {
@@ -320,19 +320,19 @@ internal unsafe partial class Module1
         }
         else
         {
-            // Each array string is added in array order through ced. The list is not emptied
+            // Each array string is added in array order through CListBox_AddString. The list is not emptied
             // first, so strings already present stay in it.
-            for (int i = 0; i < cee((CStringArray*)((int*)b + 38)); ++i)
+            for (int i = 0; i < CStringArray_GetSize((CStringArray*)((int*)b + 38)); ++i)
             {
-                ced((CListBox*)((int*)b + 43), dsa((ATL.br*)ceg((CStringArray*)((int*)b + 38), i)));
+                CListBox_AddString((CListBox*)((int*)b + 43), dsa((ATL.br*)ceg((CStringArray*)((int*)b + 38), i)));
             }
         }
     }
-    internal static AFX_MSGMAP* cdp(calbeto.CNamenDlg* b)
+    internal static AFX_MSGMAP* CNamenDlg_GetMessageMap(calbeto.CNamenDlg* b)
     {
         return cdq();
     }
-    internal static int cdr(calbeto.CNamenDlg* b, tagMSG* pMsg)
+    internal static int CNamenDlg_PreTranslateMessage(calbeto.CNamenDlg* b, tagMSG* pMsg)
     {
         // Only messages 256 and 257 are inspected. The window handle of a control member is read
         // at its offset plus 8.
@@ -358,42 +358,42 @@ internal unsafe partial class Module1
     }
     internal static void cdw(calbeto.CNamenDlg* b)
     {
-        // With index -1 and 0 the message is applied to all items. cdy sends bSelect as wParam and
+        // With index -1 and 0 the message is applied to all items. CListBox_SetSel sends bSelect as wParam and
         // nIndex as lParam, the reverse of its parameter order.
-        cdy((CListBox*)((int*)b + 43), -1, 0);
+        CListBox_SetSel((CListBox*)((int*)b + 43), -1, 0);
     }
-    internal static int cdx(CListBox* b, int nStartAfter, char* lpszItem)
+    internal static int CListBox_FindString(CListBox* b, int nStartAfter, char* lpszItem)
     {
         // Pointer arguments are cast to int for lParam, so these wrappers assume 32-bit pointers.
         return SendMessage((HWND__*)*((int*)b + 8), 399u, (uint)nStartAfter, (int)lpszItem);
     }
-    internal static int cdy(CListBox* b, int nIndex, int bSelect)
+    internal static int CListBox_SetSel(CListBox* b, int nIndex, int bSelect)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 389u, (uint)bSelect, nIndex);
     }
-    internal static int cdz(CListBox* b, uint nIndex)
+    internal static int CListBox_DeleteString(CListBox* b, uint nIndex)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 386u, nIndex, 0);
     }
-    internal static int cea(CListBox* b, int nMaxItems, int* rgIndex)
+    internal static int CListBox_GetSelItems(CListBox* b, int nMaxItems, int* rgIndex)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 401u, (uint)nMaxItems, (int)rgIndex);
     }
 
-    internal static int ceb(CListBox* b)
+    internal static int CListBox_GetSelCount(CListBox* b)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 400u, 0u, 0);
     }
 
-    internal static int cec(CListBox* b, int nIndexStart, char* lpszFind)
+    internal static int CListBox_FindStringExact(CListBox* b, int nIndexStart, char* lpszFind)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 418u, (uint)nIndexStart, (int)lpszFind);
     }
-    internal static int ced(CListBox* b, char* lpszItem)
+    internal static int CListBox_AddString(CListBox* b, char* lpszItem)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 384u, 0u, (int)lpszItem);
     }
-    internal static int cee(CStringArray* b)
+    internal static int CStringArray_GetSize(CStringArray* b)
     {
         // CStringArray keeps its element pointer at int offset 1 and its count at int offset 2.
         return *((int*)b + 2);
@@ -410,23 +410,23 @@ internal unsafe partial class Module1
     {
         return cef(b, nIndex);
     }
-    internal static void ceh(CStringArray* b)
+    internal static void CStringArray_RemoveAll(CStringArray* b)
     {
-        // Clearing is a resize to 0 with a grow-by of -1, the same call cdo uses for a positive
+        // Clearing is a resize to 0 with a grow-by of -1, the same call CNamenDlg_DoDataExchange uses for a positive
         // count.
         dtn(b, 0, -1);
     }
-    internal static int cei(CListBox* b)
+    internal static int CListBox_GetCount(CListBox* b)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 395u, 0u, 0);
     }
-    internal static AFX_MSGMAP* cel(calbeto.CPlatzhalterDlg* b)
+    internal static AFX_MSGMAP* CPlatzhalterDlg_GetMessageMap(calbeto.CPlatzhalterDlg* b)
     {
         return cem();
     }
-    internal static void ceq(calbeto.CPlatzhalterDlg* b, CDataExchange* pDX)
+    internal static void CPlatzhalterDlg_DoDataExchange(calbeto.CPlatzhalterDlg* b, CDataExchange* pDX)
     {
-        cav((CWnd*)b, pDX);
+        CWnd_DoDataExchange((CWnd*)b, pDX);
         var h0 = pDX;
         var l0 = 55021;
         // Five controls are bound at offsets 55, 91, 120, 149 and 178. ID 55019 is used twice:
@@ -457,9 +457,9 @@ internal unsafe partial class Module1
     internal static void cez(calbeto.CPlatzhalterDlg* b)
     {
         // Reads the check state of the button at offset 120 and stores any nonzero state as
-        // exactly 1 at offset 207. This is the same field ceq fills through DDX_Check. The list at
-        // offset 149 is then passed to cfs before cex runs.
-        if (cfb((CButton*)((int*)b + 120)) == 0)
+        // exactly 1 at offset 207. This is the same field CPlatzhalterDlg_DoDataExchange fills through DDX_Check. The list at
+        // offset 149 is then passed to CListBox_ResetContent before cex runs.
+        if (CButton_GetCheck((CButton*)((int*)b + 120)) == 0)
         {
             *((int*)b + 207) = 0;
         }
@@ -467,14 +467,14 @@ internal unsafe partial class Module1
         {
             *((int*)b + 207) = 1;
         }
-        cfs((CListBox*)((int*)b + 149));
+        CListBox_ResetContent((CListBox*)((int*)b + 149));
         cex(b);
     }
-    internal static int cfb(CButton* b)
+    internal static int CButton_GetCheck(CButton* b)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 240u, 0u, 0);
     }
-    internal static bool cfc(ATL.ao* str1, ATL.ao* str2)
+    internal static bool CString_Equals(ATL.ao* str1, ATL.ao* str2)
     {
         // Equal means dug returned 0. The second string is first converted through dsa so both
         // overloads compare against a character pointer.
@@ -484,47 +484,47 @@ internal unsafe partial class Module1
         }
         return false;
     }
-    internal static void cfd(CWnd* b)
+    internal static void CWnd_UpdateWindow(CWnd* b)
     {
         UpdateWindow((HWND__*)*((int*)b + 8));
     }
-    internal static void cfe(CWnd* b, tagRECT* lpRect, int bErase)
+    internal static void CWnd_InvalidateRect(CWnd* b, tagRECT* lpRect, int bErase)
     {
         InvalidateRect((HWND__*)*((int*)b + 8), lpRect, bErase);
     }
-    internal static void cff(CWnd* b, int bErase)
+    internal static void CWnd_Invalidate(CWnd* b, int bErase)
     {
         InvalidateRect((HWND__*)*((int*)b + 8), null, bErase);
     }
-    internal static int cfg(CListBox* b, int nIndex, tagRECT* lpRect)
+    internal static int CListBox_GetItemRect(CListBox* b, int nIndex, tagRECT* lpRect)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 408u, (uint)nIndex, (int)lpRect);
     }
-    internal static void cfh(CWnd* b, tagRECT* lpRect)
+    internal static void CWnd_ValidateRect(CWnd* b, tagRECT* lpRect)
     {
         ValidateRect((HWND__*)*((int*)b + 8), lpRect);
     }
-    internal static int cfi(CListBox* b, int nIndex)
+    internal static int CListBox_SetTopIndex(CListBox* b, int nIndex)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 407u, (uint)nIndex, 0);
     }
-    internal static int cfj(CListBox* b, int nIndex, uint dwItemData)
+    internal static int CListBox_SetItemData(CListBox* b, int nIndex, uint dwItemData)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 410u, (uint)nIndex, (int)dwItemData);
     }
-    internal static int cfk(CListBox* b, int nIndex, char* lpszItem)
+    internal static int CListBox_InsertString(CListBox* b, int nIndex, char* lpszItem)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 385u, (uint)nIndex, (int)lpszItem);
     }
-    internal static void cfl(CWnd* b, int bRedraw)
+    internal static void CWnd_SetRedraw(CWnd* b, int bRedraw)
     {
         SendMessage((HWND__*)*((int*)b + 8), 11u, (uint)bRedraw, 0);
     }
-    internal static int cfm(CListBox* b)
+    internal static int CListBox_GetTopIndex(CListBox* b)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 398u, 0u, 0);
     }
-    internal static int cfn(CRect* b)
+    internal static int CRect_IsRectNull(CRect* b)
     {
         // Returns 1 only when all four ints of the rectangle are zero. Any nonzero edge gives 0.
         if (*(int*)b == 0 && *((int*)b + 2) == 0 && *((int*)b + 1) == 0 && *((int*)b + 3) == 0)
@@ -537,31 +537,31 @@ internal unsafe partial class Module1
         // without copying.
         return (tagRECT*)b;
     }
-    internal static int cfp(CWnd* b, tagRECT* lpRect, int bErase)
+    internal static int CWnd_GetUpdateRect(CWnd* b, tagRECT* lpRect, int bErase)
     {
         return GetUpdateRect((HWND__*)*((int*)b + 8), lpRect, bErase);
     }
-    internal static uint cfq(CListBox* b, int nIndex)
+    internal static uint CListBox_GetItemData(CListBox* b, int nIndex)
     {
         return (uint)SendMessage((HWND__*)*((int*)b + 8), 409u, (uint)nIndex, 0);
     }
-    internal static void cfr(CMapStringToString* b, char* key, char* newValue)
+    internal static void CMapStringToString_SetAt(CMapStringToString* b, char* key, char* newValue)
     {
         // dty yields the value slot for the key, and drr assigns the new value into it.
         drr(dty(b, key), newValue);
     }
 
-    internal static void cfs(CListBox* b)
+    internal static void CListBox_ResetContent(CListBox* b)
     {
         SendMessage((HWND__*)*((int*)b + 8), 388u, 0u, 0);
     }
 
-    internal static void cft(CStringArray* b, int nIndex, ATL.ao* newElement)
+    internal static void CStringArray_SetAt(CStringArray* b, int nIndex, ATL.ao* newElement)
     {
         // The index is bounds-checked through cef, so an invalid index throws instead of writing.
         drr(cef(b, nIndex), newElement);
     }
-    internal static void cfu(CMapStringToPtr* b, char* key, void* newValue)
+    internal static void CMapStringToPtr_SetAt(CMapStringToPtr* b, char* key, void* newValue)
     {
         *(int*)dub(b, key) = (int)newValue;
     }
@@ -573,7 +573,7 @@ internal unsafe partial class Module1
     }
     // CString
 
-    internal static bool cfc(ATL.ao* str1, char* psz2)
+    internal static bool CString_Equals(ATL.ao* str1, char* psz2)
     {
         if (dug(str1, psz2) == 0)
             return true;
@@ -581,31 +581,31 @@ internal unsafe partial class Module1
     }
     // CComboBox
 
-    internal static int cfw(CComboBox* b)
+    internal static int CComboBox_GetCurSel(CComboBox* b)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 327u, 0u, 0);
     }
-    internal static int cfx(CComboBox* b, int nSelect)
+    internal static int CComboBox_SetCurSel(CComboBox* b, int nSelect)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 334u, (uint)nSelect, 0);
     }
-    internal static int cfy(CComboBox* b, int nIndexStart, char* lpszFind)
+    internal static int CComboBox_FindStringExact(CComboBox* b, int nIndexStart, char* lpszFind)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 344u, (uint)nIndexStart, (int)lpszFind);
     }
-    internal static int cfz(CListBox* b)
+    internal static int CListBox_GetCurSel(CListBox* b)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 392u, 0u, 0);
     }
-    internal static int cga(CListBox* b, int nSelect)
+    internal static int CListBox_SetCurSel(CListBox* b, int nSelect)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 390u, (uint)nSelect, 0);
     }
-    internal static int cgb(CComboBox* b, int nIndex, uint dwItemData)
+    internal static int CComboBox_SetItemData(CComboBox* b, int nIndex, uint dwItemData)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 337u, (uint)nIndex, (int)dwItemData);
     }
-    internal static int cgc(CComboBox* b, char* lpszString)
+    internal static int CComboBox_AddString(CComboBox* b, char* lpszString)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 323u, 0u, (int)lpszString);
     }
@@ -617,7 +617,7 @@ internal unsafe partial class Module1
     {
         return cgd(b, message, wParam, lParam);
     }
-    internal static void cgf(CWnd* b, tagRECT* lpRect)
+    internal static void CWnd_GetWindowRect(CWnd* b, tagRECT* lpRect)
     {
         GetWindowRect((HWND__*)*((int*)b + 8), lpRect);
     }
@@ -626,7 +626,7 @@ internal unsafe partial class Module1
     /// The four ints are left, top, right and bottom in that order. The overload below fills them
     /// from l, t, r and b.
     /// </summary>
-    internal static CRect* cgg(CRect* b)
+    internal static CRect* CRect_Construct(CRect* b)
     {
         *((int*)b + 0) = 0;
         *((int*)b + 1) = 0;
@@ -634,7 +634,7 @@ internal unsafe partial class Module1
         *((int*)b + 3) = 0;
         return b;
     }
-    internal static CRect* cgg(CRect* h, int l, int t, int r, int b)
+    internal static CRect* CRect_Construct(CRect* h, int l, int t, int r, int b)
     {
         *((int*)h + 0) = l;
         *((int*)h + 1) = t;
@@ -645,21 +645,21 @@ internal unsafe partial class Module1
 
     // Trennzeichen
 
-    internal static AFX_MSGMAP* cgn(calbeto.CTrennzeichenDlg* b)
+    internal static AFX_MSGMAP* CTrennzeichenDlg_GetMessageMap(calbeto.CTrennzeichenDlg* b)
     {
         return cgo();
     }
-    internal static int cgp(calbeto.CTrennzeichenDlg* b)
+    internal static int CTrennzeichenDlg_OnInitDialog(calbeto.CTrennzeichenDlg* b)
     {
         drq((CDialog*)b);
         // Sends message 197 with wParam 1 to controls 55004 and 55005 after dialog initialisation
-        // through drq. A missing control yields a null handle through cgq instead of a fault.
+        // through drq. A missing control yields a null handle through CWnd_GetSafeHwnd instead of a fault.
         // Returning 1 leaves focus handling to the default.
-        SendMessage(cgq(duj((CWnd*)b, 55004)), 197u, 1u, 0);
-        SendMessage(cgq(duj((CWnd*)b, 55005)), 197u, 1u, 0);
+        SendMessage(CWnd_GetSafeHwnd(duj((CWnd*)b, 55004)), 197u, 1u, 0);
+        SendMessage(CWnd_GetSafeHwnd(duj((CWnd*)b, 55005)), 197u, 1u, 0);
         return 1;
     }
-    internal static HWND__* cgq(CWnd* b)
+    internal static HWND__* CWnd_GetSafeHwnd(CWnd* b)
     {
         if (b == null) 
             return null;
@@ -671,12 +671,12 @@ internal unsafe partial class Module1
     }
 
     // Gauge
-    internal static void cgu(calbeto.CGauge* b, CDataExchange* pDX)
+    internal static void CGauge_DoDataExchange(calbeto.CGauge* b, CDataExchange* pDX)
     {
-        cav((CWnd*)b, pDX);
+        CWnd_DoDataExchange((CWnd*)b, pDX);
         var h0 = pDX;
         var l0 = 55001;
-        // Binds the control at offset 42 as the one chc and che drive, binds ID 2 to the control
+        // Binds the control at offset 42 as the one CGauge_OnInitDialog and CGauge_SetPos drive, binds ID 2 to the control
         // at offset 71 that chi enables or disables, and binds the status string at offset 100 to
         // control 55000.
         var t0 = (CWnd*)((int*)b + 42);
@@ -690,15 +690,15 @@ internal unsafe partial class Module1
         var t2 = (ATL.ao*)((int*)b + 100);
         DDX_Text(h2, l2, t2);
     }
-    internal static AFX_MSGMAP* cgv(calbeto.CGauge* b)
+    internal static AFX_MSGMAP* CGauge_GetMessageMap(calbeto.CGauge* b)
     {
         return cgw();
     }
-    internal static int cgz(calbeto.CGauge* b, CWnd* pParent)
+    internal static int CGauge_Create(calbeto.CGauge* b, CWnd* pParent)
     {
         // Creates the dialog from template 32386 and zeros the flags at offsets 40 and 41. Offset
         // 41 controls whether chb calls dta on the main window with 1 before duq.
-        var h = caq((CDialog*)b, 32386u, pParent);
+        var h = CDialog_Create((CDialog*)b, 32386u, pParent);
         *((int*)b + 40) = 0;
         *((int*)b + 41) = 0;
         return h;
@@ -709,16 +709,16 @@ internal unsafe partial class Module1
             dta(AfxGetMainWnd(), 1);
         return duq((CWnd*)b);
     }
-    internal static int chc(calbeto.CGauge* b)
+    internal static int CGauge_OnInitDialog(calbeto.CGauge* b)
     {
         drq((CDialog*)b);
-        // The progress range is set to 0 to 100 to match the percentage che computes. chm packs
+        // The progress range is set to 0 to 100 to match the percentage CGauge_SetPos computes. CProgressCtrl_SetRange packs
         // the lower bound into the low 16 bits of lParam and the upper bound into the high 16
         // bits, so 0 and 100 give 100 << 16.
-        chm((CProgressCtrl*)((int*)b + 42), 0, 100);
+        CProgressCtrl_SetRange((CProgressCtrl*)((int*)b + 42), 0, 100);
         return 1;
     }
-    internal static void chd(calbeto.CGauge* b, int von, int bis)
+    internal static void CGauge_SetRange(calbeto.CGauge* b, int von, int bis)
     {
         // A range with bis not above von is ignored and the previous bounds stay.
         if (bis <= von)
@@ -726,17 +726,17 @@ internal unsafe partial class Module1
         *((int*)b + 37) = von;
         *((int*)b + 38) = bis;
     }
-    internal static void che(calbeto.CGauge* b, int Wert)
+    internal static void CGauge_SetPos(calbeto.CGauge* b, int Wert)
     {
         // The position is (Wert - von) * 100 / (bis - von). For example,
         // von 0, bis 200 and Wert 50 give 25, while von 100, bis 300 and Wert 150 give 25. A zero
         // range shows 100.
         int range = *((int*)b + 38) - *((int*)b + 37);
-        chl((CProgressCtrl*)((int*)b + 42), range != 0 ? (Wert - *((int*)b + 37)) * 100 / range : 100);
+        CProgressCtrl_SetPos((CProgressCtrl*)((int*)b + 42), range != 0 ? (Wert - *((int*)b + 37)) * 100 / range : 100);
     }
-    internal static void chf(calbeto.CGauge* b, ATL.ao* pStatus)
+    internal static void CGauge_SetStatus(calbeto.CGauge* b, ATL.ao* pStatus)
     {
-        // A null status is ignored. Otherwise the text is copied into the field that cgu binds to
+        // A null status is ignored. Otherwise the text is copied into the field that CGauge_DoDataExchange binds to
         // control 55000, and drk is then called with 0.
         if (pStatus == null)
             return;
@@ -766,11 +766,11 @@ internal unsafe partial class Module1
     {
         return DispatchMessageW(lpMsg);
     }
-    internal static int chl(CProgressCtrl* b, int nPos)
+    internal static int CProgressCtrl_SetPos(CProgressCtrl* b, int nPos)
     {
         return SendMessage((HWND__*)*((int*)b + 8), 1026u, (uint)nPos, 0);
     }
-    internal static void chm(CProgressCtrl* b, short nLower, short nUpper)
+    internal static void CProgressCtrl_SetRange(CProgressCtrl* b, short nLower, short nUpper)
     {
         // Each bound is cast to ushort before packing, so a negative lower bound does not spill
         // into the high half.
@@ -799,11 +799,11 @@ internal unsafe partial class Module1
     {
         return dvz();
     }
-    internal static AFX_MSGMAP* cib(calbeto.CMainFrame* b)
+    internal static AFX_MSGMAP* CMainFrame_GetMessageMap(calbeto.CMainFrame* b)
     {
         return cic();
     }
-    internal static int cii(calbeto.CMainFrame* b, tagCREATESTRUCTW* cs)
+    internal static int CMainFrame_PreCreateWindow(calbeto.CMainFrame* b, tagCREATESTRUCTW* cs)
     {
         // If dvk fails, 0 is returned and the structure is left as dvk left it. On success the
         // whole style is replaced by a fixed value, dropping any bits set before.
@@ -826,7 +826,7 @@ internal unsafe partial class Module1
     {
         dvj((CMDIFrameWndEx*)b);
     }
-    internal static void cip(calbeto.CMainFrame* b, uint dwData, uint nCmd)
+    internal static void CMainFrame_WinHelp(calbeto.CMainFrame* b, uint dwData, uint nCmd)
     {
         // Only dwData is used; the frame and nCmd are ignored.
         duv(dwData);
@@ -870,7 +870,7 @@ internal unsafe partial class Module1
     internal static int cjb(CMDIFrameWndEx* b, CMFCPopupMenu* pMenuPane, uint uiToolbarID)
     {
         // The frame-implementation part of the object lives at int offset 207 and is shared with
-        // cjj through cji.
+        // CMDIFrameWndEx_EnablePaneMenu through cji.
         duu((CFrameImpl*)((int*)b + 207), pMenuPane, uiToolbarID);
         return 1;
     }
@@ -882,19 +882,19 @@ internal unsafe partial class Module1
     {
         return (uint)*((int*)b + 50);
     }
-    internal static void* cje(CGdiObject* b)
+    internal static void* CGdiObject_GetSafeHandle(CGdiObject* b)
     {
-        // Like car, this returns null for a null object and otherwise the handle at int offset 1.
-        // cjf relies on this so that a null region passes a null region handle to RedrawWindow.
+        // Like CBitmap_GetSafeHandle, this returns null for a null object and otherwise the handle at int offset 1.
+        // CWnd_RedrawWindow relies on this so that a null region passes a null region handle to RedrawWindow.
         if (b == null)
             return null;
         return (void*)*((int*)b + 1);
     }
-    internal static int cjf(CWnd* b, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
+    internal static int CWnd_RedrawWindow(CWnd* b, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
     {
-        return RedrawWindow((HWND__*)*((int*)b + 8), lpRectUpdate, (HRGN__*)cje((CGdiObject*)prgnUpdate), flags);
+        return RedrawWindow((HWND__*)*((int*)b + 8), lpRectUpdate, (HRGN__*)CGdiObject_GetSafeHandle((CGdiObject*)prgnUpdate), flags);
     }
-    internal static CWaitCursor* cjh(CWaitCursor* b)
+    internal static CWaitCursor* CWaitCursor_Construct(CWaitCursor* b)
     {
         // dve is called on the application object, and the cursor object itself is returned
         // unchanged without any field being set.
@@ -906,7 +906,7 @@ internal unsafe partial class Module1
         *((int*)b + 6) = (int)uiViewMenuEntryID;
         *((int*)b + 14) = bViewMenuShowsToolbarsOnly;
     }
-    internal static void cjj(CMDIFrameWndEx* b, int bEnable, uint uiCustomizeCmd, ATL.ao* strCustomizeLabel, uint uiViewToolbarsMenuEntryID, int bContextMenuShowsToolbarsOnly, int bViewMenuShowsToolbarsOnly)
+    internal static void CMDIFrameWndEx_EnablePaneMenu(CMDIFrameWndEx* b, int bEnable, uint uiCustomizeCmd, ATL.ao* strCustomizeLabel, uint uiViewToolbarsMenuEntryID, int bContextMenuShowsToolbarsOnly, int bViewMenuShowsToolbarsOnly)
     {
         // The customize settings go to the docking manager at int offset 83. The view-menu
         // settings go to the frame implementation at 207, and each part receives its own
@@ -918,18 +918,18 @@ internal unsafe partial class Module1
     {
         *cae = bValue;
     }
-    internal static HICON__* cjl(CWinApp* b, uint nIDResource)
+    internal static HICON__* CWinApp_LoadIcon(CWinApp* b, uint nIDResource)
     {
-        // Same lookup as cat, with resource type 14 and the ID cut to 16 bits.
+        // Same lookup as CBitmap_LoadBitmap, with resource type 14 and the ID cut to 16 bits.
         return LoadIconW(AfxFindResourceHandle((ushort)nIDResource, 14), (ushort)nIDResource);
     }
-    internal static HICON__* cjm(CWnd* b, HICON__* hIcon, int bBigIcon)
+    internal static HICON__* CWnd_SetIcon(CWnd* b, HICON__* hIcon, int bBigIcon)
     {
         // bBigIcon goes in wParam and the icon in lParam. The returned value is cast back to an
         // icon handle.
         return (HICON__*)SendMessage((HWND__*)*((int*)b + 8), 128u, (uint)bBigIcon, (int)hIcon);
     }
-    internal static AFX_MSGMAP* cjr(calbeto.CPlatzhalter* b)
+    internal static AFX_MSGMAP* CPlatzhalter_GetMessageMap(calbeto.CPlatzhalter* b)
     {
         return cjs();
     }
@@ -937,23 +937,23 @@ internal unsafe partial class Module1
     {
         dsu((CDialog*)b);
     }
-    internal static int cjv(calbeto.CPlatzhalter* b)
+    internal static int CPlatzhalter_OnInitDialog(calbeto.CPlatzhalter* b)
     {
         drq((CDialog*)b);
-        // The window pointer stored at offset 37 is turned into a handle through cgq, so a null
-        // pointer passes a null handle. The list at offset 43 is passed to cfs, then each string
+        // The window pointer stored at offset 37 is turned into a handle through CWnd_GetSafeHwnd, so a null
+        // pointer passes a null handle. The list at offset 43 is passed to CListBox_ResetContent, then each string
         // of the array at offset 38 is added once, in order, and dwe is called with 0 before
         // returning 1.
-        TeddyDll_IsTeddyWnd(cgq((CWnd*)*((int*)b + 37)));
-        cfs((CListBox*)((int*)b + 43));
-        for (int i = 0; i < cee((CStringArray*)((int*)b + 38)); ++i)
+        TeddyDll_IsTeddyWnd(CWnd_GetSafeHwnd((CWnd*)*((int*)b + 37)));
+        CListBox_ResetContent((CListBox*)((int*)b + 43));
+        for (int i = 0; i < CStringArray_GetSize((CStringArray*)((int*)b + 38)); ++i)
         {
-            ced((CListBox*)((int*)b + 43), dsa((ATL.br*)cfv((CStringArray*)((int*)b + 38), i)));
+            CListBox_AddString((CListBox*)((int*)b + 43), dsa((ATL.br*)cfv((CStringArray*)((int*)b + 38), i)));
         }
         dwe((CWnd*)b, 0);
         return 1;
     }
-    internal static int cjw(CStringArray* b, ATL.ao* newElement)
+    internal static int CStringArray_Add(CStringArray* b, ATL.ao* newElement)
     {
         // The new element is placed at the current count and that old count is returned as its
         // index. An array of 3 stores the element at index 3 and returns 3.
@@ -967,7 +967,7 @@ internal unsafe partial class Module1
     {
         return dxs();
     }
-    internal static AFX_MSGMAP* ckh(calbeto.CSekretaerApp* b)
+    internal static AFX_MSGMAP* CSekretaerApp_GetMessageMap(calbeto.CSekretaerApp* b)
     {
         return cki();
     }

@@ -14,7 +14,7 @@ namespace calbeto
 	{
 	internal unsafe partial class Module1
 	{
-		internal static void csd(calbeto.TeddyView* b)
+		internal static void ViewOnCommand242(calbeto.TeddyView* b)
 		{
 			// Passes the value at offset 204 and the window handle at offset 32 (the same field
 			// given to OpenClipboard and DrawMenuBar further down) with command code 242, and
@@ -26,40 +26,40 @@ namespace calbeto
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 50u, 0);
 		}
-		internal static void csi(calbeto.TeddyView* b)
+		internal static void ViewOnCommand85(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 85u, 0);
 		}
-		internal static void csj(calbeto.TeddyView* b)
+		internal static void ViewOnCommand126(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 126u, 0);
 		}
-		internal static void csk(calbeto.TeddyView* b)
+		internal static void ViewOnCommand21(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 21u, 0);
 		}
-		internal static void csl(calbeto.TeddyView* b)
+		internal static void ViewOnCommand86(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 86u, 0);
 		}
-		internal static void ctw(calbeto.TeddyView* b)
+		internal static void ViewOnCommand105(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 105u, 0);
 		}
-		internal static CFileStatus* ctz(CFileStatus* b)
+		internal static CFileStatus* CFileStatus_Construct(CFileStatus* b)
 		{
-			// Sets the three 8-byte time values at offsets 0, 8 and 16 to zero through dfd. Other
+			// Sets the three 8-byte time values at offsets 0, 8 and 16 to zero through CTime_Construct. Other
 			// fields of the status block keep their values.
-			dfd((ATL.CTime*)b);
-			dfd((ATL.CTime*)((nint)b + 8));
-			dfd((ATL.CTime*)((nint)b + 16));
+			CTime_Construct((ATL.CTime*)b);
+			CTime_Construct((ATL.CTime*)((nint)b + 8));
+			CTime_Construct((ATL.CTime*)((nint)b + 16));
 			return b;
 		}
-		internal static void cug(calbeto.TeddyView* b)
+		internal static void ViewOnCommand237(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 237u, 0);
 		}
-		internal static void cuh(calbeto.TeddyView* b)
+		internal static void ViewOnCommand215(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 215u, 0);
 		}
@@ -89,7 +89,7 @@ namespace calbeto
 		{
 			ctv(b);
 		}
-		internal static calbeto.LangtextWriteMode_t cus(calbeto.TeddyView* b)
+		internal static calbeto.LangtextWriteMode_t TeddyView_GetLangtextWriteMode(calbeto.TeddyView* b)
 		{
 			calbeto.LangtextWriteMode_t h;
 			// The flag at offset 208 takes precedence over the one at 212. With 208 = 1 and 212 =
@@ -133,76 +133,76 @@ namespace calbeto
 		internal static void cvh(calbeto.TeddyView* b, CDC* pDC, CPrintInfo* pInfo)
 		{
 		}
-		internal static void cvj(calbeto.TeddyView* b)
+		internal static void ViewOnCommand24(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 24u, 0);
 		}
-		internal static void cvk(calbeto.TeddyView* b)
+		internal static void ViewOnCommand254(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 254u, 0);
 		}
-		internal static void cvm(calbeto.TeddyView* b)
+		internal static void ViewOnCommand268(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 268u, 0);
 		}
-		internal static void cvo(calbeto.TeddyView* b)
+		internal static void ViewOnCommand269(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 269u, 0);
 		}
-		internal static void cvp(calbeto.TeddyView* b)
+		internal static void ViewOnCommand267(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 267u, 0);
 		}
-		internal static void cvt(calbeto.TeddyView* b)
+		internal static void ViewOnCommand64(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 64u, 0);
 		}
-		internal static void cvu(calbeto.TeddyView* b)
+		internal static void ViewOnCommand38(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 38u, 0);
 		}
-		internal static void cvx(calbeto.TeddyView* b)
+		internal static void ViewOnCommand91(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 91u, 0);
 		}
 		/// <summary>
-		/// Stores the type as a plain int at offset 324. cwb casts that int back without checking
+		/// Stores the type as a plain int at offset 324. TeddyView_GetTeddyTyp casts that int back without checking
 		/// its range.
 		/// </summary>
-		internal static void cwa(calbeto.TeddyView* b, calbeto.TeddyTyp typ)
+		internal static void TeddyView_SetTeddyTyp(calbeto.TeddyView* b, calbeto.TeddyTyp typ)
 		{
 			*(int*)((nint)b + 324) = (int)typ;
 		}
-		internal static calbeto.TeddyTyp cwb(calbeto.TeddyView* b)
+		internal static calbeto.TeddyTyp TeddyView_GetTeddyTyp(calbeto.TeddyView* b)
 		{
 			calbeto.TeddyTyp h = (calbeto.TeddyTyp)(*(int*)((nint)b + 324));
 			return h;
 		}
-		internal static int cxo(calbeto.TeddyView* b)
+		internal static int TeddyView_IsPrinted(calbeto.TeddyView* b)
 		{
 			int h = *(int*)((nint)b + 440);
 			return h;
 		}
 		/// <summary>
-		/// Stores exactly 1 or 0 at offset 440, and cxo returns that same int.
+		/// Stores exactly 1 or 0 at offset 440, and TeddyView_IsPrinted returns that same int.
 		/// </summary>
-		internal static void cxp(calbeto.TeddyView* b, [MarshalAs(UnmanagedType.U1)] bool bPrinted)
+		internal static void TeddyView_SetPrinted(calbeto.TeddyView* b, [MarshalAs(UnmanagedType.U1)] bool bPrinted)
 		{
 			*(int*)((nint)b + 440) = bPrinted ? 1 : 0;
 		}
-		internal static void cxu(calbeto.TeddyView* b)
+		internal static void ViewOnCommand63(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 63u, 0);
 		}
-		internal static void cxw(calbeto.TeddyView* b)
+		internal static void ViewOnCommand34(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 34u, 0);
 		}
-		internal static void cxy(calbeto.TeddyView* b)
+		internal static void ViewOnCommand204(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 204u, 0);
 		}
-		internal static void cya(calbeto.TeddyView* b)
+		internal static void ViewOnCommand35(calbeto.TeddyView* b)
 		{
 			TeddyDll_HandleCommandMessageWnd(*(int*)((nint)b + 204), *(int*)((nint)b + 32), 35u, 0);
 		}
@@ -218,21 +218,21 @@ namespace calbeto
 			CRuntimeClass* b = cod();
 			return b;
 		}
-		internal static AFX_MSGMAP* cyk(calbeto.CSekretaerView* b)
+		internal static AFX_MSGMAP* CSekretaerView_GetMessageMap(calbeto.CSekretaerView* b)
 		{
 			AFX_MSGMAP* h = cyl();
 			return h;
 		}
-		internal static int cyp(calbeto.CSekretaerView* b, tagCREATESTRUCTW* cs)
+		internal static int CSekretaerView_PreCreateWindow(calbeto.CSekretaerView* b, tagCREATESTRUCTW* cs)
 		{
 			// Returns the base creation hook's result unchanged.
 			int h = dzv((CView*)b, cs);
 			return h;
 		}
-		internal static void cyq(calbeto.CSekretaerView* b, CDC* pDC)
+		internal static void CSekretaerView_OnDraw(calbeto.CSekretaerView* b, CDC* pDC)
 		{
 		}
-		internal static int cyr(calbeto.CSekretaerView* b, tagCREATESTRUCTW* lpCreateStruct)
+		internal static int CSekretaerView_OnCreate(calbeto.CSekretaerView* b, tagCREATESTRUCTW* lpCreateStruct)
 		{
 			int h;
 			// Any result other than -1 from the base create becomes 0, so callers only ever see -1
@@ -274,7 +274,7 @@ namespace calbeto
 		internal static void cze(calbeto.CSekretaerView* b)
 		{
 		}
-		internal static void czf(calbeto.CSekretaerView* b, CView* pSender, int lHint, CObject* pHint)
+		internal static void CSekretaerView_OnUpdate(calbeto.CSekretaerView* b, CView* pSender, int lHint, CObject* pHint)
 		{
 			// Only hint value 1 leads to cve. Every other hint, including 0, is ignored.
 			if (lHint == 1)
@@ -282,7 +282,7 @@ namespace calbeto
 				cve((calbeto.TeddyView*)b);
 			}
 		}
-		internal static int czg(calbeto.CSekretaerView* b, tagMSG* pMsg)
+		internal static int CSekretaerView_PreTranslateMessage(calbeto.CSekretaerView* b, tagMSG* pMsg)
 		{
 			int h;
 			// Reads the message field at offset 4 and wParam at offset 8 of the MSG. A WM_KEYDOWN
@@ -302,7 +302,7 @@ namespace calbeto
 			return h;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal static bool cky(ATL.ao* str1, ATL.ao* str2)
+		internal static bool CString_NotEquals(ATL.ao* str1, ATL.ao* str2)
 		{
 			int h;
 			// dsa turns str2 into a buffer pointer before dug compares it with str1. A nonzero
@@ -970,22 +970,22 @@ namespace calbeto
 			calbeto.ja* h = (calbeto.ja*)*(int*)b;
 			return h;
 		}
-		internal static int der(CFormView* b, int xLeft, int yTop, tagVARIANT* pvarChild)
+		internal static int CFormView_accHitTest(CFormView* b, int xLeft, int yTop, tagVARIANT* pvarChild)
 		{
 			int h = dyw((CWnd*)b, xLeft, yTop, pvarChild);
 			return h;
 		}
-		internal static int des(CFormView* b, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild)
+		internal static int CFormView_accLocation(CFormView* b, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild)
 		{
 			int h = dyx((CWnd*)b, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
 			return h;
 		}
-		internal static int det(CFormView* b, tagVARIANT varChild, char** pszName)
+		internal static int CFormView_get_accName(CFormView* b, tagVARIANT varChild, char** pszName)
 		{
 			int h = dyy((CWnd*)b, varChild, pszName);
 			return h;
 		}
-		internal static int deu(CFormView* b, tagVARIANT varChild, IDispatch** ppdispChild)
+		internal static int CFormView_get_accChild(CFormView* b, tagVARIANT varChild, IDispatch** ppdispChild)
 		{
 			int h = dyz((CWnd*)b, varChild, ppdispChild);
 			return h;
@@ -994,7 +994,7 @@ namespace calbeto
 		/// Stores dza's child count through pcountChildren, which must not be null, and always
 		/// returns 0.
 		/// </summary>
-		internal static int dev(CFormView* b, int* pcountChildren)
+		internal static int CFormView_get_accChildCount(CFormView* b, int* pcountChildren)
 		{
 			*pcountChildren = dza((CWnd*)b);
 			int h = 0;
@@ -1003,7 +1003,7 @@ namespace calbeto
 		internal static void delete(void* A_0, void* A_1)
 		{
 		}
-		internal static int dew(uint* pElement1, uint* pElement2)
+		internal static int CompareElements(uint* pElement1, uint* pElement2)
 		{
 			int b;
 			// Both pointers must be non-null. Otherwise AfxThrowInvalidArgException is raised
@@ -1035,13 +1035,13 @@ namespace calbeto
 			h = p;
 			return h;
 		}
-		internal static CWnd* dex()
+		internal static CWnd* CWnd_GetDesktopWindow()
 		{
 			// Wraps the desktop window handle in a CWnd through ebq.
 			CWnd* b = ebq(GetDesktopWindow());
 			return b;
 		}
-		internal static int dey(CWnd* b)
+		internal static int CWnd_OpenClipboard(CWnd* b)
 		{
 			// Passes the window handle at offset 32 and returns OpenClipboard's result.
 			int h = OpenClipboard(*(int*)((nint)b + 32));
@@ -1050,7 +1050,7 @@ namespace calbeto
 		/// <summary>
 		/// Writes a 64-bit zero over the whole time value and returns the same pointer.
 		/// </summary>
-		internal static ATL.CTime* dfd(ATL.CTime* b)
+		internal static ATL.CTime* CTime_Construct(ATL.CTime* b)
 		{
 			*(long*)b = 0L;
 			return b;
@@ -1072,16 +1072,16 @@ namespace calbeto
 			CMFCFontInfo* h = ebf((CMFCRibbonComboBox*)b, iIndex);
 			return h;
 		}
-		internal static int dfk(CStringList* b)
+		internal static int CStringList_GetCount(CStringList* b)
 		{
 			int h = *(int*)((nint)b + 12);
 			return h;
 		}
-		internal static int dfl(CMFCRibbonComboBox* b)
+		internal static int CMFCRibbonComboBox_GetCount(CMFCRibbonComboBox* b)
 		{
 			// Reads the count at offset 12 of the string list embedded at offset 408 of the combo
 			// box.
-			int h = dfk((CStringList*)((nint)b + 408));
+			int h = CStringList_GetCount((CStringList*)((nint)b + 408));
 			return h;
 		}
 		internal static int GetClassName(HWND__* hWnd, char* lpClassName, int nMaxCount)
@@ -1090,21 +1090,21 @@ namespace calbeto
 			int b = GetClassNameW(hWnd, lpClassName, nMaxCount);
 			return b;
 		}
-		internal static CWnd* dfm(CWnd* b, uint nCmd)
+		internal static CWnd* CWnd_GetWindow(CWnd* b, uint nCmd)
 		{
 			// Passes this window's handle at offset 32 and nCmd to GetWindow, then wraps the
 			// result through ebq.
 			CWnd* h = ebq(GetWindow(*(int*)((nint)b + 32), nCmd));
 			return h;
 		}
-		internal static void dfn(CWnd* b)
+		internal static void CWnd_DrawMenuBar(CWnd* b)
 		{
 			DrawMenuBar(*(int*)((nint)b + 32));
 		}
 		/// <summary>
 		/// Writes the same column count to offsets 736 and 716, so the two fields stay equal.
 		/// </summary>
-		internal static void dfo(CMFCRibbonColorButton* b, int nColumns)
+		internal static void CMFCRibbonColorButton_SetColumns(CMFCRibbonColorButton* b, int nColumns)
 		{
 			*(int*)((nint)b + 736) = nColumns;
 			*(int*)((nint)b + 716) = nColumns;
