@@ -102,8 +102,7 @@ internal unsafe partial class Module1
     }
     internal static std._Scalar_ptr_iterator_tag dhi(TAUniscribe.Attr** first, TAUniscribe.Attr** last)
     {
-        std._Scalar_ptr_iterator_tag tag = default(std._Scalar_ptr_iterator_tag);
-        return tag;
+        return default(std._Scalar_ptr_iterator_tag);
     }
     internal static TAUniscribe.Attr** dhj(TAUniscribe.Attr** _First, TAUniscribe.Attr** _Last, TAUniscribe.Attr** _Dest, std.yg* allocator, std._Scalar_ptr_iterator_tag category)
     {
@@ -123,8 +122,7 @@ internal unsafe partial class Module1
     }
     internal static std._Scalar_ptr_iterator_tag dhn(std.fc** first, std.fc** last)
     {
-        std._Scalar_ptr_iterator_tag tag = default(std._Scalar_ptr_iterator_tag);
-        return tag;
+        return default(std._Scalar_ptr_iterator_tag);
     }
     internal static std.fc** dho(std.fc** _First, std.fc** _Last, std.fc** _Dest, std.yh* allocator, std._Scalar_ptr_iterator_tag category)
     {
@@ -169,8 +167,7 @@ internal unsafe partial class Module1
             _Count = _Count - 1u;
             _Dest = (TAUniscribe.Attr**)((nint)_Dest + 4);
         }
-        TAUniscribe.Attr** result = _Dest;
-        return result;
+        return _Dest;
     }
     internal static std.fc** dib(std.fc** _Dest, uint _Count, std.fc** _Val)
     {
@@ -180,8 +177,7 @@ internal unsafe partial class Module1
             _Count = _Count - 1u;
             _Dest = (std.fc**)((nint)_Dest + 4);
         }
-        std.fc** result = _Dest;
-        return result;
+        return _Dest;
     }
     internal static void dic(std.xy* self, std.fc** _Ptr)
     {
@@ -335,8 +331,7 @@ internal unsafe partial class Module1
         {
             converted = 0;
         }
-        bool result = converted != 0;
-        return result;
+        return converted != 0;
     }
     internal static void* FastReportsPrintAdapter_DeletingDestruct(calbeto.FastReportsPrintAdapter* self, uint flags)
     {
@@ -359,10 +354,7 @@ internal unsafe partial class Module1
     }
     internal static int doh(calbeto.FastReportsPrintAdapter* self, int nAbfolge)
     {
-        int result;
-        int value = 0;
-        result = value;
-        return result;
+        return 0;
     }
     internal static void doi(calbeto.FastReportsPrintAdapter* self)
     {
@@ -392,16 +384,12 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool dop(calbeto.FastReportsPrintAdapter* self)
     {
-        bool result = dtv((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
-        return result;
+        return dtv((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool doq(calbeto.FastReportsPrintAdapter* self)
     {
-        bool result;
-        bool value = true;
-        result = value;
-        return result;
+        return true;
     }
     internal static void dos(calbeto.FastReportsPrintAdapter* self)
     {
@@ -422,10 +410,7 @@ internal unsafe partial class Module1
     }
     internal static int doy(calbeto.FastReportsPrintAdapter* self, calbeto.CPrintBlock* pPrintBlock, ATL.cl* strEquivalentName)
     {
-        int result;
-        int value = 0;
-        result = value;
-        return result;
+        return 0;
     }
     internal static int dpb(calbeto.FastReportsPrintAdapter* self)
     {
@@ -458,8 +443,7 @@ internal unsafe partial class Module1
         {
             differs = 0;
         }
-        bool result = differs != 0;
-        return result;
+        return differs != 0;
     }
     internal static void dpl(std.xa* self)
     {
@@ -477,8 +461,7 @@ internal unsafe partial class Module1
         {
             inside = 0;
         }
-        bool result = inside != 0;
-        return result;
+        return inside != 0;
     }
     internal static void dpn(std.xa* self, uint _Count)
     {
@@ -552,8 +535,7 @@ internal unsafe partial class Module1
     }
     internal static calbeto.ue* dqf(std.adi* self, uint _Count)
     {
-        calbeto.ue* result = dqh((std.adg*)self, _Count);
-        return result;
+        return dqh((std.adg*)self, _Count);
     }
     internal static uint dqg(std.adi* self)
     {
@@ -721,8 +703,7 @@ internal unsafe partial class Module1
     }
     internal static std._Nonscalar_ptr_iterator_tag drv(calbeto.ue* first, calbeto.ue* last)
     {
-        std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-        return tag;
+        return default(std._Nonscalar_ptr_iterator_tag);
     }
     internal static void drg(calbeto.ue* _First, calbeto.ue* _Last, std.adi* _Al, std._Nonscalar_ptr_iterator_tag category)
     {
@@ -735,8 +716,7 @@ internal unsafe partial class Module1
     internal static calbeto.ue* drw(calbeto.ue* _First, calbeto.ue* _Last, calbeto.ue* _Dest, std.adi* _Al)
     {
         std._Nonscalar_ptr_iterator_tag category = drv(_First, _Dest);
-        calbeto.ue* result = dsc(_First, _Last, _Dest, _Al, dsb(_First), category);
-        return result;
+        return dsc(_First, _Last, _Dest, _Al, dsb(_First), category);
     }
     internal static void dsa(std.adi* self, calbeto.ue* _Ptr)
     {
@@ -809,9 +789,7 @@ internal unsafe partial class Module1
     }
     internal static void FastReportsPrintAdapterImpl_SetParameter(calbeto.FastReportsPrintAdapterImpl* self, string key, string value)
     {
-        Dictionary<string, string> parameters = null;
-        parameters = dut((aev*)((nint)self + 16));
-        parameters[key] = value;
+        dut((aev*)((nint)self + 16))[key] = value;
     }
     internal static void FastReportsPrintAdapterImpl_SetInitialPageNumber(calbeto.FastReportsPrintAdapterImpl* self, int firstPage)
     {

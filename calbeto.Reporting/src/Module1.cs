@@ -42,8 +42,7 @@ r = (calbeto.VorlagenManagerItem*)((nint)r + (int)(p * 12u));
 
 internal static unsafe sbyte** cjo(sbyte** _Arg)
 {
-sbyte** @_1 = _Arg;
-return @_1;
+return _Arg;
 }
 
 internal static unsafe void cjp(std.hw* @_Al, sbyte** _Ptr, sbyte** _V0)
@@ -71,8 +70,7 @@ internal static unsafe void IteratorBase0_Adopt(std._Iterator_base0* @this, void
 
 internal static unsafe calbeto.CLongBinary* cli(calbeto.CPrintBlock* e)
 {
-calbeto.CLongBinary* @return = default;
-return @return;
+return default;
 }
 
 internal static unsafe void clj(calbeto.CPrintBlock* e)
@@ -92,16 +90,12 @@ internal static unsafe void clk(calbeto.CPrintBlock* e)
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool cll(calbeto.CPrintBlock* e)
 {
-bool @return;
-@return = *(byte*)((nint)e + 152) != 0;
-return @return;
+return *(byte*)((nint)e + 152) != 0;
 }
 
 internal static unsafe int clm(calbeto.CPrintBlock* e)
 {
-int @return;
-@return = *(int*)((nint)e + 84);
-return @return;
+return *(int*)((nint)e + 84);
 }
 
 internal static unsafe void cln(calbeto.CPrintBlock* e, int nIndex)
@@ -116,20 +110,16 @@ cru(
 internal static unsafe bool clo(calbeto.CPrintBlock* e)
 {
 int x;
-bool @return;
 {
 if (*(byte*)((nint)e + 188) == 0) x = 1; else x = 0;
-@return = x != 0;
+return x != 0;
 }
-return @return;
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool clp(calbeto.CPrintBlock* e)
 {
-bool @return;
-@return = *(byte*)((nint)e + 228) != 0;
-return @return;
+return *(byte*)((nint)e + 228) != 0;
 }
 
 internal static unsafe void clq(calbeto.CPrintBlock* e, int btmp)
@@ -144,9 +134,7 @@ if (btmp != 0) x = 1; else x = 0;
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool clr(calbeto.CPrintBlock* e)
 {
-bool @return;
-@return = *(byte*)((nint)e + 229) != 0;
-return @return;
+return *(byte*)((nint)e + 229) != 0;
 }
 
 internal static unsafe void cls(calbeto.CPrintBlock* e, int btmp)
@@ -161,9 +149,7 @@ if (btmp != 0) x = 1; else x = 0;
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool clt(calbeto.CPrintBlock* e)
 {
-bool @return;
-@return = *(byte*)((nint)e + 230) != 0;
-return @return;
+return *(byte*)((nint)e + 230) != 0;
 }
 
 internal static unsafe void clu(calbeto.CPrintBlock* e, int btmp)
@@ -177,109 +163,92 @@ if (btmp != 0) x = 1; else x = 0;
 
 internal static unsafe calbeto.CObjectTransporter* CObjectTransporter_Assign(calbeto.CObjectTransporter* @this, calbeto.CObjectTransporter* A_0)
 {
-calbeto.CObjectTransporter* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* CObjectTransporter_DeletingDestruct(calbeto.CObjectTransporter* @this, uint A_0)
 {
-void* @return;
 {
 elb(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.CPrintOptions* CPrintOptions_Assign(calbeto.CPrintOptions* @this, calbeto.CPrintOptions* A_0)
 {
-calbeto.CPrintOptions* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 *(byte*)((nint)@this + 8) = *(byte*)((nint)A_0 + 8);
 *(byte*)((nint)@this + 9) = *(byte*)((nint)A_0 + 9);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* CPrintOptions_DeletingDestruct(calbeto.CPrintOptions* @this, uint A_0)
 {
-void* @return;
 {
 eky(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.CPrintIdentifier* CPrintIdentifier_Assign(calbeto.CPrintIdentifier* @this, calbeto.CPrintIdentifier* A_0)
 {
-calbeto.CPrintIdentifier* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 *(int*)((nint)@this + 8) = *(int*)((nint)A_0 + 8);
 eiv((ATL.cl*)((nint)@this + 12), (ATL.cl*)((nint)A_0 + 12));
 eiv((ATL.cl*)((nint)@this + 16), (ATL.cl*)((nint)A_0 + 16));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* CPrintIdentifier_DeletingDestruct(calbeto.CPrintIdentifier* @this, uint A_0)
 {
-void* @return;
 {
 cmd(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.PrintInterfaceCreateOption* PrintInterfaceCreateOption_Assign(calbeto.PrintInterfaceCreateOption* @this, calbeto.PrintInterfaceCreateOption* A_0)
 {
-calbeto.PrintInterfaceCreateOption* @return;
 {
 *(int*)((nint)@this + 4) = *(int*)((nint)A_0 + 4);
 *(int*)((nint)@this + 8) = *(int*)((nint)A_0 + 8);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* PrintInterfaceCreateOption_DeletingDestruct(calbeto.PrintInterfaceCreateOption* @this, uint A_0)
 {
-void* @return;
 {
 ela(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.PrintStartPara* PrintStartPara_Assign(calbeto.PrintStartPara* @this, calbeto.PrintStartPara* A_0)
 {
-calbeto.PrintStartPara* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 *(byte*)((nint)@this + 8) = *(byte*)((nint)A_0 + 8);
@@ -288,48 +257,41 @@ ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 *(int*)((nint)@this + 12) = *(int*)((nint)A_0 + 12);
 csb((calbeto.uv*)((nint)@this + 16), (calbeto.uv*)((nint)A_0 + 16));
 eiv((ATL.cl*)((nint)@this + 20), (ATL.cl*)((nint)A_0 + 20));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* PrintStartPara_DeletingDestruct(calbeto.PrintStartPara* @this, uint A_0)
 {
-void* @return;
 {
 ekt(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.PrintResult* PrintResult_Assign(calbeto.PrintResult* @this, calbeto.PrintResult* A_0)
 {
-calbeto.PrintResult* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 *(byte*)((nint)@this + 8) = *(byte*)((nint)A_0 + 8);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* PrintResult_DeletingDestruct(calbeto.PrintResult* @this, uint A_0)
 {
-void* @return;
 {
 eks(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void cmz(calbeto.TeddyAdapter* @this, calbeto.CPrintModule* A_0)
@@ -343,45 +305,33 @@ internal static unsafe void cna(calbeto.TeddyAdapter* @this)
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool cnb(calbeto.TeddyAdapter* @this)
 {
-bool @return;
-@return = *(byte*)((nint)@this + 204) != 0;
-return @return;
+return *(byte*)((nint)@this + 204) != 0;
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool cnc(calbeto.TeddyAdapter* @this)
 {
-bool @return;
-@return = *(byte*)((nint)@this + 205) != 0;
-return @return;
+return *(byte*)((nint)@this + 205) != 0;
 }
 
 internal static unsafe uint cnd(calbeto.TeddyAdapter* @this)
 {
-uint @return;
-@return = (uint)(*(int*)((nint)@this + 88));
-return @return;
+return (uint)(*(int*)((nint)@this + 88));
 }
 
 internal static unsafe calbeto.CFMBOptions* TeddyAdapter_GetFMBOptions(calbeto.TeddyAdapter* @this)
 {
-calbeto.CFMBOptions* @return;
-@return = (calbeto.CFMBOptions*)((nint)@this + 208);
-return @return;
+return (calbeto.CFMBOptions*)((nint)@this + 208);
 }
 
 internal static unsafe calbeto.CCalcOptions* TeddyAdapter_GetCalcOptions(calbeto.TeddyAdapter* @this)
 {
-calbeto.CCalcOptions* @return;
-@return = (calbeto.CCalcOptions*)((nint)@this + 256);
-return @return;
+return (calbeto.CCalcOptions*)((nint)@this + 256);
 }
 
 internal static unsafe char* cng(calbeto.TeddyAdapter* @this)
 {
-char* @return;
-@return = eio((ATL.fo*)((nint)@this + 316));
-return @return;
+return eio((ATL.fo*)((nint)@this + 316));
 }
 
 internal static unsafe void cnh(calbeto.TeddyAdapter* @this, char* A_0, calbeto.ue* A_1)
@@ -459,27 +409,23 @@ internal static unsafe void cnt(calbeto.XMLExportAdapter2* @this, int A_0)
 
 internal static unsafe calbeto.CTextCollector* CTextCollector_Assign(calbeto.CTextCollector* @this, calbeto.CTextCollector* A_0)
 {
-calbeto.CTextCollector* @return;
 {
 ekn((CContextChangedHandler*)@this, (CContextChangedHandler*)A_0);
 eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* CTextCollector_DeletingDestruct(calbeto.CTextCollector* @this, uint A_0)
 {
-void* @return;
 {
 elc(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void cny(calbeto.Druck2TableAdapter* @this, char* A_0, calbeto.ue* A_1)
@@ -506,38 +452,32 @@ internal static unsafe void cob(calbeto.Druck2TableAdapter* @this, int A_0)
 
 internal static unsafe calbeto.CPrintTreeEntry* CPrintTreeEntry_Assign(calbeto.CPrintTreeEntry* @this, calbeto.CPrintTreeEntry* A_0)
 {
-calbeto.CPrintTreeEntry* @return;
 {
 *(int*)@this = *(int*)A_0;
 eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
 eiv((ATL.cl*)((nint)@this + 8), (ATL.cl*)((nint)A_0 + 8));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.CPrintDocOptions* CPrintDocOptions_Assign(calbeto.CPrintDocOptions* @this, calbeto.CPrintDocOptions* A_0)
 {
-calbeto.CPrintDocOptions* @return;
 {
 eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* CPrintDocOptions_DeletingDestruct(calbeto.CPrintDocOptions* @this, uint A_0)
 {
-void* @return;
 {
 ekz(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void coj(calbeto.DruckOptionen* @this, CPropertySheet* pPropSheet)
@@ -557,41 +497,35 @@ ekv((calbeto.RefCounted*)@this);
 
 internal static unsafe calbeto.DruckOptionen* DruckOptionen_Assign(calbeto.DruckOptionen* @this, calbeto.DruckOptionen* A_0)
 {
-calbeto.DruckOptionen* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
 *(int*)((nint)@this + 8) = *(int*)((nint)A_0 + 8);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* DruckOptionen_DeletingDestruct(calbeto.DruckOptionen* @this, uint A_0)
 {
-void* @return;
 {
 DruckOptionen_Destruct(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* DruckDialogOptionen_DeletingDestruct(calbeto.DruckDialogOptionen* @this, uint A_0)
 {
-void* @return;
 {
 coq(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void cow(calbeto.HeaderBlock* e)
@@ -602,9 +536,7 @@ ekx(e, (int)0);
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool coy(calbeto.DruckException* @this)
 {
-bool @return;
-@return = *(byte*)((nint)@this + 20) != 0;
-return @return;
+return *(byte*)((nint)@this + 20) != 0;
 }
 
 internal static unsafe void coz(calbeto.DruckException* e)
@@ -619,26 +551,22 @@ ekv((calbeto.RefCounted*)e);
 
 internal static unsafe calbeto.BaseDruckModul* BaseDruckModul_Assign(calbeto.BaseDruckModul* @this, calbeto.BaseDruckModul* A_0)
 {
-calbeto.BaseDruckModul* @return;
 {
 ekw((calbeto.RefCounted*)@this, (calbeto.RefCounted*)A_0);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void* BaseDruckModul_DeletingDestruct(calbeto.BaseDruckModul* @this, uint A_0)
 {
-void* @return;
 {
 BaseDruckModul_Destruct(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void cph(calbeto.CPrintModule* @this)
@@ -651,31 +579,23 @@ internal static unsafe void cpi(calbeto.CPrintModule* @this, CPropertySheet* pPr
 
 internal static unsafe int cpj(calbeto.CPrintModule* @this, calbeto.CPrintModule.Abfolge enumAbfolge)
 {
-int @return;
-@return = (int)1;
-return @return;
+return (int)1;
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool cpk(calbeto.CPrintModule* @this)
 {
-bool @return;
-@return = *(byte*)((nint)@this + 108) != 0;
-return @return;
+return *(byte*)((nint)@this + 108) != 0;
 }
 
 internal static unsafe calbeto.FmbInfo* CPrintModule_GetFmbInfo(calbeto.CPrintModule* @this)
 {
-calbeto.FmbInfo* @return;
-@return = *(calbeto.FmbInfo**)((nint)@this + 16);
-return @return;
+return *(calbeto.FmbInfo**)((nint)@this + 16);
 }
 
 internal static unsafe calbeto.CFmbEditDoc* CPrintModule_GetFmbEditDoc(calbeto.CPrintModule* @this)
 {
-calbeto.CFmbEditDoc* @return;
-@return = *(calbeto.CFmbEditDoc**)((nint)@this + 12);
-return @return;
+return *(calbeto.CFmbEditDoc**)((nint)@this + 12);
 }
 
 internal static unsafe void cpn(calbeto.CPrintModule* @this)
@@ -693,9 +613,7 @@ internal static unsafe void cpp(calbeto.CPrintModule* @this)
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool cpq(calbeto.CPrintModule* @this)
 {
-bool @return;
-@return = *(byte*)((nint)@this + 140) != 0;
-return @return;
+return *(byte*)((nint)@this + 140) != 0;
 }
 
 internal static unsafe void cpr(calbeto.CPrintModule* @this)
@@ -704,26 +622,22 @@ internal static unsafe void cpr(calbeto.CPrintModule* @this)
 
 internal static unsafe calbeto.LayoutModificationData* LayoutModificationData_Assign(calbeto.LayoutModificationData* @this, calbeto.LayoutModificationData* A_0)
 {
-calbeto.LayoutModificationData* @return;
 {
 eiv((ATL.cl*)@this, (ATL.cl*)A_0);
 eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe calbeto.LayoutModificationParam* LayoutModificationParam_Assign(calbeto.LayoutModificationParam* @this, calbeto.LayoutModificationParam* A_0)
 {
-calbeto.LayoutModificationParam* @return;
 {
 eiv((ATL.cl*)@this, (ATL.cl*)A_0);
 eiv((ATL.cl*)((nint)@this + 4), (ATL.cl*)((nint)A_0 + 4));
 cqr((std.ui*)((nint)@this + 8), (std.ui*)((nint)A_0 + 8));
 cqr((std.ui*)((nint)@this + 20), (std.ui*)((nint)A_0 + 20));
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void cqb(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this)
@@ -743,9 +657,7 @@ FastReportsPrintAdapterImpl_StartNewPage(*(int*)((nint)@this + 4));
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool cqd(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this)
 {
-bool @return;
-@return = dtv(*(int*)((nint)@this + 4));
-return @return;
+return dtv(*(int*)((nint)@this + 4));
 }
 
 internal static unsafe void cqf(calbeto.FastReportsPrintAdapterImpl_Unmanaged* @this)
@@ -787,12 +699,10 @@ dug(*(int*)((nint)@this + 4));
 internal static unsafe bool CString_Equals(ATL.cl* str1, char* psz2)
 {
 int x;
-bool @return;
 {
 if (eko(str1, psz2) == 0) x = 1; else x = 0;
-@return = x != 0;
+return x != 0;
 }
-return @return;
 }
 
 internal static unsafe void cqq(std.ui* @this)
@@ -802,48 +712,38 @@ cra(@this);
 
 internal static unsafe uint LayoutModificationDataVector_Capacity(std.ui* @this)
 {
-uint @return;
-@return = (uint)(*(int*)((nint)@this + 8) - *(int*)@this >> 3);
-return @return;
+return (uint)(*(int*)((nint)@this + 8) - *(int*)@this >> 3);
 }
 
 internal static unsafe std.ty* LayoutModificationDataVector_Begin(std.ui* @this, std.ty* h)
 {
-std.ty* @return;
 {
 crn(h, *(calbeto.LayoutModificationData**)@this, (std._Container_base0*)@this);
-@return = h;
+return h;
 }
-return @return;
 }
 
 internal static unsafe std.ty* LayoutModificationDataVector_End(std.ui* @this, std.ty* h)
 {
-std.ty* @return;
 {
 crn(h, *(calbeto.LayoutModificationData**)((nint)@this + 4), (std._Container_base0*)@this);
-@return = h;
+return h;
 }
-return @return;
 }
 
 internal static unsafe uint LayoutModificationDataVector_Size(std.ui* @this)
 {
-uint @return;
-@return = (uint)(*(int*)((nint)@this + 4) - *(int*)@this >> 3);
-return @return;
+return (uint)(*(int*)((nint)@this + 4) - *(int*)@this >> 3);
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 internal static unsafe bool LayoutModificationDataVector_Empty(std.ui* @this)
 {
 int x;
-bool @return;
 {
 if (*(int*)@this == *(int*)((nint)@this + 4)) x = 1; else x = 0;
-@return = x != 0;
+return x != 0;
 }
-return @return;
 }
 
 internal static unsafe void LayoutModificationDataVector_Clear(std.ui* @this)
@@ -865,12 +765,10 @@ internal static unsafe void crc(std.uj* @this, std.ul* A_0)
 
 internal static unsafe std.ul* crd(std.uj* @this, std.ul* h)
 {
-std.ul* @return;
 {
 crj(h);
-@return = h;
+return h;
 }
-return @return;
 }
 
 internal static unsafe void crf(std.ul* @this, calbeto.LayoutModificationData* _Ptr, uint _Count)
@@ -897,21 +795,17 @@ return @this;
 
 internal static unsafe calbeto.LayoutModificationData* crk(std.ul* @this, uint _Count)
 {
-calbeto.LayoutModificationData* @return;
 {
-@return = crq((std.uk*)@this, _Count);
+return crq((std.uk*)@this, _Count);
 }
-return @return;
 }
 
 internal static unsafe std.uk* crl(std.uk* @this, std.uk* _Al)
 {
-std.uk* @return;
 {
 cro(_Al, @this);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe std.ur* crm(std.ur* @this)
@@ -934,9 +828,7 @@ return @this;
 internal static unsafe std.uk* cro(std.uk* _Right, std.uk* A_0)
 {
 crp(A_0, _Right);
-std.uk* @return;
-@return = A_0;
-return @return;
+return A_0;
 }
 
 internal static unsafe std.uk* crp(std.uk* @this)
@@ -952,36 +844,28 @@ return @this;
 
 internal static unsafe calbeto.LayoutModificationData* crq(std.uk* @this, uint _Count)
 {
-calbeto.LayoutModificationData* @return;
 {
-@return = cta(_Count, null);
+return cta(_Count, null);
 }
-return @return;
 }
 
 internal static unsafe uint crr(std.ul* @this)
 {
-uint @return;
 {
-@return = crs((std.uk*)@this);
+return crs((std.uk*)@this);
 }
-return @return;
 }
 
 internal static unsafe uint crs(std.uk* A_0)
 {
-uint @return;
 {
-@return = crt(A_0);
+return crt(A_0);
 }
-return @return;
 }
 
 internal static unsafe uint crt(std.uk* @this)
 {
-uint @return;
-@return = 536870911;
-return @return;
+return 536870911;
 }
 
 internal static unsafe void cru(ut* @this, int key, int newValue)
@@ -1030,12 +914,10 @@ cts(@this);
 
 internal static unsafe calbeto.uv* csb(calbeto.uv* @this, calbeto.uv* rSmartPtr)
 {
-calbeto.uv* @return;
 {
 if ((nint)@this != (nint)rSmartPtr) ctr(@this, *(int*)rSmartPtr);
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 [System.Runtime.CompilerServices.SpecialName]
@@ -1096,22 +978,18 @@ cup(@this);
 internal static unsafe bool csw(std.ul* _Left, std.ul* _Right)
 {
 int x;
-bool @return;
 {
 if (!cur(_Left, _Right)) x = 1; else x = 0;
-@return = x != 0;
+return x != 0;
 }
-return @return;
 }
 
 internal static unsafe calbeto.LayoutModificationData* csx(calbeto.LayoutModificationData* _First, calbeto.LayoutModificationData* _Last, calbeto.LayoutModificationData* _Dest)
 {
-calbeto.LayoutModificationData* @return;
 {
 std._Nonscalar_ptr_iterator_tag h = cus(_First, _Dest);
-@return = csx(_First, _Last, _Dest, h);
+return csx(_First, _Last, _Dest, h);
 }
-return @return;
 }
 
 internal static unsafe void csz(calbeto.LayoutModificationData* _First, calbeto.LayoutModificationData* _Last, std.ul* _Al)
@@ -1122,7 +1000,6 @@ csz(_First, _Last, _Al, h);
 
 internal static unsafe calbeto.LayoutModificationData* cta(uint _Count, calbeto.LayoutModificationData* __unnamed001)
 {
-calbeto.LayoutModificationData* @return;
 void* @var = default;
 if (_Count != 0)
 {
@@ -1132,22 +1009,19 @@ if (536870911 >= _Count)
 }
 if (@var == null) eki();
 }
-@return = (calbeto.LayoutModificationData*)@var;
-return @return;
+return (calbeto.LayoutModificationData*)@var;
 }
 
 internal static unsafe void* CString_DeletingDestruct(ATL.cl* @this, uint A_0)
 {
-void* @return;
 {
 eiu(@this);
 if ((A_0 & 1u) != 0)
 {
 delete((void*)@this);
 }
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 internal static unsafe void ctj(calbeto.vm* e)
@@ -1208,12 +1082,10 @@ r = (calbeto.CPrintBlock**)((nint)r + (int)(p * 4u));
 
 internal static unsafe calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* @this, int A_0)
 {
-calbeto.ue* @return;
 {
 *(int*)@this = (int)0;
-@return = @this;
+return @this;
 }
-return @return;
 }
 
 }

@@ -8,8 +8,7 @@ internal partial class Module1
     internal static unsafe int AppOnIdle (calbeto.CSekretaerApp *b, int lCount)
     {
         TeddyDll_AppIsIdle(*(int*) ((nint)b + 308));
-        int h = dwm((CWinApp*) b, lCount);
-        return h;
+        return dwm((CWinApp*) b, lCount);
     }
 
     /// <summary>
@@ -41,8 +40,7 @@ internal partial class Module1
         } else {
             h = 0;
         }
-        bool b = h != 0;
-        return b;
+        return h != 0;
     }
 
     /// <summary>
@@ -74,8 +72,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WinAppExOnWorkspaceIdle (CWinAppEx* b, CWnd *A_0)
     {
-        int h = 0;
-        return h;
+        return 0;
     }
 
     /// <summary>
@@ -85,20 +82,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetApplicationRecoveryPingInterval (CWinApp *b)
     {
-        uint h = 5000u;
-        return h;
+        return 5000u;
     }
 
     internal static unsafe void* GetApplicationRecoveryParameter (CWinApp *b)
     {
-        void* h = null;
-        return h;
+        return null;
     }
 
     internal static unsafe uint GetApplicationRestartFlags (CWinApp *b)
     {
-        uint h = 0u;
-        return h;
+        return 0u;
     }
 
     /// <summary>
@@ -109,38 +103,32 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int RestoreAutosavedFilesAtRestart (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 32;
-        return h;
+        return * (int*) ((nint)b + 172) & 32;
     }
 
     internal static unsafe int ReopenPreviousFilesAtRestart (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 16;
-        return h;
+        return * (int*) ((nint)b + 172) & 16;
     }
 
     internal static unsafe int SupportsAutosaveAtInterval (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 8;
-        return h;
+        return * (int*) ((nint)b + 172) & 8;
     }
 
     internal static unsafe int SupportsAutosaveAtRestart (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 4;
-        return h;
+        return * (int*) ((nint)b + 172) & 4;
     }
 
     internal static unsafe int SupportsApplicationRecovery (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 2;
-        return h;
+        return * (int*) ((nint)b + 172) & 2;
     }
 
     internal static unsafe int SupportsRestartManager (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 1;
-        return h;
+        return * (int*) ((nint)b + 172) & 1;
     }
 
     /// <summary>
@@ -159,8 +147,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WinAppDefaultTrue (CWinApp *b)
     {
-        int h = 1;
-        return h;
+        return 1;
     }
 
     /// <summary>
@@ -209,8 +196,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe calbeto.TeddyView.DateiTyp ViewGetFileType (calbeto.TeddyView *b)
     {
-        calbeto.TeddyView.DateiTyp h = (calbeto.TeddyView.DateiTyp) (*(int*)((nint)b + 320));
-        return h;
+        return (calbeto.TeddyView.DateiTyp) (*(int*)((nint)b + 320));
     }
 
     /// <summary>
@@ -219,14 +205,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CRuntimeClass* GetDocBaseRuntimeClass ()
     {
-        CRuntimeClass* b = dym();
-        return b;
+        return dym();
     }
 
     internal static unsafe AFX_MSGMAP* DocGetMessageMap (calbeto.CSekretaerDoc* b)
     {
-        AFX_MSGMAP* h = cmb();
-        return h;
+        return cmb();
     }
 
     /// <summary>
@@ -298,8 +282,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int DocIsModified (CDocument* b)
     {
-        int h = * (int*) ((nint)b + 72);
-        return h;
+        return * (int*) ((nint)b + 72);
     }
 
     internal static unsafe void DocNoOp6 (CDocument *b)
@@ -312,8 +295,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DocumentAdapterGetHandle (CDocument.CDocumentAdapter *b)
     {
-        void* h = (void*) * (int*) ((nint)b + 8);
-        return h;
+        return (void*) * (int*) ((nint)b + 8);
     }
 
     /// <summary>
@@ -322,8 +304,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int DocumentAddRef (ATL.IDocument *b)
     {
-        int h = InterlockedIncrement((int*) ((nint)b + 4));
-        return h;
+        return InterlockedIncrement((int*) ((nint)b + 4));
     }
 
     /// <summary>
@@ -341,8 +322,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CDocTemplate* DocGetDocTemplate (CDocument* b)
     {
-        CDocTemplate* h = (CDocTemplate*) * (int*) ((nint)b + 40);
-        return h;
+        return (CDocTemplate*) * (int*) ((nint)b + 40);
     }
 
     internal static unsafe void DocSetModifiedFlag (CDocument* b, int bModified)
@@ -363,8 +343,7 @@ internal partial class Module1
         } else {
             l = 0;
         }
-        int h = l;
-        return h;
+        return l;
     }
 
     /// <summary>
@@ -383,8 +362,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe HINSTANCE__* ViewGetEditorInstance (calbeto.TeddyView* b)
     {
-        HINSTANCE__* h = (HINSTANCE__*) * (int*) ((nint)b + 204);
-        return h;
+        return (HINSTANCE__*) * (int*) ((nint)b + 204);
     }
 
     /// <summary>
@@ -399,8 +377,7 @@ internal partial class Module1
         } else {
             l = 0;
         }
-        int h = l;
-        return h;
+        return l;
     }
 
     /// <summary>
@@ -417,14 +394,12 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs (System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool FuIsValid (calbeto.fu* b)
     {
-        bool h = true;
-        return h;
+        return true;
     }
 
     internal static unsafe CRuntimeClass* GetViewBaseRuntimeClass ()
     {
-        CRuntimeClass* b = edg();
-        return b;
+        return edg();
     }
 
     /// <summary>
@@ -455,8 +430,7 @@ internal partial class Module1
         } else {
             h = 0;
         }
-        int b = h;
-        return b;
+        return h;
     }
 
     internal static int IsShiftDown ()
@@ -467,8 +441,7 @@ internal partial class Module1
         } else {
             h = 0;
         }
-        int b = h;
-        return b;
+        return h;
     }
 
     /// <summary>
@@ -516,8 +489,7 @@ internal partial class Module1
         if (*(int*) ((nint)b + 204) != 0 && *(int*) ((nint)b + 216) != 0) {
             h = TeddyDll_GetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b));
         }
-        int l = h;
-        return l;
+        return h;
     }
 
     /// <summary>
@@ -538,8 +510,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* ViewGetMessageMap (calbeto.TeddyView* b)
     {
-        AFX_MSGMAP* h = cox();
-        return h;
+        return cox();
     }
 
     /// <summary>
@@ -575,8 +546,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ViewIsReadOnly (calbeto.TeddyView* b)
     {
-        int h = *(int*) ((nint)b + 208);
-        return h;
+        return *(int*) ((nint)b + 208);
     }
 
     internal static unsafe void ViewOnSize (calbeto.TeddyView* b, uint nType, int cx, int cy)
@@ -588,8 +558,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs (System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ViewAlwaysTrue (calbeto.TeddyView* b)
     {
-        bool h = true;
-        return h;
+        return true;
     }
 
     /// <summary>

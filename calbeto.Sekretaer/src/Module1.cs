@@ -7,22 +7,10 @@ internal unsafe partial class Module1
         // at offsets 40 and 69, and strings at 99 and 100. The base exchange through CWnd_DoDataExchange has an
         // empty body, so it contributes nothing.
         CWnd_DoDataExchange((CWnd*)b, pDX);
-        var h0 = pDX;
-        var l0 = 57149;
-        var t0 = (CWnd*)((int*)b + 40);
-        DDX_Control(h0, l0, t0);
-        var h1 = pDX;
-        var l1 = 57150;
-        var t1 = (CWnd*)((int*)b + 69);
-        DDX_Control(h1, l1, t1);
-        var h2 = pDX;
-        var l2 = 55004;
-        var t2 = (ATL.ao*)((int*)b + 99);
-        DDX_Text(h2, l2, t2);
-        var h3 = pDX;
-        var l3 = 55002;
-        var t3 = (ATL.ao*)((int*)b + 100);
-        DDX_Text(h3, l3, t3);
+        DDX_Control(pDX, 57149, (CWnd*)((int*)b + 40));
+        DDX_Control(pDX, 57150, (CWnd*)((int*)b + 69));
+        DDX_Text(pDX, 55004, (ATL.ao*)((int*)b + 99));
+        DDX_Text(pDX, 55002, (ATL.ao*)((int*)b + 100));
     }
     internal static AFX_MSGMAP* CAboutBox_GetMessageMap(calbeto.CAboutBox* b)
     {
@@ -186,14 +174,8 @@ internal unsafe partial class Module1
         // Binds the strings at offsets 37 and 38 to controls 55007 and 55008. The int at offset
         // 39, set by ccr and ccs, is not exchanged here.
         CWnd_DoDataExchange((CWnd*)b, pDX);
-        var h0 = pDX;
-        var l0 = 55007;
-        var t0 = (ATL.ao*)((int*)b + 37);
-        DDX_Text(h0, l0, t0);
-        var h1 = pDX;
-        var l1 = 55008;
-        var t1 = (ATL.ao*)((int*)b + 38);
-        DDX_Text(h1, l1, t1);
+        DDX_Text(pDX, 55007, (ATL.ao*)((int*)b + 37));
+        DDX_Text(pDX, 55008, (ATL.ao*)((int*)b + 38));
     }
     internal static AFX_MSGMAP* CFormatDlg_GetMessageMap(calbeto.CFormatDlg* b)
     {
@@ -220,18 +202,9 @@ internal unsafe partial class Module1
     {
         // Offset 95 receives a check state through DDX_Check rather than a control binding.
         CWnd_DoDataExchange((CWnd*)b, pDX);
-        var h0 = pDX;
-        var l0 = 55024;
-        var t0 = (CWnd*)((int*)b + 37);
-        DDX_Control(h0, l0, t0);
-        var h1 = pDX;
-        var l1 = 55013;
-        var t1 = (CWnd*)((int*)b + 66);
-        DDX_Control(h1, l1, t1);
-        var h2 = pDX;
-        var l2 = 55023;
-        var t2 = (int*)((int*)b + 95);
-        DDX_Check(h2, l2, t2);
+        DDX_Control(pDX, 55024, (CWnd*)((int*)b + 37));
+        DDX_Control(pDX, 55013, (CWnd*)((int*)b + 66));
+        DDX_Check(pDX, 55023, (int*)b + 95);
     }
     internal static AFX_MSGMAP* CManagerDlg_GetMessageMap(calbeto.CManagerDlg* b)
     {
@@ -288,14 +261,8 @@ internal unsafe partial class Module1
     internal static void CNamenDlg_DoDataExchange(calbeto.CNamenDlg* b, CDataExchange* pDX)
     {
         CWnd_DoDataExchange((CWnd*)b, pDX);
-        var h0 = pDX;
-        var l0 = 55015;
-        var t0 = (CWnd*)((int*)b + 43);
-        DDX_Control(h0, l0, t0);
-        var h1 = pDX;
-        var l1 = 55012;
-        var t1 = (CWnd*)((int*)b + 72);
-        DDX_Control(h1, l1, t1);
+        DDX_Control(pDX, 55015, (CWnd*)((int*)b + 43));
+        DDX_Control(pDX, 55012, (CWnd*)((int*)b + 72));
         // The first int of CDataExchange is the direction flag. Nonzero copies from the list box
         // at offset 43 into the string array at offset 38; zero copies from the array into the
         // list.
@@ -427,32 +394,14 @@ internal unsafe partial class Module1
     internal static void CPlatzhalterDlg_DoDataExchange(calbeto.CPlatzhalterDlg* b, CDataExchange* pDX)
     {
         CWnd_DoDataExchange((CWnd*)b, pDX);
-        var h0 = pDX;
-        var l0 = 55021;
         // Five controls are bound at offsets 55, 91, 120, 149 and 178. ID 55019 is used twice:
         // once for the control at offset 120 and again as a check value into int 207.
-        var t0 = (CWnd*)((int*)b + 55);
-        DDX_Control(h0, l0, t0);
-        var h1 = pDX;
-        var l1 = 55020;
-        var t1 = (CWnd*)((int*)b + 91);
-        DDX_Control(h1, l1, t1);
-        var h2 = pDX;
-        var l2 = 55019;
-        var t2 = (CWnd*)((int*)b + 120);
-        DDX_Control(h2, l2, t2);
-        var h3 = pDX;
-        var l3 = 55009;
-        var t3 = (CWnd*)((int*)b + 149);
-        DDX_Control(h3, l3, t3);
-        var h4 = pDX;
-        var l4 = 55010;
-        var t4 = (CWnd*)((int*)b + 178);
-        DDX_Control(h4, l4, t4);
-        var h5 = pDX;
-        var l5 = 55019;
-        var t5 = (int*)((int*)b + 207);
-        DDX_Check(h5, l5, t5);
+        DDX_Control(pDX, 55021, (CWnd*)((int*)b + 55));
+        DDX_Control(pDX, 55020, (CWnd*)((int*)b + 91));
+        DDX_Control(pDX, 55019, (CWnd*)((int*)b + 120));
+        DDX_Control(pDX, 55009, (CWnd*)((int*)b + 149));
+        DDX_Control(pDX, 55010, (CWnd*)((int*)b + 178));
+        DDX_Check(pDX, 55019, (int*)b + 207);
     }
     internal static void cez(calbeto.CPlatzhalterDlg* b)
     {
@@ -674,21 +623,12 @@ internal unsafe partial class Module1
     internal static void CGauge_DoDataExchange(calbeto.CGauge* b, CDataExchange* pDX)
     {
         CWnd_DoDataExchange((CWnd*)b, pDX);
-        var h0 = pDX;
-        var l0 = 55001;
         // Binds the control at offset 42 as the one CGauge_OnInitDialog and CGauge_SetPos drive, binds ID 2 to the control
         // at offset 71 that chi enables or disables, and binds the status string at offset 100 to
         // control 55000.
-        var t0 = (CWnd*)((int*)b + 42);
-        DDX_Control(h0, l0, t0);
-        var h1 = pDX;
-        var l1 = 2;
-        var t1 = (CWnd*)((int*)b + 71);
-        DDX_Control(h1, l1, t1);
-        var h2 = pDX;
-        var l2 = 55000;
-        var t2 = (ATL.ao*)((int*)b + 100);
-        DDX_Text(h2, l2, t2);
+        DDX_Control(pDX, 55001, (CWnd*)((int*)b + 42));
+        DDX_Control(pDX, 2, (CWnd*)((int*)b + 71));
+        DDX_Text(pDX, 55000, (ATL.ao*)((int*)b + 100));
     }
     internal static AFX_MSGMAP* CGauge_GetMessageMap(calbeto.CGauge* b)
     {

@@ -175,13 +175,11 @@ namespace calbeto
 		}
 		internal static calbeto.TeddyTyp TeddyView_GetTeddyTyp(calbeto.TeddyView* b)
 		{
-			calbeto.TeddyTyp h = (calbeto.TeddyTyp)(*(int*)((nint)b + 324));
-			return h;
+			return (calbeto.TeddyTyp)(*(int*)((nint)b + 324));
 		}
 		internal static int TeddyView_IsPrinted(calbeto.TeddyView* b)
 		{
-			int h = *(int*)((nint)b + 440);
-			return h;
+			return *(int*)((nint)b + 440);
 		}
 		/// <summary>
 		/// Stores exactly 1 or 0 at offset 440, and TeddyView_IsPrinted returns that same int.
@@ -215,19 +213,16 @@ namespace calbeto
 		}
 		internal static CRuntimeClass* cyh()
 		{
-			CRuntimeClass* b = cod();
-			return b;
+			return cod();
 		}
 		internal static AFX_MSGMAP* CSekretaerView_GetMessageMap(calbeto.CSekretaerView* b)
 		{
-			AFX_MSGMAP* h = cyl();
-			return h;
+			return cyl();
 		}
 		internal static int CSekretaerView_PreCreateWindow(calbeto.CSekretaerView* b, tagCREATESTRUCTW* cs)
 		{
 			// Returns the base creation hook's result unchanged.
-			int h = dzv((CView*)b, cs);
-			return h;
+			return dzv((CView*)b, cs);
 		}
 		internal static void CSekretaerView_OnDraw(calbeto.CSekretaerView* b, CDC* pDC)
 		{
@@ -315,8 +310,7 @@ namespace calbeto
 			{
 				h = 0;
 			}
-			bool b = h != 0;
-			return b;
+			return h != 0;
 		}
 		internal static void czi(std.ig* b)
 		{
@@ -326,15 +320,13 @@ namespace calbeto
 		{
 			// Size is (end - begin) / 4 because each element is a four-byte pointer. For example,
 			// begin 1000 and end 1012 give 3.
-			uint h = (uint)(*(int*)((nint)b + 4) - *(int*)b >> 2);
-			return h;
+			return (uint)(*(int*)((nint)b + 4) - *(int*)b >> 2);
 		}
 		internal static CMFCRibbonBaseElement** czk(std.ig* b, uint _Pos)
 		{
 			// Returns the address of slot _Pos without a bounds check, so _Pos must be below the
 			// size from czj.
-			CMFCRibbonBaseElement** h = (CMFCRibbonBaseElement**)(*(int*)b + (int)(_Pos * 4u));
-			return h;
+			return (CMFCRibbonBaseElement**)(*(int*)b + (int)(_Pos * 4u));
 		}
 		internal static void czl(std.ig* b)
 		{
@@ -358,8 +350,7 @@ namespace calbeto
 		internal static std.ij* czq(std.ii* b, std.ij* h)
 		{
 			czu(h);
-			std.ij* l = h;
-			return l;
+			return h;
 		}
 		internal static void czr(std.ij* b, CMFCRibbonBaseElement** _Ptr, uint _Count)
 		{
@@ -387,14 +378,12 @@ namespace calbeto
 			// Binds the object and member pointer through dak, which hands them to dch through the
 			// jc layout at the same address.
 			dak(b, pObject, pmfn);
-			calbeto.ir* h = b;
-			return h;
+			return b;
 		}
 		internal static calbeto.iu* dab(calbeto.iu* b, calbeto.TeddyView* pObject, a.ho pmfn)
 		{
 			dam(b, pObject, pmfn);
-			calbeto.iu* h = b;
-			return h;
+			return b;
 		}
 		internal static void daf(CMFCRibbonBaseElement** _First, CMFCRibbonBaseElement** _Last, std.ij* _Al)
 		{
@@ -434,14 +423,12 @@ namespace calbeto
 			// Builds the CallID from the two ints at offsets 0 and 4 of the bound call. dar does
 			// the same for the jd layout.
 			dzm(h, *(int*)b, *(int*)((nint)b + 4));
-			calbeto.CallID* l = h;
-			return l;
+			return h;
 		}
 		internal static calbeto.CallID* dar(calbeto.jd* b, calbeto.CallID* h)
 		{
 			dzm(h, *(int*)b, *(int*)((nint)b + 4));
-			calbeto.CallID* l = h;
-			return l;
+			return h;
 		}
 		internal static std._Scalar_ptr_iterator_tag das(CMFCRibbonBaseElement** A_0, CMFCRibbonBaseElement** A_1)
 		{
@@ -481,8 +468,7 @@ namespace calbeto
 			{
 				dzn((void*)b);
 			}
-			void* h = (void*)b;
-			return h;
+			return (void*)b;
 		}
 		[System.Runtime.CompilerServices.SpecialName]
 		internal static calbeto.iy* day(calbeto.iy* b, calbeto.iy* A_0)
@@ -494,19 +480,16 @@ namespace calbeto
 		{
 			// Makes an iterator from the begin word. dbb makes one from the end word at offset 4.
 			dbm(h, (void**)*(int*)b, (std._Container_base0*)b);
-			std.ib* l = h;
-			return l;
+			return h;
 		}
 		internal static std.ib* dbb(std.jh* b, std.ib* h)
 		{
 			dbm(h, (void**)*(int*)((nint)b + 4), (std._Container_base0*)b);
-			std.ib* l = h;
-			return l;
+			return h;
 		}
 		internal static void** dbd(std.ib* b)
 		{
-			void** h = dbn((std.ic*)b);
-			return h;
+			return dbn((std.ic*)b);
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static bool dbe(std.ic* b, std.ic* _Right)
@@ -521,8 +504,7 @@ namespace calbeto
 			{
 				l = 0;
 			}
-			bool h = l != 0;
-			return h;
+			return l != 0;
 		}
 		internal static calbeto.jg* daw(calbeto.jg* b, calbeto.CallID* nID)
 		{
@@ -546,8 +528,7 @@ namespace calbeto
 			{
 				h = 0;
 			}
-			bool l = h != 0;
-			return l;
+			return h != 0;
 		}
 		internal static void dbj(std.jh* b, uint _Count)
 		{
@@ -569,8 +550,7 @@ namespace calbeto
 		internal static std.jj* dbl(std.ji* b, std.jj* h)
 		{
 			dbv(h);
-			std.jj* l = h;
-			return l;
+			return h;
 		}
 		internal static std.ib* dbm(std.ib* b, void** _Parg, std._Container_base0* _Pvector)
 		{
@@ -579,8 +559,7 @@ namespace calbeto
 		}
 		internal static void** dbn(std.ic* b)
 		{
-			void** h = (void**)*(int*)b;
-			return h;
+			return (void**)*(int*)b;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static bool dbo(std.ic* b, std.ic* _Right)
@@ -595,19 +574,16 @@ namespace calbeto
 			{
 				l = 0;
 			}
-			bool h = l != 0;
-			return h;
+			return l != 0;
 		}
 		internal static uint dbp(std.jh* b)
 		{
 			// Unused capacity is (capacity end at offset 8 - end at offset 4) / 4.
-			uint h = (uint)(*(int*)((nint)b + 8) - *(int*)((nint)b + 4) >> 2);
-			return h;
+			return (uint)(*(int*)((nint)b + 8) - *(int*)((nint)b + 4) >> 2);
 		}
 		internal static uint dbq(std.jh* b)
 		{
-			uint h = (uint)(*(int*)((nint)b + 4) - *(int*)b >> 2);
-			return h;
+			return (uint)(*(int*)((nint)b + 4) - *(int*)b >> 2);
 		}
 		internal static uint dbs(std.jh* b, uint _Count)
 		{
@@ -630,8 +606,7 @@ namespace calbeto
 			{
 				h = _Count;
 			}
-			uint l = h;
-			return l;
+			return h;
 		}
 		internal static std.jj* dbv(std.jj* b)
 		{
@@ -652,8 +627,7 @@ namespace calbeto
 		internal static uint dby(std.jh* b)
 		{
 			// Capacity is (capacity end at offset 8 - begin) / 4.
-			uint h = (uint)(*(int*)((nint)b + 8) - *(int*)b >> 2);
-			return h;
+			return (uint)(*(int*)((nint)b + 8) - *(int*)b >> 2);
 		}
 		internal static std.jm* dbz(std.jm* b)
 		{
@@ -661,8 +635,7 @@ namespace calbeto
 		}
 		internal static void** dca(std.jj* b, uint _Count)
 		{
-			void** h = dce((std.jm*)b, _Count);
-			return h;
+			return dce((std.jm*)b, _Count);
 		}
 		internal static void dcb(std.jj* b, void** _Ptr, uint _Count)
 		{
@@ -670,8 +643,7 @@ namespace calbeto
 		}
 		internal static uint dcc(std.jj* b)
 		{
-			uint h = dcf((std.jm*)b);
-			return h;
+			return dcf((std.jm*)b);
 		}
 		internal static void dcd(std.jm* b, void** _Ptr, uint __unnamed001)
 		{
@@ -679,26 +651,22 @@ namespace calbeto
 		}
 		internal static void** dce(std.jm* b, uint _Count)
 		{
-			void** h = dcw(_Count, null);
-			return h;
+			return dcw(_Count, null);
 		}
 		internal static uint dcf(std.jm* _Al)
 		{
-			uint b = dcg(_Al);
-			return b;
+			return dcg(_Al);
 		}
 		internal static uint dcg(std.jm* b)
 		{
 			// 1073741823 is the largest count whose byte size, count * 4 = 4294967292, still fits
 			// in 32 bits. dcw checks against the same bound.
-			uint h = 1073741823u;
-			return h;
+			return 1073741823u;
 		}
 		internal static calbeto.iz* dci(calbeto.ir* rCall, calbeto.iz* CallStubInterface)
 		{
 			// dcy receives the call, the stub interface and the null pointer returned by dcx.
-			calbeto.iz* b = (calbeto.iz*)dcy(rCall, CallStubInterface, dcx(rCall));
-			return b;
+			return (calbeto.iz*)dcy(rCall, CallStubInterface, dcx(rCall));
 		}
 		internal static calbeto.it* dcj(calbeto.it* b, calbeto.iz* pCallStub)
 		{
@@ -708,8 +676,7 @@ namespace calbeto
 		internal static calbeto.ja* dcl(calbeto.iu* rCall, calbeto.ja* CallStubInterface)
 		{
 			// Same pattern as dci, for the iu call type and the null pointer from ddc.
-			calbeto.ja* b = (calbeto.ja*)ddd(rCall, CallStubInterface, ddc(rCall));
-			return b;
+			return (calbeto.ja*)ddd(rCall, CallStubInterface, ddc(rCall));
 		}
 		internal static calbeto.iv* dav(calbeto.iv* b, calbeto.ja* pCallStub)
 		{
@@ -747,13 +714,11 @@ namespace calbeto
 		}
 		internal static void** dcq(void** _Val)
 		{
-			void** b = _Val;
-			return b;
+			return _Val;
 		}
 		internal static void** dcr(void** _Arg)
 		{
-			void** b = _Arg;
-			return b;
+			return _Arg;
 		}
 		internal static void dcs(std.jj* b, void** _Ptr, void** _V0)
 		{
@@ -791,27 +756,23 @@ namespace calbeto
 					dzj();
 				}
 			}
-			void** h = (void**)b;
-			return h;
+			return (void**)b;
 		}
 		internal static calbeto.iz* dcx(calbeto.ir* A_0)
 		{
 			// Always returns a null pointer, whatever the call.
-			calbeto.iz* b = (calbeto.iz*)0;
-			return b;
+			return (calbeto.iz*)0;
 		}
 		internal static calbeto.CallID* dcz(calbeto.jr* b, calbeto.CallID* h)
 		{
 			// Reads the CallID from the call member at offset 8.
 			daq((calbeto.jc*)((nint)b + 8), h);
-			calbeto.CallID* l = h;
-			return l;
+			return h;
 		}
 		internal static calbeto.DummyVoid* dda(calbeto.jq* b, calbeto.DummyVoid* h)
 		{
 			ddr((calbeto.ir*)((nint)b + 8), h);
-			calbeto.DummyVoid* l = h;
-			return l;
+			return h;
 		}
 		internal static calbeto.ix* ddb(calbeto.ix* b, calbeto.iz* pCallStub)
 		{
@@ -820,22 +781,19 @@ namespace calbeto
 		}
 		internal static calbeto.ja* ddc(calbeto.iu* A_0)
 		{
-			calbeto.ja* b = (calbeto.ja*)0;
-			return b;
+			return (calbeto.ja*)0;
 		}
 		internal static calbeto.CallID* dde(calbeto.jt* b, calbeto.CallID* h)
 		{
 			dar((calbeto.jd*)((nint)b + 8), h);
-			calbeto.CallID* l = h;
-			return l;
+			return h;
 		}
 		internal static calbeto.DummyVoid* ddf(calbeto.js* b, calbeto.DummyVoid* h, CMFCRibbonBaseElement* arg1)
 		{
 			// Invokes the call member at offset 8 with arg1, writes the result into h and returns
 			// h.
 			ddu((calbeto.iu*)((nint)b + 8), h, arg1);
-			calbeto.DummyVoid* l = h;
-			return l;
+			return h;
 		}
 		internal static calbeto.iy* day(calbeto.iy* b, calbeto.ja* pCallStub)
 		{
@@ -844,8 +802,7 @@ namespace calbeto
 		}
 		internal static std.ib* ddi(std.ib* _Iter, void** _Right)
 		{
-			std.ib* b = ddn(_Iter, _Right);
-			return b;
+			return ddn(_Iter, _Right);
 		}
 		internal static void ddj(calbeto.jf* b, calbeto.ja* pRefCounted)
 		{
@@ -878,8 +835,7 @@ namespace calbeto
 			// For example, three pointers move 12 bytes and the result is _Dest + 12.
 			int b = (int)((nint)_Last - (nint)_First >> 2);
 			memmove((void*)_Dest, (void*)_First, (uint)(b * 4));
-			void** h = (void**)((nint)_Dest + b * 4);
-			return h;
+			return (void**)((nint)_Dest + b * 4);
 		}
 		internal static void dcu(void** _First, void** _Last, std.jj* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
 		{
@@ -894,13 +850,11 @@ namespace calbeto
 		internal static std.ib* ddn(std.ib* b, void** _Right)
 		{
 			*(int*)b = (int)_Right;
-			std.ib* h = b;
-			return h;
+			return b;
 		}
 		internal static void** ddo(std.ib* b)
 		{
-			void** h = (void**)*(int*)b;
-			return h;
+			return (void**)*(int*)b;
 		}
 		internal static calbeto.je* dds(calbeto.je* b, calbeto.iz* pRefCounted)
 		{
@@ -916,16 +870,14 @@ namespace calbeto
 		}
 		internal static void** ddx(void** A_0)
 		{
-			void** b = (void**)0;
-			return b;
+			return (void**)0;
 		}
 		internal static void** ddy(void** _First, void** _Last, void** _Dest, std.jj* __unnamed003, void** __unnamed004, std._Scalar_ptr_iterator_tag __unnamed005)
 		{
 			uint b = (uint)(int)((nint)_Last - (nint)_First >> 2);
 			// Computes the end of the copied range from memmove's return value plus the byte
 			// count.
-			void** h = (void**)((nint)memmove((void*)_Dest, (void*)_First, b * 4u) + (int)(b * 4u));
-			return h;
+			return (void**)((nint)memmove((void*)_Dest, (void*)_First, b * 4u) + (int)(b * 4u));
 		}
 		internal static void dea(calbeto.jr* b)
 		{
@@ -967,28 +919,23 @@ namespace calbeto
 		}
 		internal static calbeto.ja* dek(calbeto.jf* b)
 		{
-			calbeto.ja* h = (calbeto.ja*)*(int*)b;
-			return h;
+			return (calbeto.ja*)*(int*)b;
 		}
 		internal static int CFormView_accHitTest(CFormView* b, int xLeft, int yTop, tagVARIANT* pvarChild)
 		{
-			int h = dyw((CWnd*)b, xLeft, yTop, pvarChild);
-			return h;
+			return dyw((CWnd*)b, xLeft, yTop, pvarChild);
 		}
 		internal static int CFormView_accLocation(CFormView* b, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild)
 		{
-			int h = dyx((CWnd*)b, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
-			return h;
+			return dyx((CWnd*)b, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
 		}
 		internal static int CFormView_get_accName(CFormView* b, tagVARIANT varChild, char** pszName)
 		{
-			int h = dyy((CWnd*)b, varChild, pszName);
-			return h;
+			return dyy((CWnd*)b, varChild, pszName);
 		}
 		internal static int CFormView_get_accChild(CFormView* b, tagVARIANT varChild, IDispatch** ppdispChild)
 		{
-			int h = dyz((CWnd*)b, varChild, ppdispChild);
-			return h;
+			return dyz((CWnd*)b, varChild, ppdispChild);
 		}
 		/// <summary>
 		/// Stores dza's child count through pcountChildren, which must not be null, and always
@@ -997,8 +944,7 @@ namespace calbeto
 		internal static int CFormView_get_accChildCount(CFormView* b, int* pcountChildren)
 		{
 			*pcountChildren = dza((CWnd*)b);
-			int h = 0;
-			return h;
+			return 0;
 		}
 		internal static void delete(void* A_0, void* A_1)
 		{
@@ -1038,14 +984,12 @@ namespace calbeto
 		internal static CWnd* CWnd_GetDesktopWindow()
 		{
 			// Wraps the desktop window handle in a CWnd through ebq.
-			CWnd* b = ebq(GetDesktopWindow());
-			return b;
+			return ebq(GetDesktopWindow());
 		}
 		internal static int CWnd_OpenClipboard(CWnd* b)
 		{
 			// Passes the window handle at offset 32 and returns OpenClipboard's result.
-			int h = OpenClipboard(*(int*)((nint)b + 32));
-			return h;
+			return OpenClipboard(*(int*)((nint)b + 32));
 		}
 		/// <summary>
 		/// Writes a 64-bit zero over the whole time value and returns the same pointer.
@@ -1059,43 +1003,36 @@ namespace calbeto
 		{
 			// Returns the int at offset 792 of the button as unsigned. dff does the same for
 			// offset 784.
-			uint h = (uint)(*(int*)((nint)b + 792));
-			return h;
+			return (uint)(*(int*)((nint)b + 792));
 		}
 		internal static uint dff(CMFCRibbonColorButton* b)
 		{
-			uint h = (uint)(*(int*)((nint)b + 784));
-			return h;
+			return (uint)(*(int*)((nint)b + 784));
 		}
 		internal static CMFCFontInfo* dfj(CMFCRibbonFontComboBox* b, int iIndex)
 		{
-			CMFCFontInfo* h = ebf((CMFCRibbonComboBox*)b, iIndex);
-			return h;
+			return ebf((CMFCRibbonComboBox*)b, iIndex);
 		}
 		internal static int CStringList_GetCount(CStringList* b)
 		{
-			int h = *(int*)((nint)b + 12);
-			return h;
+			return *(int*)((nint)b + 12);
 		}
 		internal static int CMFCRibbonComboBox_GetCount(CMFCRibbonComboBox* b)
 		{
 			// Reads the count at offset 12 of the string list embedded at offset 408 of the combo
 			// box.
-			int h = CStringList_GetCount((CStringList*)((nint)b + 408));
-			return h;
+			return CStringList_GetCount((CStringList*)((nint)b + 408));
 		}
 		internal static int GetClassName(HWND__* hWnd, char* lpClassName, int nMaxCount)
 		{
 			// Calls the wide-character GetClassNameW directly.
-			int b = GetClassNameW(hWnd, lpClassName, nMaxCount);
-			return b;
+			return GetClassNameW(hWnd, lpClassName, nMaxCount);
 		}
 		internal static CWnd* CWnd_GetWindow(CWnd* b, uint nCmd)
 		{
 			// Passes this window's handle at offset 32 and nCmd to GetWindow, then wraps the
 			// result through ebq.
-			CWnd* h = ebq(GetWindow(*(int*)((nint)b + 32), nCmd));
-			return h;
+			return ebq(GetWindow(*(int*)((nint)b + 32), nCmd));
 		}
 		internal static void CWnd_DrawMenuBar(CWnd* b)
 		{
@@ -1112,8 +1049,7 @@ namespace calbeto
 		internal static uint dfp(CMFCRibbonBaseElement* b)
 		{
 			// Returns the int at offset 72 of the element as unsigned.
-			uint h = (uint)(*(int*)((nint)b + 72));
-			return h;
+			return (uint)(*(int*)((nint)b + 72));
 		}
 	}
 	}
