@@ -653,8 +653,7 @@ internal unsafe partial class Module1
     }
     internal static void drg(calbeto.ue* _First, calbeto.ue* _Last, std.adi* _Al)
     {
-        std._Nonscalar_ptr_iterator_tag category = drv(_First, _Last);
-        drg(_First, _Last, _Al, category);
+        drg(_First, _Last, _Al, drv(_First, _Last));
     }
     internal static calbeto.ue* dri(uint _Count, calbeto.ue* hint)
     {

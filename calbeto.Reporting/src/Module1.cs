@@ -10,16 +10,15 @@ calbeto.VorlagenManagerItem* t;
 int x;
 {
 if (nCount != 0 && pElements == null) x = 0; else x = 1;
-int y = x;
 if (
-y == 0) AfxThrowInvalidArgException();
+x == 0) AfxThrowInvalidArgException();
 if (ccc(ar) != 0)
 {
 h = (uint)nCount;
 t = pElements;
 while (h > 0)
 {
-if (h < 178956970) { uint z=h; s = z; } else { uint z=178956970; s = z; }
+if (h < 178956970) { s = h; } else { s = 178956970; }
 ejh(ar, t, s * 12u);
 h = unchecked((uint)(h - s));
 t = (calbeto.VorlagenManagerItem*)((nint)t + (int)(s * 12u));
@@ -31,7 +30,7 @@ e = (uint)nCount;
 r = pElements;
 while (e > 0)
 {
-if (e < 178956970) { uint z=e; p = z; } else { uint z=178956970; p = z; }
+if (e < 178956970) { p = e; } else { p = 178956970; }
 cce(ar, r, p * 12u);
 e = unchecked((uint)(e - p));
 r = (calbeto.VorlagenManagerItem*)((nint)r + (int)(p * 12u));
@@ -942,8 +941,7 @@ ejj(A_0, (uint)(*(int*)((nint)e + 8)));
 }
 else
 {
-uint h = eji(A_0);
-cua(e, (int)h, (int)-1);
+cua(e, (int)eji(A_0), (int)-1);
 }
 ekq(A_0, *(int*)((nint)e + 4), *(int*)((nint)e + 8));
 }
@@ -987,15 +985,13 @@ return x != 0;
 internal static unsafe calbeto.LayoutModificationData* csx(calbeto.LayoutModificationData* _First, calbeto.LayoutModificationData* _Last, calbeto.LayoutModificationData* _Dest)
 {
 {
-std._Nonscalar_ptr_iterator_tag h = cus(_First, _Dest);
-return csx(_First, _Last, _Dest, h);
+return csx(_First, _Last, _Dest, cus(_First, _Dest));
 }
 }
 
 internal static unsafe void csz(calbeto.LayoutModificationData* _First, calbeto.LayoutModificationData* _Last, std.ul* _Al)
 {
-std._Nonscalar_ptr_iterator_tag h = cus(_First, _Last);
-csz(_First, _Last, _Al, h);
+csz(_First, _Last, _Al, cus(_First, _Last));
 }
 
 internal static unsafe calbeto.LayoutModificationData* cta(uint _Count, calbeto.LayoutModificationData* __unnamed001)
@@ -1050,16 +1046,15 @@ calbeto.CPrintBlock** t;
 int x;
 {
 if (nCount != 0 && pElements == null) x = 0; else x = 1;
-int y = x;
 if (
-y == 0) AfxThrowInvalidArgException();
+x == 0) AfxThrowInvalidArgException();
 if (ccc(ar) != 0)
 {
 h = (uint)nCount;
 t = pElements;
 while (h > 0)
 {
-if (h < 536870911) { uint z=h; s = z; } else { uint z=536870911; s = z; }
+if (h < 536870911) { s = h; } else { s = 536870911; }
 ejh(ar, t, s * 4u);
 h = unchecked((uint)(h - s));
 t = (calbeto.CPrintBlock**)((nint)t + (int)(s * 4u));
@@ -1071,7 +1066,7 @@ e = (uint)nCount;
 r = pElements;
 while (e > 0)
 {
-if (e < 536870911) { uint z=e; p = z; } else { uint z=536870911; p = z; }
+if (e < 536870911) { p = e; } else { p = 536870911; }
 cce(ar, r, p * 4u);
 e = unchecked((uint)(e - p));
 r = (calbeto.CPrintBlock**)((nint)r + (int)(p * 4u));

@@ -117,11 +117,11 @@ internal unsafe partial class Module1
     {
         dsj((CMDIChildWndEx*)b);
     }
-    internal static HBITMAP__* cca(CMDIChildWndEx* b, int bIsMDIChildActive, CPoint* ptLocation)
+    internal static HBITMAP__* CMDIChildWndEx_OnGetIconicLivePreviewBitmap(CMDIChildWndEx* b, int bIsMDIChildActive, CPoint* ptLocation)
     {
         return null;
     }
-    internal static HBITMAP__* ccb(CMDIChildWndEx* b, int nWidth, int nHeight)
+    internal static HBITMAP__* CMDIChildWndEx_OnGetIconicThumbnail(CMDIChildWndEx* b, int nWidth, int nHeight)
     {
         return null;
     }
@@ -777,37 +777,37 @@ internal unsafe partial class Module1
         cir(b, *(int*)rSmartPtr);
         return b;
     }
-    internal static int cit(CMDIFrameWndEx* b, CDockablePane* A_0)
+    internal static int CMDIFrameWndEx_OnCloseDockingPane(CMDIFrameWndEx* b, CDockablePane* A_0)
     {
         return 1;
     }
-    internal static int ciu(CMDIFrameWndEx* b, CPaneFrameWnd* A_0)
+    internal static int CMDIFrameWndEx_OnCloseMiniFrame(CMDIFrameWndEx* b, CPaneFrameWnd* A_0)
     {
         return 1;
     }
-    internal static int civ(CMDIFrameWndEx* b, CMFCPopupMenu* A_0, CPane* A_1)
+    internal static int CMDIFrameWndEx_OnTearOffMenu(CMDIFrameWndEx* b, CMFCPopupMenu* A_0, CPane* A_1)
     {
         return 1;
     }
-    internal static void ciw(CMDIFrameWndEx* b, CDC* A_0, CMFCPopupMenu* A_1, CRect* A_2)
+    internal static void CMDIFrameWndEx_OnDrawMenuLogo(CMDIFrameWndEx* b, CDC* A_0, CMFCPopupMenu* A_1, CRect* A_2)
     {
     }
     internal static void cix(CMDIFrameWndEx* b, CRect* A_0, CRect* A_1)
     {
     }
-    internal static int ciy(CMDIFrameWndEx* b, CDC* A_0)
+    internal static int CMDIFrameWndEx_OnEraseMDIClientBackground(CMDIFrameWndEx* b, CDC* A_0)
     {
         return 0;
     }
-    internal static int ciz(CMDIFrameWndEx* b, CMFCToolBarButton* A_0, ATL.ao* A_1)
+    internal static int CMDIFrameWndEx_GetToolbarButtonToolTipText(CMDIFrameWndEx* b, CMFCToolBarButton* A_0, ATL.ao* A_1)
     {
         return 0;
     }
-    internal static int cja(CMDIFrameWndEx* b, CMFCToolBarButton* A_0, tagTOOLINFOW* A_1)
+    internal static int CMDIFrameWndEx_OnMenuButtonToolHitTest(CMDIFrameWndEx* b, CMFCToolBarButton* A_0, tagTOOLINFOW* A_1)
     {
         return 0;
     }
-    internal static int cjb(CMDIFrameWndEx* b, CMFCPopupMenu* pMenuPane, uint uiToolbarID)
+    internal static int CMDIFrameWndEx_OnShowCustomizePane(CMDIFrameWndEx* b, CMFCPopupMenu* pMenuPane, uint uiToolbarID)
     {
         // The frame-implementation part of the object lives at int offset 207 and is shared with
         // CMDIFrameWndEx_EnablePaneMenu through cji.

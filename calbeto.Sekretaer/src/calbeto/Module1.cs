@@ -206,10 +206,10 @@ namespace calbeto
 		}
 		internal static void cyf(calbeto.TeddyView* b)
 		{
-			// Empties the two pointer vectors at offsets 444 and 456. czl leaves their buffers
+			// Empties the two pointer vectors at offsets 444 and 456. CMFCRibbonBaseElementVector_Clear leaves their buffers
 			// allocated, so their capacity stays as it was.
-			czl((std.ig*)((nint)b + 444));
-			czl((std.ig*)((nint)b + 456));
+			CMFCRibbonBaseElementVector_Clear((std.ig*)((nint)b + 444));
+			CMFCRibbonBaseElementVector_Clear((std.ig*)((nint)b + 456));
 		}
 		internal static CRuntimeClass* cyh()
 		{
@@ -316,7 +316,7 @@ namespace calbeto
 		{
 			czn(b);
 		}
-		internal static uint czj(std.ig* b)
+		internal static uint CMFCRibbonBaseElementVector_Size(std.ig* b)
 		{
 			// Size is (end - begin) / 4 because each element is a four-byte pointer. For example,
 			// begin 1000 and end 1012 give 3.
@@ -325,10 +325,10 @@ namespace calbeto
 		internal static CMFCRibbonBaseElement** czk(std.ig* b, uint _Pos)
 		{
 			// Returns the address of slot _Pos without a bounds check, so _Pos must be below the
-			// size from czj.
+			// size from CMFCRibbonBaseElementVector_Size.
 			return (CMFCRibbonBaseElement**)(*(int*)b + (int)(_Pos * 4u));
 		}
-		internal static void czl(std.ig* b)
+		internal static void CMFCRibbonBaseElementVector_Clear(std.ig* b)
 		{
 			// czm destroys the range from begin to end, then end is set back to begin. The
 			// capacity word at offset 8 is untouched, so the buffer stays allocated.
@@ -476,13 +476,13 @@ namespace calbeto
 			dco((calbeto.jf*)b, (calbeto.jf*)A_0);
 			return b;
 		}
-		internal static std.ib* dba(std.jh* b, std.ib* h)
+		internal static std.ib* VoidPtrVector_Begin(std.jh* b, std.ib* h)
 		{
-			// Makes an iterator from the begin word. dbb makes one from the end word at offset 4.
+			// Makes an iterator from the begin word. VoidPtrVector_End makes one from the end word at offset 4.
 			dbm(h, (void**)*(int*)b, (std._Container_base0*)b);
 			return h;
 		}
-		internal static std.ib* dbb(std.jh* b, std.ib* h)
+		internal static std.ib* VoidPtrVector_End(std.jh* b, std.ib* h)
 		{
 			dbm(h, (void**)*(int*)((nint)b + 4), (std._Container_base0*)b);
 			return h;
@@ -515,7 +515,7 @@ namespace calbeto
 		{
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal static bool dbi(std.jh* b, void** _Ptr)
+		internal static bool VoidPtrVector_Inside(std.jh* b, void** _Ptr)
 		{
 			int h;
 			// Returns true only when begin <= _Ptr < end, comparing as unsigned addresses. A
@@ -536,12 +536,12 @@ namespace calbeto
 			if (dbp(b) < _Count)
 			{
 				// If size plus _Count would pass the limit from dbr, dbu is called before growing.
-				if (dbr(b) - dbq(b) < _Count)
+				if (dbr(b) - VoidPtrVector_Size(b) < _Count)
 				{
 					dbu(b);
 				}
 				// dbs computes the new capacity from the required size, and dbt receives it.
-				dbt(b, dbs(b, dbq(b) + _Count));
+				dbt(b, dbs(b, VoidPtrVector_Size(b) + _Count));
 			}
 		}
 		internal static void dbk(std.jh* b, void** A_0, void** A_1)
@@ -581,13 +581,13 @@ namespace calbeto
 			// Unused capacity is (capacity end at offset 8 - end at offset 4) / 4.
 			return (uint)(*(int*)((nint)b + 8) - *(int*)((nint)b + 4) >> 2);
 		}
-		internal static uint dbq(std.jh* b)
+		internal static uint VoidPtrVector_Size(std.jh* b)
 		{
 			return (uint)(*(int*)((nint)b + 4) - *(int*)b >> 2);
 		}
 		internal static uint dbs(std.jh* b, uint _Count)
 		{
-			uint h = dby(b);
+			uint h = VoidPtrVector_Capacity(b);
 			int p;
 			// Growth adds half the current capacity: capacity 8 becomes 12, which is kept when
 			// _Count is 9. If adding half would pass the limit from dbr, the candidate becomes 0,
@@ -624,7 +624,7 @@ namespace calbeto
 		internal static void dbx(std.ic* b, std.ic* A_0)
 		{
 		}
-		internal static uint dby(std.jh* b)
+		internal static uint VoidPtrVector_Capacity(std.jh* b)
 		{
 			// Capacity is (capacity end at offset 8 - begin) / 4.
 			return (uint)(*(int*)((nint)b + 8) - *(int*)b >> 2);
@@ -726,15 +726,11 @@ namespace calbeto
 		}
 		internal static void** dct(void** _First, void** _Last, void** _Dest)
 		{
-			void** b;
-			std._Scalar_ptr_iterator_tag h = ddl(_First, _Dest);
-			b = dct(_First, _Last, _Dest, h);
-			return b;
+			return dct(_First, _Last, _Dest, ddl(_First, _Dest));
 		}
 		internal static void dcu(void** _First, void** _Last, std.jj* _Al)
 		{
-			std._Scalar_ptr_iterator_tag b = ddl(_First, _Last);
-			dcu(_First, _Last, _Al, b);
+			dcu(_First, _Last, _Al, ddl(_First, _Last));
 		}
 		internal static void** dcw(uint _Count, void** __unnamed001)
 		{
@@ -842,10 +838,8 @@ namespace calbeto
 		}
 		internal static void** ddm(void** _First, void** _Last, void** _Dest, std.jj* _Al)
 		{
-			void** b;
 			std._Scalar_ptr_iterator_tag h = ddl(_First, _Dest);
-			b = ddy(_First, _Last, _Dest, _Al, ddx(_First), h);
-			return b;
+			return ddy(_First, _Last, _Dest, _Al, ddx(_First), h);
 		}
 		internal static std.ib* ddn(std.ib* b, void** _Right)
 		{
@@ -962,9 +956,7 @@ namespace calbeto
 			{
 				b = 0;
 			}
-			int h;
-			int l = b;
-			if (l == 0)
+			if (b == 0)
 			{
 				AfxThrowInvalidArgException();
 			}
@@ -978,8 +970,7 @@ namespace calbeto
 			{
 				p = 0;
 			}
-			h = p;
-			return h;
+			return p;
 		}
 		internal static CWnd* CWnd_GetDesktopWindow()
 		{
@@ -1009,7 +1000,7 @@ namespace calbeto
 		{
 			return (uint)(*(int*)((nint)b + 784));
 		}
-		internal static CMFCFontInfo* dfj(CMFCRibbonFontComboBox* b, int iIndex)
+		internal static CMFCFontInfo* CMFCRibbonFontComboBox_GetFontDesc(CMFCRibbonFontComboBox* b, int iIndex)
 		{
 			return ebf((CMFCRibbonComboBox*)b, iIndex);
 		}
