@@ -20,8 +20,7 @@ public class DynamicParameterConfiguration : IDynamicParameterConfiguration
     {
         get
         {
-            KeyValuePair<string, string> result = this._type;
-            return result;
+            return this._type;
         }
         set
         {
@@ -33,8 +32,7 @@ public class DynamicParameterConfiguration : IDynamicParameterConfiguration
     {
         get
         {
-            List<KeyValuePair<string, string>> result = this._attributes;
-            return result;
+            return this._attributes;
         }
         set
         {
@@ -46,8 +44,7 @@ public class DynamicParameterConfiguration : IDynamicParameterConfiguration
     {
         get
         {
-            int result = this._defaultAttributeIndex;
-            return result;
+            return this._defaultAttributeIndex;
         }
         set
         {
