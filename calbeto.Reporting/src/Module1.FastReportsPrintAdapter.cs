@@ -742,8 +742,7 @@ internal unsafe partial class Module1
     }
     internal static void FastReportsPrintAdapterImpl_StartNewPage(calbeto.FastReportsPrintAdapterImpl* self)
     {
-        FastReport.BandBase pageHeader = null;
-        pageHeader = daj((fe*)((nint)self + 8)).Engine.ReportPage.PageHeader;
+        FastReport.BandBase pageHeader = daj((fe*)((nint)self + 8)).Engine.ReportPage.PageHeader;
         if (pageHeader != null)
         {
             pageHeader.Child = null;

@@ -358,7 +358,7 @@ internal static unsafe void cnk(calbeto.TeddyAdapter* @this, int A_0)
 internal static unsafe void cnl(calbeto.TeddyAdapter* @this)
 {
 {
-*(int*)((nint)@this + 304) = (int)0;
+*(int*)((nint)@this + 304) = 0;
 }
 }
 
@@ -578,7 +578,7 @@ internal static unsafe void cpi(calbeto.CPrintModule* @this, CPropertySheet* pPr
 
 internal static unsafe int cpj(calbeto.CPrintModule* @this, calbeto.CPrintModule.Abfolge enumAbfolge)
 {
-return (int)1;
+return 1;
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -809,9 +809,9 @@ return @this;
 
 internal static unsafe std.ur* crm(std.ur* @this)
 {
-*(int*)@this = (int)0;
-*(int*)((nint)@this + 4) = (int)0;
-*(int*)((nint)@this + 8) = (int)0;
+*(int*)@this = 0;
+*(int*)((nint)@this + 4) = 0;
+*(int*)((nint)@this + 8) = 0;
 return @this;
 }
 
@@ -875,7 +875,7 @@ internal static unsafe void cru(ut* @this, int key, int newValue)
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe calbeto.ud* CPrintDocItemPtr_Construct(calbeto.ud* @this, calbeto.ud* rSmartPtr)
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 ctn(@this, *(int*)rSmartPtr);
 return @this;
 }
@@ -888,7 +888,7 @@ cto(@this);
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe calbeto.uf* DruckDialogOptionenPtr_Construct(calbeto.uf* @this, calbeto.uf* rSmartPtr)
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 ctp(@this, *(int*)rSmartPtr);
 return @this;
 }
@@ -901,7 +901,7 @@ ctq(@this);
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe calbeto.uv* crz(calbeto.uv* @this, calbeto.uv* rSmartPtr)
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 ctr(@this, *(int*)rSmartPtr);
 return @this;
 }
@@ -922,7 +922,7 @@ return @this;
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* @this, calbeto.ue* rSmartPtr)
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 cty(@this, *(int*)rSmartPtr);
 return @this;
 }
@@ -949,7 +949,7 @@ ekq(A_0, *(int*)((nint)e + 4), *(int*)((nint)e + 8));
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe calbeto.ug* TeddyModulOptionenPtr_Construct(calbeto.ug* @this, calbeto.ug* rSmartPtr)
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 cum(@this, *(int*)rSmartPtr);
 return @this;
 }
@@ -962,7 +962,7 @@ cun(@this);
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe calbeto.uh* CPrintInterfacePtr_Construct(calbeto.uh* @this, calbeto.uh* rSmartPtr)
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 cuo(@this, *(int*)rSmartPtr);
 return @this;
 }
@@ -1078,7 +1078,7 @@ r = (calbeto.CPrintBlock**)((nint)r + (int)(p * 4u));
 internal static unsafe calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* @this, int A_0)
 {
 {
-*(int*)@this = (int)0;
+*(int*)@this = 0;
 return @this;
 }
 }

@@ -452,24 +452,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ViewPreTranslateMessage (calbeto.TeddyView* b, tagMSG* pMsg)
     {
-        int h;
         if (*(int*) ((nint)pMsg + 4) == 256 && IsCtrlDown() != 0 && IsShiftDown() == 0) {
             if (*(int*) ((nint)pMsg + 8) == 65) {
                 // Ctrl+A is handed to ViewOnCommand91 with this view.
                 ViewOnCommand91(b);
-                h = 1;
-                return h;
+                return 1;
             }
             if (*(int*) ((nint)pMsg + 8) == 70) {
                 // Ctrl+F becomes a command sent to the main window rather than to this view. 273
                 // is the Win32 command message, carrying command id 51432 and a zero lParam.
                 cge(AfxGetMainWnd(), 273u, 51432u, 0);
-                h = 1;
-                return h;
+                return 1;
             }
         }
-        h = ech((CWnd*) b, pMsg);
-        return h;
+        return ech((CWnd*) b, pMsg);
     }
 
     internal static unsafe void ViewOnActivateFrame (calbeto.TeddyView* b, uint nState, CFrameWnd* pFrameWnd)
