@@ -8,8 +8,7 @@ internal partial class Module1
     internal static unsafe int AppOnIdle (calbeto.CSekretaerApp *b, int lCount)
     {
         TeddyDll_AppIsIdle(*(int*) ((nint)b + 308));
-        int h = dwm((CWinApp*) b, lCount);
-        return h;
+        return dwm((CWinApp*) b, lCount);
     }
 
     /// <summary>
@@ -30,10 +29,10 @@ internal partial class Module1
 
     /// <summary>
     /// The U1 marshalling returns the bool as a single byte. Any nonzero result from dug counts as
-    /// equal, and zero counts as not equal.
+    /// not equal, and zero counts as equal.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs (System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool StringEquals (ATL.ao *str1, char *psz2)
+    internal static unsafe bool CString_NotEquals (ATL.ao *str1, char *psz2)
     {
         int h;
         if (dug(str1, psz2) != 0) {
@@ -41,8 +40,7 @@ internal partial class Module1
         } else {
             h = 0;
         }
-        bool b = h != 0;
-        return b;
+        return h != 0;
     }
 
     /// <summary>
@@ -74,8 +72,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WinAppExOnWorkspaceIdle (CWinAppEx* b, CWnd *A_0)
     {
-        int h = 0;
-        return h;
+        return 0;
     }
 
     /// <summary>
@@ -85,20 +82,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetApplicationRecoveryPingInterval (CWinApp *b)
     {
-        uint h = 5000u;
-        return h;
+        return 5000u;
     }
 
     internal static unsafe void* GetApplicationRecoveryParameter (CWinApp *b)
     {
-        void* h = null;
-        return h;
+        return null;
     }
 
     internal static unsafe uint GetApplicationRestartFlags (CWinApp *b)
     {
-        uint h = 0u;
-        return h;
+        return 0u;
     }
 
     /// <summary>
@@ -109,38 +103,32 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int RestoreAutosavedFilesAtRestart (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 32;
-        return h;
+        return * (int*) ((nint)b + 172) & 32;
     }
 
     internal static unsafe int ReopenPreviousFilesAtRestart (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 16;
-        return h;
+        return * (int*) ((nint)b + 172) & 16;
     }
 
     internal static unsafe int SupportsAutosaveAtInterval (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 8;
-        return h;
+        return * (int*) ((nint)b + 172) & 8;
     }
 
     internal static unsafe int SupportsAutosaveAtRestart (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 4;
-        return h;
+        return * (int*) ((nint)b + 172) & 4;
     }
 
     internal static unsafe int SupportsApplicationRecovery (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 2;
-        return h;
+        return * (int*) ((nint)b + 172) & 2;
     }
 
     internal static unsafe int SupportsRestartManager (CWinApp *b)
     {
-        int h = * (int*) ((nint)b + 172) & 1;
-        return h;
+        return * (int*) ((nint)b + 172) & 1;
     }
 
     /// <summary>
@@ -159,8 +147,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WinAppDefaultTrue (CWinApp *b)
     {
-        int h = 1;
-        return h;
+        return 1;
     }
 
     /// <summary>
@@ -209,8 +196,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe calbeto.TeddyView.DateiTyp ViewGetFileType (calbeto.TeddyView *b)
     {
-        calbeto.TeddyView.DateiTyp h = (calbeto.TeddyView.DateiTyp) (*(int*)((nint)b + 320));
-        return h;
+        return (calbeto.TeddyView.DateiTyp) (*(int*)((nint)b + 320));
     }
 
     /// <summary>
@@ -219,14 +205,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CRuntimeClass* GetDocBaseRuntimeClass ()
     {
-        CRuntimeClass* b = dym();
-        return b;
+        return dym();
     }
 
     internal static unsafe AFX_MSGMAP* DocGetMessageMap (calbeto.CSekretaerDoc* b)
     {
-        AFX_MSGMAP* h = cmb();
-        return h;
+        return cmb();
     }
 
     /// <summary>
@@ -298,8 +282,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int DocIsModified (CDocument* b)
     {
-        int h = * (int*) ((nint)b + 72);
-        return h;
+        return * (int*) ((nint)b + 72);
     }
 
     internal static unsafe void DocNoOp6 (CDocument *b)
@@ -312,8 +295,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DocumentAdapterGetHandle (CDocument.CDocumentAdapter *b)
     {
-        void* h = (void*) * (int*) ((nint)b + 8);
-        return h;
+        return (void*) * (int*) ((nint)b + 8);
     }
 
     /// <summary>
@@ -322,8 +304,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int DocumentAddRef (ATL.IDocument *b)
     {
-        int h = InterlockedIncrement((int*) ((nint)b + 4));
-        return h;
+        return InterlockedIncrement((int*) ((nint)b + 4));
     }
 
     /// <summary>
@@ -341,8 +322,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CDocTemplate* DocGetDocTemplate (CDocument* b)
     {
-        CDocTemplate* h = (CDocTemplate*) * (int*) ((nint)b + 40);
-        return h;
+        return (CDocTemplate*) * (int*) ((nint)b + 40);
     }
 
     internal static unsafe void DocSetModifiedFlag (CDocument* b, int bModified)
@@ -363,8 +343,7 @@ internal partial class Module1
         } else {
             l = 0;
         }
-        int h = l;
-        return h;
+        return l;
     }
 
     /// <summary>
@@ -383,8 +362,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe HINSTANCE__* ViewGetEditorInstance (calbeto.TeddyView* b)
     {
-        HINSTANCE__* h = (HINSTANCE__*) * (int*) ((nint)b + 204);
-        return h;
+        return (HINSTANCE__*) * (int*) ((nint)b + 204);
     }
 
     /// <summary>
@@ -399,8 +377,7 @@ internal partial class Module1
         } else {
             l = 0;
         }
-        int h = l;
-        return h;
+        return l;
     }
 
     /// <summary>
@@ -417,14 +394,12 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs (System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool FuIsValid (calbeto.fu* b)
     {
-        bool h = true;
-        return h;
+        return true;
     }
 
     internal static unsafe CRuntimeClass* GetViewBaseRuntimeClass ()
     {
-        CRuntimeClass* b = edg();
-        return b;
+        return edg();
     }
 
     /// <summary>
@@ -455,8 +430,7 @@ internal partial class Module1
         } else {
             h = 0;
         }
-        int b = h;
-        return b;
+        return h;
     }
 
     internal static int IsShiftDown ()
@@ -467,8 +441,7 @@ internal partial class Module1
         } else {
             h = 0;
         }
-        int b = h;
-        return b;
+        return h;
     }
 
     /// <summary>
@@ -479,24 +452,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ViewPreTranslateMessage (calbeto.TeddyView* b, tagMSG* pMsg)
     {
-        int h;
         if (*(int*) ((nint)pMsg + 4) == 256 && IsCtrlDown() != 0 && IsShiftDown() == 0) {
             if (*(int*) ((nint)pMsg + 8) == 65) {
-                // Ctrl+A is handed to cvx with this view.
-                cvx(b);
-                h = 1;
-                return h;
+                // Ctrl+A is handed to ViewOnCommand91 with this view.
+                ViewOnCommand91(b);
+                return 1;
             }
             if (*(int*) ((nint)pMsg + 8) == 70) {
                 // Ctrl+F becomes a command sent to the main window rather than to this view. 273
                 // is the Win32 command message, carrying command id 51432 and a zero lParam.
                 cge(AfxGetMainWnd(), 273u, 51432u, 0);
-                h = 1;
-                return h;
+                return 1;
             }
         }
-        h = ech((CWnd*) b, pMsg);
-        return h;
+        return ech((CWnd*) b, pMsg);
     }
 
     internal static unsafe void ViewOnActivateFrame (calbeto.TeddyView* b, uint nState, CFrameWnd* pFrameWnd)
@@ -507,17 +476,16 @@ internal partial class Module1
 
     /// <summary>
     /// Returns 0 without asking the editor unless both the editor field at offset 204 and the int
-    /// at offset 216 are nonzero. Only then is the editor's change flag for the window from cgq
+    /// at offset 216 are nonzero. Only then is the editor's change flag for the window from CWnd_GetSafeHwnd
     /// returned, so with offset 204 at 0 the result is always 0.
     /// </summary>
     internal static unsafe int ViewIsModified (calbeto.TeddyView* b)
     {
         int h = 0;
         if (*(int*) ((nint)b + 204) != 0 && *(int*) ((nint)b + 216) != 0) {
-            h = TeddyDll_GetChangeFlag(cgq((CWnd*) b));
+            h = TeddyDll_GetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b));
         }
-        int l = h;
-        return l;
+        return h;
     }
 
     /// <summary>
@@ -528,9 +496,9 @@ internal partial class Module1
     {
         if (*(int*) ((nint)b + 204) != 0 && *(int*) ((nint)b + 216) != 0) {
             if (bDirty != 0) {
-                TeddyDll_SetChangeFlag(cgq((CWnd*) b), 1);
+                TeddyDll_SetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b), 1);
             } else {
-                TeddyDll_SetChangeFlag(cgq((CWnd*) b), 0);
+                TeddyDll_SetChangeFlag(CWnd_GetSafeHwnd((CWnd*) b), 0);
             }
         }
         return;
@@ -538,8 +506,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* ViewGetMessageMap (calbeto.TeddyView* b)
     {
-        AFX_MSGMAP* h = cox();
-        return h;
+        return cox();
     }
 
     /// <summary>
@@ -552,7 +519,7 @@ internal partial class Module1
 
     internal static unsafe void ViewDoDataExchange (calbeto.TeddyView* b, CDataExchange* pDX)
     {
-        cav((CWnd*) b, pDX);
+        CWnd_DoDataExchange((CWnd*) b, pDX);
         return;
     }
 
@@ -564,8 +531,8 @@ internal partial class Module1
     internal static unsafe void ViewOnSetFocus (calbeto.TeddyView* b, CWnd* pOldWnd)
     {
         ebr((CWnd*) b, pOldWnd);
-        TeddyDll_SetUndoMode(cgq((CWnd*) b), 1);
-        TeddyDll_ClearUndoBuffer(cgq((CWnd*) b));
+        TeddyDll_SetUndoMode(CWnd_GetSafeHwnd((CWnd*) b), 1);
+        TeddyDll_ClearUndoBuffer(CWnd_GetSafeHwnd((CWnd*) b));
         ViewUpdateCommandStates(b);
         return;
     }
@@ -575,8 +542,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ViewIsReadOnly (calbeto.TeddyView* b)
     {
-        int h = *(int*) ((nint)b + 208);
-        return h;
+        return *(int*) ((nint)b + 208);
     }
 
     internal static unsafe void ViewOnSize (calbeto.TeddyView* b, uint nType, int cx, int cy)
@@ -588,17 +554,16 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs (System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ViewAlwaysTrue (calbeto.TeddyView* b)
     {
-        bool h = true;
-        return h;
+        return true;
     }
 
     /// <summary>
-    /// Queries the editor with its field at offset 204 and the window from cgq. Only the state
+    /// Queries the editor with its field at offset 204 and the window from CWnd_GetSafeHwnd. Only the state
     /// value 2 counts as checked; every other value reads as false.
     /// </summary>
     private static unsafe bool IsCommandChecked (calbeto.TeddyView* b, int command)
     {
-        return TeddyDll_GetCommandCheckState(*(int*) ((nint)b + 204), cgq((CWnd*) b), command) == 2;
+        return TeddyDll_GetCommandCheckState(*(int*) ((nint)b + 204), CWnd_GetSafeHwnd((CWnd*) b), command) == 2;
     }
 
     /// <summary>

@@ -102,8 +102,7 @@ internal unsafe partial class Module1
     }
     internal static std._Scalar_ptr_iterator_tag dhi(TAUniscribe.Attr** first, TAUniscribe.Attr** last)
     {
-        std._Scalar_ptr_iterator_tag tag = default(std._Scalar_ptr_iterator_tag);
-        return tag;
+        return default(std._Scalar_ptr_iterator_tag);
     }
     internal static TAUniscribe.Attr** dhj(TAUniscribe.Attr** _First, TAUniscribe.Attr** _Last, TAUniscribe.Attr** _Dest, std.yg* allocator, std._Scalar_ptr_iterator_tag category)
     {
@@ -123,8 +122,7 @@ internal unsafe partial class Module1
     }
     internal static std._Scalar_ptr_iterator_tag dhn(std.fc** first, std.fc** last)
     {
-        std._Scalar_ptr_iterator_tag tag = default(std._Scalar_ptr_iterator_tag);
-        return tag;
+        return default(std._Scalar_ptr_iterator_tag);
     }
     internal static std.fc** dho(std.fc** _First, std.fc** _Last, std.fc** _Dest, std.yh* allocator, std._Scalar_ptr_iterator_tag category)
     {
@@ -169,8 +167,7 @@ internal unsafe partial class Module1
             _Count = _Count - 1u;
             _Dest = (TAUniscribe.Attr**)((nint)_Dest + 4);
         }
-        TAUniscribe.Attr** result = _Dest;
-        return result;
+        return _Dest;
     }
     internal static std.fc** dib(std.fc** _Dest, uint _Count, std.fc** _Val)
     {
@@ -180,8 +177,7 @@ internal unsafe partial class Module1
             _Count = _Count - 1u;
             _Dest = (std.fc**)((nint)_Dest + 4);
         }
-        std.fc** result = _Dest;
-        return result;
+        return _Dest;
     }
     internal static void dic(std.xy* self, std.fc** _Ptr)
     {
@@ -202,11 +198,11 @@ internal unsafe partial class Module1
         }
         return self;
     }
-    internal static void djq(void* _S1, uint _S1max, void* _S2, uint _N)
+    internal static void Checked_memmove_s(void* _S1, uint _S1max, void* _S2, uint _N)
     {
         AfxCrtErrorCheck(memmove_s(_S1, _S1max, _S2, _N));
     }
-    internal static int dkx(CStringArray* self)
+    internal static int CStringArray_GetSize(CStringArray* self)
     {
         return *(int*)((nint)self + 8);
     }
@@ -230,16 +226,16 @@ internal unsafe partial class Module1
     {
         return (HINSTANCE__*)(*(int*)((nint)AfxGetModuleState() + 12));
     }
-    internal static CWaitCursor* dlc(CWaitCursor* self)
+    internal static CWaitCursor* CWaitCursor_Construct(CWaitCursor* self)
     {
         eoi((CCmdTarget*)AfxGetApp());
         return self;
     }
-    internal static calbeto.FastReportsDesigner* dlf(calbeto.FastReportsDesigner* self, calbeto.FastReportsDesigner* other)
+    internal static calbeto.FastReportsDesigner* FastReportsDesigner_Assign(calbeto.FastReportsDesigner* self, calbeto.FastReportsDesigner* other)
     {
         return self;
     }
-    internal static void* dlg(calbeto.FastReportsDesigner* self, uint flags)
+    internal static void* FastReportsDesigner_DeletingDestruct(calbeto.FastReportsDesigner* self, uint flags)
     {
         dlu(self);
         if ((flags & 1u) != 0u)
@@ -261,7 +257,7 @@ internal unsafe partial class Module1
     {
         return emo();
     }
-    internal static int dmc(jv* self)
+    internal static int VorlagenManagerItemArray_GetSize(jv* self)
     {
         return *(int*)((nint)self + 8);
     }
@@ -269,7 +265,7 @@ internal unsafe partial class Module1
     {
         return dmf(self, nIndex);
     }
-    internal static void dme(jv* self, int nIndex, int nCount)
+    internal static void VorlagenManagerItemArray_RemoveAt(jv* self, int nIndex, int nCount)
     {
         int end = nIndex + nCount;
         if (nIndex < 0 || nCount < 0 || end > *(int*)((nint)self + 8) || end < nIndex || end < nCount)
@@ -285,7 +281,7 @@ internal unsafe partial class Module1
         }
         if (remaining != 0)
         {
-            djq((void*)(*(int*)((nint)self + 4) + nIndex * 12), (uint)(remaining * 12), (void*)(*(int*)((nint)self + 4) + end * 12), (uint)(remaining * 12));
+            Checked_memmove_s((void*)(*(int*)((nint)self + 4) + nIndex * 12), (uint)(remaining * 12), (void*)(*(int*)((nint)self + 4) + end * 12), (uint)(remaining * 12));
         }
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) - nCount;
     }
@@ -313,21 +309,21 @@ internal unsafe partial class Module1
     {
         return lp;
     }
-    internal static ATL.COleDateTime* dnq(ATL.COleDateTime* self)
+    internal static ATL.COleDateTime* COleDateTime_Construct(ATL.COleDateTime* self)
     {
         *(double*)self = 0.0;
         *(int*)((nint)self + 8) = 0;
         return self;
     }
-    internal static ATL.COleDateTime.DateTimeStatus dnr(ATL.COleDateTime* self)
+    internal static ATL.COleDateTime.DateTimeStatus COleDateTime_GetStatus(ATL.COleDateTime* self)
     {
         return (ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)self + 8));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dns(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
+    internal static bool COleDateTime_GetAsSystemTime(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
     {
         int converted;
-        if (dnr(self) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0)
+        if (COleDateTime_GetStatus(self) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0)
         {
             converted = 1;
         }
@@ -335,10 +331,9 @@ internal unsafe partial class Module1
         {
             converted = 0;
         }
-        bool result = converted != 0;
-        return result;
+        return converted != 0;
     }
-    internal static void* dnz(calbeto.FastReportsPrintAdapter* self, uint flags)
+    internal static void* FastReportsPrintAdapter_DeletingDestruct(calbeto.FastReportsPrintAdapter* self, uint flags)
     {
         doc(self);
         if ((flags & 1u) != 0u)
@@ -359,10 +354,7 @@ internal unsafe partial class Module1
     }
     internal static int doh(calbeto.FastReportsPrintAdapter* self, int nAbfolge)
     {
-        int result;
-        int value = 0;
-        result = value;
-        return result;
+        return 0;
     }
     internal static void doi(calbeto.FastReportsPrintAdapter* self)
     {
@@ -371,7 +363,7 @@ internal unsafe partial class Module1
     {
         if (*(byte*)((nint)self + 101) != 0)
         {
-            dtu((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
+            FastReportsPrintAdapterImpl_StartNewPage((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
         }
         *(sbyte*)((nint)self + 101) = 0;
     }
@@ -379,7 +371,7 @@ internal unsafe partial class Module1
     {
         if (*(byte*)((nint)self + 101) != 0)
         {
-            dtu((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
+            FastReportsPrintAdapterImpl_StartNewPage((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
         }
         *(sbyte*)((nint)self + 101) = 0;
     }
@@ -392,27 +384,23 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool dop(calbeto.FastReportsPrintAdapter* self)
     {
-        bool result = dtv((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
-        return result;
+        return dtv((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool doq(calbeto.FastReportsPrintAdapter* self)
     {
-        bool result;
-        bool value = true;
-        result = value;
-        return result;
+        return true;
     }
     internal static void dos(calbeto.FastReportsPrintAdapter* self)
     {
     }
     internal static void dou(calbeto.FastReportsPrintAdapter* self, char* pszHeaderID, calbeto.ue* pPrintBlock)
     {
-        csi(pPrintBlock);
+        CPrintBlockPtr_Destruct(pPrintBlock);
     }
     internal static void dov(calbeto.FastReportsPrintAdapter* self, char* pszHeaderID, calbeto.ue* pPrintBlock)
     {
-        csi(pPrintBlock);
+        CPrintBlockPtr_Destruct(pPrintBlock);
     }
     internal static void dow(calbeto.FastReportsPrintAdapter* self, char* pszZoneID, char* pszChapterID, char* pszTextID, char* pszPageNrID)
     {
@@ -422,10 +410,7 @@ internal unsafe partial class Module1
     }
     internal static int doy(calbeto.FastReportsPrintAdapter* self, calbeto.CPrintBlock* pPrintBlock, ATL.cl* strEquivalentName)
     {
-        int result;
-        int value = 0;
-        result = value;
-        return result;
+        return 0;
     }
     internal static int dpb(calbeto.FastReportsPrintAdapter* self)
     {
@@ -437,9 +422,9 @@ internal unsafe partial class Module1
     internal static void dpe(calbeto.FastReportsPrintAdapter* self, calbeto.CPrintDocument* pDruckDokument, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bDruckVorschau, int nAnzDocs)
     {
     }
-    internal static void dpf(calbeto.FastReportsPrintAdapter* self, char* pszName, char* pszValue, calbeto.CPrintDocument* pPrintDocument)
+    internal static void FastReportsPrintAdapter_SetParameter(calbeto.FastReportsPrintAdapter* self, char* pszName, char* pszValue, calbeto.CPrintDocument* pPrintDocument)
     {
-        dty((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)), new string(pszName), new string(pszValue));
+        FastReportsPrintAdapterImpl_SetParameter((calbeto.FastReportsPrintAdapterImpl*)(*(int*)((nint)self + 80)), new string(pszName), new string(pszValue));
     }
     internal static ATL._ATL_SAFE_ALLOCA_IMPL.fg* dpg(ATL._ATL_SAFE_ALLOCA_IMPL.fg* self)
     {
@@ -447,7 +432,7 @@ internal unsafe partial class Module1
         return self;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dpi(ATL.cl* str1, ATL.cl* str2)
+    internal static bool CString_NotEquals(ATL.cl* str1, ATL.cl* str2)
     {
         int differs;
         if (eko(str1, eio((ATL.fo*)str2)) != 0)
@@ -458,15 +443,14 @@ internal unsafe partial class Module1
         {
             differs = 0;
         }
-        bool result = differs != 0;
-        return result;
+        return differs != 0;
     }
     internal static void dpl(std.xa* self)
     {
         dpo(self);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool dpm(std.xa* self, calbeto.ue* _Ptr)
+    internal static bool CPrintBlockPtrVector_Inside(std.xa* self, calbeto.ue* _Ptr)
     {
         int inside;
         if (!((nuint)_Ptr >= (uint)(*(int*)((nint)self + 4))) && !((uint)(*(int*)self) > (nuint)_Ptr))
@@ -477,18 +461,17 @@ internal unsafe partial class Module1
         {
             inside = 0;
         }
-        bool result = inside != 0;
-        return result;
+        return inside != 0;
     }
     internal static void dpn(std.xa* self, uint _Count)
     {
         if (dpt(self) < _Count)
         {
-            if (dpv(self) - dpu(self) < _Count)
+            if (dpv(self) - CPrintBlockPtrVector_Size(self) < _Count)
             {
                 dpz(self);
             }
-            dpy(self, dpx(self, dpu(self) + _Count));
+            dpy(self, dpx(self, CPrintBlockPtrVector_Size(self) + _Count));
         }
     }
     internal static void dpp(std.xa* self, calbeto.ue* first, calbeto.ue* last)
@@ -512,13 +495,13 @@ internal unsafe partial class Module1
     {
         return (uint)(*(int*)((nint)self + 8) - *(int*)((nint)self + 4) >> 2);
     }
-    internal static uint dpu(std.xa* self)
+    internal static uint CPrintBlockPtrVector_Size(std.xa* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
     internal static uint dpx(std.xa* self, uint _Count)
     {
-        uint capacity = dqd(self);
+        uint capacity = CPrintBlockPtrVector_Capacity(self);
         capacity = (uint)((dpv(self) - capacity / 2u < capacity) ? 0 : (int)(capacity + capacity / 2u));
         if (capacity < _Count)
         {
@@ -542,7 +525,7 @@ internal unsafe partial class Module1
         *(int*)((nint)self + 8) = 0;
         return self;
     }
-    internal static uint dqd(std.xa* self)
+    internal static uint CPrintBlockPtrVector_Capacity(std.xa* self)
     {
         return (uint)(*(int*)((nint)self + 8) - *(int*)self >> 2);
     }
@@ -552,8 +535,7 @@ internal unsafe partial class Module1
     }
     internal static calbeto.ue* dqf(std.adi* self, uint _Count)
     {
-        calbeto.ue* result = dqh((std.adg*)self, _Count);
-        return result;
+        return dqh((std.adg*)self, _Count);
     }
     internal static uint dqg(std.adi* self)
     {
@@ -571,7 +553,7 @@ internal unsafe partial class Module1
     {
         return 1073741823u;
     }
-    internal static calbeto.ue* csh(calbeto.ue* self, calbeto.CPrintBlock* pRefCounted)
+    internal static calbeto.ue* CPrintBlockPtr_Construct(calbeto.ue* self, calbeto.CPrintBlock* pRefCounted)
     {
         *(int*)self = 0;
         cty(self, pRefCounted);
@@ -589,7 +571,7 @@ internal unsafe partial class Module1
     {
         drp(self);
     }
-    internal static calbeto.CPrintModule* dqq(calbeto.vl* self)
+    internal static calbeto.CPrintModule* CPrintModulePtr_Get(calbeto.vl* self)
     {
         return (calbeto.CPrintModule*)(*(int*)self);
     }
@@ -601,12 +583,12 @@ internal unsafe partial class Module1
     {
         return (calbeto.CPrintDocItem*)(*(int*)self);
     }
-    internal static calbeto.uf* crx(calbeto.uf* self, int nullValue)
+    internal static calbeto.uf* DruckDialogOptionenPtr_Construct(calbeto.uf* self, int nullValue)
     {
         *(int*)self = 0;
         return self;
     }
-    internal static calbeto.uf* dqt(calbeto.uf* self, calbeto.uf* rSmartPtr)
+    internal static calbeto.uf* DruckDialogOptionenPtr_Assign(calbeto.uf* self, calbeto.uf* rSmartPtr)
     {
         if (self != rSmartPtr)
         {
@@ -614,20 +596,20 @@ internal unsafe partial class Module1
         }
         return self;
     }
-    internal static calbeto.DruckDialogOptionen* dqu(calbeto.uf* self)
+    internal static calbeto.DruckDialogOptionen* DruckDialogOptionenPtr_Get(calbeto.uf* self)
     {
         return (calbeto.DruckDialogOptionen*)(*(int*)self);
     }
-    internal static calbeto.ug* csr(calbeto.ug* self, int nullValue)
+    internal static calbeto.ug* TeddyModulOptionenPtr_Construct(calbeto.ug* self, int nullValue)
     {
         *(int*)self = 0;
         return self;
     }
-    internal static calbeto.TeddyModulOptionen* dqv(calbeto.ug* self)
+    internal static calbeto.TeddyModulOptionen* TeddyModulOptionenPtr_Get(calbeto.ug* self)
     {
         return (calbeto.TeddyModulOptionen*)(*(int*)self);
     }
-    internal static calbeto.uh* cst(calbeto.uh* self, int nullValue)
+    internal static calbeto.uh* CPrintInterfacePtr_Construct(calbeto.uh* self, int nullValue)
     {
         *(int*)self = 0;
         return self;
@@ -637,11 +619,11 @@ internal unsafe partial class Module1
         cuo(self, pRefCounted);
         return self;
     }
-    internal static calbeto.CPrintInterface* dqy(calbeto.uh* self)
+    internal static calbeto.CPrintInterface* CPrintInterfacePtr_Get(calbeto.uh* self)
     {
         return (calbeto.CPrintInterface*)(*(int*)self);
     }
-    internal static calbeto.HeaderBlock* dqz(calbeto.vm* self)
+    internal static calbeto.HeaderBlock* HeaderBlockPtr_Get(calbeto.vm* self)
     {
         return (calbeto.HeaderBlock*)(*(int*)self);
     }
@@ -671,8 +653,7 @@ internal unsafe partial class Module1
     }
     internal static void drg(calbeto.ue* _First, calbeto.ue* _Last, std.adi* _Al)
     {
-        std._Nonscalar_ptr_iterator_tag category = drv(_First, _Last);
-        drg(_First, _Last, _Al, category);
+        drg(_First, _Last, _Al, drv(_First, _Last));
     }
     internal static calbeto.ue* dri(uint _Count, calbeto.ue* hint)
     {
@@ -690,9 +671,9 @@ internal unsafe partial class Module1
         }
         return (calbeto.ue*)memory;
     }
-    internal static void* drm(calbeto.ue* self, uint flags)
+    internal static void* CPrintBlockPtr_DeletingDestruct(calbeto.ue* self, uint flags)
     {
-        csi(self);
+        CPrintBlockPtr_Destruct(self);
         if ((flags & 1u) != 0u)
         {
             delete(self);
@@ -721,8 +702,7 @@ internal unsafe partial class Module1
     }
     internal static std._Nonscalar_ptr_iterator_tag drv(calbeto.ue* first, calbeto.ue* last)
     {
-        std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-        return tag;
+        return default(std._Nonscalar_ptr_iterator_tag);
     }
     internal static void drg(calbeto.ue* _First, calbeto.ue* _Last, std.adi* _Al, std._Nonscalar_ptr_iterator_tag category)
     {
@@ -735,8 +715,7 @@ internal unsafe partial class Module1
     internal static calbeto.ue* drw(calbeto.ue* _First, calbeto.ue* _Last, calbeto.ue* _Dest, std.adi* _Al)
     {
         std._Nonscalar_ptr_iterator_tag category = drv(_First, _Dest);
-        calbeto.ue* result = dsc(_First, _Last, _Dest, _Al, dsb(_First), category);
-        return result;
+        return dsc(_First, _Last, _Dest, _Al, dsb(_First), category);
     }
     internal static void dsa(std.adi* self, calbeto.ue* _Ptr)
     {
@@ -752,19 +731,18 @@ internal unsafe partial class Module1
     }
     internal static void dse(std.adg* self, calbeto.ue* _Ptr)
     {
-        drm(_Ptr, 0u);
+        CPrintBlockPtr_DeletingDestruct(_Ptr, 0u);
     }
-    internal static int dtl(CStringArray* self)
+    internal static int CStringArray_GetCount(CStringArray* self)
     {
         return *(int*)((nint)self + 8);
     }
     internal static void dtt(calbeto.FastReportsPrintAdapterImpl* self)
     {
     }
-    internal static void dtu(calbeto.FastReportsPrintAdapterImpl* self)
+    internal static void FastReportsPrintAdapterImpl_StartNewPage(calbeto.FastReportsPrintAdapterImpl* self)
     {
-        FastReport.BandBase pageHeader = null;
-        pageHeader = daj((fe*)((nint)self + 8)).Engine.ReportPage.PageHeader;
+        FastReport.BandBase pageHeader = daj((fe*)((nint)self + 8)).Engine.ReportPage.PageHeader;
         if (pageHeader != null)
         {
             pageHeader.Child = null;
@@ -807,13 +785,11 @@ internal unsafe partial class Module1
         }
         return allAncestors;
     }
-    internal static void dty(calbeto.FastReportsPrintAdapterImpl* self, string key, string value)
+    internal static void FastReportsPrintAdapterImpl_SetParameter(calbeto.FastReportsPrintAdapterImpl* self, string key, string value)
     {
-        Dictionary<string, string> parameters = null;
-        parameters = dut((aev*)((nint)self + 16));
-        parameters[key] = value;
+        dut((aev*)((nint)self + 16))[key] = value;
     }
-    internal static void dtz(calbeto.FastReportsPrintAdapterImpl* self, int firstPage)
+    internal static void FastReportsPrintAdapterImpl_SetInitialPageNumber(calbeto.FastReportsPrintAdapterImpl* self, int firstPage)
     {
         daj((fe*)((nint)self + 8)).InitialPageNumber = firstPage;
     }
