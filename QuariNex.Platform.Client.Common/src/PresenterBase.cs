@@ -191,37 +191,37 @@ namespace QuariNex.Platform.Client.Common {
          return done;
       }
 
-      protected virtual bool UpdatedMediatorDelegate(UpdateMessageContainer saveMessage) {
+      protected virtual bool UpdatedMediatorDelegate(UpdateMessageContainer updateMessage) {
          return true;
       }
 
       private bool InternalDeleteDelegate(IMessageContainer msg) {
-         var updateMessage = msg as DeleteMessageContainer;
+         var deleteMessage = msg as DeleteMessageContainer;
          var done = true;
-         if (updateMessage != null) {
-            done = DeleteMediatorDelegate(updateMessage);
+         if (deleteMessage != null) {
+            done = DeleteMediatorDelegate(deleteMessage);
          } else {
             done = false;
          }
          return done;
       }
 
-      protected virtual bool DeleteMediatorDelegate(DeleteMessageContainer saveMessage) {
+      protected virtual bool DeleteMediatorDelegate(DeleteMessageContainer deleteMessage) {
          return true;
       }
 
       private bool InternalCreateDelegate(IMessageContainer msg) {
-         var updateMessage = msg as CreateMessageContainer;
+         var createMessage = msg as CreateMessageContainer;
          var done = true;
-         if (updateMessage != null) {
-            done = CreateMediatorDelegate(updateMessage);
+         if (createMessage != null) {
+            done = CreateMediatorDelegate(createMessage);
          } else {
             done = false;
          }
          return done;
       }
 
-      protected virtual bool CreateMediatorDelegate(CreateMessageContainer saveMessage) {
+      protected virtual bool CreateMediatorDelegate(CreateMessageContainer createMessage) {
          return true;
       }
    }
