@@ -108,8 +108,7 @@ namespace QuariNex.Platform.Client.Common
             if (fileArray == null) return null;
 
             var screenSettingArray = Array.FindAll(Array.ConvertAll(fileArray, ConvertXmlToData), s => s != null);
-            var collectionResult = new ObservableCollection<ScreenSetting>(screenSettingArray);
-            return collectionResult;
+            return new ObservableCollection<ScreenSetting>(screenSettingArray);
         }
 
         private ScreenSetting ConvertXmlToData(FileInfo file)
@@ -171,8 +170,7 @@ namespace QuariNex.Platform.Client.Common
 
         public ScreenSetting GetCurrentSetting()
         {
-            var result = new ScreenSetting {Layout = FrameContainer.SaveLayout()};
-            return result;
+            return new ScreenSetting {Layout = FrameContainer.SaveLayout()};
         }
 
         /// <summary>

@@ -253,9 +253,7 @@ namespace QuariNex.Platform.Security
         /// <param name="accessLevelValue"></param>
         public static int ReSetActiveRight(int currentActiveRight, int accessLevelValue)
         {
-            int result = currentActiveRight & ~(accessLevelValue);
-
-            return result;
+            return currentActiveRight & ~(accessLevelValue);
         }
 
 

@@ -364,8 +364,7 @@ namespace QuariNex.Sdk.Client.Core
                     var keyvaluepair = DesktopPage.ExposedParameters.FirstOrDefault(p => parameter.Value != null && !string.IsNullOrEmpty(p.Key) && parameter.Value.Contains(p.Key));
                     if (keyvaluepair.Key != null && keyvaluepair.Key != string.Empty)
                     {
-                        string value = parameter.Value.Replace(keyvaluepair.Key, keyvaluepair.Value);
-                        return value;
+                        return parameter.Value.Replace(keyvaluepair.Key, keyvaluepair.Value);
                     }
                     else
                         return parameter.Value;

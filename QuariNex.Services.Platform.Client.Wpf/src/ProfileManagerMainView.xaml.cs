@@ -88,8 +88,7 @@ namespace QuariNex.Services.Platform.Client.Wpf
         {
             object[] attributes = value.GetType().GetProperty(parameter.ToString()).GetCustomAttributes(typeof(SettingEditionAttribute), true);
             bool isVisible = Array.Exists(attributes, delegate(object tmp) { return ((SettingEditionAttribute)tmp).Edition.Equals(QuariNex.Platform.Client.Common.ClientEnvironment.Instance.Edition); });
-            Visibility result = isVisible ? Visibility.Visible : Visibility.Collapsed;
-            return result;
+            return isVisible ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object ConvertBack(System.Object value, System.Type targetType, System.Object parameter, System.Globalization.CultureInfo culture)

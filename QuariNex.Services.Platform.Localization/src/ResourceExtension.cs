@@ -79,10 +79,8 @@ namespace QuariNex.Services.Platform.Localization
                 System.IntPtr hBitmap = anImage.GetHbitmap();
                 try
                 {
-                    BitmapSource bitmapSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, System.IntPtr.Zero, System.Windows.Int32Rect.Empty,
+                    return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, System.IntPtr.Zero, System.Windows.Int32Rect.Empty,
                         System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-
-                    return bitmapSource;
                 }
                 finally
                 {
