@@ -17,7 +17,7 @@ namespace QuariNex.Platform.Client.Views
   {
    Type ownerType = typeof(DialogBase);
 
-   MessengerInstanceProperty = DependencyPropertyManager.Register("MessengerInstance", typeof(IMessenger), ownerType, new PropertyMetadata((object)null, OnMessengerInstanceChanged));
+   MessengerInstanceProperty = DependencyPropertyManager.Register("MessengerInstance", typeof(IMessenger), ownerType, new PropertyMetadata(null, OnMessengerInstanceChanged));
   }
 
 

@@ -74,7 +74,7 @@ namespace QuariNex.Platform.OperationalManagement
         /// </summary>
         public int ErrorValue
         {
-            get { return (int)(this.ErrorCode & 0x00FFFFFF); }
+            get { return this.ErrorCode & 0x00FFFFFF; }
             set { this.ErrorCode = (this.ErrorCode & unchecked((int)0xFF000000)) | value; }
         }
 
