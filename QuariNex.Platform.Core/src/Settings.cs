@@ -129,8 +129,8 @@ namespace QuariNex.Platform.Core
             ISettingsValue value = null;
             if (Parent != null)
             {
-                bool foo;
-                value = Parent.GetValue(keyName, valueName, out foo, out foo);
+                bool ignored;
+                value = Parent.GetValue(keyName, valueName, out ignored, out ignored);
                 fromParent = value != null;
                 if (IsLockedForSubProfile(keyName, valueName))
                 {
@@ -257,7 +257,7 @@ namespace QuariNex.Platform.Core
         {
             ISettingsValue value = GetValue("FunctionProfiles", "Mode", out isLocked, out fromParent);
             int mode;
-            if (value == null || !int.TryParse(value.Value, out mode) || mode > 2 || mode < 0)
+            if (value == null || !int.TryParse(value.Value, out mode) || mode > (int)FunctionProfileMode.Mandatory || mode < (int)FunctionProfileMode.Off)
             {
                 return FunctionProfileMode.NotSpecified;
             }

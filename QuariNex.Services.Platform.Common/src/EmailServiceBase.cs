@@ -35,7 +35,7 @@ namespace QuariNex.Services.Platform.Common
                 if (!_isActive)
                 {
                     ServiceLayerException exception = new ServiceLayerException("Email service is not active!");
-                    ((ExceptionBase)exception).ErrorCode = 16777219;
+                    ((ExceptionBase)exception).ErrorCode = (int)ExceptionErrorCodes.GeneralEmailServiceNotActive;
                     throw exception;
                 }
 
