@@ -114,8 +114,8 @@ namespace QuariNex.Platform.OperationalManagement
 
         public static void InitializeLocalConfiguration()
         {
-            Assembly rbs = Assembly.Load("QuariNex.Services.Platform.Client.Common");
-            _localProfileManagerType = rbs.GetType("QuariNex.Services.Platform.Client.Common.LocalProfile.ProfileManager");
+            Assembly assembly = Assembly.Load("QuariNex.Services.Platform.Client.Common");
+            _localProfileManagerType = assembly.GetType("QuariNex.Services.Platform.Client.Common.LocalProfile.ProfileManager");
         }
 
         private static IUnityContainer GetProfileContainer()

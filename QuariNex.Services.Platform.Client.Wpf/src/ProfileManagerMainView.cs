@@ -213,23 +213,23 @@ namespace QuariNex.Services.Platform.Client.Wpf
                 ProfileTreeItemModel tree = Model as ProfileTreeItemModel;
                 foreach (ProfileTreeItemModel con in tree.Children)
                 {
-                    CalbetoGridTreeRowDescriptor r1 = new CalbetoGridTreeRowDescriptor(con) { TreeText = con.TreeItemText, IsExpanded = true };
-                    descr.Add(r1);
+                    CalbetoGridTreeRowDescriptor configurationRow = new CalbetoGridTreeRowDescriptor(con) { TreeText = con.TreeItemText, IsExpanded = true };
+                    descr.Add(configurationRow);
 
                     foreach (ProfileTreeItemModel app in con.Children)
                     {
-                        CalbetoGridTreeRowDescriptor r2 = new CalbetoGridTreeRowDescriptor(app) { TreeText = app.TreeItemText, IsExpanded = true };
-                        r1.AddChild(r2);
+                        CalbetoGridTreeRowDescriptor applicationRow = new CalbetoGridTreeRowDescriptor(app) { TreeText = app.TreeItemText, IsExpanded = true };
+                        configurationRow.AddChild(applicationRow);
 
                         foreach (ProfileTreeItemModel usr in app.Children)
                         {
-                            CalbetoGridTreeRowDescriptor r3 = new CalbetoGridTreeRowDescriptor(usr) { TreeText = usr.TreeItemText};
-                            r2.AddChild(r3);
+                            CalbetoGridTreeRowDescriptor userRow = new CalbetoGridTreeRowDescriptor(usr) { TreeText = usr.TreeItemText};
+                            applicationRow.AddChild(userRow);
 
                             foreach (ProfileTreeItemModel grp in usr.Children)
                             {
-                                CalbetoGridTreeRowDescriptor r4 = new CalbetoGridTreeRowDescriptor(grp) { TreeText = grp.TreeItemText };
-                                r3.AddChild(r4);
+                                CalbetoGridTreeRowDescriptor groupRow = new CalbetoGridTreeRowDescriptor(grp) { TreeText = grp.TreeItemText };
+                                userRow.AddChild(groupRow);
 
                             }
                         }

@@ -281,9 +281,9 @@ namespace QuariNex.iTWO.Office.Client.Common
                     strRefersTo = strRefersTo.Remove(0, 1);
                 if (!string.IsNullOrEmpty(strRefersTo))
                 {
-                    string[] stemps = strRefersTo.Split('!');
-                    if (stemps.Length > 1)
-                        strRefersTo = stemps[0];
+                    string[] parts = strRefersTo.Split('!');
+                    if (parts.Length > 1)
+                        strRefersTo = parts[0];
                     if (string.Equals(strRefersTo, workSheetName) ||
                         string.Equals(strRefersTo, "'" + workSheetName.Replace("'", "''") + "'"))
                     {
@@ -317,8 +317,7 @@ namespace QuariNex.iTWO.Office.Client.Common
         private string GetColumnTitle(int columnIndex)
         {
             string text = string.Empty;
-            int num = columnIndex % 26;
-            switch (num)
+            switch (columnIndex % 26)
             {
                 case 0:
                     text = "A";

@@ -109,8 +109,8 @@ namespace QuariNex.Platform.OperationalManagement.CalbetoDebug
                 request.Buffer = new Byte[2048];
 
                 // Set the message string to buffer
-                byte[] numBuffer = Encoding.Unicode.GetBytes(message);
-                Array.Copy(numBuffer, request.Buffer, numBuffer.Length);
+                byte[] messageBytes = Encoding.Unicode.GetBytes(message);
+                Array.Copy(messageBytes, request.Buffer, messageBytes.Length);
 
                 // Convert the message structure to byte ptr
                 IntPtr requestPtr = Marshal.AllocHGlobal(Marshal.SizeOf(request));
