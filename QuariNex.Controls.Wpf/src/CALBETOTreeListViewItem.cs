@@ -324,11 +324,11 @@ namespace QuariNex.Controls.Wpf
                         validPath = true;
                     if (validPath)
                     {
-                        var resultnull = info.GetValue(this.currentInfo.DataItem, null);
-                        if (resultnull != null)
+                        var propertyValue = info.GetValue(this.currentInfo.DataItem, null);
+                        if (propertyValue != null)
                         {
                             // A null or non-enumerable property value adds nothing.
-                            var resultset = resultnull as IEnumerable;
+                            var resultset = propertyValue as IEnumerable;
                             if (resultset != null)
                             {
                                 var propEnumerator = resultset.GetEnumerator();
@@ -381,7 +381,7 @@ namespace QuariNex.Controls.Wpf
                         // Counts the items already inserted in this batch, so several new items
                         // keep their relative order.
                         int offset = 0;
-                        foreach (object implementationsnew in e.NewItems)
+                        foreach (object newItem in e.NewItems)
                         {
                             // Position among this row's children, clamped to the end of the list.
                             int newPosition = Math.Min(e.NewStartingIndex + offset, this.currentInfo.ChildItems.Count);
@@ -399,11 +399,11 @@ namespace QuariNex.Controls.Wpf
                             // at 7 to 9.
                             newPosition = sum + this.CALBETOTreeListViewObject.CompositeChildCollection.IndexOf(this.currentInfo);
                             // New items always get a fresh model one level deeper than this row.
-                            var f = new CALBETOTreeListViewModel(this.level + 1, implementationsnew);
+                            var newModel = new CALBETOTreeListViewModel(this.level + 1, newItem);
                             this.currentInfo.ChildItems.Insert(Math.Min(e.NewStartingIndex + offset,
                                 this.currentInfo.ChildItems.Count),
-                                f);
-                            this.CALBETOTreeListViewObject.CompositeChildCollection.Insert(newPosition, f);
+                                newModel);
+                            this.CALBETOTreeListViewObject.CompositeChildCollection.Insert(newPosition, newModel);
                             offset++;
                         }
                     }
