@@ -708,8 +708,8 @@ namespace QuariNex.Controls.Wpf
                                 tmp = TransformToAncestor(_rootTree);
                                 secondLocation = tmp.Transform(new Point(0, 0));
 
-                                CALBETOTreeItem firstItem = firstLocation.Y < secondLocation.Y ? lastSelectedVisible as CALBETOTreeItem : this as CALBETOTreeItem;
-                                CALBETOTreeItem lastItem = firstLocation.Y < secondLocation.Y ? this as CALBETOTreeItem : lastSelectedVisible as CALBETOTreeItem;
+                                CALBETOTreeItem firstItem = firstLocation.Y < secondLocation.Y ? lastSelectedVisible : this;
+                                CALBETOTreeItem lastItem = firstLocation.Y < secondLocation.Y ? this : lastSelectedVisible;
                                 _rootTree.StartModifications();
                                 CALBETOTreeItem current = firstItem;
                                 while (current != null)

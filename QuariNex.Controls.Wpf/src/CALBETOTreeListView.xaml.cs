@@ -394,7 +394,7 @@ namespace QuariNex.Controls.Wpf
 
                                 while (enumerator.MoveNext())
                                 {
-                                    childCollection.Add((object)enumerator.Current);
+                                    childCollection.Add(enumerator.Current);
                                 }
                             }
                         }
