@@ -81,13 +81,13 @@ namespace QuariNex.Controls.Wpf
             }
             set
             {
-                DateTime time = CoerceEnd(this._start, value);
+                DateTime newEnd = CoerceEnd(this._start, value);
                 // The comparison is with the coerced End, so setting an end earlier than Start
                 // when End already equals Start raises nothing; the raw value is still the one
                 // that gets stored.
-                if (time != this.End)
+                if (newEnd != this.End)
                 {
-                    this.OnChanging(new CalendarDateRangeChangingEventArgs(this._start, time));
+                    this.OnChanging(new CalendarDateRangeChangingEventArgs(this._start, newEnd));
                     this._end = value;
                     this.OnPropertyChanged(new PropertyChangedEventArgs("End"));
                 }
@@ -108,11 +108,11 @@ namespace QuariNex.Controls.Wpf
                     // with start 1 and a stored end of 10, setting Start to 15 makes End read 15,
                     // so an End notification follows.
                     DateTime end = this.End;
-                    DateTime time2 = CoerceEnd(value, this._end);
-                    this.OnChanging(new CalendarDateRangeChangingEventArgs(value, time2));
+                    DateTime newEnd = CoerceEnd(value, this._end);
+                    this.OnChanging(new CalendarDateRangeChangingEventArgs(value, newEnd));
                     this._start = value;
                     this.OnPropertyChanged(new PropertyChangedEventArgs("Start"));
-                    if (time2 != end)
+                    if (newEnd != end)
                     {
                         this.OnPropertyChanged(new PropertyChangedEventArgs("End"));
                     }
