@@ -769,25 +769,25 @@ namespace QuariNex.Controls.Wpf
         /// </summary>
         private bool IsValidSeparatorsFormate()
         {
-            DateTimeFormatPartDescriptor i = _maskedStringAnalyzer.GetCurrentDateTimeDescriptor(0);
-            if (i == null)
+            DateTimeFormatPartDescriptor part = _maskedStringAnalyzer.GetCurrentDateTimeDescriptor(0);
+            if (part == null)
             {
                 return false;
             }
-            while (i != null)
+            while (part != null)
             {
-                if (i.StringType == EDateTimeStringType.Unknown)
+                if (part.StringType == EDateTimeStringType.Unknown)
                 {
                     return false;
                 }
-                DateTimeFormatPartDescriptor descriptor1 = _maskedStringAnalyzer.GetNextDateTimeDescriptor(i.StartPosition, false);
-                if (descriptor1 != null && (descriptor1.StartPosition - i.EndPosition) > 3)
+                DateTimeFormatPartDescriptor nextPart = _maskedStringAnalyzer.GetNextDateTimeDescriptor(part.StartPosition, false);
+                if (nextPart != null && (nextPart.StartPosition - part.EndPosition) > 3)
                 {
                     return false;
                 }
                 else
                 {
-                    i = descriptor1;
+                    part = nextPart;
                 }
             }
             return true;
