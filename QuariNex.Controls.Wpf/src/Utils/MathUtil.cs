@@ -27,15 +27,15 @@ namespace QuariNex.Controls.Wpf.Utils
 
         public static int ValidateNumber(string newNum, int minValue, int maxValue)
         {
-            int numberperiods;
+            int number;
             // Text that isn't an integer yields 0 without clamping, even when 0 lies outside the
             // range.
-            if (!int.TryParse(newNum, out numberperiods))
+            if (!int.TryParse(newNum, out number))
             {
                 return 0;
             }
      
-            return ValidateNumber(numberperiods, minValue, maxValue);
+            return ValidateNumber(number, minValue, maxValue);
         }
      
         public static int ValidateNumber(int newNum, int minValue, int maxValue)
