@@ -520,8 +520,7 @@ namespace QuariNex.Controls.Wpf
         {
             MemoryStream memoryStream = new MemoryStream();
             gridDesktopEx.ExportExcelFile(memoryStream, FileFormatType.Xlsx);
-            byte[] fileBytes = memoryStream.ToArray();
-            return fileBytes;
+            return memoryStream.ToArray();
         }
 
         /// <summary>

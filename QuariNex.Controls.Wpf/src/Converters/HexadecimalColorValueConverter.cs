@@ -62,8 +62,7 @@ namespace QuariNex.Controls.Wpf.Converters
 
             try
             {
-                Color color = ColorPickerUtil.ColorFromString(s);
-                return color;
+                return ColorPickerUtil.ColorFromString(s);
             }
             catch
             {

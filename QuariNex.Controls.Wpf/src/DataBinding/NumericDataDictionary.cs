@@ -144,8 +144,7 @@ namespace QuariNex.Controls.Wpf.DataBinding
             // NumberStyles.Any with invariant format accepts thousands separators, signs,
             // parentheses, exponents and the invariant currency symbol, with a dot as decimal
             // point; on failure TryParse sets retNum to 0.
-            bool isNum = double.TryParse(Convert.ToString(Expression), System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out retNum);
-            return isNum;
+            return double.TryParse(Convert.ToString(Expression), System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out retNum);
         }
         #endregion
     }
