@@ -38,10 +38,10 @@ namespace QuariNex.Controls.Wpf.Controls
         {
             if (ColorSelected != null)
             {
-                ColorSelectedEventArgs e1 = new ColorSelectedEventArgs();
-                e1.SelectedColor = colorSelector.ColorPicker.Color.ToString();
+                ColorSelectedEventArgs args = new ColorSelectedEventArgs();
+                args.SelectedColor = colorSelector.ColorPicker.Color.ToString();
 
-                ColorSelected(this, e1);
+                ColorSelected(this, args);
             }
 
             Close();
