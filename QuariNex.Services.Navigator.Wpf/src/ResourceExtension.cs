@@ -40,9 +40,8 @@ namespace QuariNex.Services.Navigator.Wpf
             object retVal = Localization.Properties.Resources.ResourceManager.GetObject(Resource, Localization.Properties.Resources.Culture);
             if (retVal is System.Drawing.Bitmap)
             {
-                System.Drawing.Bitmap x = retVal as System.Drawing.Bitmap;
-                BitmapSource img = Commands.Commands.loadBitmap(x);
-                return img;
+                System.Drawing.Bitmap bitmap = retVal as System.Drawing.Bitmap;
+                return Commands.Commands.loadBitmap(bitmap);
             }
             return retVal;
         }

@@ -240,8 +240,7 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
                     // Drops desktop-context entries and entries whose State is false. Where is
                     // deferred, so the filter runs over the response array when the caller
                     // enumerates the result.
-                    IEnumerable<WindowData> windows = response.Windows.Where(item => item.Url != Constants.DESKTOP_CONTEXT && item.State);
-                    return windows;
+                    return response.Windows.Where(item => item.Url != Constants.DESKTOP_CONTEXT && item.State);
                 }
 
                 return null;
@@ -260,8 +259,7 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
                 if (response.Windows != null)
                 {
                     // Same as GetOpenWindows, but entries with State false are kept.
-                    IEnumerable<WindowData> windows = response.Windows.Where(item => item.Url != Constants.DESKTOP_CONTEXT);
-                    return windows;
+                    return response.Windows.Where(item => item.Url != Constants.DESKTOP_CONTEXT);
                 }
 
                 return null;

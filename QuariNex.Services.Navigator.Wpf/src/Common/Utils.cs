@@ -54,8 +54,7 @@ namespace QuariNex.Services.Navigator.Wpf.Common
           }
       }
       // Create a new image from the byte array with transparent color set
-      BitmapSource transparentImage = BitmapSource.Create(sourceImage.PixelWidth, sourceImage.PixelHeight, sourceImage.DpiX, sourceImage.DpiY, PixelFormats.Bgra32, sourceImage.Palette, imageBytes, stride);
-      return transparentImage;
+      return BitmapSource.Create(sourceImage.PixelWidth, sourceImage.PixelHeight, sourceImage.DpiX, sourceImage.DpiY, PixelFormats.Bgra32, sourceImage.Palette, imageBytes, stride);
     }
 
     /// <summary>

@@ -18,8 +18,7 @@ namespace QuariNex.Services.Navigator.Wpf.Converters
         {
             if (value != null)
             {
-                string x = value.ToString();
-                if (string.IsNullOrEmpty(x.ToString()))
+                if (string.IsNullOrEmpty(value.ToString()))
                 {
                     return true;
                 }

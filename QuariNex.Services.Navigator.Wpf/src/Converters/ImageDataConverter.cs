@@ -21,7 +21,7 @@ namespace QuariNex.Services.Navigator.Wpf.Converters
                 // Any non-null value that is not ImageData makes this cast throw.
                 ServiceDomain.ImageData imgData = (ServiceDomain.ImageData)value;
 
-                byte[] data = imgData.Data as byte[];
+                byte[] data = imgData.Data;
                 // The Image is only a holder; its Source is returned and the Image itself is
                 // discarded.
                 Image img = new Image();

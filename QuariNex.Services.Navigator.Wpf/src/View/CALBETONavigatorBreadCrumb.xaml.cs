@@ -336,7 +336,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
 			{
 				 if ((bool)args.Result)
 				{
-                      OpenNavigatorFromBreadCrumb((int)e.NewValue);
+                      OpenNavigatorFromBreadCrumb(e.NewValue);
 				}
 				
 		    };

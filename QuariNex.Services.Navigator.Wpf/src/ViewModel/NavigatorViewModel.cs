@@ -27,10 +27,8 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
 			// The repository is created first because both child view models are constructed with
 			// it.
 			this.ColumnRepository = new Model.ColumnRepository();
-			var viewModelColumns = new ViewModel.AllColumnsViewModel(ColumnRepository);
-			this.ColumnsModel = viewModelColumns;
-			var viewModel = new ViewModel.AllElementsViewModel(ColumnRepository);
-			this.ElementsModel = viewModel;
+			this.ColumnsModel = new ViewModel.AllColumnsViewModel(ColumnRepository);
+			this.ElementsModel = new ViewModel.AllElementsViewModel(ColumnRepository);
 		}
 
 		#region Property
@@ -82,8 +80,7 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
 			{
 				// The value is read again on every get, so RefreshLanguage only has to raise the
 				// notification for bindings to pick up a new value.
-				string language = System.Environment.GetEnvironmentVariable(Constants.CALBETO_VISUAL_ENV_LANG).ToUpper();
-				return language;
+				return System.Environment.GetEnvironmentVariable(Constants.CALBETO_VISUAL_ENV_LANG).ToUpper();
 			}
 		}
 		#endregion

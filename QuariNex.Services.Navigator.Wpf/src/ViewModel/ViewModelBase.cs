@@ -76,9 +76,8 @@ namespace QuariNex.Services.Navigator.Wpf.ViewModel
 
 			foreach (string path in paths)
 			{
-        string tpath = path;
 				sb.Append(@"\");
-				sb.Append(tpath);			
+				sb.Append(path);			
 			}
 			return sb.ToString();
 		}
