@@ -741,10 +741,10 @@ namespace QuariNex.Services.Navigator.Wpf
                 // Valdidate the Documenation Path. If not valid then ignore the process.
                 if (!string.IsNullOrEmpty(basePath) && Directory.Exists(basePath))
                 {
-                    var currProcess = new DirectoryInfo(basePath);
-                    if (null != currProcess)
+                    var baseDirectory = new DirectoryInfo(basePath);
+                    if (null != baseDirectory)
                     {
-                        foreach (DirectoryInfo directoryInfo in currProcess.GetDirectories())
+                        foreach (DirectoryInfo directoryInfo in baseDirectory.GetDirectories())
                         {
                             if (directoryInfo.GetFileSystemInfos().Length != 0)
                             {

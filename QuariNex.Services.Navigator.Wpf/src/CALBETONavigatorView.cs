@@ -267,17 +267,17 @@ namespace QuariNex.Services.Navigator.Wpf
             if (e.NewValue != null) {
                 var newContext = e.NewValue.ToString();
 
-                var fmRemove = string.Empty;
+                var oldContext = string.Empty;
                 if(e.OldValue != null) {
-                    fmRemove = e.OldValue.ToString();
+                    oldContext = e.OldValue.ToString();
                 }
                 var nav = obj as CALBETONavigatorView;
                 if (nav.breadCrumb != null)
                 {
                         nav.breadCrumb.Context = newContext;
                 }
-                if (fmRemove != string.Empty && nav.NavModel != null)
-                    Commands.Commands.RegisterWindow(nav.NavModel.ColumnRepository.ServiceGateway, fmRemove,nav._handle, true, nav.HideDocument, nav.IconType, true);
+                if (oldContext != string.Empty && nav.NavModel != null)
+                    Commands.Commands.RegisterWindow(nav.NavModel.ColumnRepository.ServiceGateway, oldContext,nav._handle, true, nav.HideDocument, nav.IconType, true);
 
                 var list = NavigatorViewModel.GetPathFromUrl(nav.Context).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                 if (nav.NavModel != null && !nav.ViewIsDesktopView)

@@ -239,7 +239,7 @@ namespace QuariNex.Services.Navigator.Wpf
 
             SelectedWindow = this.Template.FindName("txbWindow", this) as TextBlock;
 
-            this.LayoutUpdated += ModuelItemsControl_LayoutUpdated;
+            this.LayoutUpdated += ElementItemsControl_LayoutUpdated;
 
             this.closeButton = this.Template.FindName(closeBntName, this) as Button;
             if (this.closeButton != null)
@@ -280,7 +280,7 @@ namespace QuariNex.Services.Navigator.Wpf
             }
         }
 
-        void ModuelItemsControl_LayoutUpdated(object sender, EventArgs e)
+        void ElementItemsControl_LayoutUpdated(object sender, EventArgs e)
         {
             if (sv != null)
             {

@@ -357,11 +357,11 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
                 
                 if (rk != null)
                 {
-                    object height = rk.GetValue("Settings");
+                    object settings = rk.GetValue("Settings");
                     double navigatorHeight = Constants.DEFAULT_NAVIGATOR_HEIGHT;
-                    if (height != null)
+                    if (settings != null)
                     {
-                        XElement xml = XElement.Parse(height.ToString());
+                        XElement xml = XElement.Parse(settings.ToString());
                         // The height is read by position as the root's first attribute, which is
                         // the Height attribute written by SaveNavigatorSettings. For example, a
                         // stored value of <Navigator Height="240"><Column>150</Column></Navigator>
@@ -427,10 +427,10 @@ namespace QuariNex.Services.Navigator.Wpf.Commands
             using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.NAVIGATOR_REGISTRY_KEY, true))
             if (rk != null)
             {
-                object columnWidths = rk.GetValue("Settings");
-                if (columnWidths != null)
+                object settings = rk.GetValue("Settings");
+                if (settings != null)
                 {
-                    XElement xml = XElement.Parse(columnWidths.ToString());
+                    XElement xml = XElement.Parse(settings.ToString());
                     List<XElement> columns = xml.Elements().ToList();
 
                     double columnWidth = -1;

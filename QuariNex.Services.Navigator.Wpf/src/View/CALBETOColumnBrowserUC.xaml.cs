@@ -163,9 +163,9 @@ namespace QuariNex.Services.Navigator.Wpf.View
 
         }
 
-        private void HandleNavigatorEvents(NavigatorEventArgs.EventType eventArgs, string url, string parentUrl)
+        private void HandleNavigatorEvents(NavigatorEventArgs.EventType eventType, string url, string parentUrl)
         {
-            switch (eventArgs)
+            switch (eventType)
             {
                 case NavigatorEventArgs.EventType.ITEMADDED:
                     ObservableCollection<ColumnViewModel> allColumns = NavModel.ColumnsModel.AllColumns;
@@ -701,18 +701,18 @@ namespace QuariNex.Services.Navigator.Wpf.View
                     CALBETONavigatorBreadCrumb bc = _view.breadCrumb;
                     bc.btnOpenedElements.IsChecked = false;
 
-                    var UC = grid.DataContext as ViewModel.ElementViewModel;
-                    Commands.Commands.ActivateWindow(UC.ColumnRepository.ServiceGateway, UC.Url, UC.Handle);
+                    var element = grid.DataContext as ViewModel.ElementViewModel;
+                    Commands.Commands.ActivateWindow(element.ColumnRepository.ServiceGateway, element.Url, element.Handle);
                 }
             }
         }
 
         private void TextBlock_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var UC = sender as TextBlock;
-            if (UC != null)
+            var textBlock = sender as TextBlock;
+            if (textBlock != null)
             {
-                var item = UC.DataContext as ViewModel.ElementViewModel;
+                var item = textBlock.DataContext as ViewModel.ElementViewModel;
                 if (item != null)
                     NativeMethods.PostMessage(item.Handle, 0x0010, 0, 0);
             }

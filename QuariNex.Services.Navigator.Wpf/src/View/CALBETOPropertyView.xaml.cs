@@ -47,12 +47,12 @@ namespace QuariNex.Services.Navigator.Wpf.View
 
             if (colItemVM != null && colItemVM.DocDir != null)
             {
-                string key = colItemVM.DocDir;
+                string docDir = colItemVM.DocDir;
 
-                Trace.WriteLine("NavigatorService: Retrieving from Document Directory: " + key);
+                Trace.WriteLine("NavigatorService: Retrieving from Document Directory: " + docDir);
 
                 string projectPicFileName = string.Empty;
-                projectPicFileName = key + "\\" + Constants.DEFAULT_PROJECT_PICTURE;
+                projectPicFileName = docDir + "\\" + Constants.DEFAULT_PROJECT_PICTURE;
 
                 if (File.Exists(projectPicFileName))
                 {

@@ -171,13 +171,13 @@ namespace QuariNex.Services.Navigator.Wpf.Win
             {
                 // Walks from the first window at the caller's level through each next one in Z
                 // order; the iterator is lazy, so styles are read only as the caller enumerates.
-                for (IntPtr hNextWnd2 = PInvoke.GetWindow(hFstWnd, GetWndCmd.First);
-                            hNextWnd2 != IntPtr.Zero;
-                            hNextWnd2 = PInvoke.GetWindow(hNextWnd2, GetWndCmd.Next))
+                for (IntPtr hNextWnd = PInvoke.GetWindow(hFstWnd, GetWndCmd.First);
+                            hNextWnd != IntPtr.Zero;
+                            hNextWnd = PInvoke.GetWindow(hNextWnd, GetWndCmd.Next))
                 {
-                    if (cnd(hNextWnd2))
+                    if (cnd(hNextWnd))
                     {
-                        yield return hNextWnd2;
+                        yield return hNextWnd;
                     }
                 }
             }
