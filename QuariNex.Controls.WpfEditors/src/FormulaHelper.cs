@@ -21,10 +21,7 @@ namespace QuariNex.Controls.WpfEditors {
         /// </returns>
         public static SolidColorBrush ConvertString2SolidColorBrush(string colorString) {
             BrushConverter converter = new BrushConverter();
-            object objectFromString = converter.ConvertFromString(colorString);
-            SolidColorBrush colorFromString = (SolidColorBrush)objectFromString;
-
-            return colorFromString;
+            return (SolidColorBrush)converter.ConvertFromString(colorString);
         }
 
         /// <summary>

@@ -921,8 +921,6 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
             var minCommonCount = Math.Min(newTokensCount, currentRunsCount);
             for (int i = 0; i < minCommonCount; i++)
             {
-                var token = tokens[i];
-                var currentInline = currentRuns[i] as Run;
                 UpdateRun(tokens[i], currentRuns[i] as Run);
             }
 
@@ -1284,9 +1282,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
             TextPointer firstBlockStart = this.Document.ContentStart.GetPositionAtOffset(System.Math.Abs(offSet), LogicalDirection.Backward);
 
-            string firstBlockText = new TextRange(this.Document.ContentStart, firstBlockStart).Text;
-
-            return firstBlockText;
+            return new TextRange(this.Document.ContentStart, firstBlockStart).Text;
         }
 
         private string GetCaretToEndText()
@@ -1491,8 +1487,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
 
         private bool CheckTokenAdditionalInfoPopupCanShow()
         {
-            bool result = IsDescriptionPopupEnable;
-            return result;
+            return IsDescriptionPopupEnable;
         }
         #endregion
 

@@ -16,8 +16,7 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            Visibility visibility = (bool)value ? Visibility.Collapsed : Visibility.Visible;
-            return visibility;
+            return (bool)value ? Visibility.Collapsed : Visibility.Visible;
         }
 
         /// <summary>
