@@ -97,8 +97,8 @@ namespace QuariNex.Controls.WpfEditors {
                 return false;
             }
 
-            Regex regex1 = new Regex(@"(\*+)");
-            inputText = regex1.Replace(inputText, new MatchEvaluator(CapText));
+            Regex asteriskRuns = new Regex(@"(\*+)");
+            inputText = asteriskRuns.Replace(inputText, new MatchEvaluator(CapText));
             const string MATCH_ZERO_OR_MORE = "(.*)";
             const string MATCH_ANY_SIGLE_CHAR = "(.)";
 

@@ -311,9 +311,9 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
         /// <param name="e"></param>
         private void OnTextColorChanged(object sender, QuariNex.Controls.Wpf.EventArguments.ColorChangedEventArgs e)
         {
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
-                document.TextColor = new SolidColorBrush(this.ddcpTextColor.Color);
+                entry.TextColor = new SolidColorBrush(this.ddcpTextColor.Color);
             }
         }
 
@@ -329,9 +329,9 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
                 return;
             }
 
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
-                document.FontFamily = this.cbFontFamily.SelectedItem as FontFamily;
+                entry.FontFamily = this.cbFontFamily.SelectedItem as FontFamily;
             }
         }
 
@@ -347,12 +347,12 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
                 return;
             }
 
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
                 int fontSize = 0;
                 if (int.TryParse(((ContentControl)this.cbFontSize.SelectedItem).Content as string, out fontSize))
                 {
-                    document.FontSize = fontSize;
+                    entry.FontSize = fontSize;
                 }
             }
         }
@@ -364,12 +364,12 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
         /// <param name="e"></param>
         private void cbFontSizeTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
                 int fontSize = 0;
                 if (int.TryParse(this.cbFontSize.Text, out fontSize))
                 {
-                    document.FontSize = fontSize;
+                    entry.FontSize = fontSize;
                 }
             }
         }
@@ -383,9 +383,9 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
         {
             FontWeight fontWeight = this.btnBold.IsChecked.Value ? FontWeights.Bold : FontWeights.Normal;
 
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
-                document.FontWeight = fontWeight;
+                entry.FontWeight = fontWeight;
             }
         }
 
@@ -398,9 +398,9 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
         {
             FontStyle fontStyle = this.btnItalic.IsChecked.Value ? FontStyles.Italic : FontStyles.Normal;
 
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
-                document.FontStyle = fontStyle;
+                entry.FontStyle = fontStyle;
             }
         }
 
@@ -411,9 +411,9 @@ namespace QuariNex.Controls.WpfEditors.CALBETOAdvancedEditControl.Configuration
         /// <param name="e"></param>
         private void btnUnderline_Click(object sender, RoutedEventArgs e)
         {
-            foreach (TokenTypeSettingEntry document in this.lbTokenList.SelectedItems)
+            foreach (TokenTypeSettingEntry entry in this.lbTokenList.SelectedItems)
             {
-                document.IsUnderLine = this.btnUnderline.IsChecked.Value;
+                entry.IsUnderLine = this.btnUnderline.IsChecked.Value;
             }
         }
 
