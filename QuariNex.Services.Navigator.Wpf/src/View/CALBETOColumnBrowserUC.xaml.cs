@@ -513,7 +513,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
 
         void view_OnNavigatorClickChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
-            if (bool.Parse(e.NewValue.ToString()) == true)
+            if (e.NewValue == true)
             {
                 Commands.Commands.LoadNavigatorSettings(NavModel.ColumnRepository);
 
