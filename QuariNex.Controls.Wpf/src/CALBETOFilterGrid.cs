@@ -413,10 +413,10 @@ namespace QuariNex.Controls.Wpf
                 return false;
 
             // Cap the text
-            Regex capper = new Regex(@"(\*+)");
+            Regex asteriskRuns = new Regex(@"(\*+)");
             // Collapsing each run of * first means one (.*) group is produced per run rather than
             // one per asterisk.
-            inputText = capper.Replace(inputText, new MatchEvaluator(CapText));
+            inputText = asteriskRuns.Replace(inputText, new MatchEvaluator(CapText));
 
             // Replace any regular-expression Characters
             inputText = Regex.Escape(inputText);

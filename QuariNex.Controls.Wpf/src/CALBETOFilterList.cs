@@ -234,17 +234,17 @@ namespace QuariNex.Controls.Wpf
             if (inputText == String.Empty || itemContent == String.Empty)
                 return false;
 
-            Regex quote = new Regex(@"(\*+)");
+            Regex asteriskRuns = new Regex(@"(\*+)");
 
-            inputText = quote.Replace(inputText, new MatchEvaluator(CapText));
+            inputText = asteriskRuns.Replace(inputText, new MatchEvaluator(CapText));
 
             string newStar = @"(.*)";
-            string newQuote = @"(.)";
+            string newQuestionMark = @"(.)";
             // Every regex character is escaped first, then the escaped wildcards are turned
             // into their groups.
             inputText = Regex.Escape(inputText);
             inputText = inputText.Replace(@"\*", newStar);
-            inputText = inputText.Replace(@"\?", newQuote);
+            inputText = inputText.Replace(@"\?", newQuestionMark);
             inputText = "^" + inputText + "$";
             Regex re = null;
             // A pattern that fails to compile makes the item a non-match rather than an error.

@@ -144,8 +144,8 @@ namespace QuariNex.Services.Platform.Client.Logic.BusinessProxies
                 return true;
             }
 
-            Regex asterisksRegex = new Regex(@"(\*+)");
-            filterText = asterisksRegex.Replace(filterText, CapText);
+            Regex asteriskRuns = new Regex(@"(\*+)");
+            filterText = asteriskRuns.Replace(filterText, CapText);
 
             filterText = Regex.Escape(filterText);
             filterText = filterText.Replace(@"\*", @"(.*)");
