@@ -51,7 +51,7 @@ internal partial class Module1
             legend.Background = new System.Windows.Media.SolidColorBrush(background);
             if (pFont != null)
             {
-                System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr((void*)pFont));
+                System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr(GdiObjectGetSafeHandle((CGdiObject*)pFont)));
                 legend.FontFamily = new System.Windows.Media.FontFamily(font.FontFamily.GetName(0));
                 legend.FontSize = (double)font.Size;
             }
@@ -107,7 +107,7 @@ internal partial class Module1
                 point.LabelAngle = (double)nAngle;
                 if (pFont != null)
                 {
-                    using (System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr((void*)pFont)))
+                    using (System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr(GdiObjectGetSafeHandle((CGdiObject*)pFont))))
                     {
                         point.LabelFontFamily = new System.Windows.Media.FontFamily(font.FontFamily.GetName(0));
                         point.LabelFontSize = (double)font.Size;
@@ -268,7 +268,7 @@ internal partial class Module1
         }
         if (pFont != null)
         {
-            System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr((void*)pFont));
+            System.Drawing.Font font = System.Drawing.Font.FromHfont(new System.IntPtr(GdiObjectGetSafeHandle((CGdiObject*)pFont)));
             axis.AxisLabels.FontFamily = new System.Windows.Media.FontFamily(font.FontFamily.GetName(0));
             axis.AxisLabels.FontSize = (double)font.Size;
         }
