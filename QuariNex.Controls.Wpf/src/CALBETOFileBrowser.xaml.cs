@@ -98,16 +98,13 @@ namespace QuariNex.Controls.Wpf
             {
                 if (fileDialog.Multiselect)
                 {
-                    // The text is cleared first so names append to an empty string. For example,
-                    // picking a.txt and b.txt from C:\docs yields "a.txt;b.txt;", with a trailing
-                    // separator and no folder.
+                    // The text is cleared first so paths append to an empty string. For example,
+                    // picking a.txt and b.txt from C:\docs yields "C:\docs\a.txt;C:\docs\b.txt;", with a
+                    // trailing separator.
                     this.SelectedFileName = string.Empty;
                     foreach (string file in fileDialog.FileNames)
                     {
-                        // The text after the last backslash is taken as the file name.
-                        string[] arrayOfFileName = file.Split('\\');
-                        if (arrayOfFileName.Length > 0)
-                            this.SelectedFileName += arrayOfFileName[arrayOfFileName.Length - 1] + ";";
+                        this.SelectedFileName += file + ";";
                     }
                 }
                 else
