@@ -51,7 +51,7 @@ namespace QuariNex.Services.Platform.Client.Logic
                         }                        
                     }
                 }
-                right = _permissions[descriptor];
+                _permissions.TryGetValue(descriptor, out right);
             }
             return (right & (int) permission) == (int) permission;
         }
@@ -80,13 +80,13 @@ namespace QuariNex.Services.Platform.Client.Logic
                 var command = new LoadPermissionsCommand { Descriptor = descriptor, AccessObjectId = accessObjectId};
                 if (ClientEnvironment.Instance.CommandProcessor.Execute(command))
                 {
-                    if (command.Permissions != null)
+                    if (command.Permissions != null && command.Permissions.Length > 0)
                     {
                         //add result to the dictionary
                         _permissions[descriptorWithAccessObjectId] = command.Permissions[0].Right;
                     }                        
                 }
-                right = _permissions[descriptorWithAccessObjectId];
+                _permissions.TryGetValue(descriptorWithAccessObjectId, out right);
             }
             return (right & (int)permission) == (int)permission;
         }
