@@ -657,7 +657,9 @@ namespace QuariNex.Platform.Client.Controls {
                     break;
                 case "RibbonComboBox":
                     RibbonComboBox cobbitem = new RibbonComboBox();
-                    cobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"));
+                    if (child.Attribute("Width") != null) {
+                        cobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"), CultureInfo.InvariantCulture);
+                    }
                     cobbitem.XMLItem.IsLabelVisible = this.GetAttribute(child, "IsLabelVisible");
                     cobbitem.XMLItem.IsImageVisible = this.GetAttribute(child, "IsImageVisible");
                     if (child.HasElements) {
@@ -671,7 +673,9 @@ namespace QuariNex.Platform.Client.Controls {
                     break;
                 case "RibbonFontComboBox":
                     RibbonFontComboBox btxtCobbitem = new RibbonFontComboBox();
-                    btxtCobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"));
+                    if (child.Attribute("Width") != null) {
+                        btxtCobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"), CultureInfo.InvariantCulture);
+                    }
 
                     if (RibbonCmdCommands.TryGetValue(this.GetCommandFromAttribute(this.GetAttribute(child, "Command")), out cmdCommand)) {
                         btxtCobbitem.Name = cmdCommand.CommandId;
@@ -689,7 +693,9 @@ namespace QuariNex.Platform.Client.Controls {
                     break;
                 case "RibbonFontSizeComboBox":
                     RibbonFontSizeComboBox btxtFontSizeCobbitem = new RibbonFontSizeComboBox();
-                    btxtFontSizeCobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"));
+                    if (child.Attribute("Width") != null) {
+                        btxtFontSizeCobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"), CultureInfo.InvariantCulture);
+                    }
 
                     if (RibbonCmdCommands.TryGetValue(this.GetCommandFromAttribute(this.GetAttribute(child, "Command")), out cmdCommand)) {
                         btxtFontSizeCobbitem.Name = cmdCommand.CommandId;
