@@ -66,8 +66,8 @@ namespace QuariNex.Services.Navigator.Wpf.View
 		#region 字段
 
 		/// <summary>
-		/// If the constructor catches a NavigatorException, this can stay null, so the navigator
-		/// Checked handler creates the model when it is missing.
+		/// If the constructor catches a NavigatorException, this can stay null, so the Context
+		/// setter and the navigator Checked handler create the model when it is missing.
 		/// </summary>
 		protected QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel _navModel;
 		/// <summary>
@@ -167,6 +167,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
 			if (_navModel == null)
 			{
 				_navModel = new QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
+				this.DataContext = NavModel;
 			}
 			var checkServiceBW = new BackgroundWorker();
 			checkServiceBW.DoWork += checkServiceBW_DoWork;
@@ -224,6 +225,11 @@ namespace QuariNex.Services.Navigator.Wpf.View
 				if (_context != value)
 				{
 					_context = value;
+					if (_navModel == null)
+					{
+						_navModel = new QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
+						this.DataContext = NavModel;
+					}
 					// The repository receives every new context, including the ones for which no
 					// breadcrumb is built below.
 					_navModel.ColumnRepository.Context = value;
