@@ -1228,7 +1228,10 @@ namespace QuariNex.Controls.Wpf
                     else
                     {
                         subContainer = (CALBETOTreeItem)container.ItemContainerGenerator.ContainerFromIndex(i);
-                        subContainer.BringIntoView();
+                        if (subContainer != null)
+                        {
+                            subContainer.BringIntoView();
+                        }
                     }
                     if (subContainer != null)
                     {
