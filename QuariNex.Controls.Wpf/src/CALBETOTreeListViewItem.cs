@@ -278,12 +278,15 @@ namespace QuariNex.Controls.Wpf
                 // Post-order: a child's own descendants are dropped before the child itself.
                 for (int i = 0; i < item.ChildItems.Count; i++)
                 {
-                    this.DropListItems(item.ChildItems[i]);
-                    if (this.DeleteSingleItem(item.ChildItems[i]))
+                    CALBETOTreeListViewModel child = item.ChildItems[i];
+                    this.DropListItems(child);
+                    if (this.DeleteSingleItem(child))
                     {
-                        // A successful delete removes the entry from the list being walked, so the
-                        // index steps back: with children A and B, deleting A at index 0 moves B
-                        // to index 0, which the next pass reads.
+                        // A successful delete removes the entry from the list being walked (the
+                        // parent's, which for a deeper row is not this row's), so the index steps
+                        // back: with children A and B, deleting A at index 0 moves B to index 0,
+                        // which the next pass reads.
+                        item.ChildItems.Remove(child);
                         i--;
                     }
                 }
