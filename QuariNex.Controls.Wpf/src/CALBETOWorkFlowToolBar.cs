@@ -211,8 +211,11 @@ namespace QuariNex.Controls.Wpf
 			get { return _selectedItem; }
 			set {
 				_selectedItem = value;
-				_selectedItem.IsSelected = true;
-				arrowButton_Checked(_selectedItem, new RoutedEventArgs()); 
+				if (_selectedItem != null)
+				{
+					_selectedItem.IsSelected = true;
+					arrowButton_Checked(_selectedItem, new RoutedEventArgs()); 
+				}
 			}
 		}
 
