@@ -114,7 +114,7 @@ namespace QuariNex.Platform.Client.ViewModels {
                     if (!this.SelectedItems.Contains(this.ItemsSource[row]))
                         this.SelectedItems.Add(this.ItemsSource[row]);
 
-                    if (this.ItemsSource.Count > column && column >= 0)
+                    if (column >= 0)
                         this.MessengerInstance.Send<SetCurrentColumnMessage>(new SetCurrentColumnMessage(column));
 
                     if (isEditMode)
