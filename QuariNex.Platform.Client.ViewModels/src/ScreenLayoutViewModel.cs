@@ -464,7 +464,7 @@ namespace QuariNex.Platform.Client.ViewModels
 		    
                     updateList = (this.UpdateSource as ItemsSource<ScreenLayoutViewModelItem>).Where(item => item.IsDirty || item.IsDelete || item.IsNew).Select(item => item.GetModel<ScreenLayoutModel>().Value).ToList();
                 });
-                ScreenSettingsProvider.UpdateProcessStepLayout(updateList.FirstOrDefault());                
+                updateList.ForEach(ScreenSettingsProvider.UpdateProcessStepLayout);                
             }
         }
 
@@ -490,7 +490,7 @@ namespace QuariNex.Platform.Client.ViewModels
                     updateList = (this.UpdateSource as ItemsSource<ScreenLayoutViewModelItem>).Where(item => item.IsDirty || item.IsDelete || item.IsNew).Select(item => item.GetModel<ScreenLayoutModel>().Value).ToList();
                 });
                     
-                ScreenSettingsProvider.UpdateProcessStepLayout(updateList.FirstOrDefault());
+                updateList.ForEach(ScreenSettingsProvider.UpdateProcessStepLayout);
 
                 Task.Factory.StartNew(() =>
                 {

@@ -52,9 +52,15 @@ namespace QuariNex.Services.Platform.Client.Logic
         {
             var item = processStepLayout as ProcessStepLayoutData;
             var command = new UpdateProcessStepLayoutsCommand(item);
-            if (ClientEnvironment.Instance.CommandProcessor.Execute(command) && command.ProcessStepLayoutData != null)
+            if (ClientEnvironment.Instance.CommandProcessor.Execute(command))
             {
                 var stored = command.ProcessStepLayoutData;
+                if (stored == null)
+                {
+                    // deleted on the server: nothing of it is pending any more
+                    item.IsDelete = false;
+                    return;
+                }
                 item.ID = stored.ID;
                 item.VersionInfoData = stored.VersionInfoData;
                 item.Data = stored.Data;
@@ -69,7 +75,7 @@ namespace QuariNex.Services.Platform.Client.Logic
             {
                 IsNew = true,
                 VersionInfoData = new VersionInfoData(),
-                Data = new BlobData { VersionInfoData = new VersionInfoData(), ModificationInfoData = new ModificationInfoData() }
+                Data = new BlobData { Data = new byte[0], VersionInfoData = new VersionInfoData(), ModificationInfoData = new ModificationInfoData() }
             };
         }
     }

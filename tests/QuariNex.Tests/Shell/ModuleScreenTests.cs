@@ -87,27 +87,47 @@ namespace QuariNex.Tests.Shell
             Take(loaded);
             Assert.Equal(string.Empty, Take(restored));
 
-            // the save dialog: the user's area, a new layout, saved
+            // the save dialog: the user's area, two new layouts, saved together
             ShowArea(layouts, refreshed);
-            layouts.AddCommand.Execute(null);
-            Assert.True(SpinWait.SpinUntil(() => layouts.CurrentLayoutItem is ScreenLayoutViewModelItem && ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).IsNew, 10000));
-            ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).Text = "Wide left";
+            AddLayout(layouts, "Wide left");
+            AddLayout(layouts, "Narrow left");
             layouts.Save();
 
-            // opened again, the step lists it; activating it restores its dock layout
+            // a column past the number of rows is still handed to the grid
+            var column = new BlockingCollection<int>();
+            messenger.Register<SetCurrentColumnMessage>(this, m => column.Add(m.Content));
+            layouts.SetCurrentCell(0, layouts.ItemsSource.Count, false);
+            Assert.Equal(layouts.ItemsSource.Count, Take(column));
+
+            // opened again, the step lists both; activating one restores its dock layout
             var reopened = new ScreenLayoutViewModel { MessengerInstance = messenger, ModuleMessengerInstance = moduleMessenger, CurrentProcessStepItem = step };
-            var saved = Take(loaded).LayoutItems.Single(l => l.Text == "Wide left");
+            var items = Take(loaded).LayoutItems;
+            Assert.Contains(items, l => l.Text == "Wide left");
+            var saved = items.Single(l => l.Text == "Narrow left");
             Take(restored);
             saved.ModuleMessengerInstance = moduleMessenger;
             saved.ActivateLayoutCommand.Execute(null);
             Assert.Equal("<DockLayout><Panel Name=\"left\" /></DockLayout>", Take(restored));
 
-            // deleted in the save dialog, it is no longer listed
+            // deleted one after the other in the save dialog, neither is listed any more
             ShowArea(reopened, refreshed);
-            reopened.CurrentLayoutItem = reopened.ItemsSource.Cast<ScreenLayoutViewModelItem>().Single(l => l.Text == "Wide left");
-            reopened.Delete();
+            foreach (string text in new[] { "Wide left", "Narrow left" })
+            {
+                reopened.CurrentLayoutItem = reopened.ItemsSource.Cast<ScreenLayoutViewModelItem>().Single(l => l.Text == text);
+                reopened.Delete();
+            }
             new ScreenLayoutViewModel { MessengerInstance = messenger, ModuleMessengerInstance = moduleMessenger, CurrentProcessStepItem = step };
-            Assert.DoesNotContain("Wide left", Take(loaded).LayoutItems.Select(l => l.Text));
+            var left = Take(loaded).LayoutItems.Select(l => l.Text).ToList();
+            Assert.DoesNotContain("Wide left", left);
+            Assert.DoesNotContain("Narrow left", left);
+        }
+
+        private static void AddLayout(ScreenLayoutViewModel layouts, string text)
+        {
+            var before = layouts.CurrentLayoutItem;
+            layouts.AddCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => !layouts.IsAddAsync && layouts.CurrentLayoutItem != before && layouts.CurrentLayoutItem is ScreenLayoutViewModelItem && ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).IsNew, 10000));
+            ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).Text = text;
         }
 
         [Fact]
