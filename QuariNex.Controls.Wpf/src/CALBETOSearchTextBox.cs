@@ -37,6 +37,11 @@ namespace QuariNex.Controls.Wpf
         /// RunWorkerAsync, converted with ToString.
         /// </summary>
         protected BackgroundWorker searchBackgroundWorker = null;
+        /// <summary>
+        /// The newest text asked for while the worker was still searching an older one; the
+        /// worker searches it once it completes, so an older search never ends last.
+        /// </summary>
+        private string _pendingSearchText;
         public delegate void SearchMethodDelegate(object sender, String searchString);
         public event SearchMethodDelegate RaiseSearch;
 
@@ -82,6 +87,15 @@ namespace QuariNex.Controls.Wpf
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
+                }
+            });
+            searchBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler((object o, RunWorkerCompletedEventArgs completedEvents) =>
+            {
+                if (_pendingSearchText != null)
+                {
+                    string searchText = _pendingSearchText;
+                    _pendingSearchText = null;
+                    searchBackgroundWorker.RunWorkerAsync(searchText);
                 }
             });
             _filterTimer.Filter += new EventHandler(_filterTimer_Filter);
@@ -413,7 +427,7 @@ namespace QuariNex.Controls.Wpf
         /// <summary>
         /// Static, so it finds the owning control through TemplatedParent. In OnSearch mode it
         /// switches to OnClear and starts the worker, whatever BackgroundThreadSearch says; if the
-        /// worker is busy, subscribers are called on the current thread instead.
+        /// worker is busy, it searches the text once it completes.
         /// Leaving the field again does nothing until an edit resets the mode.
         /// </summary>
         private static void _SearchTextBox_LostFocus(object sender, RoutedEventArgs e)
@@ -428,9 +442,9 @@ namespace QuariNex.Controls.Wpf
                 {
                     ucSearchTextBox.searchBackgroundWorker.RunWorkerAsync(textBox.Text);
                 }
-                else if (ucSearchTextBox.RaiseSearch != null)
+                else
                 {
-                    ucSearchTextBox.RaiseSearch(sender, textBox.Text);
+                    ucSearchTextBox._pendingSearchText = textBox.Text;
                 }
             }
         }
@@ -479,8 +493,9 @@ namespace QuariNex.Controls.Wpf
 
         /// <summary>
         /// Serves the OnTextChanged trigger and ClearFilter; e may be null. If background search is
-        /// on and the worker is idle, the worker runs the search. If the worker is busy, or
-        /// background search is off, subscribers are called on the current thread.
+        /// on and the worker is idle, the worker runs the search; if it is busy, it searches the
+        /// text once it completes. If background search is off, subscribers are called on the
+        /// current thread.
         /// </summary>
         static private void _SearchTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -490,6 +505,10 @@ namespace QuariNex.Controls.Wpf
             if (ucSearchTextBox.BackgroundThreadSearch && !ucSearchTextBox.searchBackgroundWorker.IsBusy)
             {
                 ucSearchTextBox.searchBackgroundWorker.RunWorkerAsync(textBox.Text);
+            }
+            else if (ucSearchTextBox.BackgroundThreadSearch)
+            {
+                ucSearchTextBox._pendingSearchText = textBox.Text;
             }
             else if (ucSearchTextBox.RaiseSearch != null)
             {
