@@ -55,17 +55,19 @@ namespace QuariNex.Services.Platform.Client.Logic
             if (ClientEnvironment.Instance.CommandProcessor.Execute(command))
             {
                 var stored = command.ProcessStepLayoutData;
-                if (stored == null)
+                if (stored != null)
+                {
+                    item.ID = stored.ID;
+                    item.VersionInfoData = stored.VersionInfoData;
+                    item.Data = stored.Data;
+                    item.IsNew = stored.IsNew;
+                    item.IsDirty = stored.IsDirty;
+                }
+                else if (item != null)
                 {
                     // deleted on the server: nothing of it is pending any more
                     item.IsDelete = false;
-                    return;
                 }
-                item.ID = stored.ID;
-                item.VersionInfoData = stored.VersionInfoData;
-                item.Data = stored.Data;
-                item.IsNew = stored.IsNew;
-                item.IsDirty = stored.IsDirty;
             }
         }
 
