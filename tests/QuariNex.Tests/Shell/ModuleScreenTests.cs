@@ -122,14 +122,6 @@ namespace QuariNex.Tests.Shell
             Assert.DoesNotContain("Narrow left", left);
         }
 
-        private static void AddLayout(ScreenLayoutViewModel layouts, string text)
-        {
-            var before = layouts.CurrentLayoutItem;
-            layouts.AddCommand.Execute(null);
-            Assert.True(SpinWait.SpinUntil(() => !layouts.IsAddAsync && layouts.CurrentLayoutItem != before && layouts.CurrentLayoutItem is ScreenLayoutViewModelItem && ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).IsNew, 10000));
-            ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).Text = text;
-        }
-
         [Fact]
         public void AFailedAddIsShownAndAddingStaysPossible()
         {
@@ -151,6 +143,15 @@ namespace QuariNex.Tests.Shell
             {
                 throw new System.InvalidOperationException("no item");
             }
+        }
+
+        /// <summary>Adds a new layout in the save dialog, waits until it is the current one and names it.</summary>
+        private static void AddLayout(ScreenLayoutViewModel layouts, string text)
+        {
+            var before = layouts.CurrentLayoutItem;
+            layouts.AddCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => !layouts.IsAddAsync && layouts.CurrentLayoutItem != before && layouts.CurrentLayoutItem is ScreenLayoutViewModelItem && ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).IsNew, 10000));
+            ((ScreenLayoutViewModelItem)layouts.CurrentLayoutItem).Text = text;
         }
 
         /// <summary>Chooses the first area of the save dialog (for a planner: the user's layouts) and waits for its layouts.</summary>
