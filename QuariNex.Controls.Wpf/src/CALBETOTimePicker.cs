@@ -219,15 +219,8 @@ namespace QuariNex.Controls.Wpf
                 OnTimeFormatChanged();
                 InputMethod.SetIsInputMethodEnabled(this._waterbox, false);
 
-                // register Paste, Cut, Redo and Undo commands
-                this._waterbox.CommandBindings.Add(
-                    new CommandBinding(ApplicationCommands.Paste, EmptyHandler));
-                this._waterbox.CommandBindings.Add(
-                    new CommandBinding(ApplicationCommands.Cut, EmptyHandler));
-                this._waterbox.CommandBindings.Add(
-                    new CommandBinding(ApplicationCommands.Redo, EmptyHandler));
-                this._waterbox.CommandBindings.Add(
-                    new CommandBinding(ApplicationCommands.Undo, EmptyHandler));
+                // Paste, Cut, Redo and Undo do nothing here: MaskedDateTimeTextBox binds them
+                // for its whole class.
 
                 this._waterbox.MaskedTextCompleted += Waterbox_MaskedTextCompleted;
                 this.MouseWheel += CALBETOTimePicker_MouseWheel;
@@ -403,9 +396,6 @@ namespace QuariNex.Controls.Wpf
                         return String.Format("{0}:{1}:{2} {3}", hour.ToString("00"), span.Minutes.ToString("00"), span.Seconds.ToString("00"), amOrPM);
                 }
             }
-        }
-        private void EmptyHandler(object sender, ExecutedRoutedEventArgs e)
-        {
         }
         #endregion
     }
