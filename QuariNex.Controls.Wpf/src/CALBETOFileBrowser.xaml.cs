@@ -1,10 +1,9 @@
 /*
  * Lets a user pick files through a Windows Forms open-file dialog and shows the result in the text
- * box, whose text is also exposed as the control's content. All instances share one static dialog.
- * The Filter and MultiSelect change callbacks and every constructor write straight into that
- * shared dialog rather than into per-instance state. The click handler reads the dialog's
- * Multiselect flag to choose between showing a full path and showing a semicolon-terminated list
- * of bare file names.
+ * box, whose text is also exposed as the control's content. All instances share one static dialog;
+ * each browse sets its instance's Filter and MultiSelect on it first. The click handler reads the
+ * dialog's Multiselect flag to choose between showing a full path and showing a
+ * semicolon-terminated list of full paths.
  */
 using System;
 using System.Windows;
@@ -34,11 +33,6 @@ namespace QuariNex.Controls.Wpf
             InitializeComponent();
             btnBrowse.Content = QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_BTN_CALBETOFileBrowser_FileBrowserTitle;
             btnBrowse.Click += btnBrowser_Click;
-            // This runs on every construction, so creating another instance resets the shared
-            // filter to "<localized text>|*.*". It also covers the default empty Filter, because a
-            // default value fires no change callback.
-            fileDialog.Filter = string.Format("{0}|*.*",
-                                   QuariNex.Controls.Localization.Properties.Resources.ControlGallery_Wpf_INFO_CALBETOFileBrowser_AllFilesFilterINFO);
         }
 
         public string Filter
@@ -55,8 +49,7 @@ namespace QuariNex.Controls.Wpf
         }
 
         public static readonly DependencyProperty MultiSelectProperty = DependencyProperty.Register("MultiSelect", typeof(bool),
-                                            typeof(CALBETOFileBrowser), new FrameworkPropertyMetadata(false,
-                                                   new PropertyChangedCallback(OnMultiSelectChanged)));
+                                            typeof(CALBETOFileBrowser), new FrameworkPropertyMetadata(false));
 
         public bool MultiSelect
         {
@@ -74,18 +67,6 @@ namespace QuariNex.Controls.Wpf
             {
                 this.txtFileBrowser.Text= value;
             }
-        }
-
-        private static void OnMultiSelectChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-        {
-            // NewValue is a boxed bool whose text is "True" or "False", which parses back to the
-            // same value.
-            var multiSelect = bool.Parse(e.NewValue.ToString());
-
-            if (multiSelect)
-                fileDialog.Multiselect = true;
-            else
-                fileDialog.Multiselect = false;
         }
 
         private void btnBrowser_Click(object sender, RoutedEventArgs e)
