@@ -11,7 +11,7 @@ internal partial class Module1
     {
         calbeto.CALBETOTableNavigatorToolbarWrapper result = null;
         *(int*)((ulong)self + 196uL) = (int)trigger;
-        int windowKey = dbs((CWnd*)self);
+        int windowKey = CWnd_GetSafeHwnd((CWnd*)self);
         result = calbeto.CALBETOTableNavigatorToolbarWrapper.GetInstance((uint)windowKey);
         if (result != null)
         {
@@ -755,7 +755,7 @@ internal partial class Module1
 
     internal static unsafe void CallStubBase_Destruct(calbeto.aer* self)
     {
-        ehk((calbeto.aak*)self);
+        CallStubInterfaceRelease((calbeto.aak*)self);
     }
 
     internal static unsafe void CallStubBase_Destruct(calbeto.aet* self)
@@ -770,7 +770,7 @@ internal partial class Module1
 
     internal static unsafe void CallStubBase_Destruct(calbeto.aex* self)
     {
-        ehk((calbeto.aak*)self);
+        CallStubInterfaceRelease((calbeto.aak*)self);
     }
 
     internal static unsafe void CallStubBase_Destruct(calbeto.aez* self)
@@ -843,7 +843,7 @@ internal partial class Module1
         ezn(self);
         if ((flags & 1u) != 0u)
         {
-            dbu((void*)self);
+            CObject_OperatorDelete((void*)self);
         }
         return (void*)self;
     }
@@ -895,7 +895,7 @@ internal partial class Module1
         calbeto.CALBETOWorkflowToolbarCtrl* control = (calbeto.CALBETOWorkflowToolbarCtrl*)*(int*)((ulong)self + 3304uL);
         if (control != null)
         {
-            fep(control, ButtonID, bIsEnabled);
+            CALBETOWorkflowToolbarCtrl_EnableButton(control, ButtonID, bIsEnabled);
         }
     }
 
@@ -904,7 +904,7 @@ internal partial class Module1
         calbeto.CALBETOWorkflowToolbarCtrl* control = (calbeto.CALBETOWorkflowToolbarCtrl*)*(int*)((ulong)self + 3304uL);
         if (control != null)
         {
-            few(control, bShow);
+            CALBETOWorkflowToolbarCtrl_ShowArrowHeader(control, bShow);
         }
     }
 
@@ -913,7 +913,7 @@ internal partial class Module1
         calbeto.CALBETOWorkflowToolbarCtrl* control = (calbeto.CALBETOWorkflowToolbarCtrl*)*(int*)((ulong)self + 3304uL);
         if (control != null)
         {
-            feu(control);
+            CALBETOWorkflowToolbarCtrl_RemoveAllButtons(control);
         }
     }
 
@@ -924,7 +924,7 @@ internal partial class Module1
         control = (calbeto.CALBETOWorkflowToolbarCtrl*)*(int*)((ulong)self + 3304uL);
         if (control != null)
         {
-            result = feq(control);
+            result = CALBETOWorkflowToolbarCtrl_GetButtonCount(control);
         }
         return result;
     }
@@ -934,7 +934,7 @@ internal partial class Module1
         calbeto.CALBETOWorkflowToolbarCtrl* control = (calbeto.CALBETOWorkflowToolbarCtrl*)*(int*)((ulong)self + 3304uL);
         if (control != null)
         {
-            fet(control, ButtonID);
+            CALBETOWorkflowToolbarCtrl_RemoveButton(control, ButtonID);
         }
     }
 
@@ -943,7 +943,7 @@ internal partial class Module1
         calbeto.CALBETOWorkflowToolbarCtrl* control = (calbeto.CALBETOWorkflowToolbarCtrl*)*(int*)((ulong)self + 3304uL);
         if (control != null)
         {
-            fev(control, ButtonID);
+            CALBETOWorkflowToolbarCtrl_SelectButton(control, ButtonID);
         }
     }
 
@@ -981,13 +981,13 @@ internal partial class Module1
 
     internal static unsafe calbeto.agb* WorkflowToolbarReceiver_Construct(calbeto.agb* self, calbeto.CALBETOWorkflowToolbar* pObject, a.aft pmfn)
     {
-        fbq(self, pObject, pmfn);
+        WorkflowToolbarCallConstruct(self, pObject, pmfn);
         return self;
     }
 
     internal static unsafe calbeto.agd* WorkflowToolbarReceiver_Construct(calbeto.agd* self, calbeto.CALBETOWorkflowToolbar* pObject, a.afu pmfn)
     {
-        fbs(self, pObject, pmfn);
+        WorkflowToolbarCallConstruct(self, pObject, pmfn);
         return self;
     }
 
