@@ -113,16 +113,12 @@ internal partial class Module1 {
     internal static unsafe void CellsWorkbookImplLoad(calbeto.CellsWorkbookImpl* self, byte* pFileBytes, int nLength) {
         byte[] bytes = null;
         System.IO.MemoryStream stream = null;
-        try {
-            bytes = new byte[nLength];
-            nint source = new System.IntPtr((void*)pFileBytes);
-            System.Runtime.InteropServices.Marshal.Copy(source, bytes, 0, nLength);
-            stream = new System.IO.MemoryStream();
-            stream.Write(bytes, 0, bytes.Length);
-            calbeto.CellsWorkbookRegistry.GetInstance(*(int*)self).Load((System.IO.Stream)stream);
-        } catch (System.Exception) {
-            throw;
-        }
+        bytes = new byte[nLength];
+        nint source = new System.IntPtr((void*)pFileBytes);
+        System.Runtime.InteropServices.Marshal.Copy(source, bytes, 0, nLength);
+        stream = new System.IO.MemoryStream();
+        stream.Write(bytes, 0, bytes.Length);
+        calbeto.CellsWorkbookRegistry.GetInstance(*(int*)self).Load((System.IO.Stream)stream);
     }
     internal static unsafe void CellsWorkbookImplClearSheet(calbeto.CellsWorkbookImpl* self, int nIndex) {
         calbeto.CellsWorkbookRegistry.GetInstance(*(int*)self).ClearSheet(nIndex);

@@ -203,21 +203,14 @@ namespace calbeto
 
         public void ImportExcelFile(Byte* pFileBytes, int nLength)
         {
-            try
-            {
-                Byte[] _fileBytes;
+            Byte[] _fileBytes;
 
-                _fileBytes = new Byte[nLength];
-                IntPtr StringPointer = new IntPtr(pFileBytes);
+            _fileBytes = new Byte[nLength];
+            IntPtr StringPointer = new IntPtr(pFileBytes);
 
-                Marshal.Copy(StringPointer, _fileBytes, 0, nLength);
+            Marshal.Copy(StringPointer, _fileBytes, 0, nLength);
 
-                CalbetoCellGridFormsControl.ImportExcelFile(_fileBytes);
-            }
-            catch (System.Exception)
-            {
-                throw;
-            }
+            CalbetoCellGridFormsControl.ImportExcelFile(_fileBytes);
         }
         
 
@@ -238,21 +231,14 @@ namespace calbeto
 
         public void CopySheet(Byte* pFileBytes, int nLength, int nSheetIndex)
         {
-            try
-            {
-                Byte[] _fileBytes;
+            Byte[] _fileBytes;
 
-                _fileBytes = new Byte[nLength];
-                IntPtr StringPointer = new IntPtr(pFileBytes);
+            _fileBytes = new Byte[nLength];
+            IntPtr StringPointer = new IntPtr(pFileBytes);
 
-                Marshal.Copy(StringPointer, _fileBytes, 0, nLength);
+            Marshal.Copy(StringPointer, _fileBytes, 0, nLength);
 
-                CalbetoCellGridFormsControl.CopySheet(_fileBytes, nSheetIndex);
-            }
-            catch (System.Exception)
-            {
-                throw;
-            }
+            CalbetoCellGridFormsControl.CopySheet(_fileBytes, nSheetIndex);
         }
 
         public void ClearSheet(int nSheetIndex)
