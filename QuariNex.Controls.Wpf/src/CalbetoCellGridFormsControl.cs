@@ -695,11 +695,7 @@ namespace QuariNex.Controls.Wpf
         /// </summary>
         public void SetProtected(bool isProtected)
         {
-            _worksheetIsProtected = isProtected;
-            for (int index = 0; index < gridDesktopEx.Worksheets.Count; index++)
-            {
-                this.SetSheetProtected(index, isProtected);      
-            }
+            ProtectWorksheets(isProtected);
         }
 
         /// <summary>
