@@ -43,11 +43,6 @@ namespace QuariNex.Controls.Wpf
         /// </summary>
         private NotifyCollectionChangedEventHandler notifyCollectionChangedEventHandler;
         /// <summary>
-        /// Collection whose CollectionChanged is subscribed; GetChildList overwrites it with the
-        /// last observable collection it finds.
-        /// </summary>
-        private INotifyCollectionChanged childrenNotificationList;
-        /// <summary>
         /// Every collection whose CollectionChanged is currently subscribed.
         /// </summary>
         private readonly List<INotifyCollectionChanged> subscribedNotificationLists = new List<INotifyCollectionChanged>();
@@ -342,10 +337,10 @@ namespace QuariNex.Controls.Wpf
 
                                 // If the source collection reports changes, this row subscribes to
                                 // it, so the shown children follow later edits.
-                                this.childrenNotificationList =
+                                INotifyCollectionChanged childrenNotificationList =
                                     resultset as INotifyCollectionChanged;
 
-                                if (this.childrenNotificationList != null)
+                                if (childrenNotificationList != null)
                                 {
                                     // Created once and reused, so the removal in
                                     // UnRegisterCollectionNotification matches the delegate that
@@ -355,9 +350,9 @@ namespace QuariNex.Controls.Wpf
                                         this.notifyCollectionChangedEventHandler =
                                             this.NotificationEnabledCollectionCollectionChanged;
                                     }
-                                    this.childrenNotificationList.CollectionChanged +=
+                                    childrenNotificationList.CollectionChanged +=
                                         this.notifyCollectionChangedEventHandler;
-                                    this.subscribedNotificationLists.Add(this.childrenNotificationList);
+                                    this.subscribedNotificationLists.Add(childrenNotificationList);
                                 }
                             }
                         }
