@@ -273,15 +273,12 @@ namespace QuariNex.Controls.Wpf
                 // Post-order: a child's own descendants are dropped before the child itself.
                 for (int i = 0; i < item.ChildItems.Count; i++)
                 {
-                    CALBETOTreeListViewModel child = item.ChildItems[i];
-                    this.DropListItems(child);
-                    if (this.DeleteSingleItem(child))
+                    this.DropListItems(item.ChildItems[i]);
+                    if (this.DeleteSingleItem(item, item.ChildItems[i]))
                     {
-                        // A successful delete removes the entry from the list being walked (the
-                        // parent's, which for a deeper row is not this row's), so the index steps
-                        // back: with children A and B, deleting A at index 0 moves B to index 0,
-                        // which the next pass reads.
-                        item.ChildItems.Remove(child);
+                        // A successful delete removes the entry from the list being walked, so the
+                        // index steps back: with children A and B, deleting A at index 0 moves B
+                        // to index 0, which the next pass reads.
                         i--;
                     }
                 }
@@ -413,7 +410,7 @@ namespace QuariNex.Controls.Wpf
                     if (this.currentInfo.ChildItems.Count > e.OldStartingIndex)
                     {
                         this.RemoveDescendantRows(this.currentInfo.ChildItems[e.OldStartingIndex]);
-                        this.DeleteSingleItem(this.currentInfo.ChildItems[e.OldStartingIndex]);
+                        this.DeleteSingleItem(this.currentInfo, this.currentInfo.ChildItems[e.OldStartingIndex]);
                         return;
                     }
                     return;
@@ -509,12 +506,13 @@ namespace QuariNex.Controls.Wpf
 
         /// <summary>
         /// Description: 
-        /// Deletes a child item and its direct children from the list.
+        /// Deletes a child item and its direct children from the list, and the item from its
+        /// parent's child models.
         /// </summary>
         /// <returns>
         /// true or false -true on success of delete
         /// </returns>
-        private bool DeleteSingleItem(CALBETOTreeListViewModel info)
+        private bool DeleteSingleItem(CALBETOTreeListViewModel parent, CALBETOTreeListViewModel info)
         {
             int itemToBeRemovedAt = this.CALBETOTreeListViewObject.CompositeChildCollection.IndexOf(info);
             // Returns false and changes nothing when the model is not in the flat list.
@@ -527,7 +525,7 @@ namespace QuariNex.Controls.Wpf
                     this.CALBETOTreeListViewObject.CompositeChildCollection.Remove(item);
                 }
                 this.CALBETOTreeListViewObject.CompositeChildCollection.Remove(info);
-                this.currentInfo.ChildItems.Remove(info);
+                parent.ChildItems.Remove(info);
                 // Keeps the insertion offset in step with the number of child rows still shown.
                 this.lastChildItemCreatedIndex--;
                 return true;
