@@ -438,14 +438,7 @@ namespace QuariNex.Controls.Wpf
             if (ucSearchTextBox.SearchMode == ESearchMode.OnSearch)
             {
                 ucSearchTextBox.SearchMode = ESearchMode.OnClear;
-                if (!ucSearchTextBox.searchBackgroundWorker.IsBusy)
-                {
-                    ucSearchTextBox.searchBackgroundWorker.RunWorkerAsync(textBox.Text);
-                }
-                else
-                {
-                    ucSearchTextBox._pendingSearchText = textBox.Text;
-                }
+                ucSearchTextBox.StartOrQueueSearch(textBox.Text);
             }
         }
 
@@ -502,17 +495,29 @@ namespace QuariNex.Controls.Wpf
             CALBETOTextBox textBox = sender as CALBETOTextBox;
             CALBETOSearchTextBox ucSearchTextBox = textBox.TemplatedParent as CALBETOSearchTextBox;
             SetSearchMode(textBox);
-            if (ucSearchTextBox.BackgroundThreadSearch && !ucSearchTextBox.searchBackgroundWorker.IsBusy)
+            if (ucSearchTextBox.BackgroundThreadSearch)
             {
-                ucSearchTextBox.searchBackgroundWorker.RunWorkerAsync(textBox.Text);
-            }
-            else if (ucSearchTextBox.BackgroundThreadSearch)
-            {
-                ucSearchTextBox._pendingSearchText = textBox.Text;
+                ucSearchTextBox.StartOrQueueSearch(textBox.Text);
             }
             else if (ucSearchTextBox.RaiseSearch != null)
             {
                 ucSearchTextBox.RaiseSearch(sender, textBox.Text);
+            }
+        }
+
+        /// <summary>
+        /// Starts the worker on the text, or, while it still searches an older text, keeps the
+        /// text for the worker to search once it completes.
+        /// </summary>
+        private void StartOrQueueSearch(string text)
+        {
+            if (!searchBackgroundWorker.IsBusy)
+            {
+                searchBackgroundWorker.RunWorkerAsync(text);
+            }
+            else
+            {
+                _pendingSearchText = text;
             }
         }
 
