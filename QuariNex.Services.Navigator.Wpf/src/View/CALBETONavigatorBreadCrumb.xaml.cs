@@ -164,11 +164,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
 		{
 
 			this.Cursor = Cursors.Wait;
-			if (_navModel == null)
-			{
-				_navModel = new QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
-				this.DataContext = NavModel;
-			}
+			EnsureNavModel();
 			var checkServiceBW = new BackgroundWorker();
 			checkServiceBW.DoWork += checkServiceBW_DoWork;
 			checkServiceBW.RunWorkerCompleted += checkServiceBW_RunWorkerCompleted;
@@ -213,6 +209,18 @@ namespace QuariNex.Services.Navigator.Wpf.View
 			e.Result = QuariNex.Services.Navigator.Wpf.Commands.Commands.CheckDataProvider(this.NavModel.ColumnRepository.ServiceGateway, Constants.DEFAULT_URL);
 		}
 
+		/// <summary>
+		/// Makes the view model and binds it when the constructor could not.
+		/// </summary>
+		private void EnsureNavModel()
+		{
+			if (_navModel == null)
+			{
+				_navModel = new QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
+				this.DataContext = NavModel;
+			}
+		}
+
 		public QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel NavModel
 		{
 			get { return _navModel; }
@@ -225,11 +233,7 @@ namespace QuariNex.Services.Navigator.Wpf.View
 				if (_context != value)
 				{
 					_context = value;
-					if (_navModel == null)
-					{
-						_navModel = new QuariNex.Services.Navigator.Wpf.ViewModel.NavigatorViewModel();
-						this.DataContext = NavModel;
-					}
+					EnsureNavModel();
 					// The repository receives every new context, including the ones for which no
 					// breadcrumb is built below.
 					_navModel.ColumnRepository.Context = value;
