@@ -657,9 +657,7 @@ namespace QuariNex.Platform.Client.Controls {
                     break;
                 case "RibbonComboBox":
                     RibbonComboBox cobbitem = new RibbonComboBox();
-                    if (child.Attribute("Width") != null) {
-                        cobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"), CultureInfo.InvariantCulture);
-                    }
+                    this.SetEditWidth(cobbitem, child);
                     cobbitem.XMLItem.IsLabelVisible = this.GetAttribute(child, "IsLabelVisible");
                     cobbitem.XMLItem.IsImageVisible = this.GetAttribute(child, "IsImageVisible");
                     if (child.HasElements) {
@@ -673,9 +671,7 @@ namespace QuariNex.Platform.Client.Controls {
                     break;
                 case "RibbonFontComboBox":
                     RibbonFontComboBox btxtCobbitem = new RibbonFontComboBox();
-                    if (child.Attribute("Width") != null) {
-                        btxtCobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"), CultureInfo.InvariantCulture);
-                    }
+                    this.SetEditWidth(btxtCobbitem, child);
 
                     if (RibbonCmdCommands.TryGetValue(this.GetCommandFromAttribute(this.GetAttribute(child, "Command")), out cmdCommand)) {
                         btxtCobbitem.Name = cmdCommand.CommandId;
@@ -693,9 +689,7 @@ namespace QuariNex.Platform.Client.Controls {
                     break;
                 case "RibbonFontSizeComboBox":
                     RibbonFontSizeComboBox btxtFontSizeCobbitem = new RibbonFontSizeComboBox();
-                    if (child.Attribute("Width") != null) {
-                        btxtFontSizeCobbitem.EditWidth = 12 + Convert.ToDouble(this.GetAttribute(child, "Width"), CultureInfo.InvariantCulture);
-                    }
+                    this.SetEditWidth(btxtFontSizeCobbitem, child);
 
                     if (RibbonCmdCommands.TryGetValue(this.GetCommandFromAttribute(this.GetAttribute(child, "Command")), out cmdCommand)) {
                         btxtFontSizeCobbitem.Name = cmdCommand.CommandId;
@@ -1123,6 +1117,16 @@ namespace QuariNex.Platform.Client.Controls {
                 return element.Attribute(name).Value;
             }
             return string.Empty;
+        }
+        /// <summary>
+        /// A combo box is 12 wider than its Width attribute, read culture-invariantly; without one
+        /// it keeps its default width.
+        /// </summary>
+        private void SetEditWidth(BarEditItem item, XElement element) {
+            XAttribute width = element.Attribute("Width");
+            if (width != null) {
+                item.EditWidth = 12 + Convert.ToDouble(width.Value, CultureInfo.InvariantCulture);
+            }
         }
         private string GetString(string label) {
             if (!string.IsNullOrEmpty(label)) {
