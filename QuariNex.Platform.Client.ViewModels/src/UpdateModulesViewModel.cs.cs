@@ -326,8 +326,6 @@ namespace QuariNex.Platform.Client.ViewModels
                                     }
                                 }
                             }
-
-                            IsLoading = true;
                         }
                         catch (Exception e)
                         {
