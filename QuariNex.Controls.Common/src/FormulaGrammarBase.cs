@@ -76,8 +76,6 @@ namespace QuariNex.Controls.Common
         public FormulaGrammarBase()
             : this(new string[0])
         {
-            this.Lexer = new CalbetoSimpleFormulaLexerEx(null);
-            this.Parser = new CalbetoSimpleFormulaParser(null);
         }
 
         /// <summary>
