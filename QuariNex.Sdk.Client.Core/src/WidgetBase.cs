@@ -19,15 +19,8 @@ namespace QuariNex.Sdk.Client.Core
         /// Initializes a new instance of the <see cref="WidgetBase"/> class.
         /// </summary>
         public WidgetBase()
+            : this(new Widget())
         {
-            AllowMultiple = true;
-            _widgetData = new Widget();
-
-            Parameters = new ObservableCollection<Parameter>();
-            OutputParameters = new ObservableCollection<Parameter>();
-
-            Parameters.CollectionChanged += Parameters_CollectionChanged;
-            OutputParameters.CollectionChanged += OutputParameters_CollectionChanged;
         }
 
         /// <summary>
