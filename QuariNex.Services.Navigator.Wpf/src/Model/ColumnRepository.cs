@@ -293,13 +293,10 @@ namespace QuariNex.Services.Navigator.Wpf.Model
                 if (value != _serviceId)
                 {
                     _serviceId = value;
-                    if (_serviceId == null || _serviceId.Trim() == String.Empty || _gateway != null)
+                    if (null != _gateway)
                     {
-                        if (null != _gateway)
-                        {
-                            _gateway.Dispose();
-                            _gateway = null;
-                        }
+                        _gateway.Dispose();
+                        _gateway = null;
                     }
                 }
             }
