@@ -21,14 +21,7 @@ namespace QuariNex.Controls.Wpf
 
         void RIBMVVMTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            if (SelectedItem != null)
-            {
-                SetValue(SelectedItem_Property, SelectedItem);
-            }
-            else
-            {
-                SetValue(SelectedItem_Property, null);
-            }
+            SetValue(SelectedItem_Property, SelectedItem);
         }
 
         public Object SelItem
